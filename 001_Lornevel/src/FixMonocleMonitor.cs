@@ -1,0 +1,128 @@
+using Lornevel;
+using Lornevel.Story;
+
+// Token: 0x0200012E RID: 302
+public class FixMonocleMonitor : QuestMonitor
+{
+    public override bool IsCompleted
+    {
+        get
+        {
+            return GameController.Story.QuestMan.IsCompleted(FixMonocleMonitor.AssociatedQuest);
+        }
+    }
+
+    public override ActorId[] Givers
+    {
+        get
+        {
+            return new ActorId[] { ActorId.Monocle };
+        }
+    }
+
+    public override ActorId[] Targets
+    {
+        get
+        {
+            return new ActorId[] { ActorId.Monocle };
+        }
+    }
+
+    public override ActorId[] DiscardableItemsOnQuestCompleted
+    {
+        get
+        {
+            return new ActorId[]
+            {
+                ActorId.ListGummiGel,
+                ActorId.ArmBlueprint,
+                ActorId.ArmWrong1,
+                ActorId.ArmWrong2,
+                ActorId.ArmWrong3,
+                ActorId.ArmWrong4,
+                ActorId.ArmWrong5,
+                ActorId.ArmWrong6,
+                ActorId.ArmWrong7
+            };
+        }
+    }
+
+    // Token: 0x060007D4 RID: 2004 RVA: 0x0002B400 File Offset: 0x00029600
+    public override void StartMonitor()
+    {
+        Messenger.AddListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
+        Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
+        QuestManager qm = GameController.Story.QuestMan;
+        ActorManager am = GameController.Story.ActorMan;
+        Storage storage = GameController.Story.Storage;
+        ActorState monocleState = am.FindActorByObjectId(ActorId.Monocle).State;
+        StateSaveRequest stateSaveRequest = new StateSaveRequest();
+        // Spawning is started here as well as in OnQuestAssigned, so a save loaded after
+        // assignment still spawns; the IsItemSpawning check keeps it from being activated twice.
+        if (qm.IsAssigned(FixMonocleMonitor.AssociatedQuest) && !storage.IsItemSpawning(FixMonocleMonitor.StorageIngredient))
+        {
+            storage.ActivateItemSpawning(FixMonocleMonitor.StorageIngredient, stateSaveRequest);
+        }
+        // Checked on every start, so a monocle already back in its default prefab and skin
+        // completes the Helped condition even if that happened while no monitor listened.
+        FixMonocleMonitor.CheckCompleted(monocleState, stateSaveRequest);
+        // Only while the quest is active is the ingredient list put back into the backpack if it
+        // is missing; WhenNew limits how it is acquired.
+        if (qm.IsActive(FixMonocleMonitor.AssociatedQuest) && !GameController.Story.BackPack.ContainsActorByObjectId(ActorId.ListGummiGel))
+        {
+            am.FindActorByObjectId(ActorId.ListGummiGel).AddToBackPack(stateSaveRequest, AddToBackpackAcquireOption.WhenNew);
+        }
+        // All changes from this start share one request and are saved together here.
+        stateSaveRequest.Execute();
+    }
+
+    // Token: 0x060007D5 RID: 2005 RVA: 0x0002B4C8 File Offset: 0x000296C8
+    private void OnDestroy()
+    {
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
+    }
+
+    // Token: 0x060007D6 RID: 2006 RVA: 0x0002B510 File Offset: 0x00029710
+    private void OnQuestAssigned(QuestMessageArgs args)
+    {
+        if (args.quest.Id != (int)FixMonocleMonitor.AssociatedQuest)
+        {
+            return;
+        }
+        // Unsubscribes after the first match, so spawning is activated once per assignment.
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
+        GameController.Story.Storage.ActivateItemSpawning(FixMonocleMonitor.StorageIngredient, args.ssr);
+    }
+
+    // Token: 0x060007D7 RID: 2007 RVA: 0x0002B560 File Offset: 0x00029760
+    private void OnQuestCompleted(QuestMessageArgs args)
+    {
+        if (args.quest.Id != (int)FixMonocleMonitor.AssociatedQuest)
+        {
+            return;
+        }
+        // The list becomes discardable by hand once the quest is done; its state joins the
+        // completing request so it is saved with the completion.
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
+        ActorManager am = GameController.Story.ActorMan;
+        ActorState actorState = am.FindActorByObjectId(ActorId.ListGummiGel).State;
+        actorState.DiscardByHandEnabled = true;
+        args.ssr.Add(actorState, false);
+    }
+
+    // Token: 0x060007D8 RID: 2008 RVA: 0x0002B5B8 File Offset: 0x000297B8
+    public static void CheckCompleted(ActorState monocleState, StateSaveRequest req)
+    {
+        if (monocleState.Prefab == SBQ_Monocle_WaitingForFix.DefaultMonoclePrefab && monocleState.GetString(SkinChanger.SkinProperty) == SBQ_Monocle_WaitingForFix.DefaultSkinName)
+        {
+            GameController.Story.QuestMan.CompleteCondition(QuestId.QA1_FixMonocle, QuestConditions.QA1_FixMonocle.Helped, req);
+        }
+    }
+
+    // Token: 0x04000AA7 RID: 2727
+    private static readonly QuestId AssociatedQuest = QuestId.QA1_FixMonocle;
+
+    // Token: 0x04000AA8 RID: 2728
+    private static readonly ActorId StorageIngredient = ActorId.WhiteDust;
+}

@@ -1,0 +1,168 @@
+using System.Collections.Generic;
+using Lornevel;
+using Lornevel.Story;
+
+// Token: 0x02000132 RID: 306
+public class GetSeedsMonitor : QuestMonitor
+{
+    public override bool IsCompleted
+    {
+        get
+        {
+            return GameController.Story.QuestMan.IsCompleted(GetSeedsMonitor.AssociatedQuest);
+        }
+    }
+
+    public override bool IsAssignable
+    {
+        get
+        {
+            // Assignable only after QA2_DisposeBags is completed.
+            return GameController.Story.QuestMan.IsCompleted(QuestId.QA2_DisposeBags);
+        }
+    }
+
+    public override ActorId[] Givers
+    {
+        get
+        {
+            return new ActorId[] { ActorId.Heron };
+        }
+    }
+
+    public override ActorId[] Targets
+    {
+        get
+        {
+            BackPack backpack = GameController.Story.BackPack;
+            // Heron is always a target; each seed giver is added only while its seed is missing
+            // from the backpack.
+            List<ActorId> targets = new List<ActorId> { ActorId.Heron };
+            if (!backpack.ContainsActorByObjectId(ActorId.SeedPea))
+            {
+                targets.Add(ActorId.HapHamster);
+            }
+            if (!backpack.ContainsActorByObjectId(ActorId.SeedCorn))
+            {
+                targets.Add(ActorId.Marcus);
+            }
+            if (!backpack.ContainsActorByObjectId(ActorId.SeedPotato))
+            {
+                targets.Add(ActorId.Bendert);
+            }
+            return targets.ToArray();
+        }
+    }
+
+    public override void StartMonitor()
+    {
+        Messenger.AddListener(Messages.BackPackChanged, new Callback(this.OnBackpackChanged));
+        Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
+        Messenger.AddListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
+        // Checked on start as well, so the checklist matches a loaded backpack.
+        this.CheckSeeds();
+    }
+
+    // Token: 0x060007EF RID: 2031 RVA: 0x0002BA8C File Offset: 0x00029C8C
+    private void OnDestroy()
+    {
+        Messenger.RemoveListener(Messages.BackPackChanged, new Callback(this.OnBackpackChanged));
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
+    }
+
+    // Token: 0x060007F1 RID: 2033 RVA: 0x0002BAF3 File Offset: 0x00029CF3
+    private void OnQuestAssigned(QuestMessageArgs args)
+    {
+        if (args.quest.Id != (int)GetSeedsMonitor.AssociatedQuest)
+        {
+            return;
+        }
+        ActorManager actorMan = GameController.Story.ActorMan;
+        // Reloading these actors lets the seed givers react to the new assignment.
+        actorMan.FindActorByObjectId(ActorId.Marcus).ForceLoaderCheck();
+        actorMan.FindActorByObjectId(ActorId.Bendert).ForceLoaderCheck();
+        actorMan.FindActorByObjectId(ActorId.HapHamster).ForceLoaderCheck();
+    }
+
+    // Token: 0x060007F2 RID: 2034 RVA: 0x0002BB34 File Offset: 0x00029D34
+    private void OnQuestCompleted(QuestMessageArgs args)
+    {
+        if (args.quest.Id != (int)GetSeedsMonitor.AssociatedQuest)
+        {
+            return;
+        }
+        Actor actor = GameController.Story.ActorMan.FindActorByObjectId(ActorId.RecipeSeeds);
+        actor.State.DiscardByHandEnabled = true;
+        args.ssr.Add(actor.State, false);
+    }
+
+    // Token: 0x060007F3 RID: 2035 RVA: 0x0002BB8C File Offset: 0x00029D8C
+    private void OnBackpackChanged()
+    {
+        // Backpack changes are ignored unless the quest is active.
+        if (!GameController.Story.QuestMan.IsActive(GetSeedsMonitor.AssociatedQuest))
+        {
+            return;
+        }
+        this.CheckSeeds();
+    }
+
+    // Token: 0x060007F4 RID: 2036 RVA: 0x0002BBAC File Offset: 0x00029DAC
+    private void CheckSeeds()
+    {
+        BackPack backpack = GameController.Story.BackPack;
+        // Without the seed recipe in the backpack there is no checklist to update, so nothing is
+        // checked or completed.
+        if (!backpack.ContainsActorByObjectId(ActorId.RecipeSeeds))
+        {
+            return;
+        }
+        Actor firstActorByObjectId = backpack.GetFirstActorByObjectId(ActorId.RecipeSeeds);
+        bool flag = true;
+        // Checks all 5 entries of seeds and needs at least 5 of each; for example 5 corn but 4
+        // leek keeps the condition open and removes leek from the checklist.
+        int num = 5;
+        int num2 = 5;
+        StateSaveRequest stateSaveRequest = new StateSaveRequest();
+        for (int i = 0; i < num; i++)
+        {
+            ActorManager actorMan = GameController.Story.ActorMan;
+            ActorState state = actorMan.FindActorByObjectId(GetSeedsMonitor.seeds[i]).State;
+            int objectId = state.ObjectId;
+            // If the seed is not in the backpack, this index is passed to GetInstanceCount as is.
+            int num3 = backpack.IndexOfObjectId(objectId);
+            int instanceCount = backpack.GetInstanceCount(num3);
+            stateSaveRequest.Add(state, false);
+            if (instanceCount < num2)
+            {
+                flag = false;
+                // Entries are removed as well as added, so the checklist follows the backpack when
+                // seeds leave it.
+                ActorState.RemoveItemFromChecklist(firstActorByObjectId, GetSeedsMonitor.seeds[i], stateSaveRequest);
+            }
+            else
+            {
+                ActorState.EnsureItemOnChecklist(firstActorByObjectId, GetSeedsMonitor.seeds[i], stateSaveRequest);
+            }
+        }
+        if (flag)
+        {
+            GameController.Story.QuestMan.CompleteCondition(GetSeedsMonitor.AssociatedQuest, QuestConditions.QA2_GetSeeds.GotSeeds, stateSaveRequest);
+        }
+        stateSaveRequest.Execute();
+    }
+
+    // Token: 0x04000ABB RID: 2747
+    public static readonly ActorId[] seeds = new ActorId[]
+    {
+        ActorId.SeedCorn,
+        ActorId.SeedChicory,
+        ActorId.SeedLeek,
+        ActorId.SeedPea,
+        ActorId.SeedPotato
+    };
+
+    // Token: 0x04000ABC RID: 2748
+    private static readonly QuestId AssociatedQuest = QuestId.QA2_GetSeeds;
+}

@@ -1,0 +1,14 @@
+public enum ConnectionLeiding
+{
+  Top,
+  Left,
+  Down,
+  Right,
+  NONE,
+}
+
+public enum LekkendeLeidingMode
+{
+  LekkendeLeiding,
+  Mole,
+}

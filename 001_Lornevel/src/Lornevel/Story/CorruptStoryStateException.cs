@@ -1,0 +1,15 @@
+using System;
+using Lornevel.Logging;
+
+namespace Lornevel.Story
+{
+    /// <summary>
+    /// Signals story state that cannot be used as it is.
+    /// </summary>
+    public class CorruptStoryStateException : Exception
+    {
+        public CorruptStoryStateException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Lornevel;
+using Lornevel.Story;
+using UnityEngine;
+
+public class OpklimmusCombiner : ActorCombiner
+{
+    [Tooltip("When combined, this actor changes into another one with this id")]
+    public ActorId brackRopeActorId = ActorId.BranckRope;
+
+    protected override bool CheckCanCombineWith(Actor other)
+    {
+        bool hasRope = GameController.Story.BackPack.ContainsActorByObjectId(464);
+        bool hasOpklimmus = GameController.Story.BackPack.ContainsActorByObjectId(352);
+        // Both backpack items have to be owned, and the target has to be object 352.
+        return hasRope && hasOpklimmus && other.State.ObjectId == 352;
+    }
+
+    public override Actor CombineWith(Actor other)
+    {
+        // The result is a duplicate of the brackRopeActorId actor, holding the ids of both source
+        // actors.
+        Actor actor = GameController.Story.ActorMan.FindActorByObjectId(brackRopeActorId);
+        Actor actor2 = GameController.Story.ActorMan.CreateDuplicate(actor.Id);
+
+        actor2.State.SetString("tinklelineid", other.Id);
+        actor2.State.SetString("opklimmusid", gameObject.GetComponent<ActorInfo>().ActorId);
+
+        return actor2;
+    }
+}

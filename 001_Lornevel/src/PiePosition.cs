@@ -1,0 +1,23 @@
+using Lornevel;
+using Lornevel.Story;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Lornevel.Animations;
+
+/// <summary>
+/// Serializable so positions can be set in the Unity inspector.
+/// </summary>
+[System.Serializable]
+public class PiePosition
+{
+    public int recipe;
+    public Transform spawnPosition;
+    public GameObject[] objectsToHide;
+
+    public PiePosition(int recipe, Transform spawnPosition, GameObject[] objectsToHide)
+    {
+        this.recipe = recipe;
+        this.spawnPosition = spawnPosition;
+        this.objectsToHide = objectsToHide;
+    }
+}

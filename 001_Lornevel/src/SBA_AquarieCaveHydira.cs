@@ -1,0 +1,62 @@
+using Lornevel;
+using UnityEngine;
+
+public class SBA_AquarieCaveHydira : MonoBehaviour, ISceneLoadable
+{
+	private bool _finished;
+	private const string blockadeName = "StoneFishBlockade";
+	private const string vortexTriggerName = "ToAquarieCosmicMountain";
+
+	public bool IsLoadableLoaded { get { return _finished; } }
+	public bool UnregisterWhenFinished { get { return true; } }
+
+	private void Start()
+	{
+		MonoSingleton<GameController>.Instance.RegisterLoadable(this);
+		InitializeBlockade();
+		// The vortex to the mountain works only from act 2 on.
+		SetVortexTrigger(GameController.Story.CurrentAct > 1);
+		_finished = true;
+	}
+
+	private void InitializeBlockade()
+	{
+		// The listener is added only while the quest is still open, and it is removed as soon as
+		// the quest completes.
+		if (GameController.Story.QuestMan.IsCompleted(QuestId.AA1_MoveStonefish))
+			DisableBlockade();
+		else
+			Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
+	}
+
+	private void OnDestroy()
+	{
+		Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
+	}
+
+	private void OnQuestComplete(QuestMessageArgs args)
+	{
+		if (args.quest.Id == (int)QuestId.AA1_MoveStonefish)
+		{
+			DisableBlockade();
+			Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
+		}
+	}
+
+	private static void DisableBlockade()
+	{
+		// Deactivating an object does not stop GameObject.Find on the returned reference; the
+		// graph update still runs so that paths open through the cleared area.
+		var gameObject = GameObject.Find(blockadeName);
+		gameObject.SetActive(false);
+		var graphSceneUpdate = gameObject.GetComponent<Pathfinding.GraphUpdateScene>();
+		graphSceneUpdate.Apply();
+	}
+
+	private void SetVortexTrigger(bool active)
+	{
+		var vortexTrigger = GameObject.Find(vortexTriggerName);
+		vortexTrigger.SetActive(active);
+	}
+
+}

@@ -1,0 +1,18 @@
+using Extensions;
+using Lornevel;
+using UnityEngine;
+
+public class SBA_MadameQOffice_Aquarie : MonoBehaviour
+{
+	void Start()
+	{
+		// Outside the completed far-away-glass quest the telescope keeps its default mode.
+		if (!GameController.Story.QuestMan.IsCompleted(QuestId.AA4_MakeFarAwayGlass))
+		{
+			return;
+		}
+		var q = GameObject.Find("Q_telescope");
+		var qInfo = q.FindChild("b_base");
+		qInfo.GetComponent<QTelescoperoomBehaviour>().SetOnPlanetapieMode(true);
+	}
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Norman idles on the helicopter platform until act 4 or later.
+/// </summary>
+public class SBA_Norman_StartAct3_Loader : StoryBehaviourLoader
+{
+	protected override string NextStoryStateLoader { get { return "SBA_Norman_StartAct4_Loader"; } }
+	public override bool IsReadyForNextBehaviour { get { return GameController.Story.CurrentAct >= 4; } }
+	public override void SetActiveStoryState()
+	{
+		Actor.State.CurrentScene = GlobalNames.AquarieCosmicMountain;
+		Actor.State.SpawnPoint = "NormanHelicopterPlatformIdleSpawn";
+		Actor.State.CurrentBehaviour = string.Empty;
+	}	
+}

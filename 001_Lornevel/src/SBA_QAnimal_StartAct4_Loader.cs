@@ -1,0 +1,32 @@
+using Lornevel.Story;
+
+/// <summary>
+/// The act-four loader hands over to the QDog act-five loader, so the chain is not kept under one
+/// name.
+/// </summary>
+public class SBA_QAnimal_StartAct4_Loader : StoryBehaviourLoader
+{
+	protected override string NextStoryStateLoader
+	{
+		get
+		{
+			return "SBA_QDog_StartAct5_Loader";
+		}
+	}
+
+	public override bool IsReadyForNextBehaviour
+	{
+		get
+		{
+			// This advances only when the act is exactly 5, with no event listener.
+			return GameController.Story.CurrentAct == 5;
+		}
+	}
+
+	public override void SetActiveStoryState()
+	{
+		Actor.State.CurrentScene = GlobalNames.AquariePortAquas;
+		Actor.State.SpawnPoint = "QDogPortAquasIdleSpawn";
+		Actor.State.CurrentBehaviour = string.Empty;
+	}
+}

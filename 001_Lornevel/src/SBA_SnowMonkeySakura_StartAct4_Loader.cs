@@ -1,0 +1,27 @@
+using Lornevel;
+using Lornevel.Story;
+using UnityEngine;
+
+	/// <summary>
+	/// Sakura idles by the igloo all through act 4 with no interaction.
+	/// </summary>
+	public class SBA_SnowMonkeySakura_StartAct4_Loader : StoryBehaviourLoader
+	{
+		protected override string NextStoryStateLoader
+		{
+			get { return "SBA_SnowMonkeySakura_StartAct5_Loader"; }
+		}
+
+		public override bool IsReadyForNextBehaviour
+		{
+			// Exactly 5, so any later act does not count as ready.
+			get { return GameController.Story.CurrentAct == 5; }
+		}
+
+		public override void SetActiveStoryState()
+		{
+			Actor.State.CurrentScene = GlobalNames.AquarieCosmicMountain;
+			Actor.State.SpawnPoint = "SakuraIglooIdleSpawn";
+            Actor.State.CurrentBehaviour = string.Empty;
+        }
+	}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Lornevel.Story;
+
+/// <summary>
+/// Soorak's last story state in this chapter: singing in the sculpture cave.
+/// </summary>
+public class SBA_Soorak_RiverPure_Loader : StoryBehaviourLoader
+{
+    public override bool IsReadyForNextBehaviour
+    {
+        get { return false; }
+    }
+
+    public override void SetActiveStoryState ()
+    {
+        Actor.State.CurrentScene = GlobalNames.AquarieIceWorld;
+        Actor.State.SpawnPoint = "SoorakIceSculptureCaveSingingSpawn";
+        Actor.State.CurrentBehaviour = string.Empty;
+    }
+}

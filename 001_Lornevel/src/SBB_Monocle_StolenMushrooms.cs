@@ -1,0 +1,34 @@
+using UnityEngine;
+using Lornevel;
+using Lornevel.Story;
+
+/// <summary>
+/// Monocle's mushroom dialogue; he is highlighted until it has been finished once.
+/// </summary>
+public class SBB_Monocle_StolenMushrooms : StoryBehaviour
+{
+    protected override void DoInit()
+    {
+        Actor.Highlighted = !GameController.Story.DialogMan.IsDialogFinished(Actor.CurrentDialog);
+    }
+
+    protected override void OnClickInRange()
+    {
+        DialogManager dm = GameController.Story.DialogMan;
+        // After the first completion the dialogue replays without a listener, because the
+        // highlight is already off.
+        if (!dm.IsDialogFinished(Actor.CurrentDialog))
+            Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
+
+        dm.StartDialog(Actor.CurrentDialog);
+    }
+
+    private void OnDialogFinished(DialogMessageArgs args)
+    {
+        // This handler is never removed, so it stays subscribed for later dialogues.
+        if (args.dialog != Actor.CurrentDialog)
+            return;
+
+        Actor.Highlighted = false;
+    }
+}

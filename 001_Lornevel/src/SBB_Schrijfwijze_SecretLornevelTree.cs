@@ -1,0 +1,46 @@
+using Lornevel;
+using Lornevel.Story;
+using Lornevel.Story.Dialog;
+using Lornevel.Story.Dialog.Effects;
+using Lornevel.Story.Quests;
+using Actor = Lornevel.Story.Actor;
+
+/// <summary>
+/// Schrijfwijze hears the report that completes the secret-tree quest.
+/// </summary>
+public class SBB_Schrijfwijze_SecretLornevelTree : StoryBehaviour
+{
+	#region Init
+
+	protected override void DoInit()
+	{
+		if (!GameController.Story.QuestMan.IsCompleted(QuestId.BA3_FindOutSecretLornevelTree))
+		{
+			Actor.Highlighted = true;
+		}
+	}
+
+	#endregion Init
+
+	protected override void OnClickInRange()
+	{
+		Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
+		GameController.Story.DialogMan.StartDialog(Actor.CurrentDialog);
+	}
+
+	private void OnDialogFinished(DialogMessageArgs args)
+	{
+		// Both must hold to skip: any other dialog that ends at node 20 or later also passes.
+		if (args.dialog != Actor.CurrentDialog && args.node < 20)
+		{
+			return;
+		}
+
+		Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
+		GameController.Story.QuestMan.CompleteCondition(QuestId.BA3_FindOutSecretLornevelTree, QuestConditions.BA3_FindOutSecretLornevelTree.TalkedToEveryone,
+			args.ssr);
+
+		// The loader check waits for the save so the completed quest is visible to the loader.
+		args.ssr.AddCallback((result) => Actor.ForceLoaderCheck());
+	}
+}

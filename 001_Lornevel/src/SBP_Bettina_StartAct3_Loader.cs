@@ -1,0 +1,19 @@
+using Lornevel.Story;
+
+public class SBP_Bettina_StartAct3_Loader : StoryBehaviourLoader
+{	
+	public override bool IsReadyForNextBehaviour
+	{
+		get
+		{
+			return false;
+		}
+	}
+
+	public override void SetActiveStoryState()
+	{
+		Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
+		Actor.State.SpawnPoint = "BettinaSpawn";
+		Actor.State.CurrentBehaviour = string.Empty;
+	}
+}

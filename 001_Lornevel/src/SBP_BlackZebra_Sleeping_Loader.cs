@@ -1,0 +1,28 @@
+using Lornevel;
+using Lornevel.Story;
+using UnityEngine;
+using Lornevel.Events;
+using Lornevel.Sound;
+using Lornevel.Step3_ConceptBuilds;
+using Lornevel.VFX;
+using Lornevel.Engine;
+
+/// <summary>
+/// The sleeping zebra shows no oneliners until act 5.
+/// </summary>
+public class SBP_BlackZebra_Sleeping_Loader : StoryBehaviourLoader
+{
+	protected override string NextStoryStateLoader { get { return "SBP_BlackZebra_StartAct5_Loader"; } }
+
+	public override bool IsReadyForNextBehaviour
+	{
+		get { return GameController.Story.CurrentAct > 4; }
+	}
+
+	public override void SetActiveStoryState()
+	{
+		Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
+		Actor.State.SpawnPoint = "BlackZebraSleepingSpawn";
+		Actor.State.CurrentBehaviour = "SB_NoOnelinersBehaviour";
+	}
+}

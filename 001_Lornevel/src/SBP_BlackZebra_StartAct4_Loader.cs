@@ -1,0 +1,50 @@
+using Lornevel;
+using Lornevel.Story;
+using UnityEngine;
+using Lornevel.Events;
+using Lornevel.Sound;
+using Lornevel.Step3_ConceptBuilds;
+using Lornevel.VFX;
+using Lornevel.Engine;
+
+/// <summary>
+/// The zebra is frozen until the second time-thief quest completes.
+/// </summary>
+public class SBP_BlackZebra_StartAct4_Loader : StoryBehaviourLoader
+{
+	protected override string NextStoryStateLoader { get { return "SBP_BlackZebra_Unfrozen_Loader"; } }
+
+	public override bool IsReadyForNextBehaviour
+	{
+		get { return QuestMan.IsCompleted(QuestId.PA4_DismantleTimeThiefTwo); }
+	}
+
+	public override void SetActiveStoryState()
+	{
+		Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
+		Actor.State.SpawnPoint = "BlackZebraFrozenSpawn";
+		Actor.State.CurrentBehaviour = "SBP_FrozenBehaviour";
+	}
+
+	/// <summary>
+	/// ▪ Quest start trigger: SBP_BlackZebra_StartAct4_Loader sets the current behaviour to SBP_FrozenBehaviour,
+	/// effectively starting the quest execution. 
+	/// ▪ Quest end trigger: SBP_BlackZebra_StartAct4_Loader subscribes to messages and waits for the 
+	/// message with the id, 420, to trigger, so it can force itself and progress to the next loader behaviour 
+	/// in sequence, SBP_BlackZebra_Unfrozen_Loader.
+	/// </summary>
+	private void Awake() { Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted); }
+
+	private void OnDestroy() { Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted); }
+
+	/// <summary>
+	/// The quest id is filtered so that other completions don't reload the zebra.
+	/// </summary>
+	private void OnQuestCompleted(QuestMessageArgs args)
+	{
+		if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		{
+			Actor.ForceInitialize();
+		}
+	}
+}

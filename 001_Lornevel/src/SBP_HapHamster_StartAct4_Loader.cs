@@ -1,0 +1,29 @@
+using UnityEngine;
+using Lornevel;
+using Lornevel.Story;
+
+/// <summary>
+/// This behaviour instantiaty a standard behaviour.
+/// </summary>  
+public class SBP_HapHamster_StartAct4_Loader : StoryBehaviourLoader
+{
+    /// <summary>
+    /// Loader used for this character once act 5 starts.
+    /// </summary>
+    protected override string NextStoryStateLoader { get { return "SBP_HapHamster_StartAct5_Loader"; } }
+
+    public override bool IsReadyForNextBehaviour // the story does not yet implement this specific behaviour for this character. Instead, another behaviour is started
+    {
+        get{        
+            // Stays false all through act 4, so the hamster stays in the refectory until act 5.
+            return GameController.Story.CurrentAct > 4; 
+        }
+    }
+    
+    public override void SetActiveStoryState()
+    {  
+        Actor.State.CurrentScene = GlobalNames.RefectoriumSceneName;
+        Actor.State.SpawnPoint = "HapHamsterCookingSpawn";
+        Actor.State.CurrentBehaviour = string.Empty;
+    }
+}

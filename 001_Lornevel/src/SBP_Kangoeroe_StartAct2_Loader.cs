@@ -1,0 +1,55 @@
+using Lornevel;
+using Lornevel.Story;
+using UnityEngine;
+
+/// <summary>
+/// Story loader for Kangoeroe, frozen in Jangwa at the start of act 2, until the first time thermos
+/// is dismantled.
+/// </summary>
+public class SBP_Kangoeroe_StartAct2_Loader : StoryBehaviourLoader
+{
+    #region overwried properties and members
+    protected override string NextStoryStateLoader
+    {
+        get { return "SBP_Kangoeroe_Unfrozen_Loader"; }
+    }
+
+    public override bool IsReadyForNextBehaviour
+    {
+        get { return QuestMan.IsCompleted(QuestId.PA2_DismantleTimeThermosOne); }
+    }
+
+    public override void SetActiveStoryState()
+    {
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
+        Actor.State.SpawnPoint = "KangoeroeFrozenSpawn";
+        // The frozen behaviour keeps Kangoeroe motionless until the quest completes.
+        Actor.State.CurrentBehaviour = "SBP_FrozenBehaviour";
+    }
+    #endregion
+
+    #region events
+    /// <summary>
+    /// Listening from Awake makes the thaw happen at once, without waiting for the next loader
+    /// evaluation.
+    /// </summary>
+    private void Awake()
+    {
+        Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
+    }
+
+    private void OnDestroy()
+    {
+        Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
+    }
+
+    private void OnQuestComplete(QuestMessageArgs args)
+    {
+        // Other quests are ignored; only dismantling the first thermos unfreezes Kangoeroe.
+        if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+        {
+            Actor.ForceInitialize();
+        }
+    }
+    #endregion
+}

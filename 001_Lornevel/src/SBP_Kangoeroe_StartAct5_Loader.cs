@@ -1,0 +1,24 @@
+using UnityEngine;
+using Lornevel;
+using Lornevel.Story;
+
+/// <summary>
+/// Kangoeroe stays in Jangwa for the whole act.
+/// </summary>
+public class SBP_Kangoeroe_StartAct5_Loader : StoryBehaviourLoader
+{
+    public override bool IsReadyForNextBehaviour
+    {
+        get
+        {
+            return false;
+        }
+    }
+
+    public override void SetActiveStoryState()
+    {
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
+        Actor.State.SpawnPoint = "KangoeroeSpawn";
+        Actor.State.CurrentBehaviour = string.Empty;
+    }
+}

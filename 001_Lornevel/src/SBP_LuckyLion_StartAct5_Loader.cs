@@ -1,0 +1,24 @@
+using UnityEngine;
+using Lornevel;
+using Lornevel.Story;
+
+/// <summary>
+/// Lucky Lion stays in Jismondi for the whole act.
+/// </summary>
+public class SBP_LuckyLion_StartAct5_Loader : StoryBehaviourLoader
+{
+    public override bool IsReadyForNextBehaviour
+    {
+        get
+        {
+            return false;
+        }
+    }
+
+    public override void SetActiveStoryState()
+    {
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
+        Actor.State.SpawnPoint = "LuckyLionSpawn";
+        Actor.State.CurrentBehaviour = string.Empty;
+    }
+}

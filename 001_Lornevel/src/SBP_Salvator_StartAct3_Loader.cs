@@ -1,0 +1,28 @@
+using Lornevel;
+using Lornevel.Story;
+
+public class SBP_Salvator_StartAct3_Loader : StoryBehaviourLoader
+{
+    public override bool IsReadyForNextBehaviour
+    {
+        get
+        {
+            return GameController.Story.CurrentAct > 3;
+        }
+    }
+
+    protected override string NextStoryStateLoader
+    {
+        get
+        {
+            return nameof(SBP_Salvator_StartAct4_Loader);
+        }
+    }
+
+    public override void SetActiveStoryState()
+    {
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
+        Actor.State.SpawnPoint = "SalvatorSpawn";
+        Actor.State.CurrentBehaviour = string.Empty;
+    }
+}

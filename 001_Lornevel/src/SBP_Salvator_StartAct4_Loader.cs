@@ -1,0 +1,24 @@
+using Lornevel.Story;
+
+/// <summary>
+/// Salvator stays in Jangwa with no behaviour throughout act four.
+/// </summary>
+public class SBP_Salvator_StartAct4_Loader : StoryBehaviourLoader
+{
+    protected override string NextStoryStateLoader { get { return "SBP_Salvator_StartAct5_Loader";  } }
+
+	public override bool IsReadyForNextBehaviour
+	{
+		get
+		{
+			return GameController.Story.CurrentAct > 4;
+		}
+	}
+
+	public override void SetActiveStoryState()
+	{
+		Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
+		Actor.State.SpawnPoint = "SalvatorSpawn";
+		Actor.State.CurrentBehaviour = string.Empty;
+	}
+}

@@ -1,0 +1,22 @@
+    /// <summary>
+    /// Sara stays idle at the dream machine until the story reaches act 3.
+    /// </summary>
+    public class SBP_Sara_StartAct2_Loader : StoryBehaviourLoader
+    {
+        protected override string NextStoryStateLoader
+        {
+            get { return "SBP_Sara_StartAct3_Loader"; }
+        }
+
+        public override bool IsReadyForNextBehaviour
+        {
+            get { return GameController.Story.CurrentAct > 2; }
+        }
+
+        public override void SetActiveStoryState()
+        {
+            Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
+            Actor.State.SpawnPoint = "SaraDreamMachineSpawn";
+            Actor.State.CurrentBehaviour = string.Empty;
+        }
+    }

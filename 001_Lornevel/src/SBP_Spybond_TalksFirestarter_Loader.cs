@@ -1,0 +1,23 @@
+using Lornevel.Story;
+using UnityEngine;
+
+/// <summary>
+/// Highlight stays on until the design dialog finishes; the handoff waits on a quest.
+/// </summary>
+public class SBP_Spybond_TalksFirestarter_Loader : StoryBehaviourLoader
+{
+    public override bool IsReadyForNextBehaviour { get { return QuestMan.IsCompleted(QuestId.PA3_IdentifyMysteriousObject); } }
+    protected override string NextStoryStateLoader { get { return "SBP_Spybond_FirestarterConstructionBusy_Loader"; } }
+
+    public override void SetActiveStoryState()
+    {
+        Actor.State.CurrentScene = PA.Names.GlobalNames.KosmonOfficeSceneName;
+        Actor.State.SpawnPoint = "SpybondNavigatiaTalksFirestarterSpawn";
+
+        var parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
+        // True only while PA5_SpybondTalksDesignFirestarter has not finished.
+        parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(PA.Names.DialogNames.PA5_SpybondTalksDesignFirestarter);
+        parameters.OnClickDialog = PA.Names.DialogNames.PA5_SpybondTalksDesignFirestarter;
+        parameters.EvaluationMethodOnDialog = ActorEvaluationMethod.ForceLoader;
+    }
+}

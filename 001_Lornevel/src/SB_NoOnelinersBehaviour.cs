@@ -1,0 +1,11 @@
+using Lornevel.Story;
+
+/// <summary>
+/// Behaviour that does nothing on init, so oneliners stay disabled.
+/// </summary>
+public class SB_NoOnelinersBehaviour : StoryBehaviour
+{
+	protected override void DoInit()
+	{
+	}
+}
