@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Lornevel;
-using Lornevel.Geometry;
 using Lornevel.Story;
 using UnityEngine;
 using UnityEngine.EventSystems;

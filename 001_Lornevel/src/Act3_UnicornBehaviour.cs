@@ -257,7 +257,7 @@ public class Act3_UnicornBehaviour : MonoBehaviour, IPointerClickHandler {
     ////////////////////////////////
 
     void OnItemEquiped(Actor item) {
-        if(item.State.ObjectId != ActorId.RainbowGlasses) {
+        if(item.State.ObjectId != (int)ActorId.RainbowGlasses) {
             return;
         }
 
@@ -266,7 +266,7 @@ public class Act3_UnicornBehaviour : MonoBehaviour, IPointerClickHandler {
     }
 
     void OnItemUnequiped(Actor item) {
-        if(item.State.ObjectId != ActorId.RainbowGlasses) {
+        if(item.State.ObjectId != (int)ActorId.RainbowGlasses) {
             return;
         }
 

@@ -654,7 +654,7 @@ public class Act4_MotherDragonBehaviour : StoryBehaviour
     /// <param name="args"></param>
     private void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.DA4_BirthGift)
+        if (args.quest.Id == (int)QuestId.DA4_BirthGift)
         {
             // The key quest-giver icon is added only once, and only if that quest has not been
             // assigned yet. It is saved in the same request as the completion.

@@ -80,7 +80,7 @@ public class ActorAudio : MonoBehaviour
 
             // The bundle is unloaded only after both clips are read, and only on the path where it
             // was found.
-            AssetBundleManager.Instance.Unload(url);
+            AssetBundleManager.Instance.Unload(url, false);
             _isAvailable = true;
         }
     }

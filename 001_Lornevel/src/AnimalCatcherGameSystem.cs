@@ -1074,6 +1074,7 @@ public class AnimalCatcherGameSystem : MonoBehaviour
     {
         Normal,
         Arcadia,
-        NumberGame
+        NumberGame,
+        Story
     }
 }

@@ -10,7 +10,7 @@ using UnityEngine.EventSystems;
 /// Lever of the claw machine. A click charges coins, runs the claw and chute animations, and drops
 /// the reward scheduled for the current slot of rewardsList.
 /// </summary>
-public class ArcadiaHendelBehaviour : MonoBehaviour, IPointerClickHandler
+public class ArcadiaHendelBehaviour : StoryBaseBehaviour, IPointerClickHandler
 {
     public ActorId[] rewards = new ActorId[]
     {
@@ -126,7 +126,7 @@ public class ArcadiaHendelBehaviour : MonoBehaviour, IPointerClickHandler
         switch (purchase.Result)
         {
             case PurchaseResult.Success: OnPurchaseResultSuccess(); MonoSingleton<Lornevel.Networking.ProfileMan>.Instance.Profile.UpdateCoins(); break;
-            case PurchaseResult.NotEnoughBuks: PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1, true, false); busy = false; break;
+            case PurchaseResult.OutOfMoney: PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1, true, false); busy = false; break;
             default: MonoSingleton<UIController>.Instance.DisplayMessage(GlobalNames.SomethingWentWrongMessage); busy = false; break;
         }
     }
@@ -231,7 +231,7 @@ public class ArcadiaHendelBehaviour : MonoBehaviour, IPointerClickHandler
     /// index must be in 0..rewardsList.Length - 1. Call only after Start has built the list,
     /// because Start overwrites every slot.
     /// </summary>
-    public void ScheduleRewardAtIndex(ActorId reward, int index)
+    public override void ScheduleRewardAtIndex(ActorId reward, int index)
     {
         rewardsList[index] = reward;
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lornevel;
-using GameController;
 using Lornevel.Story;
 
 /// <summary>

@@ -62,7 +62,7 @@ public class BackpackItemTarget : MonoBehaviour
         Init(anchor, (int)usableObject);
     }
 
-    public void Init(Transform anchor, ActorId[] usableObjects) {
+    public void Init(Transform anchor, params ActorId[] usableObjects) {
         Init(anchor, usableObjects.Select(id => (int)id).ToArray());
     }
 

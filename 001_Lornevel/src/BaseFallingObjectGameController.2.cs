@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public abstract class BaseFallingObjectGameController : BaseGameController 
+public abstract partial class BaseFallingObjectGameController : BaseGameController 
 {
     [Header("References")]
     public GameObject objectPrototype;
@@ -16,7 +16,7 @@ public abstract class BaseFallingObjectGameController : BaseGameController
     /// <summary>
     /// The first catch made during the intro starts the game.
     /// </summary>
-    public void FillBowl(BaseBowlBehaviour bowlBehaviour)
+    private void StartOnFirstCatch(BaseBowlBehaviour bowlBehaviour)
     {
         if (GameState == GameState.Intro)
         {
@@ -27,6 +27,13 @@ public abstract class BaseFallingObjectGameController : BaseGameController
     protected override void StartGame()
     {
         base.StartGame();
+        // The sorting games keep their bowls in a list and have no intro or countdown.
+        if (bowl == null)
+        {
+            StartSortingGame();
+            OnGameStarted();
+            return;
+        }
         bowl.Controller = this;
 
         OnGameStarted();
@@ -71,7 +78,13 @@ public abstract class BaseFallingObjectGameController : BaseGameController
         boogerBehaviour.Controller = this;
     }
 
-    protected abstract GameObject ChooseObjectToSpawn();
+    /// <summary>
+    /// The object to put in the next container; games that spawn nothing have none.
+    /// </summary>
+    protected virtual GameObject ChooseObjectToSpawn()
+    {
+        return null;
+    }
 
     protected void OnCollission(FallingObjectBehaviour booger)
     {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Soup;
 
 [System.Serializable]
 public abstract class BaseFallingObjectTypeData
@@ -81,7 +80,7 @@ public class BaseFallingObjectBehaviour : MonoBehaviour
 /// Shared rules for the falling-object games: three lives, one bowl per type, and a win once every
 /// type has been removed.
 /// </summary>
-public abstract class BaseFallingObjectGameController : MonoBehaviour
+public abstract partial class BaseFallingObjectGameController : BaseGameController
 {
 	public BaseFallingObjectBehaviour boogerPrototype;
 
@@ -126,7 +125,7 @@ public abstract class BaseFallingObjectGameController : MonoBehaviour
     }
 
     private SnotSorterParams _gameParams;
-    private void StartGame()
+    private void StartSortingGame()
     {
         // Without scene parameters, an easy game with three per bowl is used.
         _gameParams = GameController.Instance.GetSceneParam() as SnotSorterParams;
@@ -168,7 +167,13 @@ public abstract class BaseFallingObjectGameController : MonoBehaviour
         GameActive = true;
     }
 
-    protected abstract float GetHeightForDifficulty(SnotSorterDifficulty difficulty);
+    /// <summary>
+    /// Height of the next-object trigger for a difficulty; by default the trigger stays where it is.
+    /// </summary>
+    protected virtual float GetHeightForDifficulty(SnotSorterDifficulty difficulty)
+    {
+        return nextBoogerTrigger.transform.position.y;
+    }
 
 	private void AdjustToDifficulty()
     {
@@ -227,13 +232,19 @@ public abstract class BaseFallingObjectGameController : MonoBehaviour
         BringFallingObjectToPlayingField();
     }
 
-    public abstract void BringFallingObjectToPlayingField();
+    /// <summary>
+    /// Sends the prepared object falling; games that spawn their objects instead do nothing here.
+    /// </summary>
+    public virtual void BringFallingObjectToPlayingField()
+    {
+    }
 
 	public void FillBowl(BaseBowlBehaviour bowl)
 	{
+		StartOnFirstCatch(bowl);
 		// A full bowl takes its type out of play and removes any objects of that type still
 		// falling.
-		if (bowl.IsFull ()) 
+		if (bowl.IsFull () && FallingObjectTypes != null) 
 		{
 			for(int i = 0 ; i < FallingObjectTypes.Count; i++)
 			{

@@ -8,7 +8,6 @@ using UnityEngine.EventSystems;
 using System.Globalization;
 
 using Lornevel;
-using Assets.Ballschuppen;
 
 /// <summary>
 /// Drives one level scene: aiming, powering, throwing, scoring fallen cans and moving between

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lornevel.Audio;
 using Lornevel;
 
 public class BodyTrigger : MonoBehaviour

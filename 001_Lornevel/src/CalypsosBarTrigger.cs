@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lornevel;
-using Lornevel.DataManagement;
 
 /// <summary>
 /// Carries inside and outside positions and a path for the base trigger; no logic of its own.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Models;
 
 public class CementedTonCombiner : ActorCombiner
 {

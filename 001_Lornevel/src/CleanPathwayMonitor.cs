@@ -111,7 +111,7 @@ public class CleanPathwayMonitor : QuestMonitor
 
         SceneState ss = GameController.Story.SceneStateMan.GetSceneState(GlobalNames.BoomenieCuronSceneName);
         // Completion depends on the disposed garbage counter of the scene, not the peels carried.
-        uint amntRemoved = ss.GetNumber("disposedGarbage");
+        uint amntRemoved = (uint)ss.GetNumber("disposedGarbage");
         // With NbBananas at 20, the 20th disposal completes the condition; this check runs on
         // every later backpack change until the quest is done.
         if (amntRemoved >= NbBananas)

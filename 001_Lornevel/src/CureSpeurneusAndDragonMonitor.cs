@@ -37,7 +37,7 @@ public class CureSpeurneusAndDragonMonitor : QuestMonitor
 		else
 		{
 			var state = SBB_ElixirMachine.GetCurrentState();
-			if (state == SBB_ElixirMachine.State.NoElixirIngredients)
+			if (state == SBB_ElixirMachine.State.WaitingForIngredients)
 			{
 				// The machine becomes the target only while it has no elixir ingredients.
 				GameController.Story.ActorMan.GetActorByStateId(InstanceIds.ElixirMachine).State.CurrentQuestStatus = QuestNavInfo.QuestIconType.QuestTarget;

@@ -55,7 +55,7 @@ public class CutsceneController : MonoBehaviour {
             yield return null;
         }
 
-        yield return StartCoroutine(MonoSingleton<GameController>.Instance.PlayerCreator.LoadActiveConfig());
+        yield return StartCoroutine(MonoSingleton<GameController>.Instance.PlayerCreator.LoadActiveConfig(true));
         AvatarObject = MonoSingleton<GameController>.Instance.PlayerCreator.CreatePlayerModel();
         // The character controller is removed so the copies are placed only by transform and
         // animation.

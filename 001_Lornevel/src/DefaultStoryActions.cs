@@ -52,9 +52,10 @@ public class DefaultStoryActions
 	QuestManager questMan { get { return GameController.Story.QuestMan; }
 	}
 
-	public void AddItemToGive(ActorId id)
+	public DefaultStoryActions AddItemToGive(ActorId id)
 	{
 		AddItemToGive(id, true);
+		return this;
 	}
 
 	public void AddItemToGive(ActorId id, bool createNewCopy)
@@ -77,14 +78,16 @@ public class DefaultStoryActions
 		AddToArray(ItemsToGiveProp, item);
 	}
 
-	public void AddItemToRemove(ActorId id)
+	public DefaultStoryActions AddItemToRemove(ActorId id)
 	{
 		AddToArray(ItemsToRemoveProp, (int)id);
+		return this;
 	}
 
-	public void AddQuestToAssign(QuestId quest)
+	public DefaultStoryActions AddQuestToAssign(QuestId quest)
 	{
 		AddToArray(QuestsToAssignProp, (int)quest);
+		return this;
 	}
 
 	/// <summary>
@@ -113,7 +116,7 @@ public class DefaultStoryActions
 	/// <summary>
 	/// Appends one entry per call; calling twice for the same quest queues both condition lists.
 	/// </summary>
-	public void SetConditionsToComplete(QuestId quest, string[] conditions)
+	public void SetConditionsToComplete(QuestId quest, params string[] conditions)
 	{
 		JSONArray conditionArray = new JSONArray();
 		for (int i = 0, cnt = conditions.Length; i < cnt; i++)
@@ -215,7 +218,7 @@ public class DefaultStoryActions
 				actor = actorMan.CreateNewActor(actor);
 			}
 
-			AddToBackpackAcquireOption option = obj.GetBoolean(DontShowAcquireProp) ? AddToBackpackAcquireOption.DontShowAcquire : AddToBackpackAcquireOption.Default;
+			AddToBackpackAcquireOption option = obj.GetBoolean(DontShowAcquireProp) ? AddToBackpackAcquireOption.Never : AddToBackpackAcquireOption.WhenNew;
 
 			actor.AddToBackPack(ssr, option);
 		}

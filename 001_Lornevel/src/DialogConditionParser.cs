@@ -4,7 +4,6 @@ using System.Linq;
 using Lornevel;
 using Lornevel.Networking;
 using Lornevel.Story;
-using Lornevel.Story.Shops;
 using UnityEngine;
 
 /// <summary>

@@ -33,7 +33,7 @@ public class DoorTrigger: MonoBehaviour
             StartCoroutine (MovePlayer());
         } else {
             // Otherwise, load that scene first
-            playerController.SetState(PlayerState.Inactive);
+            playerController.SetState(PlayerController.PlayerState.Inactive);
             Lornevel.MonoSingleton<GameController>.Instance.LoadScene(scene, targetSpawnPoint);
             // The door is removed because the scene is being replaced.
             Destroy(gameObject);

@@ -26,7 +26,7 @@ public class DoorTriggerSwitchRoom: MonoBehaviour
 
 
         playerController = Lornevel.MonoSingleton<GameController>.Instance.PlayerController;
-            playerController.SetState(PlayerState.Inactive);
+            playerController.SetState(PlayerController.PlayerState.Inactive);
         Lornevel.MonoSingleton<GameController>.Instance.LoadScene(scene, GetSpawn());
             // The trigger is removed once the scene load starts.
             Destroy(gameObject);
@@ -38,7 +38,7 @@ public class DoorTriggerSwitchRoom: MonoBehaviour
 	/// Uses the "on" spawn once VA5_TurnOnVulcano is completed, the "off" spawn otherwise.
 	/// </summary>
 	string GetSpawn () {
-		if (GameController.Story.QuestMan.IsCompleted (Lornevel.Story.QuestId.VA5_TurnOnVulcano)) {
+		if (GameController.Story.QuestMan.IsCompleted (QuestId.VA5_TurnOnVulcano)) {
 			return targetSpawnPointVulcanoOn;
 		} else {
 			return targetSpawnPointVulcanoOff;

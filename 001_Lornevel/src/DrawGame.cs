@@ -217,7 +217,7 @@ public class DrawGame : MonoBehaviour, ISceneLoadable {
         
 		// On error the request is repeated with no limit or delay, so it keeps retrying until the
 		// profile service answers without an error.
-		if (data.Error == ProfileErrors.NONE)
+		if (data.Error == ProfileErrors.None)
 		{
 			JSONArray array = data.JSON.GetArray("array");
 			
@@ -305,7 +305,7 @@ public class DrawGame : MonoBehaviour, ISceneLoadable {
     }
 
     private void OnDrawingsReceived(ProfileRequestData data) {
-        if (data.Error == ProfileErrors.NONE) {
+        if (data.Error == ProfileErrors.None) {
             var array = data.JSON.GetArray("array");
 
             StartCoroutine(ProcessWork(array));

@@ -152,7 +152,7 @@ public class DrawTexture : MonoBehaviour, IEndDragHandler, IDragHandler, IPointe
 
 			drawing.PaintColor = drawGame.ActiveColor;
 
-			if(drawGame.ActiveTool == PaintTool.Brush ) {
+			if(drawGame.ActiveTool == PaintTool.PaintBrush ) {
 				drawing.PaintLine (lastMousePos, mousePos, lineWidth, BrushMaterial, true);
 			} else {
 				// A zero-length line twice the texture width covers the whole texture from any
@@ -218,7 +218,7 @@ public class DrawTexture : MonoBehaviour, IEndDragHandler, IDragHandler, IPointe
 	{
 		if (drawGame.ActiveTool == PaintTool.Bucket) {
 			SetMousePos (eventData.position);
-		} else if (drawGame.ActiveTool == PaintTool.Brush) {
+		} else if (drawGame.ActiveTool == PaintTool.PaintBrush) {
 			SetMousePos (eventData.position);
 			// Starting the segment at the press point makes the first stroke a dot, not a line
 			// from the last position.

@@ -83,7 +83,7 @@ public class ElfHeight : MonoBehaviour, ISceneLoadable
 
 	private void OnQuestUpdated(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.BA2_FindBackElfSisters)
+		if(args.quest.Id == (int)QuestId.BA2_FindBackElfSisters)
 		{
 			UpdateFairyHouses();
 		}

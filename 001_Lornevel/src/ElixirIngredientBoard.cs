@@ -5,7 +5,6 @@ using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
 using UnityEngine.UI;
-using Lornevel.Utils;
 
 public class ElixirIngredientBoard : MonoBehaviour
 {

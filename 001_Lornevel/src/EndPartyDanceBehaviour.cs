@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using Lornevel;
 
 public class EndPartyDanceBehaviour : MonoBehaviour {
     public float maxDistanceAway = 5;
@@ -21,13 +22,13 @@ public class EndPartyDanceBehaviour : MonoBehaviour {
                 // Only switches between Default and Dance, so any other player state is left
                 // alone.
                 if (playerDistance > maxDistanceAway) {
-                    if (playerController.CurrentStateId == (int) PlayerState.Dance) {
-                        playerController.SetState((int) PlayerState.Default);
+                    if (playerController.CurrentStateId == (int) PlayerController.PlayerState.Dance) {
+                        playerController.SetState((int) PlayerController.PlayerState.Default);
                     }
                 }
                 else {
-                    if (playerController.CurrentStateId == (int) PlayerState.Default) {
-                        playerController.SetState((int) PlayerState.Dance);
+                    if (playerController.CurrentStateId == (int) PlayerController.PlayerState.Default) {
+                        playerController.SetState((int) PlayerController.PlayerState.Dance);
                     }
                 }
             }

@@ -83,7 +83,7 @@ public class ExecuteActionPlanCalypsoBarMonitor : QuestMonitor
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_ExecuteActionPlanCalypsoBar)
+        if (args.quest.Id == (int)QuestId.AA3_ExecuteActionPlanCalypsoBar)
         {
             Actor actionPlan = GameController.Story.ActorMan.FindActorByObjectId(ActorId.ActionPlanCalypso);
             if (GameController.Story.BackPack.ContainsActorByObjectId(ActorId.HighPressureCleaner))

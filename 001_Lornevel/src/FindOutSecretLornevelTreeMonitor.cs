@@ -115,7 +115,7 @@ public class FindOutSecretLornevelTreeMonitor : QuestMonitor
             // Each interviewee keeps a turn-in marker until ticked on the list; these changes are
             // not added to any save request.
             actor.State.CurrentQuestStatus = list.CompletedOnCheckList(id)
-                ? QuestNavInfo.QuestIconType.None
+                ? QuestNavInfo.QuestIconType.Inactive
                 : QuestNavInfo.QuestIconType.QuestTurnIn;
         }
     }

@@ -175,7 +175,7 @@ public class FindPINMonitor : QuestMonitor
     {
         // Assignment can happen in OnDialogEnded or StartMonitor; both routes end here to set the
         // first markers.
-        if (args.quest.Id == QuestId.DA5_FindPIN)
+        if (args.quest.Id == (int)QuestId.DA5_FindPIN)
             InitQuestNavs();
 
     }
@@ -184,7 +184,7 @@ public class FindPINMonitor : QuestMonitor
     {
         // Completion clears only Speurneus; the other characters were already cleared by their
         // meeting dialogs.
-        if (args.quest.Id == QuestId.DA5_FindPIN)
+        if (args.quest.Id == (int)QuestId.DA5_FindPIN)
         {
             //removing specific Speurneus sections
             Actor Sp0rn0s = GameController.Story.ActorMan.FindActorByObjectId(ActorId.Speurneus);

@@ -62,7 +62,7 @@ public class FindSilverParticlesMonitor : QuestMonitor
         Lornevel.Story.Actor napea = actorMan.FindActorByObjectId(
             Lornevel.Story.ActorId.Napea);
 
-        int instanceIdBook = Lornevel.Story.InstanceIds.BookInTheHorn;
+        string instanceIdBook = Lornevel.Story.InstanceIds.BookInTheHorn;
         Lornevel.Story.Actor bookInTheHorn = actorMan.GetActorByStateId(instanceIdBook);
         if (IsCompleted)
         {
@@ -152,7 +152,7 @@ public class FindSilverParticlesMonitor : QuestMonitor
 
         Lornevel.Story.ActorManager actorMan = GameController.Story.ActorMan;
 
-        int instanceIdBook = Lornevel.Story.InstanceIds.BookInTheHorn;
+        string instanceIdBook = Lornevel.Story.InstanceIds.BookInTheHorn;
         Lornevel.Story.Actor bookInTheHorn = actorMan.GetActorByStateId(instanceIdBook);
         if (bookInTheHorn == null)
             return;

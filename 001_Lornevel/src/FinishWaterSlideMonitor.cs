@@ -45,7 +45,7 @@ public class FinishWaterSlideMonitor : QuestMonitor
     {
         // This reacts to the preceding quest, DA5_FindPIN, so the monkey offers this quest as soon
         // as that one is done.
-        if (args.quest.Id == QuestId.DA5_FindPIN)
+        if (args.quest.Id == (int)QuestId.DA5_FindPIN)
         {
             Actor sadMonkey = GameController.Story.ActorMan.GetActorByStateId(InstanceIds.SadMonkey);
 
@@ -55,7 +55,7 @@ public class FinishWaterSlideMonitor : QuestMonitor
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.DA5_FinishWaterSlide)
+        if (args.quest.Id == (int)QuestId.DA5_FinishWaterSlide)
             InitQuestNavs();
     }
 

@@ -1,5 +1,4 @@
 using Lornevel.Story;
-using Lornevel.Utils;
 using UnityEngine;
 
 public class FireproofCement : MonoBehaviour

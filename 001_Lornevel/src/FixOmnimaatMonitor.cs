@@ -58,7 +58,7 @@ public class FixOmnimaatMonitor : QuestMonitor
 			{
 				// The book is highlighted only while the quest is assigned and the book has not
 				// been read; otherwise it gets no icon.
-				book.State.CurrentQuestStatus = GameController.Story.QuestMan.IsAssigned(AssociatedQuest) && !book.State.GetBool("bookread") ? QuestNavInfo.QuestIconType.Highlighted : QuestNavInfo.QuestIconType.None;
+				book.State.CurrentQuestStatus = GameController.Story.QuestMan.IsAssigned(AssociatedQuest) && !book.State.GetBool("bookread") ? QuestNavInfo.QuestIconType.Highlighted : QuestNavInfo.QuestIconType.Inactive;
 			}
 		}
 	}

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Threading;
 using Lornevel;
 using Lornevel.Loca;
-using Lornevel.Models;
 using Lornevel.Networking;
 using Lornevel.Story;
 using Pathfinding;

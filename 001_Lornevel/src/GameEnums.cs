@@ -64,6 +64,12 @@ public enum HudMode
   Darkroom,
   Equipped,
   ExitOnly,
+  /// <summary>
+  /// First-person rooms where items are dragged from the backpack (store room), without and with
+  /// the flashlight charge.
+  /// </summary>
+  DragItemWithBackPack,
+  DragItemWithBackPackAndFlashlight,
 }
 
 public enum ItemContainerStates

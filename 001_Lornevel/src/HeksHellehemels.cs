@@ -32,7 +32,7 @@ public class HeksHellehemels : MonoBehaviour
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Only the QA3 completion hides the broom live; the QA5 rule is checked only in Start.
-        if (args.quest.Id == QuestId.QA3_MakeOlokIsPopper)
+        if (args.quest.Id == (int)QuestId.QA3_MakeOlokIsPopper)
         {
             SetBroomActive(false);
         }

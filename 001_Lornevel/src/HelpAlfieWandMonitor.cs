@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Story;
 
 /// <summary>
 /// Keeps the wood-types checklist in step with the backpack while the wand quest is active, and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Story;
 using Lornevel.Story;
 using Lornevel;
 

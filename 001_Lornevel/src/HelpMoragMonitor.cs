@@ -1,5 +1,4 @@
 using UnityEngine;
-using Story;
 using Lornevel;
 using Lornevel.Story;
 

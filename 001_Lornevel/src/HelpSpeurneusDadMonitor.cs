@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Story;
 
 public class HelpSpeurneusDadMonitor : QuestMonitor
 {

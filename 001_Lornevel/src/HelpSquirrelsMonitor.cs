@@ -1,5 +1,4 @@
 using System.Linq;
-using QuestConditions;
 using Lornevel;
 using Lornevel.Story;
 

@@ -235,7 +235,7 @@ public class HeronPlantBehaviour : MonoBehaviour, IPointerClickHandler
         var actor = GameController.Story.BackPack.GetFirstActorByObjectId(WateringCanId);
         if (actor == null)
         {
-            PlayerOneliners.SpeakOneliner(OnelinerCatagory.HasNoWateringcan, existingBubbles:true);
+            PlayerOneliners.SpeakOneliner(OnelinerCatagory.HasNoWateringcan);
             return;
         }
         // Each watering uses one charge. At zero, nothing is saved and the player comments
@@ -243,7 +243,7 @@ public class HeronPlantBehaviour : MonoBehaviour, IPointerClickHandler
         var charges = (int) actor.State.GetNumber("charges");
         if (charges == 0)
         {
-            PlayerOneliners.SpeakOneliner(OnelinerCatagory.EmptyWateringcan, existingBubbles:true);
+            PlayerOneliners.SpeakOneliner(OnelinerCatagory.EmptyWateringcan);
             return;
         }
         actor.State.SetNumber("charges", charges - 1);

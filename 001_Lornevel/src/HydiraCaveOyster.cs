@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using Lornevel;
 
 /// <summary>
 /// Clicking in range opens the oyster once and shows a random prop from the pool for 3 s.

@@ -65,7 +65,7 @@ public class ItemContainerBehaviour : MonoBehaviour, IPointerClickHandler, IClon
     private void OnItemReceived(IPanelController controller)
     {
         var c = controller as UGUIItemContainerController;
-        if (c == null || c.ContainerState != ItemContainerPanelParams.State.Accepted)
+        if (c == null || c.ContainerState != ItemContainerStates.ItemsCollected)
         {
             return;
         }

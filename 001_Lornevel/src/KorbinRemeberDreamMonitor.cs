@@ -47,7 +47,7 @@ public class KorbinRemeberDreamMonitor : QuestMonitor
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.BA1_KorbinRemeberDream)
+        if (args.quest.Id == (int)QuestId.BA1_KorbinRemeberDream)
         {
             GameController.Story.ActorMan.GetActorByStateId(InstanceIds.Korbin).State
                                     .CurrentQuestStatus = QuestNavInfo.QuestIconType.QuestTarget;
@@ -59,7 +59,7 @@ public class KorbinRemeberDreamMonitor : QuestMonitor
     }
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.BA1_KorbinRemeberDream)
+        if (args.quest.Id == (int)QuestId.BA1_KorbinRemeberDream)
         {
             GameController.Story.ActorMan.GetActorByStateId(InstanceIds.Korbin).State
                 .CurrentQuestStatus = QuestNavInfo.QuestIconType.Inactive;

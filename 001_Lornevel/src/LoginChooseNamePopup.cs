@@ -53,11 +53,11 @@ public class LoginChooseNamePopup : MonoBehaviour
             _callBack.Invoke(refName);
             Exit();
         }
-        else if (data.Error == ProfileErrors.UserNameUsed)
+        else if (data.Error == ProfileErrors.UsernameNotUnique)
         {
             ShowError("login_usernameused");
         }
-        else if (data.Error == ProfileErrors.UserNameInvalid)
+        else if (data.Error == ProfileErrors.UsernameInvalid)
         {
             ShowError("login_usernameinvalid");
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Story;
 
 /// <summary>
 /// Ends act 1 once the fire stones and four set missions are done, and keeps the incense checklist

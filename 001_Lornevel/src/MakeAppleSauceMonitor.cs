@@ -1,7 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Story;
 
 /// <summary>
 /// Starts apple spawning in storage once Melvin's quest is assigned, and reloads Hap Hamster when

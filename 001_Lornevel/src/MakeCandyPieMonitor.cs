@@ -1,4 +1,3 @@
-using QuestConditions;
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;

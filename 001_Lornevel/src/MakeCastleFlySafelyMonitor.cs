@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Story;
 
 /// <summary>
 /// Has no Givers and no IsAssignable override, so both come from QuestMonitor.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Story;
 
 /// <summary>
 /// Reloads Morag when the quest is assigned, so her loader picks up the new quest state.

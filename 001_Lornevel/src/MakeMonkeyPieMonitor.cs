@@ -112,7 +112,7 @@ public class MakeMonkeyPieMonitor : QuestMonitor
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.DA1_MakeMonkeyPie)
+        if (args.quest.Id == (int)QuestId.DA1_MakeMonkeyPie)
             UpdateChecklist(args.ssr);
     }
 }

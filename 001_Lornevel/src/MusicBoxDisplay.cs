@@ -65,7 +65,7 @@ public class MusicBoxDisplay : ActorDisplay
         {
             yield return loadedSong.LoadAudioData();
         }
-        AssetBundleManager.Instance.Unload(url);
+        AssetBundleManager.Instance.Unload(url, false);
 
         _musicBoxSource.clip = loadedSong;
         _musicBoxSource.Play();

@@ -41,7 +41,7 @@ public class OmnimaatController : MonoBehaviour
     /// </summary>
     private void SetShopItemsForSale()
     {
-        List<ItemsForSale> itemSet = GameController.Story.GetInitialItemsForSale();
+        ItemsForSale[] itemSet = GameController.Story.GetInitialItemsForSale();
         // Only entries for the current act are applied; several entries for the same act are all
         // applied.
         foreach (ItemsForSale availableItems in itemSet.Where(availableItems => availableItems.act == GameController.Story.CurrentAct))

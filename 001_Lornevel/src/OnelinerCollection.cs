@@ -69,7 +69,7 @@ public class OnelinerCollection
     private List<object> onelinerGroups = new List<object>();
     private bool hasFinished;
 
-    public OnelinerCollection(object[] oneliners)
+    public OnelinerCollection(params object[] oneliners)
     {
         foreach (var liner in oneliners)
         {

@@ -79,7 +79,7 @@ public class OpenBlueEntranceMonitor : QuestMonitor
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.DA5_OpenBlueEntrance)
+        if (args.quest.Id == (int)QuestId.DA5_OpenBlueEntrance)
         {
             // The same bee leader is reused for the next entrance quest, so its marker is cleared
             // here and set again by that quest's monitor.
@@ -91,7 +91,7 @@ public class OpenBlueEntranceMonitor : QuestMonitor
     }
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.DA5_OpenBlueEntrance)
+        if (args.quest.Id == (int)QuestId.DA5_OpenBlueEntrance)
             InitQuestNavs(args.ssr);
     }
 

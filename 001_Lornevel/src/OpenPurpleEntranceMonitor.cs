@@ -78,7 +78,7 @@ public class OpenPurpleEntranceMonitor : QuestMonitor
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Clears the bee leader so the blue entrance monitor can offer the next quest.
-        if (args.quest.Id == QuestId.DA5_OpenPurpleEntrance)
+        if (args.quest.Id == (int)QuestId.DA5_OpenPurpleEntrance)
         {
             Actor beeLeade = GameController.Story.ActorMan.GetActorByStateId(InstanceIds.QBeeLeader);
             if (beeLeade != null)
@@ -88,7 +88,7 @@ public class OpenPurpleEntranceMonitor : QuestMonitor
     }
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-     if (args.quest.Id == QuestId.DA5_OpenPurpleEntrance)
+     if (args.quest.Id == (int)QuestId.DA5_OpenPurpleEntrance)
             InitQuestNavs(args.ssr);
     }
 }

@@ -100,7 +100,7 @@ public class OxiBellsController : MonoBehaviour
 		isStoryMode = (_gameParams.PointInGame != OxiBellsPointInGame.Arcadia);
 		if (isStoryMode)
 		{
-			if (_gameParams.PointInGame == OxiBellsPointInGame.OxiBellsStory1)
+			if (_gameParams.PointInGame == OxiBellsPointInGame.Story1)
 			{
 				_levelLoader._levelAssets = story1LevelAssets;
 				// Holds the highest level index, not the count: three assets give 2, so levels 0
@@ -133,7 +133,7 @@ public class OxiBellsController : MonoBehaviour
 		// arrival.
 		Messenger.Broadcast(OxiBellsMessages.FishArrived);
 
-		if (_gameParams.PointInGame == OxiBellsPointInGame.OxiBellsStory1)
+		if (_gameParams.PointInGame == OxiBellsPointInGame.Story1)
 		{
 			// Set after the broadcast so the first story always starts with a blue bell.
 			Canon.SetLoadedBellColor(OxiBellsColor.Blue);
@@ -214,7 +214,7 @@ public class OxiBellsController : MonoBehaviour
 		Canon.NrOfShotsFired = 0;
 		// Entering the second level of the first story brings in the fish and a green bell; later
 		// levels only allow row adding.
-		if (_gameParams.PointInGame == OxiBellsPointInGame.OxiBellsStory1 && currentLevel == 1)
+		if (_gameParams.PointInGame == OxiBellsPointInGame.Story1 && currentLevel == 1)
 		{
 			Canon.SetLoadedBellColor(OxiBellsColor.Green);
 			Fish.gameObject.SetActive(true);

@@ -6,7 +6,7 @@ public class PMDCombiner : ActorCombiner {
     protected override bool CheckCanCombineWith(Actor other)
     {
         // Only combines with actors whose object id is PMD.
-        return other.State.ObjectId == ActorId.PMD;
+        return other.State.ObjectId == (int)ActorId.PMD;
     }
 	
     public override Actor CombineWith(Actor other)

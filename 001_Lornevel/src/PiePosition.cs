@@ -2,7 +2,6 @@ using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Lornevel.Animations;
 
 /// <summary>
 /// Serializable so positions can be set in the Unity inspector.
@@ -14,9 +13,9 @@ public class PiePosition
     public Transform spawnPosition;
     public GameObject[] objectsToHide;
 
-    public PiePosition(int recipe, Transform spawnPosition, GameObject[] objectsToHide)
+    public PiePosition(ActorId recipe, Transform spawnPosition, GameObject[] objectsToHide)
     {
-        this.recipe = recipe;
+        this.recipe = (int)recipe;
         this.spawnPosition = spawnPosition;
         this.objectsToHide = objectsToHide;
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Lornevel.Networking;
-using LevelId = Lornevel.Story.LevelId;
 
 /// <summary>
 /// Contains parameters for the pin code generator panel. They are used for the pin code machines.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Lornevel;
-using Lornevel.LongTexts;
 using Lornevel.Networking;
 using Lornevel.Story;
 using UnityEngine;

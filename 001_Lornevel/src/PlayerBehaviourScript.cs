@@ -2,7 +2,7 @@ using System.Collections;
 using Lornevel;
 using Lornevel.Networking;
 using UnityEngine;
-using StraatjeController;
+using static StraatjeController;
 
 public class PlayerBehaviourScript : MonoBehaviour
 {

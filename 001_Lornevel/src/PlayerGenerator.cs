@@ -288,7 +288,7 @@ public sealed class PlayerGenerator : MonoSingleton<PlayerGenerator>
 	{
 		// clothesAreLoaded is set even when the request fails, so code waiting on it, such as NPC
 		// creation, continues with the purchase data from the XML alone.
-		if ( data.Error == ProfileErrors.NoErrors )
+		if ( data.Error == ProfileErrors.None )
 		{
 			var clothesArray = data.JSON.GetArray( "array" );
 			for ( int i = 0; i < clothesArray.Count(); i++ )
@@ -393,7 +393,7 @@ public sealed class PlayerGenerator : MonoSingleton<PlayerGenerator>
 
 	static void OnPurchaseConfirmed( ProfileRequestData data )
 	{
-		if ( data.Error == ProfileErrors.NoErrors )
+		if ( data.Error == ProfileErrors.None )
 		{
 			Debug.Log( data.JSON.ToString() );
 		}

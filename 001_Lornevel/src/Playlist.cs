@@ -21,6 +21,8 @@ public class Playlist<T> {
 
 	public Playlist(System.Collections.Generic.IEnumerable<T> range) { this.Items = range.ToArray(); }
 
+	public Playlist(params T[] items) { this.Items = items.ToArray(); }
+
 	/// <summary>
 	/// Needs at least one item, or the lookup is out of range.
 	/// </summary>

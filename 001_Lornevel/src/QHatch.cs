@@ -42,7 +42,7 @@ public class QHatch : MonoBehaviour, IPointerClickHandler
 			return;
 
 		OpenHatch(); 
-		Actions.ReportEnteredRoomAction(GlobalNames.EngineRoomSceneName, string.Empty);
+		Actions.ReportEnteredRoomAction(GlobalNames.EngineRoomSceneName, string.Empty, 0.0f);
 		GameController.Instance.LoadScene(GlobalNames.EngineRoomSceneName, "gamestarter");
 	}
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Loca;
 using Lornevel.Story;
-using Lornevel.Nav;
 using Lornevel.Networking;
 using UnityEngine;
 
@@ -214,7 +213,7 @@ public class QuestManager
 	/// </summary>
 	private void OnQuestsReceived(ProfileRequestData data)
 	{
-		if(data.Error != ProfileErrors.NoError) {
+		if(data.Error != ProfileErrors.None) {
 			Debug.LogError(data.Error.ToString());
 			return;
 		}

@@ -7,7 +7,17 @@ public class QuestNavInfo
         Inactive,
         QuestGiver,
         QuestTarget,
-        MainCharacter
+        MainCharacter,
+        QuestTurnIn,
+        ChecklistAvailable,
+        Highlighted,
+        Quest,
+        Greeting,
+        Important,
+        ActiveNoDistance,
+        Assignable,
+        PointOfInterest,
+        Completed
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Soup;
 using Lornevel;
 using Lornevel.Networking;
 
@@ -60,7 +59,7 @@ public class RRPlayerView : MonoBehaviour
         {
             yield return null;
         }
-        yield return StartCoroutine(GameController.Instance.PlayerCreator.LoadActiveConfig());
+        yield return StartCoroutine(GameController.Instance.PlayerCreator.LoadActiveConfig(true));
 		_avatar = GameController.Instance.PlayerCreator.CreatePlayerModel();
         _avatar.transform.SetParent(this.transform, false);
         _animator = _avatar.GetComponent<Animator>();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Soup;
 using Lornevel;
 
 public class RRPlayfieldView : MonoBehaviour

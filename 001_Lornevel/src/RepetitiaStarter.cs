@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Lornevel;
-using Lornevel.Artwork;
-using Lornevel.Bootstrappers;
-using Lornevel.DataManagement;
 using Lornevel.Networking;
 using Lornevel.Loca;
 using UnityEngine;
@@ -75,7 +72,7 @@ public class RepetitiaStarter : MonoBehaviour, ISceneLoadable
     {
         // Reset so a repeated reply doesn't add to an older count.
         nbTasks = 0;
-        if (data.Error == ProfileErrors.Ok)
+        if (data.Error == ProfileErrors.None)
         {
             JSONArray ar = data.JSON.GetArray("array");
             if (ar != null)
@@ -172,13 +169,13 @@ public class RepetitiaStarter : MonoBehaviour, ISceneLoadable
     public void ReceiveMethods(ProfileRequestData data)
     {
 
-        if (data.Error == ProfileErrors.Ok)
+        if (data.Error == ProfileErrors.None)
         {
 
             SetPedestals(data);
             
         }
-        else if (data.Error != ProfileErrors.WrongChildId)
+        else if (data.Error != ProfileErrors.ProfileNotFound)
         {
             Debug.LogError(string.Format("Getting Methods Data ERROR: {0}", data.Error));
         }

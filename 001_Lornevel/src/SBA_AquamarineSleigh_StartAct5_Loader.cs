@@ -56,7 +56,7 @@ public class SBA_AquamarineSleigh_StartAct5_Loader : StoryBehaviourLoader
 	}
 	private void OnQuestCompleted(QuestMessageArgs args) 
 	{
-		if (args.quest.Id == QuestId.AA5_NewSongForHydira)
+		if (args.quest.Id == (int)QuestId.AA5_NewSongForHydira)
 		{
 			this.Actor.ForceLoaderCheck();
 		}

@@ -41,7 +41,7 @@ public class SBA_AquamarinesMiningSpot_AttemptMining_Loader : StoryBehaviourLoad
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Only this quest causes a recheck; readiness itself reads the backpack, not the quest.
-        if(args.quest.Id != QuestId.AA4_GetMickyAndKwickyHome)
+        if(args.quest.Id != (int)QuestId.AA4_GetMickyAndKwickyHome)
         {
             return;
         }

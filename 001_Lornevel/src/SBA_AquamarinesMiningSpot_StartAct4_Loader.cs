@@ -44,7 +44,7 @@ public class SBA_AquamarinesMiningSpot_StartAct4_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_ExtractAquamarinesFromIce)
+        if (args.quest.Id == (int)QuestId.AA4_ExtractAquamarinesFromIce)
         {
             Actor.ForceLoaderCheck();
         }

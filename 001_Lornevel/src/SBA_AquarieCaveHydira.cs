@@ -1,5 +1,6 @@
 using Lornevel;
 using UnityEngine;
+using Lornevel.Story;
 
 public class SBA_AquarieCaveHydira : MonoBehaviour, ISceneLoadable
 {

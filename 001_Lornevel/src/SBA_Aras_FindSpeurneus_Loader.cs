@@ -36,7 +36,7 @@ public class SBA_Aras_FindSpeurneus_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA1_FindMusicBox)
+        if (args.quest.Id == (int)QuestId.AA1_FindMusicBox)
         {
             Actor.ForceLoaderCheck();
         }

@@ -59,7 +59,7 @@ public class SBA_Aras_WantsYouToFindKosmonAndKey_Loader : StoryBehaviourLoader {
 	{
         // A finished music box quest makes IsReadyForNextBehaviour true, so the loader is checked
         // at once.
-        if (args.quest.Id == QuestId.AA1_FindMusicBox)
+        if (args.quest.Id == (int)QuestId.AA1_FindMusicBox)
         {
             Actor.ForceLoaderCheck();
 		}

@@ -25,7 +25,7 @@ public class SBA_AudioTapeSara_ToBiblia : StoryBehaviour
     
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id != QuestId.AA1_CauseCrashSara)
+        if (args.quest.Id != (int)QuestId.AA1_CauseCrashSara)
         {
             return;
         }

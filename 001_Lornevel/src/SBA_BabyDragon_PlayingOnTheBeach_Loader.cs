@@ -50,9 +50,9 @@ public class SBA_BabyDragon_PlayingOnTheBeach_Loader : StoryBehaviourLoader
         // Other quests cannot change readiness and are ignored.
         switch (args.quest.Id)
         {
-            case QuestId.AA4_MakeFarAwayGlass:
-            case QuestId.AA4_FindMathematicalFormula:
-            case QuestId.AA4_SaveBalthasar:
+            case (int)QuestId.AA4_MakeFarAwayGlass:
+            case (int)QuestId.AA4_FindMathematicalFormula:
+            case (int)QuestId.AA4_SaveBalthasar:
                 Actor.ForceLoaderCheck();
                 break;
         }

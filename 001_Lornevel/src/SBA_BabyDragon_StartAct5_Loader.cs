@@ -43,7 +43,7 @@ public class SBA_BabyDragon_StartAct5_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void CheckLoader(QuestMessageArgs args) 
 	{
-		if(args.quest.Id == QuestId.AA5_RescueBabyDragon)
+		if(args.quest.Id == (int)QuestId.AA5_RescueBabyDragon)
 		{
 			this.Actor.ForceInitialize();
 		}

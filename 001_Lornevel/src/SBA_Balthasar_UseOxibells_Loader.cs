@@ -76,7 +76,7 @@ public class SBA_Balthasar_UseOxibells_Loader : StoryBehaviourLoader {
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA2_HelpBalthasarSleep)
+        if (args.quest.Id == (int)QuestId.AA2_HelpBalthasarSleep)
         {
             // Reinitialises so SetActiveStoryState runs again and he switches to sleeping.
             Actor.ForceInitialize();

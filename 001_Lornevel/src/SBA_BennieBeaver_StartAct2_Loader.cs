@@ -30,7 +30,7 @@ public class SBA_BennieBeaver_StartAct2_Loader : StoryBehaviourLoader {
 	{
 		// Assignment fires during play, so the loader is checked at once rather than waiting for a
 		// scene reload.
-		if (args.quest.Id == QuestId.AA2_RainbowCocktailToBeaver) {
+		if (args.quest.Id == (int)QuestId.AA2_RainbowCocktailToBeaver) {
 			Actor.ForceLoaderCheck();
 		}
 	}

@@ -46,7 +46,7 @@ public class SBA_BuggingDeviceSpot_ListenToConversation : StoryBehaviour
         // Only the playlist named after the bugging device counts; others are ignored.
         if (audioPlayList == _buggingDevice.State.Name)
         {
-            PlayerOneliners.SpeakOneliner("GoToPortAquas", 1f, dormantAllowed: true);
+            PlayerOneliners.SpeakOneliner("GoToPortAquas", 1f);
             // Both quest changes go in one save request and are saved together.
             StateSaveRequest ssr = new StateSaveRequest();
             QuestManager qm = GameController.Story.QuestMan;

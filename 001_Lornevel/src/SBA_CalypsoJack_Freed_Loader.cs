@@ -57,7 +57,7 @@ public class SBA_CalypsoJack_Freed_Loader : StoryBehaviourLoader
     {
         // This reacts to an act 2 quest, not to the sea cow quest named in
         // IsReadyForNextBehaviour.
-        if (args.quest.Id == QuestId.AA2_SaveBarJack)
+        if (args.quest.Id == (int)QuestId.AA2_SaveBarJack)
         {
             Actor.ForceLoaderCheck();
         }

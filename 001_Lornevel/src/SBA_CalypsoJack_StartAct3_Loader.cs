@@ -40,7 +40,7 @@ public class SBA_CalypsoJack_StartAct3_Loader : StoryBehaviourLoader
     {
         // Only the unfreeze quest forces a reinitialize here, so the actor re-runs its loader
         // check without waiting for a scene reload.
-        if (args.quest.Id == QuestId.AA3_UnfreezeJack)
+        if (args.quest.Id == (int)QuestId.AA3_UnfreezeJack)
         {
             Actor.ForceInitialize();
         }

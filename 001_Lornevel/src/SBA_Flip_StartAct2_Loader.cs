@@ -37,7 +37,7 @@ public class SBA_Flip_StartAct2_Loader : StoryBehaviourLoader
 
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA2_FindOxibells)
+		if (args.quest.Id == (int)QuestId.AA2_FindOxibells)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -36,7 +36,7 @@ public class SBA_Flip_StartAct3_Loader : StoryBehaviourLoader
     {
         // This listens for Jack's unfreeze quest, not one of Flip's own, so Flip reinitializes
         // together with Jack.
-        if (args.quest.Id == QuestId.AA3_UnfreezeJack)
+        if (args.quest.Id == (int)QuestId.AA3_UnfreezeJack)
         {
             Actor.ForceInitialize();
         }

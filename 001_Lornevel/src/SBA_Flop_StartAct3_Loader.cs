@@ -34,7 +34,7 @@ public class SBA_Flop_StartAct3_Loader : StoryBehaviourLoader
     private void OnQuestComplete(QuestMessageArgs args)
     {
         // Flop reinitializes on Jack's unfreeze quest, the same as Flip and Jack.
-        if (args.quest.Id == QuestId.AA3_UnfreezeJack)
+        if (args.quest.Id == (int)QuestId.AA3_UnfreezeJack)
         {
             Actor.ForceInitialize();
         }

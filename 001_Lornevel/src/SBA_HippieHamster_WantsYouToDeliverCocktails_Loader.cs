@@ -50,7 +50,7 @@ public class SBA_HippieHamster_WantsYouToDeliverCocktails_Loader : StoryBehaviou
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA2_RainbowCocktailToBeaver)
+		if (args.quest.Id == (int)QuestId.AA2_RainbowCocktailToBeaver)
 			Actor.ForceLoaderCheck();
 	}
 }

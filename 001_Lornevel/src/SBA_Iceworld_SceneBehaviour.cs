@@ -1,4 +1,3 @@
-using Extensions;
 using Lornevel;
 using Lornevel.Story;
 using Lornevel.UI;
@@ -99,7 +98,7 @@ public class SBA_Iceworld_SceneBehaviour : MonoBehaviour
 	{
 		switch (args.quest.Id)
 		{
-			case QuestId.AA4_CatchThiefs:
+			case (int)QuestId.AA4_CatchThiefs:
 				UpdateSquirrelsDoor(true);
 				break;
 		}
@@ -110,7 +109,7 @@ public class SBA_Iceworld_SceneBehaviour : MonoBehaviour
 	{
 		switch (args.quest.Id)
 		{
-			case QuestId.AA4_ConstructBridge:
+			case (int)QuestId.AA4_ConstructBridge:
 				UpdateLadderBridge();
 				break;
 		}
@@ -120,13 +119,13 @@ public class SBA_Iceworld_SceneBehaviour : MonoBehaviour
 	{
 		switch (args.quest.Id)
 		{
-			case QuestId.AA4_ConstructBridge:
+			case (int)QuestId.AA4_ConstructBridge:
 				UpdateLadderBridge();
 				break;
-			case QuestId.AA4_StopMeltingIce:
+			case (int)QuestId.AA4_StopMeltingIce:
 				ShowSquirrelsFire(false);
 				break;
-			case QuestId.AA4_ExtractAquamarinesFromIce:
+			case (int)QuestId.AA4_ExtractAquamarinesFromIce:
 				HideAquamarines();
 				break;
 		}

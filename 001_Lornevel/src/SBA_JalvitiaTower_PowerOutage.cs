@@ -1,4 +1,3 @@
-using Extensions;
 using Lornevel;
 using UnityEngine;
 

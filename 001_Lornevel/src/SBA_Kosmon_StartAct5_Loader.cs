@@ -51,7 +51,7 @@ public class SBA_Kosmon_StartAct5_Loader : StoryBehaviourLoader
     void OnQuestAssigned(QuestMessageArgs args)
     {
         // Only this quest matters; other assignments are ignored.
-        if (args.quest.Id == QuestId.AA5_QuestionMysteriousMonkey)
+        if (args.quest.Id == (int)QuestId.AA5_QuestionMysteriousMonkey)
         {
             Actor.ForceInitialize();
         }

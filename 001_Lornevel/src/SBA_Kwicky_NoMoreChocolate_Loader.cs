@@ -31,7 +31,7 @@ public class SBA_Kwicky_NoMoreChocolate_Loader : StoryBehaviourLoader
 	{
 		// The thieves quest also triggers a recheck, but the loader only moves on when the
 		// melting-ice quest is assigned.
-		if (args.quest.Id == QuestId.AA4_StopMeltingIce || args.quest.Id == QuestId.AA4_CatchThiefs)
+		if (args.quest.Id == (int)QuestId.AA4_StopMeltingIce || args.quest.Id == (int)QuestId.AA4_CatchThiefs)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -52,7 +52,7 @@ public class SBA_Kwicky_StartAct4_Loader : StoryBehaviourLoader
 
 	void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA4_CatchThiefs)
+		if (args.quest.Id == (int)QuestId.AA4_CatchThiefs)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -24,7 +24,7 @@ public class SBA_LionsDen_StartA1 : StoryBehaviour
     private void OnQuestUpdated(QuestMessageArgs args)
     {
         // Every quest message arrives here; only the sea lion quest affects the den.
-        if (args.quest.Id == QuestId.AA1_ReturnSeaLion)
+        if (args.quest.Id == (int)QuestId.AA1_ReturnSeaLion)
         {
             UpdateVisual(args.quest);
         }

@@ -42,7 +42,7 @@ public class SBA_LitQulliq_AddFireBlubber_Loader : StoryBehaviourLoader
 	/// </summary>
 	void OnQuestUpdated(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA4_LightQulliq)
+		if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -30,7 +30,7 @@ public class SBA_LitQulliq_StartAct4_Loader : StoryBehaviourLoader
 
 	void OnQuestUpdated(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA4_LightQulliq)
+		if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -16,7 +16,7 @@ public class SBA_MadameQ_FeedDragon : DefaultStoryBehaviour
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA1_FeedDragonAquarie)
+		if (args.quest.Id == (int)QuestId.AA1_FeedDragonAquarie)
 		{
 			GameController.Story.QuestMan.CompleteCondition(QuestId.AA1_BringMQ, QuestConditions.AA1_BringMQ.BroughtMQ, args.ssr);
 			base.InitiateTeleport(delegate

@@ -39,7 +39,7 @@ public class SBA_MadameQ_IdlingAfterUnderwaterGear_Loader : StoryBehaviourLoader
     {
         // Completing the underwater gear quest is the trigger used to re-check readiness on this
         // actor.
-        if (args.quest.Id == QuestId.AA1_FindUnderwaterGear)
+        if (args.quest.Id == (int)QuestId.AA1_FindUnderwaterGear)
         {
             Actor.ForceLoaderCheck();
         }

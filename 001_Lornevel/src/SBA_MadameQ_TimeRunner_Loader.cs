@@ -60,7 +60,7 @@ public class SBA_MadameQ_TimeRunner_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestCompleted (QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA1_OpenTrunk)
+        if (args.quest.Id == (int)QuestId.AA1_OpenTrunk)
         {
             Actor.ForceLoaderCheck();
         }

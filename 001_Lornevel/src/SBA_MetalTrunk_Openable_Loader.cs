@@ -45,7 +45,7 @@ public class SBA_MetalTrunk_Openable_Loader : StoryBehaviourLoader
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA1_SecureDangerousShip)
+        if (args.quest.Id == (int)QuestId.AA1_SecureDangerousShip)
         {
             // Reinitialising applies the lab placement as soon as the ship is secured.
             Actor.ForceInitialize();

@@ -1,6 +1,6 @@
-using Lornevel.I18N;
 using UnityEngine;
 using Lornevel.Story;
+using Lornevel;
 
 /// <summary>
 /// Najade waits in the mechanic lab until the warning quest is assigned, then hands over to the
@@ -64,7 +64,7 @@ public class SBA_Najade_GetsWarned_Loader : StoryBehaviourLoader
 
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA2_WarnNajade)
+        if (args.quest.Id == (int)QuestId.AA2_WarnNajade)
         {
             Actor.ForceLoaderCheck();
         }

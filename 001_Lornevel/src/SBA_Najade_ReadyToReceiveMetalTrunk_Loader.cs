@@ -61,7 +61,7 @@ public class SBA_Najade_ReadyToReceiveMetalTrunk_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA1_StopHydira)
+        if (args.quest.Id == (int)QuestId.AA1_StopHydira)
         {
             Actor.ForceLoaderCheck();
         }

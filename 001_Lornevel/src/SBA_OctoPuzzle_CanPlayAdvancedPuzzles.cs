@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lornevel;
-using Lornevel.I18N;
 using Lornevel.Story;
 
 /// <summary>

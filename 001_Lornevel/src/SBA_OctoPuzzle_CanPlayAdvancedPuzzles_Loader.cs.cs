@@ -1,6 +1,6 @@
-using Lornevel.I18N;
 using UnityEngine;
 using Lornevel.Story;
+using Lornevel;
 
 
 /// <summary>
@@ -48,7 +48,7 @@ public class SBA_OctoPuzzle_CanPlayAdvancedPuzzles_Loader : StoryBehaviourLoader
 
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA2_SolveOctopuzzleTwo)
+        if (args.quest.Id == (int)QuestId.AA2_SolveOctopuzzleTwo)
         {
             Actor.ForceLoaderCheck();
         }

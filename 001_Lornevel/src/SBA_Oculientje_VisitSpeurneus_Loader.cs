@@ -55,7 +55,7 @@ public class SBA_Oculientje_VisitSpeurneus_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA1_VisitAriJolly)
+        if (args.quest.Id == (int)QuestId.AA1_VisitAriJolly)
             Actor.ForceLoaderCheck();
     }
 }

@@ -1,6 +1,6 @@
-using Lornevel.I18N;
 using UnityEngine;
 using Lornevel.Story;
+using Lornevel;
 
 /// <summary>
 /// The onsen turns dirty and moves to sampling as soon as the clean-water quest is assigned.
@@ -45,7 +45,7 @@ public class SBA_Onsen_GotDirty_Loader : StoryBehaviourLoader
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA2_ClearWaterOnsen)
+        if (args.quest.Id == (int)QuestId.AA2_ClearWaterOnsen)
         {
             Actor.ForceLoaderCheck();
         }

@@ -37,7 +37,7 @@ public class SBA_PlasticIsland_AtSea_Loader : StoryBehaviourLoader
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Finishing the dinosaur quest forces a full re-initialize, not just a loader check.
-        if (args.quest.Id == QuestId.AA2_FindDinosaursAgain)
+        if (args.quest.Id == (int)QuestId.AA2_FindDinosaursAgain)
             Actor.ForceInitialize();
     }
 }

@@ -12,7 +12,7 @@ public class SBA_Polpo_BackInAbyss_Loader : StoryBehaviourLoader
     /// </summary>
     protected override bool ActiveInStory
     {
-        get { return !QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_NewSongForHydira); }
+        get { return !QuestMan.IsAssigned(QuestId.AA5_NewSongForHydira); }
     }
 
     public override bool IsReadyForNextBehaviour
@@ -31,9 +31,9 @@ public class SBA_Polpo_BackInAbyss_Loader : StoryBehaviourLoader
             DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
             // One dialog both assigns the new-song quest and completes the FoundPolpo condition of
             // the find-Polpo quest.
-            parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_PolpoGivesQuestNewSongForHydira;
-            parameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.AA5_NewSongForHydira);
-            parameters.ActionsOnDialog.SetConditionToComplete(Lornevel.Story.QuestId.AA5_FindPolpo, Lornevel.Story.QuestConditions.AA5_FindPolpo.FoundPolpo);
+            parameters.OnClickDialog = DialogNames.AA5_PolpoGivesQuestNewSongForHydira;
+            parameters.ActionsOnDialog.AddQuestToAssign(QuestId.AA5_NewSongForHydira);
+            parameters.ActionsOnDialog.SetConditionToComplete(QuestId.AA5_FindPolpo, QuestConditions.AA5_FindPolpo.FoundPolpo);
             // The highlight marks Polpo as having something to say and is dropped as soon as the
             // dialog starts.
             parameters.HighlightOnStart = true;

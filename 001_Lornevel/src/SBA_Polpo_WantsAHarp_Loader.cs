@@ -1,4 +1,3 @@
-using Lornevel.I18N;
 using UnityEngine;
 using Lornevel.Story;
 

@@ -60,11 +60,11 @@ public class SBA_PortAquas_SceneBehaviour : MonoBehaviour
 	
 	private void OnQuestComplete(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA3_ExecuteActionPlanCalypsoBar)
+		if (args.quest.Id == (int)QuestId.AA3_ExecuteActionPlanCalypsoBar)
 		{
 			CheckIsBarDirty();
 		}
-		else if (args.quest.Id == QuestId.AA5_PurifyIceRiver)
+		else if (args.quest.Id == (int)QuestId.AA5_PurifyIceRiver)
 		{
 			SetRiverMaterial();
 		}

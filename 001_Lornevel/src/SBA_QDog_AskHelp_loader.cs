@@ -21,7 +21,7 @@ public class SBA_QDog_AskHelp_loader : StoryBehaviourLoader
         Actor.State.CurrentScene = GlobalNames.AquariePortAquas;
         Actor.State.SpawnPoint = "QDogPortAquasIdleSpawn";
         DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
-        parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_QAnimalsOnClickIronDrums;
+        parameters.OnClickDialog = DialogNames.AA5_QAnimalsOnClickIronDrums;
         // The highlight stays on only until the iron-drums dialog has been finished once, so it
         // does not return after a reload.
         parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(parameters.OnClickDialog);

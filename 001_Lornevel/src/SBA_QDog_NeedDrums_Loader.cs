@@ -14,7 +14,7 @@ public class SBA_QDog_NeedDrums_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour
     {
         // Completing the river quest, which the item use below does, is what advances QDog.
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_PurifyIceRiver); }
+        get { return QuestMan.IsCompleted(QuestId.AA5_PurifyIceRiver); }
     }
 
     public override void SetActiveStoryState ()
@@ -25,7 +25,7 @@ public class SBA_QDog_NeedDrums_Loader : StoryBehaviourLoader
         // below is active.
         Actor.State.CurrentBehaviour = string.Empty;
         DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
-        parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_QAnimalsFeedbackIronDrums;
+        parameters.OnClickDialog = DialogNames.AA5_QAnimalsFeedbackIronDrums;
         parameters.UseIconItem = Lornevel.Story.ActorId.IronDrum;
         // One remove call per drum, so five drums leave the backpack for each use of the item.
         parameters.ActionsOnItem.AddItemToRemove(Lornevel.Story.ActorId.IronDrum);
@@ -41,8 +41,8 @@ public class SBA_QDog_NeedDrums_Loader : StoryBehaviourLoader
         parameters.ActionsOnItem.AddItemToGive(Lornevel.Story.ActorId.ToxicWaste);
         parameters.ActionsOnItem.AddItemToGive(Lornevel.Story.ActorId.ToxicWaste);
         // Using the drums completes the RiverPure condition, so the river quest can finish here.
-        parameters.ActionsOnItem.SetConditionToComplete(Lornevel.Story.QuestId.AA5_PurifyIceRiver, Lornevel.Story.QuestConditions.AA5_PurifyIceRiver.RiverPure);
-        parameters.OnItemDialog = Lornevel.Story.DialogNames.AA5_QAnimalsUseIconIronDrums;
+        parameters.ActionsOnItem.SetConditionToComplete(QuestId.AA5_PurifyIceRiver, QuestConditions.AA5_PurifyIceRiver.RiverPure);
+        parameters.OnItemDialog = DialogNames.AA5_QAnimalsUseIconIronDrums;
         parameters.HighlightOnStart = true;
         // Forces a loader check right after the item use, so QDog moves on to the waste-cleared
         // state at once.

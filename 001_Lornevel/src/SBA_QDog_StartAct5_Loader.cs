@@ -14,7 +14,7 @@ public class SBA_QDog_StartAct5_Loader : StoryBehaviourLoader
     {
         // Either condition advances QDog, so players who reach the waste quest without a sample
         // are not stuck.
-        get { return GameController.Story.BackPack.ContainsActorByObjectId(Lornevel.Story.ActorId.SampleIceRiver) || QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_ClearToxicWaste); }
+        get { return GameController.Story.BackPack.ContainsActorByObjectId(Lornevel.Story.ActorId.SampleIceRiver) || QuestMan.IsAssigned(QuestId.AA5_ClearToxicWaste); }
     }
 
     public override void SetActiveStoryState ()

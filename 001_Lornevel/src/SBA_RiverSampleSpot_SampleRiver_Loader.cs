@@ -10,7 +10,7 @@ public class SBA_RiverSampleSpot_SampleRiver_Loader : StoryBehaviourLoader
     {
         // Active only while the player has no sample and the waste quest is not yet assigned, so a
         // second sample cannot be taken.
-        get { return !GameController.Story.BackPack.ContainsActorByObjectId(Lornevel.Story.ActorId.SampleIceRiver) && !QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_ClearToxicWaste); }
+        get { return !GameController.Story.BackPack.ContainsActorByObjectId(Lornevel.Story.ActorId.SampleIceRiver) && !QuestMan.IsAssigned(QuestId.AA5_ClearToxicWaste); }
     }
 
     public override bool IsReadyForNextBehaviour

@@ -14,7 +14,7 @@ public class SBA_RiverSampleSpot_StartAct5_Loader : StoryBehaviourLoader
 
     public override bool IsReadyForNextBehaviour
     {
-        get { return QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_PurifyIceRiver); }
+        get { return QuestMan.IsAssigned(QuestId.AA5_PurifyIceRiver); }
     }
 
     public override void SetActiveStoryState ()
@@ -44,7 +44,7 @@ public class SBA_RiverSampleSpot_StartAct5_Loader : StoryBehaviourLoader
     void CheckLoader (QuestMessageArgs args)
     {
         // Only the river quest matters here; other assignments are ignored.
-        if (args.quest.Id == (int)Lornevel.Story.QuestId.AA5_PurifyIceRiver)
+        if (args.quest.Id == (int)QuestId.AA5_PurifyIceRiver)
         {
             // Re-evaluates IsReadyForNextBehaviour, which is now true, so the sample loader takes
             // over.

@@ -50,7 +50,7 @@ public class SBA_SafeSpybond_OpeningSafe_Loader : StoryBehaviourLoader
 
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA2_FixKosmonTeleporter)
+		if (args.quest.Id == (int)QuestId.AA2_FixKosmonTeleporter)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -13,7 +13,7 @@ public class SBA_Sainkho_RiverPure_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour
     {
         // Completing the dragon quest moves Sainkho on to her final drumming state.
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_RescueBabyDragon); }
+        get { return QuestMan.IsCompleted(QuestId.AA5_RescueBabyDragon); }
     }
 
     public override void SetActiveStoryState ()
@@ -22,6 +22,6 @@ public class SBA_Sainkho_RiverPure_Loader : StoryBehaviourLoader
         Actor.State.SpawnPoint = "SainkhoIceBankDrummingSpawn";
         DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
         // A reminder dialog only; it assigns no quests and sets no highlight.
-        parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SainkhoReminderBabyDragon;
+        parameters.OnClickDialog = DialogNames.AA5_SainkhoReminderBabyDragon;
     }
 }

@@ -14,13 +14,13 @@ public class SBA_Sainkho_StartAct5_Loader : StoryBehaviourLoader
     protected override bool ActiveInStory
     {
         // True once the river quest is assigned; this picks the ice-bank spawn point.
-        get { return QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_PurifyIceRiver); }
+        get { return QuestMan.IsAssigned(QuestId.AA5_PurifyIceRiver); }
     }
 
     public override bool IsReadyForNextBehaviour
     {
         // Advancing waits for the river quest to be completed, not just assigned.
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_PurifyIceRiver); }
+        get { return QuestMan.IsCompleted(QuestId.AA5_PurifyIceRiver); }
     }
 
     public override void SetActiveStoryState ()
@@ -57,7 +57,7 @@ public class SBA_Sainkho_StartAct5_Loader : StoryBehaviourLoader
 
     void OnQuestAssigned (Lornevel.Story.QuestMessageArgs args)
     {
-        if (args.quest.Id == (int)Lornevel.Story.QuestId.AA5_PurifyIceRiver)
+        if (args.quest.Id == (int)QuestId.AA5_PurifyIceRiver)
         {
             // Re-runs SetActiveStoryState, so ActiveInStory now picks the ice-bank spawn point.
             Actor.ForceInitialize();

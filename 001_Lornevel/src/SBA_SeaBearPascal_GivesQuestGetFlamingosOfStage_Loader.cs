@@ -50,7 +50,7 @@ public class SBA_SeaBearPascal_GivesQuestGetFlamingosOfStage_Loader : StoryBehav
     
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_GetFlamingosOffStage)
+        if (args.quest.Id == (int)QuestId.AA3_GetFlamingosOffStage)
         {
             // Reinitialising lets the actor advance to the on-stage loader right away instead of
             // waiting for a later check.

@@ -33,7 +33,7 @@ public class SBA_SeaBearPascal_StartAct3_Loader : StoryBehaviourLoader
     private void OnQuestComplete(QuestMessageArgs args)
     {
         // Other quest completions are ignored so the actor is not re-initialised for nothing.
-        if (args.quest.Id == QuestId.AA3_FreePortAquas)
+        if (args.quest.Id == (int)QuestId.AA3_FreePortAquas)
             Actor.ForceInitialize();
     }
 }

@@ -34,7 +34,7 @@ public class SBA_SeaCow_StartAct3_Loader : StoryBehaviourLoader
     {
         // Reinitialising at once puts the sea cow back in Port Aquas without waiting for a scene
         // reload.
-        if (args.quest.Id == QuestId.AA3_FindSeaCow)
+        if (args.quest.Id == (int)QuestId.AA3_FindSeaCow)
             Actor.ForceInitialize();
     }
 }

@@ -36,7 +36,7 @@ public class SBA_SeaHorse_StartAct1_Loader : StoryBehaviourLoader
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
 		// The anemone quest does not change this loader's own condition, so a recheck is forced.
-		if (args.quest.Id == QuestId.AA1_GatherAnemones)
+		if (args.quest.Id == (int)QuestId.AA1_GatherAnemones)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -8,7 +8,7 @@ public class SBA_SeaLion_Returned_Loader : StoryBehaviourLoader
 		{
 			// Act numbers above 1 mean the first act is over; the sea lion then hands over to its
 			// act 2 step.
-			return StoryBehaviourLoader.GameController.Story.CurrentAct > 1;
+			return GameController.Story.CurrentAct > 1;
 		}
 	}
 	protected override string NextStoryStateLoader { get { return "SBA_SeaLion_StartAct2_Loader"; } }

@@ -46,7 +46,7 @@ public class SBA_SeaLion_StartAct1_Loader : StoryBehaviourLoader
 
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.AA1_ReturnSeaLion)
+		if (args.quest.Id == (int)QuestId.AA1_ReturnSeaLion)
 		{
 			base.Actor.ForceLoaderCheck();
 		}

@@ -16,13 +16,13 @@ public class SBA_SeaLion_WaitingForAnemones : DefaultStoryBehaviour
 	{
 		// Busy blocks further interaction until the dialog below ends and the listener is removed.
 		SetBusy(true);
-		if (base.GameController.Story.BackPack.GetActorsWithObjectId(ActorId.Anemone).Count() < nbNeededAnemones)
+		if (GameController.Story.BackPack.GetActorsWithObjectId(ActorId.Anemone).Count() < nbNeededAnemones)
 		{
-			base.GameController.Story.DialogMan.StartDialog(DialogNames.AA1_SeaLionFeedbackRemoveAnemones);
+			GameController.Story.DialogMan.StartDialog(DialogNames.AA1_SeaLionFeedbackRemoveAnemones);
 		}
 		else
 		{
-			base.GameController.Story.DialogMan.StartDialog(DialogNames.AA1_SeaLionUseIconRemoveAnemones);
+			GameController.Story.DialogMan.StartDialog(DialogNames.AA1_SeaLionUseIconRemoveAnemones);
 		}
 		// Registered after StartDialog, and removed only when one of the two expected dialogs
 		// ends; other dialogs leave it in place.

@@ -73,7 +73,7 @@ public class SBA_Selma_WantsYouToLightQulliq_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_LightQulliq)
+        if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
         {
             Actor.ForceLoaderCheck();
         }

@@ -27,7 +27,7 @@ public class SBA_Selma_WantsYouToLookBehindDoors_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_CatchThiefs)
+        if (args.quest.Id == (int)QuestId.AA4_CatchThiefs)
         {
             Actor.ForceLoaderCheck();    
         }

@@ -14,14 +14,14 @@ public class SBA_Sibold_StartAct5_Loader : StoryBehaviourLoader
     protected override bool ActiveInStory
     {
         // True only between the dragon quest being assigned and being completed.
-        get { return QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_RescueBabyDragon) && !QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_RescueBabyDragon); }
+        get { return QuestMan.IsAssigned(QuestId.AA5_RescueBabyDragon) && !QuestMan.IsCompleted(QuestId.AA5_RescueBabyDragon); }
     }
 
     public override bool IsReadyForNextBehaviour
     {
         // Advancing is tied to the weigh-anchor quest, not to the dragon quest used by
         // ActiveInStory.
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA1_WeighAnchor); }
+        get { return QuestMan.IsCompleted(QuestId.AA1_WeighAnchor); }
     }
 
     public override void SetActiveStoryState ()
@@ -32,7 +32,7 @@ public class SBA_Sibold_StartAct5_Loader : StoryBehaviourLoader
         {
             DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
             // Finishing this dialog is what moves Solange on to her baby-dragon state.
-            parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SiboldTestifies;
+            parameters.OnClickDialog = DialogNames.AA5_SiboldTestifies;
             parameters.HighlightOnStart = true;
             parameters.DisableHighlightOnDialog = true;
         }

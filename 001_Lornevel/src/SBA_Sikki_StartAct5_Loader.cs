@@ -15,13 +15,13 @@ public class SBA_Sikki_StartAct5_Loader : StoryBehaviourLoader
     {
         // True while either quest is still unassigned, so the dialog keeps offering both until
         // both are held.
-        get { return !QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_PurifyIceRiver) || !QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_RescueBabyDragon); }
+        get { return !QuestMan.IsAssigned(QuestId.AA5_PurifyIceRiver) || !QuestMan.IsAssigned(QuestId.AA5_RescueBabyDragon); }
     }
 
     public override bool IsReadyForNextBehaviour
     {
         // Advancing needs the river quest completed; the dragon quest plays no part here.
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_PurifyIceRiver); }
+        get { return QuestMan.IsCompleted(QuestId.AA5_PurifyIceRiver); }
     }
 
     public override void SetActiveStoryState ()
@@ -31,12 +31,12 @@ public class SBA_Sikki_StartAct5_Loader : StoryBehaviourLoader
         DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
         // The click dialog is set even when ActiveInStory is false; only the highlight and quest
         // actions are conditional.
-        parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SikkiGivesQuestPurifyIceRiver;
+        parameters.OnClickDialog = DialogNames.AA5_SikkiGivesQuestPurifyIceRiver;
         if (ActiveInStory)
         {
             parameters.HighlightOnStart = true;
-            parameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.AA5_PurifyIceRiver);
-            parameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.AA5_RescueBabyDragon);
+            parameters.ActionsOnDialog.AddQuestToAssign(QuestId.AA5_PurifyIceRiver);
+            parameters.ActionsOnDialog.AddQuestToAssign(QuestId.AA5_RescueBabyDragon);
             // ForceLoader after the dialog lets other loaders pick up the new quests at once.
             parameters.EvaluationMethodOnDialog = Lornevel.Story.ActorEvaluationMethod.ForceLoader;
         }

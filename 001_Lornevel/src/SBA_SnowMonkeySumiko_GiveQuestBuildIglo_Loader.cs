@@ -47,13 +47,13 @@ public class SBA_SnowMonkeySumiko_GiveQuestBuildIglo_Loader : StoryBehaviourLoad
     
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_BuildIglooForSnowMonkeys)
+        if (args.quest.Id == (int)QuestId.AA3_BuildIglooForSnowMonkeys)
             Actor.ForceLoaderCheck();
     }
     
     private void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_RecyclePlastic)
+        if (args.quest.Id == (int)QuestId.AA3_RecyclePlastic)
             Actor.ForceInitialize();
     }
 }

@@ -32,7 +32,7 @@ public class SBA_SnowMonkeySumiko_StartAct3_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if(args.quest.Id == QuestId.AA3_GetSnowMonkeysOut)
+        if(args.quest.Id == (int)QuestId.AA3_GetSnowMonkeysOut)
             Actor.ForceLoaderCheck();
     }
 }

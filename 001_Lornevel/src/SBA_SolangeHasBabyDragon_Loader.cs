@@ -21,7 +21,7 @@ public class SBA_SolangeHasBabyDragon_Loader : StoryBehaviourLoader
         Actor.State.CurrentScene = GlobalNames.AquarieCosmicMountain;
         Actor.State.SpawnPoint = "SolangeJungleTreeIdleSpawn";
         DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
-        parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SolangeHasBabyDragon;
+        parameters.OnClickDialog = DialogNames.AA5_SolangeHasBabyDragon;
         parameters.HighlightOnStart = true;
         parameters.DisableHighlightOnDialog = true;
         // The behaviour is set after the parameters are applied, so this named behaviour is the

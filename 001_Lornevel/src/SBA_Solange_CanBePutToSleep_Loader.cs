@@ -9,7 +9,7 @@ public class SBA_Solange_CanBePutToSleep_Loader : StoryBehaviourLoader
     protected override bool ActiveInStory
     {
         // Turns false once the rescue is complete, which removes the blanket interaction.
-        get { return !QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_RescueBabyDragon); }
+        get { return !QuestMan.IsCompleted(QuestId.AA5_RescueBabyDragon); }
     }
 
     /// <summary>
@@ -27,13 +27,13 @@ public class SBA_Solange_CanBePutToSleep_Loader : StoryBehaviourLoader
         if (ActiveInStory)
         {
             DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
-            parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SolangeOnClickBlanket;
+            parameters.OnClickDialog = DialogNames.AA5_SolangeOnClickBlanket;
             parameters.UseIconItem = Lornevel.Story.ActorId.Blanket;
-            parameters.OnItemDialog = Lornevel.Story.DialogNames.AA5_SolangeUseIconBlanket;
+            parameters.OnItemDialog = DialogNames.AA5_SolangeUseIconBlanket;
             // The blanket is removed when it is used.
             parameters.ActionsOnItem.AddItemToRemove(Lornevel.Story.ActorId.Blanket);
             // Using the blanket completes the rescue condition, which ends the dragon quest.
-            parameters.ActionsOnItem.SetConditionToComplete(Lornevel.Story.QuestId.AA5_RescueBabyDragon, Lornevel.Story.QuestConditions.AA5_RescueBabyDragon.ResquedBabyDragon);
+            parameters.ActionsOnItem.SetConditionToComplete(QuestId.AA5_RescueBabyDragon, QuestConditions.AA5_RescueBabyDragon.ResquedBabyDragon);
             // Forces re-evaluation right after the item use, so ActiveInStory is checked again at
             // once.
             parameters.ForceLoaderOnItem = true;

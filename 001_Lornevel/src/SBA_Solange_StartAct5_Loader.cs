@@ -9,7 +9,7 @@ public class SBA_Solange_StartAct5_Loader : StoryBehaviourLoader
 {
     protected override bool ActiveInStory
     {
-        get { return QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_RescueBabyDragon); }
+        get { return QuestMan.IsAssigned(QuestId.AA5_RescueBabyDragon); }
     }
 
     protected override string NextStoryStateLoader
@@ -31,9 +31,9 @@ public class SBA_Solange_StartAct5_Loader : StoryBehaviourLoader
         if (ActiveInStory)
         {
             DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
-            parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SolangeKnowsNothing;
+            parameters.OnClickDialog = DialogNames.AA5_SolangeKnowsNothing;
             // The highlight stays on only until her know-nothing dialog has been finished once.
-            parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(Lornevel.Story.DialogNames.AA5_SolangeKnowsNothing);
+            parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(DialogNames.AA5_SolangeKnowsNothing);
             parameters.DisableHighlightOnDialog = true;
         }
         else

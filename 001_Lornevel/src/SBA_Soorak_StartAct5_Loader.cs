@@ -13,7 +13,7 @@ public class SBA_Soorak_StartAct5_Loader : StoryBehaviourLoader
 
     public override bool IsReadyForNextBehaviour
     {
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA5_PurifyIceRiver); }
+        get { return QuestMan.IsCompleted(QuestId.AA5_PurifyIceRiver); }
     }
 
     public override void SetActiveStoryState ()

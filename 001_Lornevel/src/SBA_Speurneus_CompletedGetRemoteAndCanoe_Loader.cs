@@ -28,7 +28,7 @@ public class SBA_Speurneus_CompletedGetRemoteAndCanoe_Loader : StoryBehaviourLoa
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_SaveBalthasar)
+        if (args.quest.Id == (int)QuestId.AA4_SaveBalthasar)
         {
             // Re-initializes fully so the actor rebuilds in the math-formula step with its new
             // dialog.

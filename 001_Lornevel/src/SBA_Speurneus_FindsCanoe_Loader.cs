@@ -50,7 +50,7 @@ public class SBA_Speurneus_FindsCanoe_Loader : StoryBehaviourLoader
     {
         // Re-checks on assignment of AA4_GetRemoteAndCanoe so the scene state refreshes when this
         // step starts.
-        if (args.quest.Id == QuestId.AA4_GetRemoteAndCanoe)
+        if (args.quest.Id == (int)QuestId.AA4_GetRemoteAndCanoe)
         {
             Actor.ForceLoaderCheck();
         }

@@ -28,7 +28,7 @@ public class SBA_Speurneus_HasArcticSuit_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_GetRemoteAndCanoe)
+        if (args.quest.Id == (int)QuestId.AA4_GetRemoteAndCanoe)
         {
             // Full re-initialization rather than a loader check, so the actor is rebuilt in the
             // canoe step.

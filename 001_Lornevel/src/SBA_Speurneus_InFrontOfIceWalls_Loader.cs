@@ -28,7 +28,7 @@ public class SBA_Speurneus_InFrontOfIceWalls_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_LightQulliq)
+        if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
         {
             // Full re-initialization moves him to the qulliq spawn for the next step.
             Actor.ForceInitialize();

@@ -55,7 +55,7 @@ public class SBA_Speurneus_NeedsADrink_Loader : StoryBehaviourLoader
     {
         // Only the igloo quest triggers a loader check, because it alone decides
         // IsReadyForNextBehaviour.
-        if (args.quest.Id == QuestId.AA3_BuildIglooForSnowMonkeys) {
+        if (args.quest.Id == (int)QuestId.AA3_BuildIglooForSnowMonkeys) {
             Actor.ForceLoaderCheck();
         }
     }

@@ -33,7 +33,7 @@ public class SBA_Speurneus_StartAct3_Loader : StoryBehaviourLoader
     /// </summary>
     void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_FreePortAquas) {
+        if (args.quest.Id == (int)QuestId.AA3_FreePortAquas) {
             // Other completed quests are ignored; only freeing Port Aquas moves this state on.
             Actor.ForceInitialize();
         }

@@ -15,7 +15,7 @@ public class SBA_Speurneus_StartAct5_Loader : StoryBehaviourLoader
     {
         // True only until the find-Polpo quest is assigned; IsReadyForNextBehaviour is its exact
         // opposite.
-        get { return !QuestMan.IsAssigned(Lornevel.Story.QuestId.AA5_FindPolpo); }
+        get { return !QuestMan.IsAssigned(QuestId.AA5_FindPolpo); }
     }
 
     public override bool IsReadyForNextBehaviour
@@ -30,12 +30,12 @@ public class SBA_Speurneus_StartAct5_Loader : StoryBehaviourLoader
         DefaultStoryBehaviourParameters parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
         // The dialog stays clickable after the quest is assigned; only the highlight and quest
         // assignment stop.
-        parameters.OnClickDialog = Lornevel.Story.DialogNames.AA5_SpeurneusGivesQuestFindPolpo;
+        parameters.OnClickDialog = DialogNames.AA5_SpeurneusGivesQuestFindPolpo;
         if (ActiveInStory)
         {
             parameters.HighlightOnStart = true;
             parameters.DisableHighlightOnDialog = true;
-            parameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.AA5_FindPolpo);
+            parameters.ActionsOnDialog.AddQuestToAssign(QuestId.AA5_FindPolpo);
         }
     }
 }

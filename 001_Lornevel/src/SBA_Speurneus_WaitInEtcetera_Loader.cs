@@ -12,7 +12,7 @@ public class SBA_Speurneus_WaitInEtcetera_Loader : StoryBehaviourLoader
 
     public override bool IsReadyForNextBehaviour
     {
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA1_ProtectCrew); }
+        get { return QuestMan.IsCompleted(QuestId.AA1_ProtectCrew); }
     }
 
     public override void SetActiveStoryState ()

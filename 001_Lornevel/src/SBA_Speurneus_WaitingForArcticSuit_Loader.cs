@@ -52,11 +52,11 @@ public class SBA_Speurneus_WaitingForArcticSuit_Loader : StoryBehaviourLoader
     {
         // Finished suit quest rebuilds the actor in the next step; finished thief quest only
         // re-checks to enable the item use.
-        if (args.quest.Id == QuestId.AA4_FindArcticSuitSpeurneus)
+        if (args.quest.Id == (int)QuestId.AA4_FindArcticSuitSpeurneus)
         {
             Actor.ForceInitialize();
         }
-        else if (args.quest.Id == QuestId.AA4_CatchThiefs)
+        else if (args.quest.Id == (int)QuestId.AA4_CatchThiefs)
         {
             Actor.ForceLoaderCheck();
         }

@@ -37,7 +37,7 @@ public class SBA_Speurneus_WaitingOnCottonGrassQulliq_Loader : StoryBehaviourLoa
     {
         // Only AA4_LightQulliq updates matter; other quests cannot change IsReadyForNextBehaviour
         // here.
-        if (args.quest.Id == QuestId.AA4_LightQulliq)
+        if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
         {
             Actor.ForceLoaderCheck();
         }

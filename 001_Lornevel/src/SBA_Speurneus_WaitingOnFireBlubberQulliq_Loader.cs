@@ -37,7 +37,7 @@ public class SBA_Speurneus_WaitingOnFireBlubberQulliq_Loader : StoryBehaviourLoa
     {
         // Any AA4_LightQulliq update triggers a re-check; the check itself decides whether
         // FireBlubber is done.
-        if (args.quest.Id == QuestId.AA4_LightQulliq)
+        if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
         {
             Actor.ForceLoaderCheck();
         }

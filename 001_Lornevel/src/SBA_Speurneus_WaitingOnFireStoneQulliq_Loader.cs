@@ -48,7 +48,7 @@ public class SBA_Speurneus_WaitingOnFireStoneQulliq_Loader : StoryBehaviourLoade
     /// </summary>
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_CatchThiefs)
+        if (args.quest.Id == (int)QuestId.AA4_CatchThiefs)
         {
             Actor.ForceLoaderCheck();
         }
@@ -60,7 +60,7 @@ public class SBA_Speurneus_WaitingOnFireStoneQulliq_Loader : StoryBehaviourLoade
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA4_LightQulliq)
+        if (args.quest.Id == (int)QuestId.AA4_LightQulliq)
         {
             Actor.ForceLoaderCheck();
         }

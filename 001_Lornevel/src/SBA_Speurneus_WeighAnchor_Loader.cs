@@ -12,7 +12,7 @@ public class SBA_Speurneus_WeighAnchor_Loader : StoryBehaviourLoader
 
     public override bool IsReadyForNextBehaviour
     {
-        get { return QuestMan.IsCompleted(Lornevel.Story.QuestId.AA1_WeighAnchor); }
+        get { return QuestMan.IsCompleted(QuestId.AA1_WeighAnchor); }
     }
 
     public override void SetActiveStoryState ()

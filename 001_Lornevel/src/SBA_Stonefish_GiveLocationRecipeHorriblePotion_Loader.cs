@@ -39,7 +39,7 @@ public class SBA_Stonefish_GiveLocationRecipeHorriblePotion_Loader : StoryBehavi
     /// </summary>
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_GetRainbowColorAgent) {
+        if (args.quest.Id == (int)QuestId.AA3_GetRainbowColorAgent) {
             Actor.ForceLoaderCheck();
         }
     }

@@ -31,7 +31,7 @@ public class SBA_SubmarineFlamingoOne_StartAct3_Loader : StoryBehaviourLoader
 
     void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_FreePortAquas) {
+        if (args.quest.Id == (int)QuestId.AA3_FreePortAquas) {
             // Full initialization is needed because the prefab changes in the next state.
             Actor.ForceInitialize();
         }

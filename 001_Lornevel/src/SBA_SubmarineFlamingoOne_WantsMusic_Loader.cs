@@ -48,7 +48,7 @@ public class SBA_SubmarineFlamingoOne_WantsMusic_Loader : StoryBehaviourLoader
     void OnQuestCompleted(QuestMessageArgs args)
     {
         // Reacts to the lyre quest, not the off-stage quest tested by the readiness check.
-        if (args.quest.Id == QuestId.AA3_GetKahikisLyre) {
+        if (args.quest.Id == (int)QuestId.AA3_GetKahikisLyre) {
             Actor.ForceInitialize();
         }
     }

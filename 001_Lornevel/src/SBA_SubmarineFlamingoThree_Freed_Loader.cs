@@ -32,7 +32,7 @@ public class SBA_SubmarineFlamingoThree_Freed_Loader : StoryBehaviourLoader
     {
         // Only the lyre quest forces re-initialization; the readiness check tests the off-stage
         // quest.
-        if (args.quest.Id == QuestId.AA3_GetKahikisLyre) {
+        if (args.quest.Id == (int)QuestId.AA3_GetKahikisLyre) {
             Actor.ForceInitialize();
         }
     }

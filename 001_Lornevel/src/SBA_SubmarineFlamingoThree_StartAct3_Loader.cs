@@ -32,7 +32,7 @@ public class SBA_SubmarineFlamingoThree_StartAct3_Loader : StoryBehaviourLoader
     void OnQuestComplete(QuestMessageArgs args)
     {
         // Other completed quests are ignored here.
-        if (args.quest.Id == QuestId.AA3_FreePortAquas) {
+        if (args.quest.Id == (int)QuestId.AA3_FreePortAquas) {
             Actor.ForceInitialize();
         }
     }

@@ -31,7 +31,7 @@ public class SBA_SubmarineFlamingoTwo_Freed_Loader : StoryBehaviourLoader
     void OnQuestCompleted(QuestMessageArgs args)
     {
         // Responds to the lyre quest only, not the off-stage quest checked for readiness.
-        if (args.quest.Id == QuestId.AA3_GetKahikisLyre) {
+        if (args.quest.Id == (int)QuestId.AA3_GetKahikisLyre) {
             Actor.ForceInitialize();
         }
     }

@@ -32,7 +32,7 @@ public class SBA_Toilet_Freed_Loader : StoryBehaviourLoader
     void OnQuestAssigned(QuestMessageArgs args)
     {
         // Other quest assignments are ignored.
-        if (args.quest.Id == QuestId.AA3_DrawUpActionPlanCalypsoBar) {
+        if (args.quest.Id == (int)QuestId.AA3_DrawUpActionPlanCalypsoBar) {
             Actor.ForceInitialize();
         }
     }

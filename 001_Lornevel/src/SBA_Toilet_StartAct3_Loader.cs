@@ -31,7 +31,7 @@ public class SBA_Toilet_StartAct3_Loader : StoryBehaviourLoader
 
     void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.AA3_FreePortAquas) {
+        if (args.quest.Id == (int)QuestId.AA3_FreePortAquas) {
             // Only freeing Port Aquas triggers re-initialization.
             Actor.ForceInitialize();
         }

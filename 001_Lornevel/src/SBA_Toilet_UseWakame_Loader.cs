@@ -51,7 +51,7 @@ public class SBA_Toilet_UseWakame_Loader : StoryBehaviourLoader
     void OnQuestCompleted(QuestMessageArgs args)
     {
         // Reacts to the grow wakame quest, so the actor reloads with the item interaction.
-        if (args.quest.Id == QuestId.AA3_GrowWakame) {
+        if (args.quest.Id == (int)QuestId.AA3_GrowWakame) {
             Actor.ForceInitialize();
         }
     }

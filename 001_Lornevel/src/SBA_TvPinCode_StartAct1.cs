@@ -11,7 +11,7 @@ public class SBA_TvPinCode_StartAct1 : StoryBehaviour
 	protected override void OnClickInRange()
 	{
 		// With the tablet already held, clicking does nothing.
-		if(!base.GameController.Story.BackPack.ContainsActorByObjectId(ActorId.PinCodeTablet))
+		if(!GameController.Story.BackPack.ContainsActorByObjectId(ActorId.PinCodeTablet))
 		{
 			PinCodePasswordPanelParams param = new PinCodePasswordPanelParams 
 			{ 

@@ -53,7 +53,7 @@ public class SBA_VolcanoSwitch_Broken_Loader : StoryBehaviourLoader
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Every completed quest is broadcast, so only the repair quest triggers a re-initialise.
-        if (args.quest.Id == QuestId.VA5_FixLeverVulcano)
+        if (args.quest.Id == (int)QuestId.VA5_FixLeverVulcano)
         {
             Actor.ForceInitialize();
         }

@@ -1,6 +1,7 @@
 using Lornevel;
 using System.Collections;
 using UnityEngine;
+using Lornevel.Story;
 
 /// <summary>
 /// Clickable lever that turns the volcano on once and then plays the volcano cutscene.

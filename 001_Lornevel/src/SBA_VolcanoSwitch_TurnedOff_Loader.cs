@@ -45,7 +45,7 @@ public class SBA_VolcanoSwitch_TurnedOff_Loader : StoryBehaviourLoader
     {
         // Only the dam picture quest forces the re-initialise that moves this lever to the broken
         // state.
-        if (args.quest.Id == QuestId.VA5_TakePictureDam)
+        if (args.quest.Id == (int)QuestId.VA5_TakePictureDam)
         {
             Actor.ForceInitialize();
         }

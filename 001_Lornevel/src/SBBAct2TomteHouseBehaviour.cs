@@ -66,7 +66,7 @@ public class SBBAct2TomteHouseBehaviour : MonoBehaviour
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id != QuestId.BA2_PickMagentaMushroom)
+		if (args.quest.Id != (int)QuestId.BA2_PickMagentaMushroom)
 			return;
 		DisableHouse();
 	}

@@ -35,7 +35,7 @@ public class SBBAct5MessageBoardBehaviour : MonoBehaviour, IClonableBehaviour
     {
         // The renderer check stops a second load once the drawing is already visible, since both
         // quest messages can fire for the same change.
-        if (args.quest.Id == QuestId.BA5_SpreadSearchMessage &&
+        if (args.quest.Id == (int)QuestId.BA5_SpreadSearchMessage &&
             !visualDrawing.gameObject.GetComponent<Renderer>().enabled &&
             args.quest.HasCompletedCondition(currentCondition))
             StartCoroutine(UpdateMaterial());

@@ -1,7 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using System.Collections;
-using Extensions;
 
 public class SBB_BoomenieEntrance_Act1 : SBB_BoomenieEntranceBehaviour
 {

@@ -48,7 +48,7 @@ public class SBB_BoomenieWisdomfield : MonoBehaviour {
     private void OnQuestComplete(QuestMessageArgs args)
     {
         // Same as in Start, for when the quest is completed while the scene is open.
-        if (args.quest.Id == QuestId.BA3_HelpSquirrels)
+        if (args.quest.Id == (int)QuestId.BA3_HelpSquirrels)
         {
             GameObject squirrelBlocker = GameObject.Find(SquirrelBlocker);
             squirrelBlocker.SetActive(false);

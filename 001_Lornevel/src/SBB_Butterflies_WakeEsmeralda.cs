@@ -19,7 +19,7 @@ public class SBB_Butterflies_WakeEsmeralda : StoryBehaviour {
 	}
 
 	void OnQuestComplete (QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.BA1_WakeEsmeralda) {
+		if (args.quest.Id == (int)QuestId.BA1_WakeEsmeralda) {
 			// Once woken, the swarm drops its highlight and falls back to one-liners.
 			Actor.Highlighted = false;
 			actorOneliners.enabled = true;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lornevel.Story;
 using Lornevel;
-using Logic;
 
 public class SBB_DragonBaby_Sick : StoryBehaviour {
 	/// <summary>
@@ -113,7 +112,7 @@ public class SBB_DragonBaby_Sick : StoryBehaviour {
 	}
 
 	void OnQuestAssigned (QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.BA3_NurseSickDragon) {
+		if (args.quest.Id == (int)QuestId.BA3_NurseSickDragon) {
 			CreateTarget ();
 		}
 	}

@@ -57,7 +57,7 @@ public class SBB_DreamMachine_Broken : StoryBehaviour {
     private void OnQuestCompleted(QuestMessageArgs args) {
         // The quest completes on the last condition; this then destroys the target and moves the
         // machine on.
-        if (args.quest.Id == QuestId.BA2_FindMoonstones) {
+        if (args.quest.Id == (int)QuestId.BA2_FindMoonstones) {
             Actions.PressedButtonAction("CollectedMoonstones");
             GameObject.Destroy(target);
             GameController.Story.DialogMan.StartDialog(DialogNames.BA4_NapeaAlleMaanstenenDone);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lornevel.Story;
 using Lornevel;
-using Logic;
 
 public class SBB_Esmeralda_FindAlarmClock : EsmeraldaStoryBehaviour {
 	/// <summary>

@@ -35,7 +35,7 @@ public class SBB_Esmeralda_Sleeping : EsmeraldaStoryBehaviour
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.BA1_WakeEsmeralda)
+        if (args.quest.Id == (int)QuestId.BA1_WakeEsmeralda)
         {
             // Unsubscribe first so a second assignment message cannot create a duplicate target.
             Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, 

@@ -29,7 +29,7 @@ public class SBB_ForestCow_MilkForNightmares_Loader : StoryBehaviourLoader
         Actor.State.CurrentScene = GlobalNames.BoomenieBeautyRoadSceneName;
         Actor.State.SpawnPoint = "ForestCowSpawn1";
         Actor.State.CurrentDialog = DialogNames.BA3_BoskoeienAppelmelk;
-        Actor.State.CurrentQuestStatus = ActiveInStory ? QuestNavInfo.QuestIconType.ActiveNoDistance : QuestNavInfo.QuestIconType.None;
+        Actor.State.CurrentQuestStatus = ActiveInStory ? QuestNavInfo.QuestIconType.ActiveNoDistance : QuestNavInfo.QuestIconType.Inactive;
         Actor.State.CurrentBehaviour = ActiveInStory ? "SBB_ForestCow_MilkForNightmares" : string.Empty;
     }
  

@@ -115,7 +115,7 @@ public class SBB_HapHamster_PieMission : StoryBehaviour
 
     private void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id != QuestId.BA1_MakeCandyPie)
+        if (args.quest.Id != (int)QuestId.BA1_MakeCandyPie)
             return;
 
         // Throws if no object with this name is in the scene.

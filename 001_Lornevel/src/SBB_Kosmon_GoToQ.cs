@@ -34,7 +34,7 @@ public class SBB_Kosmon_GoToQ : StoryBehaviour
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id != QuestId.BA1_CureSpeurneusAndDragon) { return; }
+        if (args.quest.Id != (int)QuestId.BA1_CureSpeurneusAndDragon) { return; }
         // Unsubscribes after the first matching completion, since it only happens once.
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
         if (actorOneliners != null) { actoroneliners.enabled = false; }

@@ -23,7 +23,7 @@ public class SBB_Kosmon_GoToQ_Loader : StoryBehaviourLoader
         Actor.State.CurrentDialog = DialogNames.BA5_KosmonLevenselixerDone;
         Actor.State.CurrentBehaviour = ActiveInStory ? "SBB_Kosmon_GoToQ" : string.Empty;
         // Quest icon shows only between finishing the cure quest and hearing this dialog.
-        Actor.State.CurrentQuestStatus = GameController.Story.QuestMan.IsCompleted(QuestId.BA1_CureSpeurneusAndDragon) && !GameController.Story.DialogMan.IsDialogFinished(DialogNames.BA5_KosmonLevenselixerDone) ? QuestNavInfo.QuestIconType.PointOfInterest : QuestNavInfo.QuestIconType.None;
+        Actor.State.CurrentQuestStatus = GameController.Story.QuestMan.IsCompleted(QuestId.BA1_CureSpeurneusAndDragon) && !GameController.Story.DialogMan.IsDialogFinished(DialogNames.BA5_KosmonLevenselixerDone) ? QuestNavInfo.QuestIconType.PointOfInterest : QuestNavInfo.QuestIconType.Inactive;
     }
 
     public override void SetNextStoryState() { }

@@ -41,7 +41,7 @@ public class SBB_MadameQ_CareForDragon : StoryBehaviour {
     /// Completing the quest asks the loader to re-check whether to advance.
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args) {
-        if (args.quest.Id == QuestId.BA3_NurseSickDragon)
+        if (args.quest.Id == (int)QuestId.BA3_NurseSickDragon)
             Actor.ForceLoaderCheck();
     }
 }

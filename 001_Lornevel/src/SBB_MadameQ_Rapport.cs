@@ -1,4 +1,5 @@
 using Lornevel;
+using Lornevel.Story;
 
 public class SBB_MadameQ_Rapport : StoryBehaviour
 {

@@ -62,7 +62,7 @@ public class SBB_Napea_CleanPathway : StoryBehaviour
 
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.BA3_CleanPathway)
+        if (args.quest.Id == (int)QuestId.BA3_CleanPathway)
         {
             Actor.ForceLoaderCheck();
         }

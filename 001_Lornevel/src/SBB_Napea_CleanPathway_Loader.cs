@@ -18,7 +18,7 @@ public class SBB_Napea_CleanPathway_Loader : StoryBehaviourLoader
         // the stored group is kept.
         if (GameController.Story.QuestMan.IsCompleted(QuestId.BA2_FindMoonstones))
         {
-            Actor.State.OnelinerGroup = Oneliners_NapeaGroup.NodeGroup.Two;
+            Actor.State.OnelinerGroup = (int)Oneliners_NapeaGroup.NodeGroup.Two;
         }
 
         Actor.State.CurrentScene = GlobalNames.BoomenieBeautyRoadSceneName;

@@ -48,7 +48,7 @@ public class SBB_Napea_FindSilverParticles : StoryBehaviour
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.BA2_FindSilverParticles)
+		if(args.quest.Id == (int)QuestId.BA2_FindSilverParticles)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -1,8 +1,5 @@
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
-using Lornevel.Story.Quests;
 using UnityEngine;
 using Actor = Lornevel.Story.Actor;
 
@@ -32,7 +29,7 @@ public class SBB_Ostrich_FoamBall : StoryBehaviour
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.BA4_OstrichFoamEgg)
+		if (args.quest.Id == (int)QuestId.BA4_OstrichFoamEgg)
 		{
 			// Completing the egg quest makes the loader's ActiveInStory false, so the loader is
 			// asked to re-evaluate the actor.

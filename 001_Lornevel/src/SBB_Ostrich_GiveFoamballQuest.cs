@@ -1,8 +1,5 @@
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
-using Lornevel.Story.Quests;
 using UnityEngine;
 using Actor = Lornevel.Story.Actor;
 
@@ -24,7 +21,7 @@ public class SBB_Ostrich_GiveFoamballQuest : StoryBehaviour
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.BA4_OstrichFoamEgg)
+		if (args.quest.Id == (int)QuestId.BA4_OstrichFoamEgg)
 		{
 			Actor.ForceLoaderCheck();
 		}

@@ -59,7 +59,7 @@ public class SBB_Ostrich_Idle : StoryBehaviour
     {
         // Only the two quests that change the chosen lines reload them; the listener is removed
         // after the first one, so a later second completion does not reload.
-        if (args.quest.Id == QuestId.BA4_RepairWaterfall || args.quest.Id == QuestId.BA4_OstrichFoamEgg)
+        if (args.quest.Id == (int)QuestId.BA4_RepairWaterfall || args.quest.Id == (int)QuestId.BA4_OstrichFoamEgg)
         {
             // reload
             Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);

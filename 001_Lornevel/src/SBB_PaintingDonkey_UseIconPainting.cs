@@ -1,9 +1,6 @@
 using System;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
-using Lornevel.Story.Quests;
 using UnityEngine;
 using Actor = Lornevel.Story.Actor;
 using Object = UnityEngine.Object;

@@ -27,7 +27,7 @@ public class SBB_Schrijfwijze_AskSquirrels : StoryBehaviour
 
     void OnQuestComlete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.BA3_CleanSeat)
+        if (args.quest.Id == (int)QuestId.BA3_CleanSeat)
         {
             Actor.ForceLoaderCheck();
         }

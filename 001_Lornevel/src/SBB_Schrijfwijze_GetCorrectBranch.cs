@@ -1,8 +1,6 @@
 using System.Linq;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
 using UnityEngine;
 using Actor = Lornevel.Story.Actor;
 

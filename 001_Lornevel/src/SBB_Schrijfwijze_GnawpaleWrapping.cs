@@ -1,7 +1,5 @@
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
 
 /// <summary>
 /// Takes the gnaw pale via a use icon, then assigns the wrapping quest.

@@ -23,7 +23,7 @@ public class SBB_SnipVerkouden_Idle :  StoryBehaviour
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.BA3_FindSnotSorter)
+        if (args.quest.Id == (int)QuestId.BA3_FindSnotSorter)
         {
             // reload actor
             Actor.ForceLoaderCheck();

@@ -25,7 +25,7 @@ public class SBB_SnipVerkouden_Intro : StoryBehaviour
 
   private void OnQuestAssigned(QuestMessageArgs args)
   {
-    if (args.quest.Id == QuestId.BA3_HelpSquirrels)
+    if (args.quest.Id == (int)QuestId.BA3_HelpSquirrels)
     {
       Actor.ForceLoaderCheck();
     }

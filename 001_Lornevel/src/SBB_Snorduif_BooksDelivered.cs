@@ -1,8 +1,5 @@
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
-using Lornevel.Story.Quests;
 using Actor = Lornevel.Story.Actor;
 
 /// <summary>

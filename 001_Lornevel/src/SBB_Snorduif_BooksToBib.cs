@@ -1,7 +1,5 @@
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Dialog;
-using Lornevel.Story.Dialog.Effects;
 using Actor = Lornevel.Story.Actor;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using Lornevel;
 using Lornevel.Story;
-using QuestId = Lornevel.Story.QuestId;
-using QuestConditions = Lornevel.Story.QuestConditions;
 using UnityEngine;
 
 /// <summary>

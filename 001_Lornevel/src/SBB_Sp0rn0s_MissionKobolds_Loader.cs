@@ -1,5 +1,4 @@
 using Lornevel.Story;
-using QuestId = Lornevel.Story.QuestId;
 
 public class SBB_Sp0rn0s_MissionKobolds_Loader : StoryBehaviourLoader
 {

@@ -1,8 +1,6 @@
 using System;
 using Lornevel;
 using Lornevel.Story;
-using QuestId = Lornevel.Story.QuestId;
-using QuestConditions = Lornevel.Story.QuestConditions;
 
 /// <summary>
 /// Tomte accepts a search message, but only a coloured one carrying an "image" value.

@@ -84,7 +84,7 @@ public class SBDAct3BallMachineBehaviour : MonoBehaviour, IPointerClickHandler
 			StartCoroutine( Activate() );
 			MonoSingleton<ProfileMan>.Instance.Profile.UpdateCoins();
 			break;
-		case PurchaseResult.InsufficientFunds:
+		case PurchaseResult.OutOfMoney:
 			PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1f, true, false);
 			busy = false;
 			break;

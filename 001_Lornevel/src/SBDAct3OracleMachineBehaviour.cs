@@ -96,7 +96,7 @@ public class SBDAct3OracleMachineBehaviour : MonoBehaviour, IPointerClickHandler
 					MonoSingleton<ProfileMan>.Instance.Profile.UpdateCoins();
 					break;
 				}
-			case PurchaseResult.InsufficientFunds:
+			case PurchaseResult.OutOfMoney:
 				{
 					PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1f, true, false);
 					busy = false;

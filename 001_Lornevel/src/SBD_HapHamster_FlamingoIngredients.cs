@@ -75,7 +75,7 @@ public class SBD_HapHamster_FlamingoIngredients : StoryBehaviour
     {
         // Other quest messages are ignored and the listeners stay in place until a repay quest
         // message arrives.
-        if (!(args.quest.Id == QuestId.DA1_RepayHap))
+        if (!(args.quest.Id == (int)QuestId.DA1_RepayHap))
         {
             return;
         }

@@ -48,7 +48,7 @@ public class SBD_HapHamster_ToTheClassroom : StoryBehaviour
 
     void OnQuestUpdated(QuestMessageArgs args)
     {
-        if (!(args.quest.Id == QuestId.DA1_RepayHap))
+        if (!(args.quest.Id == (int)QuestId.DA1_RepayHap))
         {
             return;
         }

@@ -172,7 +172,7 @@ public class SBD_Kosmon_GetRecipe : StoryBehaviour
         // Fires only on the tenth click, not on later ones.
         if (nbTimesBothered == 10)
         {
-            Lornevel.Story.Actions.PressedButtonAction("NPC");
+            Actions.PressedButtonAction("NPC");
         }
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Lornevel.Story;
+using Lornevel;
 
 /// <summary>
 /// Kosmon swaps oneliners with Monocle while the player is near, then gives a dialog on click and

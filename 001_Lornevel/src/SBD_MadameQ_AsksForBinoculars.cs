@@ -91,7 +91,7 @@ public class SBD_MadameQ_AsksForBinoculars : StoryBehaviour
 				args.ssr.Add(GameController.Story.ActorMan.GetActorByStateId(kosmon.Id).State, false);
 			}
 
-			GameController.Instance.StartGame(GlobalNames.DierieAct5CutsceneName, "navpoint76", GlobalNames.DierieAct3CircusSceneName);
+			GameController.Instance.StartGame(GlobalNames.DierieAct5CutsceneName, "navpoint76", GlobalNames.DierieAct3CircusSceneName, true);
 
 			// The asking dialog is forced to finished in the same request, which also makes this
 			// actor's loader ready to advance.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Lornevel;
 
 /// <summary>
 /// After the mission dialog is done, each click only gives a nagging oneliner.

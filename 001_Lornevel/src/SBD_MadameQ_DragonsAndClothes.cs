@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lornevel.Story;
 using System;
+using Lornevel;
 
 /// <summary>
 /// Madame Q moves at random between three spots; at each one she plays its animation or stares for

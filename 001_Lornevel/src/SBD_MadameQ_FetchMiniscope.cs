@@ -1,5 +1,6 @@
 using UnityEngine;
 using Lornevel.Story;
+using Lornevel;
 
 public class SBD_MadameQ_FetchMiniscope : StoryBehaviour
 {

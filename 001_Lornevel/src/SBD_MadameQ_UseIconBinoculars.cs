@@ -58,6 +58,6 @@ public class SBD_MadameQ_UseIconBinoculars : StoryBehaviour
 		}
 
 		// The cutscene starts after the state change has been queued in args.ssr.
-		GameController.Instance.StartGame(GlobalNames.DierieAct5CutsceneName, "navpoint76", GlobalNames.DierieAct3CircusSceneName);
+		GameController.Instance.StartGame(GlobalNames.DierieAct5CutsceneName, "navpoint76", GlobalNames.DierieAct3CircusSceneName, true);
 	}
 }

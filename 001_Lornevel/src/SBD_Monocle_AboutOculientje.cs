@@ -21,7 +21,7 @@ public class SBD_Monocle_AboutOculientje : StoryBehaviour
 		// take over.
 		if (args.dialog == DialogNames.DA5_NoodzaakVerrekijker)
 		{
-			GetComponent<WaypointFollower>().StopTraversal();
+			GetComponent<WaypointFollower>().StopTraversal(true);
 			Actor.ForceLoaderCheck();
 		}
 	}

@@ -46,7 +46,7 @@ public class SBD_Monocle_InLove : StoryBehaviour {	protected override bool PreLo
 			nbTimesBothered += 1;
 			// Uses == so the report fires once, not on every click after the tenth.
 			if (nbTimesBothered == 10) {
-				Lornevel.Story.Actions.PressedButtonAction("NPC");
+				Actions.PressedButtonAction("NPC");
 			}
 			return;
 		}

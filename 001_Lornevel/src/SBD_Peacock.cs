@@ -30,7 +30,7 @@ public class SBD_Peacock : StoryBehaviour {
 	}
 
 	private void OnQuestCompleted(QuestMessageArgs args) {
-		if(args.quest.Id == QuestId.DA3_PaintPeacock) {
+		if(args.quest.Id == (int)QuestId.DA3_PaintPeacock) {
 			Lornevel.Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
 			Actor.State.OnelinerGroup = 1;
 		}

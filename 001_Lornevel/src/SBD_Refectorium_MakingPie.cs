@@ -69,7 +69,7 @@ public class SBD_Refectorium_MakingPie : MonoBehaviour, ISceneLoadable
 
 	void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.DA1_RepayHap)
+		if (args.quest.Id == (int)QuestId.DA1_RepayHap)
 		{
 			foreach (PieCorner pie in FindObjectsOfType<PieCorner>().ToList())
 			{

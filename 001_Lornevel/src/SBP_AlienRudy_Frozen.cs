@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lornevel;
-using Lornevel.Translation;
 using Lornevel.Story;
 
 /// <summary>
@@ -29,7 +28,7 @@ public class SBP_AlienRudy_Frozen : SBP_FrozenBehaviour {
             yield return null;
         }
 
-        GameParams gameResult = GameController.Instance.GetSceneParam();
+        GameParams gameResult = GameController.Instance.GetSceneParam() as GameParams;
         EarringGameParams telepolGame = gameResult as EarringGameParams;
         // Any other or missing scene parameter means no earring game was played, so nothing
         // happens.

@@ -40,7 +40,7 @@ public class SBP_AlienRudy_RudyGivesQuestConstructFireStarter_Loader : StoryBeha
 
 	private void OnQuestComplete(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA5_ConstructFireStarter)
+		if (args.quest.Id == (int)QuestId.PA5_ConstructFireStarter)
 		{
 			// When the fire starter quest completes, the actor is re-initialized so the loader
 			// chain re-evaluates.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Translation;
 
 /// <summary>
 /// Rudy is absent until the trace quest is completed.
@@ -38,7 +37,7 @@ public class SBP_AlienRudy_StartAct4_Loader : StoryBehaviourLoader {
     /// Forces a full re-initialisation on quest completion so Rudy appears without a scene reload.
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args) {
-        if (args.quest.Id == QuestId.PA3_TraceTimeMachine) {
+        if (args.quest.Id == (int)QuestId.PA3_TraceTimeMachine) {
             Actor.ForceInitialize();
         }
     }

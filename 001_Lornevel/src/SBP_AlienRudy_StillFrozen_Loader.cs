@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Translation;
 
 /// <summary>
 /// Rudy frozen out of the way until the second time thief is dismantled.
@@ -38,7 +37,7 @@ public class SBP_AlienRudy_StillFrozen_Loader : StoryBehaviourLoader
     /// Re-initialises immediately so the thank-you stage loads in the current scene.
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args) {
-        if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo) {
+        if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo) {
             Actor.ForceInitialize();
         }
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Translation;
 
 /// <summary>
 /// Olek frozen until the second time thief is dismantled, then re-initialised at once.
@@ -34,7 +33,7 @@ public class SBP_ApeOlek_StartAct4_Loader : StoryBehaviourLoader {
     }
 
     private void OnQuestCompleted(QuestMessageArgs args) {
-        if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo) {
+        if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo) {
             Actor.ForceInitialize();
         }
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Translation;
 
 /// <summary>
 /// Olek waits for a water bag; advances when the bear has gone to sleep, not when the bag is given.

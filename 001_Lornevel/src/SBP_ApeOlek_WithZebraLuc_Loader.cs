@@ -33,7 +33,7 @@ public class SBP_ApeOlek_WithZebraLuc_Loader : StoryBehaviourLoader {
     }
 
     private void OnQuestAssigned(QuestMessageArgs args) {
-        if (args.quest.Id == QuestId.PA4_DistributeWaterBags) {
+        if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags) {
             Actor.ForceLoaderCheck();
         }
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Translation;
 
 /// <summary>
 /// Bear gatekeeper; reaching the all-missions dialog node puts it to sleep.

@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// Each loader in this chain sets the frozen state first, then hands over to
@@ -44,7 +39,7 @@ public class SBP_BearMassis_StartAct4_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
 		{
 			// Forcing here keeps the bear from waiting frozen until some later check.
 			Actor.ForceInitialize();

@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// Unfrozen bear with no behaviour, which waits until the water-bag quest is assigned.
@@ -41,7 +36,7 @@ public class SBP_BearMassis_Unfrozen_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DistributeWaterBags)
+        if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags)
         {
             // ForceLoaderCheck asks for a re-evaluation of IsReadyForNextBehaviour, whereas the
             // frozen loaders call ForceInitialize.

@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// Bettina stays idle in NdotoKoloni for all of act 4 and moves on only when the act number exceeds

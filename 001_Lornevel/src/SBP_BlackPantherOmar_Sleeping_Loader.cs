@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// Sleeping omits oneliners, and this state holds until act 5 begins.

@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// The panther is frozen until PA4_DismantleTimeThiefTwo completes, which is the same trigger the
@@ -43,7 +38,7 @@ public class SBP_BlackPantherOmar_StartAct4_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
 		{
 			// This forces a reload right away so the unfreezing shows at once.
 			Actor.ForceInitialize();

@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// The panther idles once unfrozen and moves on when the water-bag quest is assigned.
@@ -40,7 +35,7 @@ public class SBP_BlackPantherOmar_Unfrozen_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DistributeWaterBags)
+        if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags)
         {
             Actor.ForceLoaderCheck();
         }

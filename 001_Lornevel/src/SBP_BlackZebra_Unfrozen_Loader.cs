@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// Unfrozen zebra, which moves to refusing help once the father-fetching quest is assigned.
@@ -41,7 +36,7 @@ public class SBP_BlackZebra_Unfrozen_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_FetchFatherLukeSkywalker)
+        if (args.quest.Id == (int)QuestId.PA4_FetchFatherLukeSkywalker)
         {
             Actor.ForceLoaderCheck();
         }

@@ -36,7 +36,7 @@ public class SBP_CamelKoesh_StartAct2_Loader : StoryBehaviourLoader {
 
 	private void OnQuestComplete(QuestMessageArgs args) {
 		// hero quest completed
-		if (args.quest.Id == QuestId.mc_hero) {
+		if (args.quest.Id == (int)QuestId.mc_hero) {
 			// the loader condition for the next behaviour is a quest completed in next scene, but we only want to check when game resumes.
 			// this method could also be executed when the quest is completed on the drawing: the character spawned in the next scene
 			this.Actor.ForceInitialize();

@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// The unfrozen hippo waits for the fire hoop and stage quest to be assigned.
@@ -40,7 +35,7 @@ public class SBP_CircusHippo_Unfrozen_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+        if (args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
         {
             Actor.ForceLoaderCheck();
         }

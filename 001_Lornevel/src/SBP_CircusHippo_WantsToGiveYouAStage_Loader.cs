@@ -1,11 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using Lornevel.Events;
-using Lornevel.Sound;
-using Lornevel.Step3_ConceptBuilds;
-using Lornevel.VFX;
-using Lornevel.Engine;
 
 /// <summary>
 /// The hippo gives the stage and then waits for the water-bag quest to be assigned.
@@ -66,7 +61,7 @@ public class SBP_CircusHippo_WantsToGiveYouAStage_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA4_DistributeWaterBags)
+		if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags)
 		{
 			Actor.ForceLoaderCheck();
 		}

@@ -34,7 +34,7 @@ public class SBP_CircusMouseTwo_WantsToJumpThroughFireHoops_Loader
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DistributeWaterBags)
+        if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags)
             Actor.ForceLoaderCheck();
     }
 }

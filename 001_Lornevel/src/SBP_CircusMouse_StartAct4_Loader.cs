@@ -34,7 +34,7 @@ public class SBP_CircusMouse_StartAct4_Loader
     /// </summary>
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+        if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
             Actor.ForceInitialize();
     }
 }

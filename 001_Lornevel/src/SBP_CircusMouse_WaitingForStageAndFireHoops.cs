@@ -109,7 +109,7 @@ public class SBP_CircusMouse_WaitingForStageAndFireHoops
 
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+        if (args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
             Actor.ForceLoaderCheck();
     }
 }

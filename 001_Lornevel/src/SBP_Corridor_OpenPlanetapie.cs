@@ -23,7 +23,7 @@ public class SBP_Corridor_OpenPlanetapie : SBP_LornevelIndoor_SetSky
 
 	private void OnQuestAssigned (QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA1_FindSara)
+		if (args.quest.Id == (int)QuestId.PA1_FindSara)
 		{
 			HandleDoorPlanetapie ();
 		}

@@ -102,7 +102,7 @@ public class SBP_CrosswiseScanner_GettingBuild : StoryBehaviour {
 	}
 
 	private void OnQuestCompleted(QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.PA2_BuildCrosswiseScanner) {
+		if (args.quest.Id == (int)QuestId.PA2_BuildCrosswiseScanner) {
 			// the loader condition for the next behaviour is a quest completed in next scene, but we only want to check when game resumes.
 			this.Actor.ForceLoaderCheck();
 		}

@@ -28,7 +28,7 @@ public class SBP_DreamlineControlPanel_StartAct5_Loader : StoryBehaviourLoader
 
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA5_ConstructFireStarter)
+		if (args.quest.Id == (int)QuestId.PA5_ConstructFireStarter)
 		{
 			Actor.ForceEvaluate(ActorEvaluationMethod.ForceLoader);
 		}

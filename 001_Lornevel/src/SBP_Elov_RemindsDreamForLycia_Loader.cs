@@ -31,10 +31,10 @@ public class SBP_Elov_RemindsDreamForLycia_Loader : StoryBehaviourLoader {
     /// the loader does.
     /// </summary>
     void Awake() {
-        Messenger.AddListener<Lornevel.Story.QuestMessageArgs>(Lornevel.Messages.QuestCompleted, OnQuestComplete);
+        Messenger.AddListener<Lornevel.Story.QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
     }
     void OnDestroy() {
-        Messenger.RemoveListener<Lornevel.Story.QuestMessageArgs>(Lornevel.Messages.QuestCompleted, OnQuestComplete);
+        Messenger.RemoveListener<Lornevel.Story.QuestMessageArgs>(Messages.QuestCompleted, OnQuestComplete);
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ public class SBP_Elov_RemindsDreamForLycia_Loader : StoryBehaviourLoader {
     /// check makes Elov re-evaluate straight away instead of waiting for some other trigger.
     /// </summary>
     private void OnQuestComplete(QuestMessageArgs args) {
-        if(args.quest.Id == QuestId.PA1_MakeDreamMachine) {
+        if(args.quest.Id == (int)QuestId.PA1_MakeDreamMachine) {
             Actor.ForceLoaderCheck();
         }
     }

@@ -47,7 +47,7 @@ public class SBP_Elov_WantsYouToFindTheOriginalStone_Loader
     /// </summary>
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+        if (args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
             Actor.ForceInitialize();
     }
 }

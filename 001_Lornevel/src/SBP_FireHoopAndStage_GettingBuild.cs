@@ -24,7 +24,7 @@ public class SBP_FireHoopAndStage_GettingBuild
 
     void OnQuestUpdated(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+        if (args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
             ActivateParts();
     }
 

@@ -33,7 +33,7 @@ public class SBP_FireHoopAndStage_GettingBuild_Loader
     /// </summary>
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+        if (args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
             Actor.ForceInitialize();
     }
 }

@@ -43,7 +43,7 @@ public class SBP_HorseVictoria_StartAct4_Loader : StoryBehaviourLoader
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+        if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
         {
             // Reinitialises at once so the horse thaws in the running scene instead of waiting for
             // the next load.

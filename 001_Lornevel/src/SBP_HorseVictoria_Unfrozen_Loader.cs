@@ -36,7 +36,7 @@ public class SBP_HorseVictoria_Unfrozen_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DistributeWaterBags)
+        if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags)
         {
             // Only makes the loader check again; IsReadyForNextBehaviour decides whether to
             // advance.

@@ -29,7 +29,7 @@ public class SBP_Jimmy_StartAct1_Loader : StoryBehaviourLoader {
     /// away.
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args) {
-        if(args.quest.Id == QuestId.PA1_ElovTalksFindDreamSleepers) {
+        if(args.quest.Id == (int)QuestId.PA1_ElovTalksFindDreamSleepers) {
             Actor.ForceLoaderCheck();
         }
     }

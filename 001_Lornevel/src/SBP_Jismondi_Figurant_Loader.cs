@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Serialization;
 
 // The unique behaviour of bear, swallow, bat and turtle.
 public class SBP_Jismondi_Figurant_Loader : StoryBehaviourLoader
@@ -38,7 +37,7 @@ public class SBP_Jismondi_Figurant_Loader : StoryBehaviourLoader
     
     private void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+        if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
         {
             // Same trigger as the frozen loaders, so all figurants thaw together with them.
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceInitialize);

@@ -46,7 +46,7 @@ public class SBP_Kangoeroe_StartAct2_Loader : StoryBehaviourLoader
     private void OnQuestComplete(QuestMessageArgs args)
     {
         // Other quests are ignored; only dismantling the first thermos unfreezes Kangoeroe.
-        if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+        if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
         {
             Actor.ForceInitialize();
         }

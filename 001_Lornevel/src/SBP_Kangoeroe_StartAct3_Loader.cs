@@ -50,7 +50,7 @@ public class SBP_Kangoeroe_StartAct3_Loader : StoryBehaviourLoader {
     {
         // Only the two later quests trigger re-evaluation; other quest assignments are ignored to
         // avoid needless reinitialisation.
-        if (args.quest.Id is QuestId.PA3_ConvinceKosmon or QuestId.PA3_TraceTimeMachine)
+        if (args.quest.Id == (int)QuestId.PA3_ConvinceKosmon || args.quest.Id == (int)QuestId.PA3_TraceTimeMachine)
         {
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceInitialize);
         }

@@ -70,7 +70,7 @@ public class SBP_Kosmon_WaitingForWasilangos_Loader : StoryBehaviourLoader
     {
         // The initialize pass runs only for this quest, so the receiver is removed as soon as it
         // completes.
-        if(args.quest.Id == QuestId.PA5_GetWasilangos)
+        if(args.quest.Id == (int)QuestId.PA5_GetWasilangos)
         {
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceInitialize);
         }

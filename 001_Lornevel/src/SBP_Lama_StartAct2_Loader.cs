@@ -45,7 +45,7 @@ public class SBP_Lama_StartAct2_Loader : StoryBehaviourLoader
     private void OnQuestComplete(QuestMessageArgs args)
     {
         // Only the first thermos quest triggers the reinitialise.
-        if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+        if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
         {
             Actor.ForceInitialize();
         }

@@ -41,7 +41,7 @@ public class SBP_Lama_Unfrozen_Loader : StoryBehaviourLoader
     private void OnQuestAssigned(QuestMessageArgs args)
     {
         // Only assignment of the cocktail quest forces a loader check.
-        if (args.quest.Id == QuestId.PA2_MakeJangwaCocktailDenzell)
+        if (args.quest.Id == (int)QuestId.PA2_MakeJangwaCocktailDenzell)
         {
             Actor.ForceLoaderCheck();
         }

@@ -42,7 +42,7 @@ public class SBP_LuckyLion_StartAct4_Loader : StoryBehaviourLoader
     
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+        if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
         {
             // Reinitialises at once so the lion thaws in the running scene.
             Actor.ForceInitialize();

@@ -36,7 +36,7 @@ public class SBP_LuckyLion_Unfrozen_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+        if (args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
         {
             // Only makes the loader check again; the quest condition above decides.
             Actor.ForceLoaderCheck();

@@ -63,7 +63,7 @@ public class SBP_LuckyLion_WantsToGiveYouFire_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DistributeWaterBags)
+        if (args.quest.Id == (int)QuestId.PA4_DistributeWaterBags)
         {
             // Only makes the loader check again; IsReadyForNextBehaviour decides whether to
             // advance.

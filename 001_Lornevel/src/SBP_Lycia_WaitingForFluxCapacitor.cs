@@ -20,13 +20,13 @@ public class SBP_Lycia_WaitingForFluxCapacitor : StoryBehaviour {
     protected override void DoInit() {
         SetBusy(false);
         // The listener is added in DoInit but removed in OnDestroy.
-        Lornevel.Messenger.AddListener<Lornevel.Story.DialogMessageArgs>(Lornevel.Messages.DialogEnded, OnDialogFinished);
+        Lornevel.Messenger.AddListener<Lornevel.Story.DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
     }
 
     void OnDestroy() {
         if(_target != null)
             Destroy(_target);
-        Lornevel.Messenger.RemoveListener<Lornevel.Story.DialogMessageArgs>(Lornevel.Messages.DialogEnded, OnDialogFinished);
+        Lornevel.Messenger.RemoveListener<Lornevel.Story.DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
     }
 
     void SetBusy(bool value) {

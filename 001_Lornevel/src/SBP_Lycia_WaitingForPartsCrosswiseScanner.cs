@@ -60,7 +60,7 @@ public class SBP_Lycia_WaitingForPartsCrosswiseScanner : StoryBehaviour
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Completing the scanner quest re-checks the loader so Lycia moves on.
-        if (args.quest.Id == QuestId.PA2_BuildCrosswiseScanner)
+        if (args.quest.Id == (int)QuestId.PA2_BuildCrosswiseScanner)
         {
             Actor.ForceLoaderCheck();
         }

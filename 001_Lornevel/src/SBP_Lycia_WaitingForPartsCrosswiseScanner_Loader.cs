@@ -55,7 +55,7 @@ public class SBP_Lycia_WaitingForPartsCrosswiseScanner_Loader : StoryBehaviourLo
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Completing the scanner quest also re-checks, so ActiveInStory is evaluated again.
-        if (args.quest.Id == QuestId.PA2_BuildCrosswiseScanner)
+        if (args.quest.Id == (int)QuestId.PA2_BuildCrosswiseScanner)
         {
             Actor.ForceLoaderCheck();
         }

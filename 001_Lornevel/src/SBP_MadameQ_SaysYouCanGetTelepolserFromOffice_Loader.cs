@@ -66,7 +66,7 @@ public class SBP_MadameQ_SaysYouCanGetTelepolserFromOffice_Loader : StoryBehavio
     /// </summary>
     private void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+        if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
         {
             Actor.ForceInitialize();
         }

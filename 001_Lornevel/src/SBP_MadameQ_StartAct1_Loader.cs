@@ -66,7 +66,7 @@ public class SBP_MadameQ_StartAct1_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA1_FindKeyEtcetera) {
+		if (args.quest.Id == (int)QuestId.PA1_FindKeyEtcetera) {
 			Actor.ForceInitialize();
 		}
 	}

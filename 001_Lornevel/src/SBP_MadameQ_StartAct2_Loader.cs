@@ -39,7 +39,7 @@ public class SBP_MadameQ_StartAct2_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_GetTelepolserForElov)
+        if (args.quest.Id == (int)QuestId.PA2_GetTelepolserForElov)
         {
             Actor.ForceInitialize();
         }

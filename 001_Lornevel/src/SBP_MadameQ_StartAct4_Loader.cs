@@ -38,7 +38,7 @@ public class SBP_MadameQ_StartAct4_Loader : StoryBehaviourLoader
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_DestroyTimeTravelMachine)
+        if (args.quest.Id == (int)QuestId.PA4_DestroyTimeTravelMachine)
         {
             // Only makes the loader check again when that quest arrives.
             Actor.ForceLoaderCheck();

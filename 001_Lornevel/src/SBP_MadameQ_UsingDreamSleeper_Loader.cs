@@ -32,7 +32,7 @@ public class SBP_MadameQ_UsingDreamSleeper_Loader : StoryBehaviourLoader
 	/// Without this forced re-init the change would wait for the next scene load.
 	/// </summary>
 	private void OnQuestComplete(QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.PA1_SwitchOnLycia) {
+		if (args.quest.Id == (int)QuestId.PA1_SwitchOnLycia) {
 			Actor.ForceInitialize();
 		}
 	}

@@ -64,7 +64,7 @@ public class SBP_MadameQ_WantsToSeeTheDesignTimeTravelMachine_Loader : StoryBeha
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+        if (args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
         {
             // Uses a full reinitialise rather than a loader check, so the new state and scene
             // apply at once.

@@ -38,7 +38,7 @@ public class SBP_Mauritz_StartAct4_Loader : StoryBehaviourLoader
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
 		// Every quest completion is broadcast, so only this quest re-initialises the actor.
-		if(args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		if(args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
 		{
 			Actor.ForceInitialize();
 		}

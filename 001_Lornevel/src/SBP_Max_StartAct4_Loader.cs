@@ -35,7 +35,7 @@ public class SBP_Max_StartAct4_Loader : StoryBehaviourLoader
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		if(args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
 		{
 			// Re-initialising swaps Max to his unfrozen loader right away instead of on the next
 			// scene load.

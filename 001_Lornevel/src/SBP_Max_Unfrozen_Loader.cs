@@ -35,7 +35,7 @@ public class SBP_Max_Unfrozen_Loader : StoryBehaviourLoader
 
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+		if(args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
 		{
 			// Only a loader check is needed here, so readiness is evaluated again without a full
 			// re-initialise.

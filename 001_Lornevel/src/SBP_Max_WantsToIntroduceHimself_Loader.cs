@@ -60,7 +60,7 @@ public class SBP_Max_WantsToIntroduceHimself_Loader : StoryBehaviourLoader
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA4_MakeFireHoopAndStage)
+		if(args.quest.Id == (int)QuestId.PA4_MakeFireHoopAndStage)
 		{
 			// The quest can complete after the intro dialog, so readiness has to be rechecked
 			// here.

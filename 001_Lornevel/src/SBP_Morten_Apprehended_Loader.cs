@@ -13,7 +13,7 @@ public class SBP_Morten_Apprehended_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour { get { return false; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieMetsaOrigin;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieMetsaOrigin;
         Actor.State.SpawnPoint = "MortenCapturedSpawn";
         // Cleared so no behaviour left over from an earlier state carries into this one.
         Actor.State.CurrentBehaviour = String.Empty;

@@ -32,7 +32,7 @@ public class SBP_Morten_FinalStandoff_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJismondi;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
 
         // The scene is the same in both branches; only the spawn point depends on quest progress.
         if (ActiveInStory)

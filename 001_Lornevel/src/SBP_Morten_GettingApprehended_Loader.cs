@@ -15,7 +15,7 @@ public class SBP_Morten_GettingApprehended_Loader : StoryBehaviourLoader
     protected override string NextStoryStateLoader { get { return "SBP_Morten_Apprehended_Loader"; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJismondi;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
         Actor.State.SpawnPoint = "MortenGettingApprehendedSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -36,7 +36,7 @@ public class SBP_Morten_StartAct4_Loader : StoryBehaviourLoader
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA3_RemoveTelepolserAlienRudy)
+		if(args.quest.Id == (int)QuestId.PA3_RemoveTelepolserAlienRudy)
 		{
 			Actor.ForceInitialize();
 		}

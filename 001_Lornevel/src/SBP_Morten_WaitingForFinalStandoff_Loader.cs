@@ -25,7 +25,7 @@ public class SBP_Morten_WaitingForFinalStandoff_Loader : StoryBehaviourLoader
         // picks up the new placement.
         if(StopArmyTimeThievesMonitor.TriggeredStandoff)
         {
-            Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJismondi;
+            Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
             Actor.State.SpawnPoint = "MortenEtranceOriginSpawn";
         }
         else

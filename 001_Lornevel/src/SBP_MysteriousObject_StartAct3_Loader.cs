@@ -52,7 +52,7 @@ public class SBP_MysteriousObject_StartAct3_Loader : StoryBehaviourLoader
     
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA3_IdentifyMysteriousObject)
+        if (args.quest.Id == (int)QuestId.PA3_IdentifyMysteriousObject)
         {
             // Reloading on assignment moves the object straight to the seen state, without waiting
             // for another evaluation.

@@ -46,7 +46,7 @@ public class SBP_Nyala_CandidateDreamSleeper_Loader : StoryBehaviourLoader
 	/// Quest completion re-inits her so the next loader applies without a scene reload.
 	/// </summary>
 	private void OnQuestComplete(QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.PA1_SwitchOnLycia) {
+		if (args.quest.Id == (int)QuestId.PA1_SwitchOnLycia) {
 			Actor.ForceInitialize();
 		}
 	}

@@ -14,13 +14,13 @@ public class SBP_Nyala_HappyForDreamline_Loader : StoryBehaviourLoader
         get
         {
             // True only while the PA5_NyalaHappy dialog has not finished.
-            return !GameController.Story.DialogMan.IsDialogFinished(PA.Names.DialogNames.PA5_NyalaHappy);
+            return !GameController.Story.DialogMan.IsDialogFinished(DialogNames.PA5_NyalaHappy);
         }
     }
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieNdotoKoloni;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
         Actor.State.SpawnPoint = "NyalaAirstripDreamlineSpawn";
 
         if (ActiveInStory)
@@ -28,8 +28,8 @@ public class SBP_Nyala_HappyForDreamline_Loader : StoryBehaviourLoader
             var parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
 
             // Inside this branch the dialog is unfinished, so this evaluates to true here.
-            parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(PA.Names.DialogNames.PA5_NyalaHappy);
-            parameters.OnClickDialog = PA.Names.DialogNames.PA5_NyalaHappy;
+            parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(DialogNames.PA5_NyalaHappy);
+            parameters.OnClickDialog = DialogNames.PA5_NyalaHappy;
             parameters.DisableHighlightOnDialog = true;
         }
         else

@@ -37,7 +37,7 @@ public class SBP_Nyala_StartAct1_Loader : StoryBehaviourLoader
 	/// Covers the other order: the quest arrives after the dialog was already played.
 	/// </summary>
 	private void OnQuestAssigned(QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.PA1_FindDreamSleepers) {
+		if (args.quest.Id == (int)QuestId.PA1_FindDreamSleepers) {
 			Actor.ForceLoaderCheck();
 		}
 	}

@@ -19,7 +19,7 @@ public class SBP_Nyala_StartAct5_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieNdotoKoloni;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
         Actor.State.SpawnPoint = "NyalaAirstripDreamlineSpawn";
         Actor.State.CurrentBehaviour = String.Empty;
     }

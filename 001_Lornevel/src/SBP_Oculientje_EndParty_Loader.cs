@@ -23,7 +23,7 @@ public class SBP_Oculientje_EndParty_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieCyrimexSchool;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieCyrimexSchool;
         Actor.State.SpawnPoint = WaitingForCertificate ? "OculientjeEndPartySpawn" : "OculientjeDancingSpawn";
         Actor.State.CurrentBehaviour = String.Empty;
     }

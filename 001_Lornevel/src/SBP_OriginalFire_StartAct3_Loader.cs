@@ -45,7 +45,7 @@ public class SBP_OriginalFire_StartAct3_Loader : StoryBehaviourLoader
     void OnQuestAssigned(QuestMessageArgs args)
     {
         // Other quests are ignored; only this one triggers the loader check.
-        if (args.quest.Id == QuestId.PA3_KeepFireBurning)
+        if (args.quest.Id == (int)QuestId.PA3_KeepFireBurning)
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceLoader);
     }
 }

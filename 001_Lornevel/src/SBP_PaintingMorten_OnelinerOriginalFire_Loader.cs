@@ -40,7 +40,7 @@ public class SBP_PaintingMorten_OnelinerOriginalFire_Loader : StoryBehaviourLoad
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+		if(args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
 		{
 			// A recheck reapplies SetActiveStoryState, removing the behaviour after the quest
 			// completes.

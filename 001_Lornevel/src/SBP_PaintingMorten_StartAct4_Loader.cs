@@ -48,7 +48,7 @@ public class SBP_PaintingMorten_StartAct4_Loader : StoryBehaviourLoader
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+		if(args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
 		{
 			Actor.ForceLoaderCheck();
 		}

@@ -19,7 +19,7 @@ public class SBP_PlanetapieDreamMachine_StartAct1 : StoryBehaviour
 	/// Any update to the build quest re-applies all parts; showing a part twice must be harmless.
 	/// </summary>
 	private void OnQuestUpdated(QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.PA1_MakeDreamMachine) {
+		if (args.quest.Id == (int)QuestId.PA1_MakeDreamMachine) {
 			ActivateGivenItems();
 		}
 	}

@@ -34,7 +34,7 @@ public class SBP_PlanetapieDreamMachine_UsedByAras_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA1_FindDreamSleepers) {
+		if (args.quest.Id == (int)QuestId.PA1_FindDreamSleepers) {
 			Actor.ForceInitialize();
 		}
 	}

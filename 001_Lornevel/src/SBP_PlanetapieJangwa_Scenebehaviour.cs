@@ -121,7 +121,7 @@ public class SBP_PlanetapieJangwa_Scenebehaviour : MonoBehaviour
 
 	void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+		if(args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
 		{
 			SetTimeFrozen(false);
 		}

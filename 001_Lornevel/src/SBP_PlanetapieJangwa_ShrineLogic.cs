@@ -58,7 +58,7 @@ public class SBP_PlanetapieJangwa_ShrineLogic : MonoBehaviour
 
 	void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA2_CloseTimePortal)
+		if(args.quest.Id == (int)QuestId.PA2_CloseTimePortal)
 		{
 			// Each listener is removed after its event, because the state it waits for cannot
 			// revert.

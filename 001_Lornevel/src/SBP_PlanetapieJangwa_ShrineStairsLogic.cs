@@ -28,7 +28,7 @@ public class SBP_PlanetapieJangwa_ShrineStairsLogic : MonoBehaviour {
 	private void OnQuestComplete(QuestMessageArgs args) {
 		// The lower-stairs trigger is only listened for after the portal closes, so walking past
 		// it earlier never drops the stairs.
-		if(args.quest.Id == QuestId.PA2_CloseTimePortal)
+		if(args.quest.Id == (int)QuestId.PA2_CloseTimePortal)
 			Messenger.AddListener<TriggerMessageArgs>(Messages.TriggerEntered, OnTriggerEntered);
 	}	
 

@@ -25,7 +25,7 @@ public class SBP_PlanetapieJismondiOrigin_Scenebehaviour : MonoBehaviour {
 	}
 
 	private void OnQuestCompleted(QuestMessageArgs args) {
-		if(args.quest.Id == QuestId.PA1_FindSpybond) 
+		if(args.quest.Id == (int)QuestId.PA1_FindSpybond) 
 			OpenGate();
 	}
 

@@ -63,16 +63,16 @@ public class SBP_PlanetapieJismondi_Scenebehaviour : MonoBehaviour {
 	}
 
 	private void OnQuestCompleted(QuestMessageArgs args) {
-		if(args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		if(args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
 			SetTimeFrozen(false);
-		else if(args.quest.Id == QuestId.PA4_DestroyTimeTravelMachine) 
+		else if(args.quest.Id == (int)QuestId.PA4_DestroyTimeTravelMachine) 
 			UpdateLightsTimeMachine();
-		else if(args.quest.Id == QuestId.PA5_StopArmyTimeThieves)
+		else if(args.quest.Id == (int)QuestId.PA5_StopArmyTimeThieves)
 			JismondiStageBehaviour.ToggleLevelTrigger(true);
 	}
 
 	private void OnQuestAssigned(QuestMessageArgs args) {
-		if(args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+		if(args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
 			OpenMortenTent(true);
 	}
 

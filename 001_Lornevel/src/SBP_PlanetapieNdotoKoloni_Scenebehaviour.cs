@@ -42,7 +42,7 @@ public class SBP_PlanetapieNdotoKoloni_Scenebehaviour : MonoBehaviour {
 	}
 
 	private void OnQuestCompleted(QuestMessageArgs args) {
-		if(args.quest.Id == QuestId.PA5_StartDreamline)
+		if(args.quest.Id == (int)QuestId.PA5_StartDreamline)
 			SetDreamlineVisual(true);
 	}
 

@@ -10,7 +10,7 @@ public class SBP_QueenVienna_StartAct5_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour { get { return false; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieMetsaCyrimexschool;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieMetsaCyrimexschool;
         Actor.State.SpawnPoint = "QueenViennaThroneSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -10,7 +10,7 @@ public class SBP_RainbowSerpent_StartAct5_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour { get { return false; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJangwa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
         Actor.State.SpawnPoint = "RainbowSerpentSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -10,7 +10,7 @@ public class SBP_RavenEagle_StartAct5_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour { get { return false; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieMetsa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieMetsa;
         Actor.State.SpawnPoint = "RavenEagleSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -52,7 +52,7 @@ using Lornevel.Story;
         /// </summary>
         private void OnQuestCompleted(QuestMessageArgs args)
         {
-            if (args.quest.Id == QuestId.PA2_StopTimeThiefOne)
+            if (args.quest.Id == (int)QuestId.PA2_StopTimeThiefOne)
             {
                 Actor.ForceLoaderCheck();
             }

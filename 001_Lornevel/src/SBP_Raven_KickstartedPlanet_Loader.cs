@@ -12,7 +12,7 @@ public class SBP_Raven_KickstartedPlanet_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJismondi;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
         Actor.State.SpawnPoint = "RavenEtranceOriginSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -39,7 +39,7 @@ using Lornevel.Story;
         /// </summary>
         private void OnQuestCompleted(QuestMessageArgs args)
         {
-            if (args.quest.Id == QuestId.PA2_OpenGateMetsaShrine)
+            if (args.quest.Id == (int)QuestId.PA2_OpenGateMetsaShrine)
             {
                 Actor.ForceLoaderCheck();
             }

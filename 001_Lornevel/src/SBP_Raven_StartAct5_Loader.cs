@@ -15,7 +15,7 @@ public class SBP_Raven_StartAct5_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieMetsa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieMetsa;
         Actor.State.SpawnPoint = "RavenSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -54,7 +54,7 @@ using Lornevel.Story;
         /// </summary>
         private void OnQuestCompleted(QuestMessageArgs args)
         {
-            if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+            if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
             {
                 Actor.ForceLoaderCheck();
             }

@@ -58,9 +58,9 @@ using Lornevel.Story;
         {
             switch (args.quest.Id)
             {
-                case QuestId.PA2_GetTelepolserForElov:
-                case QuestId.PA2_MakeJangwaCocktailDenzell:
-                case QuestId.PA2_FindRainbowSerpent:
+                case (int)QuestId.PA2_GetTelepolserForElov:
+                case (int)QuestId.PA2_MakeJangwaCocktailDenzell:
+                case (int)QuestId.PA2_FindRainbowSerpent:
                     Actor.ForceLoaderCheck();
                     break;
             }

@@ -38,7 +38,7 @@ using Lornevel.Story;
         /// </summary>
         private void OnQuestComplete(QuestMessageArgs args)
         {
-            if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+            if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
             {
                 Actor.ForceInitialize();
             }

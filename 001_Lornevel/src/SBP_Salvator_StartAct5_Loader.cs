@@ -11,7 +11,7 @@ public class SBP_Salvator_StartAct5_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJangwa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
         Actor.State.SpawnPoint = "SalvatorSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

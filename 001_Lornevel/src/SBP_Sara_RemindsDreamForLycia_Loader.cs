@@ -44,7 +44,7 @@ public class SBP_Sara_RemindsDreamForLycia_Loader : StoryBehaviourLoader
 	/// Re-init on quest completion drops the reminder dialog straight away.
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args) {
-		if (args.quest.Id == QuestId.PA1_SwitchOnLycia) {
+		if (args.quest.Id == (int)QuestId.PA1_SwitchOnLycia) {
 			Actor.ForceInitialize();
 		}
 	}

@@ -7,13 +7,13 @@ using UnityEngine;
 /// </summary>
 public class SBP_Sara_StartAct5_Loader : StoryBehaviourLoader
 {
-    public override bool IsReadyForNextBehaviour { get { return GameController.Story.DialogMan.IsDialogFinished(PA.Names.DialogNames.PA5_SpeurneusInvitesYouToCyrimexschool); } }
+    public override bool IsReadyForNextBehaviour { get { return GameController.Story.DialogMan.IsDialogFinished(DialogNames.PA5_SpeurneusInvitesYouToCyrimexschool); } }
 
     protected override string NextStoryStateLoader { get { return "SBP_Sara_EndParty_Loader"; } }
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieNdotoKoloni;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
         Actor.State.SpawnPoint = "SaraDreamlabSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

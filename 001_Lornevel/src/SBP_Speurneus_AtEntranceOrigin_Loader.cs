@@ -14,7 +14,7 @@ public class SBP_Speurneus_AtEntranceOrigin_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJismondi;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
         Actor.State.SpawnPoint = "SpeurneusEntranceOriginSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -20,7 +20,7 @@ public class SBP_Speurneus_EndParty_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieCyrimexSchool;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieCyrimexSchool;
         Actor.State.SpawnPoint = WaitingForCertificate ? "SpeurneusEndPartySpawn" : "SpeurneusDancingSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -38,7 +38,7 @@ using Lornevel.Story;
         /// </summary>
         private void OnQuestAssigned(QuestMessageArgs args)
         {
-            if (args.quest.Id == QuestId.PA2_OpenGateMetsaShrine)
+            if (args.quest.Id == (int)QuestId.PA2_OpenGateMetsaShrine)
             {
                 Actor.ForceInitialize();
             }

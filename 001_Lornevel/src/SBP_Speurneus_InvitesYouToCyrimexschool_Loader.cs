@@ -7,18 +7,18 @@ using UnityEngine;
 public class SBP_Speurneus_InvitesYouToCyrimexschool_Loader : StoryBehaviourLoader
 {
 
-    public override bool IsReadyForNextBehaviour { get { return GameController.Story.DialogMan.IsDialogFinished(PA.Names.DialogNames.PA5_SpeurneusInvitesYouToCyrimexschool); } }
+    public override bool IsReadyForNextBehaviour { get { return GameController.Story.DialogMan.IsDialogFinished(DialogNames.PA5_SpeurneusInvitesYouToCyrimexschool); } }
     protected override string NextStoryStateLoader { get { return "SBP_Speurneus_EndParty_Loader"; } }
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJangwa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJangwa;
         Actor.State.SpawnPoint = "SpeurneusShrineGateSpawn";
 
         var parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
 
         parameters.HighlightOnStart = true;
-        parameters.OnClickDialog = PA.Names.DialogNames.PA5_SpeurneusInvitesYouToCyrimexschool;
+        parameters.OnClickDialog = DialogNames.PA5_SpeurneusInvitesYouToCyrimexschool;
         parameters.DisableHighlightOnDialog = true;
         // Together with ForceLoader after the dialog, this moves the actor straight to its party
         // placement.

@@ -35,7 +35,7 @@ public class SBP_Speurneus_StartAct4_Loader : StoryBehaviourLoader
 
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if(args.quest.Id == QuestId.PA3_RemoveTelepolserAlienRudy)
+		if(args.quest.Id == (int)QuestId.PA3_RemoveTelepolserAlienRudy)
 		{
 			// Re-initialising moves Speurneus on at once instead of waiting for the next scene
 			// load.

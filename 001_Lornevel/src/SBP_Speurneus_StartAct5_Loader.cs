@@ -14,7 +14,7 @@ public class SBP_Speurneus_StartAct5_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieNdotoKoloni;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
         Actor.State.SpawnPoint = "SpeurneusDreamMachineSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

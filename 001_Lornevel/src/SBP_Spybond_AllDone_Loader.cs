@@ -11,7 +11,7 @@ public class SBP_Spybond_AllDone_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieCyrimexSchool;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieCyrimexSchool;
         Actor.State.SpawnPoint = "SpybondSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

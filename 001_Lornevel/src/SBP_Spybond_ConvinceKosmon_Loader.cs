@@ -13,7 +13,7 @@ public class SBP_Spybond_ConvinceKosmon_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieNdotoKoloni;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieNdotoKoloni;
         Actor.State.SpawnPoint = "SpybondLyciaSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

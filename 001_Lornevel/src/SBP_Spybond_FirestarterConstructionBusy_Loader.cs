@@ -12,7 +12,7 @@ public class SBP_Spybond_FirestarterConstructionBusy_Loader : StoryBehaviourLoad
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieOfficeSpybond;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieOfficeSpybond;
         Actor.State.SpawnPoint = "SpybondNavigatiaTalksFirestarterSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -13,11 +13,11 @@ public class SBP_Spybond_KickstartedPlanet_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieJismondi;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieJismondi;
         Actor.State.SpawnPoint = "SpybondEntranceOriginSpawn";
 
         var parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
-        parameters.OnClickDialog = PA.Names.DialogNames.PA5_SpybondGivesQuestFindFireKey;
+        parameters.OnClickDialog = DialogNames.PA5_SpybondGivesQuestFindFireKey;
         parameters.HighlightOnStart = true;
         // This assignment is the same condition that IsReadyForNextBehaviour checks.
         parameters.ActionsOnDialog.AddQuestToAssign(QuestId.PA5_SayGoodbye);

@@ -11,7 +11,7 @@ public class SBP_Spybond_StartAct5_Loader : StoryBehaviourLoader
     protected override string NextStoryStateLoader { get { return "SBP_Spybond_TalksFirestarter_Loader"; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.KosmonOfficeSceneName;
+        Actor.State.CurrentScene = GlobalNames.KosmonOfficeSceneName;
         Actor.State.SpawnPoint = "SpybondNavigatiaTalksFirestarterSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -11,13 +11,13 @@ public class SBP_Spybond_TalksFirestarter_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.KosmonOfficeSceneName;
+        Actor.State.CurrentScene = GlobalNames.KosmonOfficeSceneName;
         Actor.State.SpawnPoint = "SpybondNavigatiaTalksFirestarterSpawn";
 
         var parameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
         // True only while PA5_SpybondTalksDesignFirestarter has not finished.
-        parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(PA.Names.DialogNames.PA5_SpybondTalksDesignFirestarter);
-        parameters.OnClickDialog = PA.Names.DialogNames.PA5_SpybondTalksDesignFirestarter;
+        parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(DialogNames.PA5_SpybondTalksDesignFirestarter);
+        parameters.OnClickDialog = DialogNames.PA5_SpybondTalksDesignFirestarter;
         parameters.EvaluationMethodOnDialog = ActorEvaluationMethod.ForceLoader;
     }
 }

@@ -25,7 +25,7 @@ public class SBP_Spybond_WaitingForWasilangos_Loader : StoryBehaviourLoader
     public override void SetActiveStoryState()
     {
         // Scene and spawn point are chosen from the same flag, so they always agree.
-        Actor.State.CurrentScene = ActiveInStory ? PA.Names.GlobalNames.PlanetapieOfficeSpybond : PA.Names.GlobalNames.PlanetapieNdotoKoloni;
+        Actor.State.CurrentScene = ActiveInStory ? GlobalNames.PlanetapieOfficeSpybond : GlobalNames.PlanetapieNdotoKoloni;
 
         Actor.State.SpawnPoint = ActiveInStory ? "SpybondSpawn" : "SpybondDreamLabSpawn";
 

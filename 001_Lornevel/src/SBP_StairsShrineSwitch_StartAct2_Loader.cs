@@ -56,7 +56,7 @@ public class SBP_StairsShrineSwitch_StartAct2_Loader : StoryBehaviourLoader
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_CloseTimePortal)
+        if (args.quest.Id == (int)QuestId.PA2_CloseTimePortal)
         {
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceLoader);
         }

@@ -10,7 +10,7 @@ public class SBP_Stig_SayGoodbye_Loader : StoryBehaviourLoader
     public override bool IsReadyForNextBehaviour { get { return false; } }
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieMetsa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieMetsa;
         Actor.State.SpawnPoint = "StigGoodbyeSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

@@ -43,7 +43,7 @@ public class SBP_Stig_StartAct3_Loader : StoryBehaviourLoader
     void OnQuestAssigned(QuestMessageArgs args)
     {
         // The loader check is forced on a different quest than the one checked for readiness.
-        if (args.quest.Id == QuestId.PA3_RemoveTelepolserAlienRudy)
+        if (args.quest.Id == (int)QuestId.PA3_RemoveTelepolserAlienRudy)
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceLoader);
     }
 }

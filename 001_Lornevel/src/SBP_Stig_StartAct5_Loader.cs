@@ -15,7 +15,7 @@ public class SBP_Stig_StartAct5_Loader : StoryBehaviourLoader
 
     public override void SetActiveStoryState()
     {
-        Actor.State.CurrentScene = PA.Names.GlobalNames.PlanetapieMetsa;
+        Actor.State.CurrentScene = GlobalNames.PlanetapieMetsa;
         Actor.State.SpawnPoint = "StigSpawn";
 
         Actor.State.CurrentBehaviour = String.Empty;

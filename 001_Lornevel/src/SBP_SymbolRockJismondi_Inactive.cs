@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lornevel;
-using Lornevel.Translation;
 using Lornevel.Story;
 
 /// <summary>

@@ -45,7 +45,7 @@ public class SBP_SymbolRockRainbowSerpent_StartAct2_Loader : StoryBehaviourLoade
 
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_FindRainbowSerpent)
+        if (args.quest.Id == (int)QuestId.PA2_FindRainbowSerpent)
         {
             // Only this quest triggers a recheck; other assignments are ignored.
             Actor.ForceLoaderCheck();

@@ -39,7 +39,7 @@ public class SBP_TimeThiefOne_TakenDown_Loader : StoryBehaviourLoader
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+        if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
         {
             this.Actor.ForceLoaderCheck();
         }

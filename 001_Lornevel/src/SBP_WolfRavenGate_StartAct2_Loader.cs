@@ -45,7 +45,7 @@ public class SBP_WolfRavenGate_StartAct2_Loader : StoryBehaviourLoader
     /// </summary>
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_OpenGateMetsaShrine)
+        if (args.quest.Id == (int)QuestId.PA2_OpenGateMetsaShrine)
         {
             Actor.ForceLoaderCheck();
         }

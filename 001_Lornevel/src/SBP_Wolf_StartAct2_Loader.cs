@@ -45,7 +45,7 @@ public class SBP_Wolf_StartAct2_Loader : StoryBehaviourLoader
     /// </summary>
     void OnQuestComplete(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_DismantleTimeThermosOne)
+        if (args.quest.Id == (int)QuestId.PA2_DismantleTimeThermosOne)
         {
             this.Actor.ForceInitialize();
         }

@@ -35,7 +35,7 @@ public class SBP_ZebraLuc_StartAct4_Loader : StoryBehaviourLoader
 	{
 		// Every quest completion is broadcast here, so the filter keeps unrelated quests from
 		// re-initializing the actor.
-		if (args.quest.Id == QuestId.PA4_DismantleTimeThiefTwo)
+		if (args.quest.Id == (int)QuestId.PA4_DismantleTimeThiefTwo)
 		{
 			Actor.ForceInitialize();
 		}

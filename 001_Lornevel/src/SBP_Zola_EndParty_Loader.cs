@@ -1,6 +1,5 @@
 using Lornevel.Story;
 using Messenger = Lornevel.Messenger;
-using Messages = Messages_planetapie;
 
 /// <summary>
 /// Terminal party state. The spawn and one-liners depend on the act, so the loader forces a

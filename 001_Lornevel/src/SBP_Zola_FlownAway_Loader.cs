@@ -41,7 +41,7 @@ public class SBP_Zola_FlownAway_Loader : StoryBehaviourLoader
 
     void OnQuestComplete (QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA1_FindSara)
+        if (args.quest.Id == (int)QuestId.PA1_FindSara)
         {
             Actor.ForceInitialize ();
         }

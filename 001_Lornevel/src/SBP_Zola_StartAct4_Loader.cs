@@ -32,7 +32,7 @@ public class SBP_Zola_StartAct4_Loader : StoryBehaviourLoader
 
 	private void OnQuestAssigned(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+		if (args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
 		{
 			// A full re-initialize is needed here because the next stage places her in a different
 			// scene, Jismondi.

@@ -19,7 +19,7 @@ public class SBP_Zola_TeleportsAwayWithHerNewTelepolser : StoryBehaviour
 
     void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.PA2_StopTimeThiefOne)
+        if (args.quest.Id == (int)QuestId.PA2_StopTimeThiefOne)
         {
             // The loader check runs only after the teleport callback, so she is not moved
             // mid-teleport.

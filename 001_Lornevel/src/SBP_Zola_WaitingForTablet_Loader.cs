@@ -1,4 +1,5 @@
 using Lornevel;
+using Lornevel.Story;
 
 /// <summary>
 /// Zola waits for her tablet; handing it over assigns MakeHackingDevice, after which she is idle

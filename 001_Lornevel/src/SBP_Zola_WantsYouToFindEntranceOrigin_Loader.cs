@@ -55,7 +55,7 @@ public class SBP_Zola_WantsYouToFindEntranceOrigin_Loader : StoryBehaviourLoader
 	{
 		// Both ids are listened for. One completion switches this stage to active and the other
 		// ends it.
-		if (args.quest.Id == QuestId.PA4_FindEntranceOrigin || args.quest.Id == QuestId.PA4_FindStoneOriginalFire)
+		if (args.quest.Id == (int)QuestId.PA4_FindEntranceOrigin || args.quest.Id == (int)QuestId.PA4_FindStoneOriginalFire)
 		{
 			Actor.ForceLoaderCheck();
 		}

@@ -20,7 +20,7 @@ public class SBQ_Droedelbath_UseIconLillyFlowers : QuestItemsReceiver
 
 	private void OnQuestUpdated(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.QA3_GetLillyFlowers)
+		if (args.quest.Id == (int)QuestId.QA3_GetLillyFlowers)
 		{
 			// The lily display is rebuilt on every update of the lily quest, not only when it is
 			// completed.

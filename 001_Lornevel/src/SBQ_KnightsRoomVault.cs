@@ -81,6 +81,6 @@ public class SBQ_KnightsRoomVault : StoryBehaviour
         // The condition is added to the save request of the pick itself, so it is saved together
         // with the item use.
         GameController.Story.QuestMan.CompleteCondition(QuestId.QA4_FindSecondPinnenpin, QuestConditions.QA4_FindSecondPinnenpin.Foundpin, ipp.ssr);
-        this.Actions.PressedButtonAction("SafeBreaker");
+        Actions.PressedButtonAction("SafeBreaker");
     }
 }

@@ -31,7 +31,7 @@ public class SBQ_MedievalWindmill : StoryBehaviour
 	{
 		// SolveHunger is watched too, but SetWindMill reads FetchFlourSacks, so sack changes show
 		// only when one of these two quests sends a message.
-		if (args.quest.Id == QuestId.QA1_HelpMarcus || args.quest.Id == QuestId.QA1_SolveHunger)
+		if (args.quest.Id == (int)QuestId.QA1_HelpMarcus || args.quest.Id == (int)QuestId.QA1_SolveHunger)
 		{
 			SetWindMill();
 		}

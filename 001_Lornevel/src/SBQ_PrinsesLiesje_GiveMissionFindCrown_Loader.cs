@@ -64,7 +64,7 @@ public class SBQ_PrinsesLiesje_GiveMissionFindCrown_Loader
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.QA3_SavePrincess)
+        if (args.quest.Id == (int)QuestId.QA3_SavePrincess)
         {
             Actor.ForceInitialize();
         }

@@ -1,6 +1,5 @@
 using Lornevel.Story;
 using UnityEngine;
-using QuestId = QuestId;
 
 /// <summary>
 /// Applies the default behaviour and then sets the researching animation.

@@ -1,5 +1,4 @@
 using Lornevel.Story;
-using QuestId = QuestId;
 
 /// <summary>
 /// The gatekeeper waits until all five act-four quests are completed.

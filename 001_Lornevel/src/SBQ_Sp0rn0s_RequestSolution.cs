@@ -1,5 +1,4 @@
 using Lornevel.Story;
-using QuestId = QuestId;
 
 /// <summary>
 /// Teleports after the dialog and then rechecks the loader.

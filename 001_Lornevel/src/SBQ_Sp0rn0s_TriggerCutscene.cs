@@ -1,6 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
-using QuestId = QuestId;
+using UnityEngine;
 
 /// <summary>
 /// Final act-four step: the click finishes the act and plays the closing cutscene.

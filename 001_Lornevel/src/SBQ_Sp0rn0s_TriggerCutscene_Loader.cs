@@ -1,5 +1,4 @@
 using Lornevel.Story;
-using QuestId = QuestId;
 
 public class SBQ_Sp0rn0s_TriggerCutscene_Loader : StoryBehaviourLoader
 {

@@ -46,7 +46,7 @@ public class SBQ_Throne_UseIconFabric : StoryBehaviour
 
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.QA5_PolishThrone)
+        if (args.quest.Id == (int)QuestId.QA5_PolishThrone)
         {
             // Unsubscribes once, so the dialog starts only on the first completion of the polish
             // quest.

@@ -13,9 +13,9 @@ public class SBV_Aballon_Gatekeeper_Loader : StoryBehaviourLoader
 		{
 			var qm = GameController.Story.QuestMan;
 
-			return qm.IsCompleted(Lornevel.Story.QuestId.VA3_FreeRocket) &&
-					qm.IsCompleted(Lornevel.Story.QuestId.VA3_BuildDam) &&
-					qm.IsAssigned(Lornevel.Story.QuestId.VA3_ListenAudio) &&
+			return qm.IsCompleted(QuestId.VA3_FreeRocket) &&
+					qm.IsCompleted(QuestId.VA3_BuildDam) &&
+					qm.IsAssigned(QuestId.VA3_ListenAudio) &&
 					Lornevel.Story.TimelockManager.Instance.IsTimelockPassed(Lornevel.Story.TimeLockId.VA3_BalloonCastle);
 		}
 	}
@@ -34,7 +34,7 @@ public class SBV_Aballon_Gatekeeper_Loader : StoryBehaviourLoader
 		// Highlight stays through the dialog, unlike the other quest givers.
 		behaviourParameters.DisableHighlightOnDialog = false;
 
-		behaviourParameters.OnClickDialog = Lornevel.Story.DialogNames.VA3_AballonGatekeeper;
+		behaviourParameters.OnClickDialog = DialogNames.VA3_AballonGatekeeper;
 
 		Actor.State.CurrentBehaviour = "SBV_Aballon_Gatekeeper";
 	}

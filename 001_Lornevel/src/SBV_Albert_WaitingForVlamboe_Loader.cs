@@ -8,7 +8,7 @@ public class SBV_Albert_WaitingForVlamboe_Loader : StoryBehaviourLoader
 	/// Advances on completion of the bamboo quest, which the receiver marks when enough has been
 	/// given.
 	/// </summary>
-	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsCompleted(Lornevel.Story.QuestId.VA3_CollectBambooForDam); } }
+	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsCompleted(QuestId.VA3_CollectBambooForDam); } }
 
 	public override void SetActiveStoryState()
 	{
@@ -17,12 +17,12 @@ public class SBV_Albert_WaitingForVlamboe_Loader : StoryBehaviourLoader
 
 		var behaviourParameters = this.ApplyBehaviourParameters<QuestItemsReceiverParameters>();
 
-		behaviourParameters.OnClickDialog = Lornevel.Story.DialogNames.VA3_AlfonsUseIconStenen;
-		behaviourParameters.QuestItem = Lornevel.Story.QuestId.VA3_CollectBambooForDam;
+		behaviourParameters.OnClickDialog = DialogNames.VA3_AlfonsUseIconStenen;
+		behaviourParameters.QuestItem = QuestId.VA3_CollectBambooForDam;
 		behaviourParameters.UseIconItem = Lornevel.Story.ActorId.VlamboeStick;
-		behaviourParameters.FeedbackDialog = Lornevel.Story.DialogNames.VA3_AlbertOnvoldoendeBamboe;
-		behaviourParameters.OnQuestCompleteDialog = Lornevel.Story.DialogNames.VA3_AlbertUseIconBamboe;
-		behaviourParameters.ActionsOnQuestCompleted.AddQuestToAssign(Lornevel.Story.QuestId.VA3_BakeGluestones);
+		behaviourParameters.FeedbackDialog = DialogNames.VA3_AlbertOnvoldoendeBamboe;
+		behaviourParameters.OnQuestCompleteDialog = DialogNames.VA3_AlbertUseIconBamboe;
+		behaviourParameters.ActionsOnQuestCompleted.AddQuestToAssign(QuestId.VA3_BakeGluestones);
 	}
 
 	public override void SetNextStoryState()

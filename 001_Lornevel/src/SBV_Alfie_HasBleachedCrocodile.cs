@@ -26,7 +26,7 @@ public class SBV_Alfie_HasBleachedCrocodile : DefaultStoryBehaviour
 
     void OnQuestUpdated(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.VA4_HelpAlfieWand)
+        if (args.quest.Id == (int)QuestId.VA4_HelpAlfieWand)
         {
             TestLastWand();
             Actor.ForceLoaderCheck();

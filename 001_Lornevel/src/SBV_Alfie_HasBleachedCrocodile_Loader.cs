@@ -64,7 +64,7 @@ public class SBV_Alfie_HasBleachedCrocodile_Loader : StoryBehaviourLoader
 
     void OnQuestUpdated(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.VA4_HelpAlfieWand)
+        if (args.quest.Id == (int)QuestId.VA4_HelpAlfieWand)
         {
             Actor.ForceLoaderCheck();
         }

@@ -24,7 +24,7 @@ public class SBV_Alfie_HasSetAHouseOnFire : DefaultStoryBehaviour
 
     void OnQuestUpdated(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.VA4_HelpAlfieWand)
+        if (args.quest.Id == (int)QuestId.VA4_HelpAlfieWand)
         {
             StartCoroutine(TestNextWand());
         }

@@ -4,7 +4,7 @@
 public class SBV_Alfons_BuildDam_Loader : StoryBehaviourLoader
 {
 	protected override bool ActiveInStory { get { return true; } }
-	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsAssigned(Lornevel.Story.QuestId.VA3_CollectRocksForDam); } }
+	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsAssigned(QuestId.VA3_CollectRocksForDam); } }
 
 	public override void SetActiveStoryState()
 	{
@@ -13,15 +13,15 @@ public class SBV_Alfons_BuildDam_Loader : StoryBehaviourLoader
 
 		var behaviourParameters = this.ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
 
-		behaviourParameters.OnClickDialog = Lornevel.Story.DialogNames.VA3_AlfonsGeeftMissieDam;
+		behaviourParameters.OnClickDialog = DialogNames.VA3_AlfonsGeeftMissieDam;
 		behaviourParameters.HighlightOnStart = true;
 		behaviourParameters.DisableHighlightOnDialog = true;
 		// ForceLoader applies the quests right after the dialog, moving him to waiting for rocks.
 		behaviourParameters.EvaluationMethodOnDialog = Lornevel.Story.ActorEvaluationMethod.ForceLoader;
 
 		// Both quests are assigned on the same dialog, so readiness needs only the rock quest.
-		behaviourParameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.VA3_BuildDam);
-		behaviourParameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.VA3_CollectRocksForDam);
+		behaviourParameters.ActionsOnDialog.AddQuestToAssign(QuestId.VA3_BuildDam);
+		behaviourParameters.ActionsOnDialog.AddQuestToAssign(QuestId.VA3_CollectRocksForDam);
 	}
 
 	public override void SetNextStoryState()

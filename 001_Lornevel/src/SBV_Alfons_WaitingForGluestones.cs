@@ -27,7 +27,7 @@ public class SBV_Alfons_WaitingForGluestones : StoryBehaviour
 
 	protected override void OnClickInRange()
 	{
-		GameController.Story.StartDialog(Lornevel.Story.DialogNames.VA3_AlbertUseIconBamboe);
+		GameController.Story.StartDialog(DialogNames.VA3_AlbertUseIconBamboe);
 	}
 
 	private void OnItemPicked(ItemPickedParams ipp)
@@ -37,14 +37,14 @@ public class SBV_Alfons_WaitingForGluestones : StoryBehaviour
 
 		if (ipp.pickedItem.ActorId == Lornevel.Story.ActorId.Gluestone)
 		{
-			GameController.Story.StartDialog(Lornevel.Story.DialogNames.VA3_AlfonsOngebakkenStenen);
+			GameController.Story.StartDialog(DialogNames.VA3_AlfonsOngebakkenStenen);
 			CreateTarget();
 		}
 		else
 		{
 			// Dam condition and stone removal go into one save request, so they are stored
 			// together.
-			GameController.Story.QuestMan.CompleteCondition(Lornevel.Story.QuestId.VA3_BuildDam, Lornevel.Story.QuestConditions.VA3_BuildDam.BuiltDam, ipp.ssr);
+			GameController.Story.QuestMan.CompleteCondition(QuestId.VA3_BuildDam, QuestConditions.VA3_BuildDam.BuiltDam, ipp.ssr);
 			var bp = GameController.Story.BackPack;
 			// ToArray copies the list first, so removing while looping does not change the
 			// sequence being walked.
@@ -52,7 +52,7 @@ public class SBV_Alfons_WaitingForGluestones : StoryBehaviour
 				bp.Remove(bakedGluestone.Id, ipp.ssr);
 
 			// The closing dialog runs only after the save has run.
-			ipp.ssr.AddCallback(result => GameController.Story.DialogMan.StartDialog(Lornevel.Story.DialogNames.VA3_AlbertUseIconLijmstenen));
+			ipp.ssr.AddCallback(result => GameController.Story.DialogMan.StartDialog(DialogNames.VA3_AlbertUseIconLijmstenen));
 		}
 	}
 }

@@ -4,8 +4,8 @@
 public class SBV_Alfons_WaitingForGluestones_Loader : StoryBehaviourLoader
 {
 	protected override string NextStoryStateLoader => "SBV_Alfons_GiveMissionFixLeak_Loader";
-	protected override bool ActiveInStory { get { return GameController.Story.QuestMan.IsActive(Lornevel.Story.QuestId.VA3_BuildDam); } }
-	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsAssigned(Lornevel.Story.QuestId.VA5_TurnOnVulcano); } }
+	protected override bool ActiveInStory { get { return GameController.Story.QuestMan.IsActive(QuestId.VA3_BuildDam); } }
+	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsAssigned(QuestId.VA5_TurnOnVulcano); } }
 
 	public override void SetActiveStoryState()
 	{
@@ -18,19 +18,19 @@ public class SBV_Alfons_WaitingForGluestones_Loader : StoryBehaviourLoader
 
 	private void Awake()
 	{
-		Lornevel.Messenger.AddListener<Lornevel.Story.QuestMessageArgs>(Lornevel.Story.Messages.QuestCompleted, OnQuestCompleted);
+		Lornevel.Messenger.AddListener<Lornevel.Story.QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
 
 	}
 
 	private void OnDestroy()
 	{
-		Lornevel.Messenger.RemoveListener<Lornevel.Story.QuestMessageArgs>(Lornevel.Story.Messages.QuestCompleted, OnQuestCompleted);
+		Lornevel.Messenger.RemoveListener<Lornevel.Story.QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
 	}
 
 	private void OnQuestCompleted(Lornevel.Story.QuestMessageArgs args)
 	{
 		// Finishing the dam re-checks at once, not on the next evaluation.
-		if (args.quest.Id == Lornevel.Story.QuestId.VA3_BuildDam)
+		if (args.quest.Id == (int)QuestId.VA3_BuildDam)
 			Actor.ForceLoaderCheck();
 	}
 }

@@ -6,8 +6,8 @@ public class SBV_Alfons_WaitingForRocks_Loader : StoryBehaviourLoader
 	/// <summary>
 	/// Inverted: active only until the rocks are complete.
 	/// </summary>
-	protected override bool ActiveInStory { get { return !GameController.Story.QuestMan.IsCompleted(Lornevel.Story.QuestId.VA3_CollectRocksForDam); } }
-	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsAssigned(Lornevel.Story.QuestId.VA3_BakeGluestones); } }
+	protected override bool ActiveInStory { get { return !GameController.Story.QuestMan.IsCompleted(QuestId.VA3_CollectRocksForDam); } }
+	public override bool IsReadyForNextBehaviour { get { return GameController.Story.QuestMan.IsAssigned(QuestId.VA3_BakeGluestones); } }
 
 	public override void SetActiveStoryState()
 	{
@@ -23,13 +23,13 @@ public class SBV_Alfons_WaitingForRocks_Loader : StoryBehaviourLoader
 
 		var behaviourParameters = this.ApplyBehaviourParameters<QuestItemsReceiverParameters>();
 
-		behaviourParameters.OnClickDialog = Lornevel.Story.DialogNames.VA3_AlfonsGeeftMissieDam;
-		behaviourParameters.QuestItem = Lornevel.Story.QuestId.VA3_CollectRocksForDam;
+		behaviourParameters.OnClickDialog = DialogNames.VA3_AlfonsGeeftMissieDam;
+		behaviourParameters.QuestItem = QuestId.VA3_CollectRocksForDam;
 		behaviourParameters.UseIconItem = Lornevel.Story.ActorId.Stone;
-		behaviourParameters.FeedbackDialog = Lornevel.Story.DialogNames.VA3_AlfonsOnvoldoendeStenen;
-		behaviourParameters.OnQuestCompleteDialog = Lornevel.Story.DialogNames.VA3_AlfonsUseIconStenen;
+		behaviourParameters.FeedbackDialog = DialogNames.VA3_AlfonsOnvoldoendeStenen;
+		behaviourParameters.OnQuestCompleteDialog = DialogNames.VA3_AlfonsUseIconStenen;
 		// Finishing rocks hands the bamboo quest on to Albert's step.
-		behaviourParameters.ActionsOnQuestCompleted.AddQuestToAssign(Lornevel.Story.QuestId.VA3_CollectBambooForDam);
+		behaviourParameters.ActionsOnQuestCompleted.AddQuestToAssign(QuestId.VA3_CollectBambooForDam);
 	}
 
 	public override void SetNextStoryState()

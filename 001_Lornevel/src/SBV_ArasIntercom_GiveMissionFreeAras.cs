@@ -34,7 +34,7 @@ public class SBV_ArasIntercom_GiveMissionFreeAras : DefaultStoryBehaviour
     /// </summary>
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.VA3_FreeAras)
+        if (args.quest.Id == (int)QuestId.VA3_FreeAras)
         {
             UnityEngine.Object.Destroy(gameObject);
         }

@@ -73,7 +73,7 @@ public class SBV_ArasSpaceship_DoorLocked : StoryBehaviour, ISceneLoadable
 
     private void OnQuestAssigned(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.VA3_FreeAras)
+        if (args.quest.Id == (int)QuestId.VA3_FreeAras)
         {
             Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, OnQuestAssigned);
             Spaceship.ToggleTerimnalHighlight(true);

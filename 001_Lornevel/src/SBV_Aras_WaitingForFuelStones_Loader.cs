@@ -66,7 +66,7 @@ public class SBV_Aras_WaitingForFuelStones_Loader : StoryBehaviourLoader
     {
         // The tank quest may complete while this loader is live, so the check is forced then and
         // not left for a later trigger.
-        if (args.quest.Id == QuestId.VA5_FillFueltank)
+        if (args.quest.Id == (int)QuestId.VA5_FillFueltank)
         {
             Actor.ForceLoaderCheck();
         }

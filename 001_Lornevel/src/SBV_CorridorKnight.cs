@@ -30,7 +30,7 @@ public class SBV_CorridorKnight : StoryBehaviour
 
     void OnQuestUpdated(QuestMessageArgs args)
     {
-        if (args.quest.Id == QuestId.VA4_ReinforceCastle)
+        if (args.quest.Id == (int)QuestId.VA4_ReinforceCastle)
         {
             UpdateVisiblility();
             if (isVisible)

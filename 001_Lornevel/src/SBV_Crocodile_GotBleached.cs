@@ -20,6 +20,6 @@ public class SBV_Crocodile_GotBleached : DefaultStoryBehaviour
     /// </summary>
     protected override void AfterItemPickedActions(StateSaveRequest ssr, ItemPickedParams ipp)
     {
-        _colorChangeBehaviour.SetColorCrocodile(CrocodileColorChangeBehaviour.CrocodileColors.Default);
+        _colorChangeBehaviour.SetColorCrocodile(CrocodileColorChangeBehaviour.CrocodileColors.Default, false);
     }
 }

@@ -23,7 +23,7 @@ public class SBV_DragonBaby_UseIconIceCream : DefaultStoryBehaviour
         yield return new WaitForSeconds(fireAnimDuration);
 
         // Added just before starting the dialog so its end is caught, and removed when it arrives.
-        Lornevel.Messenger.AddListener<DialogMessageArgs>(Lornevel.Story.Messages.DialogEnded, OnDialogEnded);
+        Lornevel.Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogEnded);
         GameController.Story.DialogMan.StartDialog(DialogNames.VA4_DragonBabyMadeFireIcecream);
     }
 
@@ -31,7 +31,7 @@ public class SBV_DragonBaby_UseIconIceCream : DefaultStoryBehaviour
     {
         if (args.dialog == DialogNames.VA4_DragonBabyMadeFireIcecream)
         {
-            Lornevel.Messenger.RemoveListener<DialogMessageArgs>(Lornevel.Story.Messages.DialogEnded, OnDialogEnded);
+            Lornevel.Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogEnded);
             GiveFireIceCream(args.ssr);
         }
     }

@@ -34,7 +34,7 @@ public class SBV_Droedeldruid_WaitingForObsidian_Loader : StoryBehaviourLoader
 
         // Handing in the obsidian quest completes the help quest's Obsidian condition and gives a
         // fuel stone.
-        parameters.ActionsOnQuestCompleted.SetConditionsToComplete(QuestId.VA2_HelpDelton, new[] { Lornevel.QuestConditions.VA2_HelpDelton.Obsidian });
+        parameters.ActionsOnQuestCompleted.SetConditionsToComplete(QuestId.VA2_HelpDelton, new[] { QuestConditions.VA2_HelpDelton.Obsidian });
         parameters.ActionsOnQuestCompleted.AddItemToGive(Lornevel.Story.ActorId.FuelStone);
         parameters.OnClickDialog = DialogNames.VA2_DroedeldruidGeeftMissieObsidiaan;
         parameters.OnQuestCompleteDialog = DialogNames.VA2_DroedeldruidObsidiaanDone;

@@ -17,7 +17,7 @@ public class SBV_Droedeldruid_WaitingOnSpellOne : DefaultStoryBehaviour
             {
                 // Any other node ends the dialog with no effect, so the player can try again.
                 Actions.PressedButtonAction("MagicDelton");
-                GameController.Story.QuestMan.CompleteCondition(QuestId.VA2_HelpDelton, Lornevel.QuestConditions.VA2_HelpDelton.SpellOne, args.ssr);
+                GameController.Story.QuestMan.CompleteCondition(QuestId.VA2_HelpDelton, QuestConditions.VA2_HelpDelton.SpellOne, args.ssr);
                 args.ssr.AddCallback(delegate (StateSaveRequest result)
                 {
                     // Loader check waits for the save, as the next stage reads the

@@ -21,7 +21,7 @@ public class SBV_Droedeldruid_WaitingOnSpellTwo : DefaultStoryBehaviour
         {
             if (args.node == correctSpellNode1 || args.node == correctSpellNode2)
             {
-                GameController.Story.QuestMan.CompleteCondition(QuestId.VA2_HelpDelton, Lornevel.QuestConditions.VA2_HelpDelton.SpellTwo, args.ssr);
+                GameController.Story.QuestMan.CompleteCondition(QuestId.VA2_HelpDelton, QuestConditions.VA2_HelpDelton.SpellTwo, args.ssr);
                 args.ssr.AddCallback(delegate (StateSaveRequest result)
                 {
                     Actor.ForceLoaderCheck();

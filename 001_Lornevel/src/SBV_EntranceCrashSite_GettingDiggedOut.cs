@@ -37,7 +37,7 @@ public class SBV_EntranceCrashSite_GettingDiggedOut : StoryBehaviour
     {
         // Only completion of this one quest frees the site; the listener is dropped right away so
         // later quest completions are ignored.
-        if (args.quest.Id == QuestId.MD_BuryHap)
+        if (args.quest.Id == (int)QuestId.MD_BuryHap)
         {
             listeningToBeingDigOut = false;
             Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);

@@ -146,7 +146,7 @@ public class SBV_FishingSpot_Fishing : StoryBehaviour
         }
     }
 
-    private void AddFishToBackPack(int fishId)
+    private void AddFishToBackPack(ActorId fishId)
     {
         var fish = GameController.Story.ActorMan.FindActorByObjectId(fishId);
         // A new actor is built from the template each time, so repeat catches are separate items.

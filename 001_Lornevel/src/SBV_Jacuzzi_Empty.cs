@@ -57,7 +57,7 @@ public class SBV_Jacuzzi_Empty : JacuzziStoryBehaviour
         a.State.SetNumber("charges", charges - 1);
         ipp.ssr.Add(a.State, false);
 
-        PlayerOneliners.SpeakOneliner(OnelinerCatagory.EmptyWateringcan, doLookat: false);
+        PlayerOneliners.SpeakOneliner(OnelinerCatagory.EmptyWateringcan);
 
         // The target is nulled so CreateIconIfNeeded can make a new one if the tub is still not
         // full.

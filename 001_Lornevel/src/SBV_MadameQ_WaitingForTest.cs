@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Lornevel;
 using Lornevel.Story;
-using Lornevel.Story.Tools;
 using System.Collections;
 
 public class SBV_MadameQ_WaitingForTest : DefaultStoryBehaviour

@@ -56,7 +56,7 @@ public class SBV_MoleHole_PlayMinigame_Loader : StoryBehaviourLoader
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Forces a re-check of the loader when the help-Melvin quest completes.
-        if (args.quest.Id == QuestId.VA2_HelpMelvin)
+        if (args.quest.Id == (int)QuestId.VA2_HelpMelvin)
         {
             Actor.ForceLoaderCheck();
         }

@@ -23,7 +23,7 @@ public class SBV_Naftoflex_MakingFuel : StoryBehaviour
     private IEnumerator LetPlayerDrive()
     {
         // Driving lasts exactly the running animation, which the wait below reuses.
-        state = GameController.Instance.PlayerController.SetState(PlayerState.NAFTOFLEX, new Lornevel.NaftoflexStateParameters {
+        state = GameController.Instance.PlayerController.SetState(PlayerController.PlayerState.NAFTOFLEX, new Lornevel.NaftoflexStateParameters {
             naftoflexAC = naftoflex.playerDrivingAC,
             drivingPosition = naftoflex.drivingPosition.transform,
             exitPosition = naftoflex.exitPosition.transform,

@@ -31,7 +31,7 @@ public class SBV_Omnimaat_Broken : StoryBehaviour
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
 		//NOTE: hard-coded questId, no way of finding the quest id from editor
-		if (args.quest.Id == QuestId.VA5_FixOmnimaat && _omnimaatController != null)
+		if (args.quest.Id == (int)QuestId.VA5_FixOmnimaat && _omnimaatController != null)
 		{
 			_omnimaatController.enabled = true;
             _animator.SetBool(Broken, false);

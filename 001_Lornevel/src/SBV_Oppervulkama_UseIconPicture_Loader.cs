@@ -59,7 +59,7 @@ public class SBV_Oppervulkama_UseIconPicture_Loader : StoryBehaviourLoader
 	/// </summary>
 	private void OnQuestCompleted(QuestMessageArgs args)
 	{
-		if (args.quest.Id == QuestId.VA5_TakePictureDam)
+		if (args.quest.Id == (int)QuestId.VA5_TakePictureDam)
 		{
 			Actor.ForceInitialize();
 		}

@@ -96,9 +96,9 @@ public class SBV_PinCodeGenerator : StoryBehaviour
 			behaviour.SetLetter(profile.PinCodeLetter);
 		}
 
-		// The OK button turns yellow only when all four part quests are complete.
+		// The OK button turns green only when all four part quests are complete.
 		var allComplete = indicatorRelatedQuests.All(q => GameController.Story.QuestMan.IsCompleted(q));
-		behaviour.SetOkButton(allComplete ? PinCodeGeneratorBehaviour.OkButtonColor.Yellow : PinCodeGeneratorBehaviour.OkButtonColor.Grey);
+		behaviour.SetOkButton(allComplete ? PinCodeGeneratorBehaviour.OkButtonColor.Green : PinCodeGeneratorBehaviour.OkButtonColor.Gray);
 	}
 
 	/// <summary>

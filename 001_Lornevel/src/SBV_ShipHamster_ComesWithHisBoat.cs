@@ -14,17 +14,17 @@ public class SBV_ShipHamster_ComesWithHisBoat : StoryBehaviour
 		gameObject.transform.rotation = transform.rotation;
 
 		waitingForDialog = true;
-		Lornevel.Messenger.AddListener<Lornevel.Story.DialogMessageArgs>(Lornevel.Story.Messages.DialogEnded, OnDialogFinished);
+		Lornevel.Messenger.AddListener<Lornevel.Story.DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
 	}
 
 	private void OnDialogFinished(Lornevel.Story.DialogMessageArgs args)
 	{
-		if (args.dialog != Lornevel.Story.DialogNames.VA2_SpeurneusWachten)
+		if (args.dialog != DialogNames.VA2_SpeurneusWachten)
 			return;
 
 		// The listener is removed after the first match, so this runs at most once.
 		Actor.ForceLoaderCheck();
-		Lornevel.Messenger.RemoveListener<Lornevel.Story.DialogMessageArgs>(Lornevel.Story.Messages.DialogEnded, OnDialogFinished);
+		Lornevel.Messenger.RemoveListener<Lornevel.Story.DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
 		waitingForDialog = false;
 	}
 
@@ -36,7 +36,7 @@ public class SBV_ShipHamster_ComesWithHisBoat : StoryBehaviour
 		if (!waitingForDialog)
 			return;
 
-		Lornevel.Messenger.RemoveListener<Lornevel.Story.DialogMessageArgs>(Lornevel.Story.Messages.DialogEnded, OnDialogFinished);
+		Lornevel.Messenger.RemoveListener<Lornevel.Story.DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
 		waitingForDialog = false;
 	}
 }

@@ -5,12 +5,12 @@ public class SBV_ShipHamster_ComesWithHisBoat_Loader : SBV_ShipHamster_Base_Load
 {
 	protected override bool ActiveInStory
 	{
-		get { return GameController.Story.QuestMan.IsCompleted(Lornevel.Story.QuestId.VA1_LureSchipHamster); }
+		get { return GameController.Story.QuestMan.IsCompleted(QuestId.VA1_LureSchipHamster); }
 	}
 
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.DialogMan.IsDialogFinished(Lornevel.Story.DialogNames.VA2_SpeurneusWachten); }
+		get { return GameController.Story.DialogMan.IsDialogFinished(DialogNames.VA2_SpeurneusWachten); }
 	}
 
 	public override void SetActiveStoryState()

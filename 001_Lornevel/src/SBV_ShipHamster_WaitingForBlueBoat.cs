@@ -3,6 +3,6 @@
 /// </summary>
 public class SBV_ShipHamster_WaitingForBlueBoat : SBV_ShipHamster_WaitingForBoat
 {
-	protected override string dialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieBlauw; } }
+	protected override string dialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieBlauw; } }
 	protected override string color { get { return "blue"; } }
 }

@@ -10,6 +10,6 @@ public class SBV_ShipHamster_WaitingForBlueBoat_Loader : SBV_ShipHamster_Waiting
 	/// The bucket is both the item the hamster accepts and the one taken from the player.
 	/// </summary>
 	protected override Lornevel.Story.ActorId bucket { get { return Lornevel.Story.ActorId.BucketBlue; } }
-	protected override string onClickDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieBlauw; } }
-	protected override string onItemDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterUseIconBlauwDone; } }
+	protected override string onClickDialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieBlauw; } }
+	protected override string onItemDialog { get { return DialogNames.VA2_SchipHamsterUseIconBlauwDone; } }
 }

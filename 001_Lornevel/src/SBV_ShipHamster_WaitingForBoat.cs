@@ -37,7 +37,7 @@ public class SBV_ShipHamster_WaitingForBoat : DefaultStoryBehaviour
 		ssr.AddCallback((p) =>
 		{
 			Actor.ForceLoaderCheck();
-			boat.ActorInstance.gameObject.GetComponent<ShipHamsterBoat>().UpdateColor();
+			boat.ActorInstance.gameObject.GetComponent<ShipHamsterBoat>().UpdateColor(false);
 		});
 	}
 }

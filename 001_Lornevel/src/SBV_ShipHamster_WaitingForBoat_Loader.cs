@@ -40,10 +40,10 @@ public class SBV_ShipHamster_WaitingForBoat_Loader : SBV_ShipHamster_Base_Loader
 
 		// Only the variant that sets completesQuest ends the paint quest, and only if it is not
 		// complete yet.
-		if (completesQuest && !QuestMan.IsCompleted(Lornevel.Story.QuestId.VA2_PaintBoat))
+		if (completesQuest && !QuestMan.IsCompleted(QuestId.VA2_PaintBoat))
 		{
-			behaviourParameters.ActionsOnItem.SetConditionsToComplete(Lornevel.Story.QuestId.VA2_PaintBoat,
-				Lornevel.Story.QuestConditions.VA2_PaintBoat.Painted);
+			behaviourParameters.ActionsOnItem.SetConditionsToComplete(QuestId.VA2_PaintBoat,
+				QuestConditions.VA2_PaintBoat.Painted);
 		}
 
 		// With the empty default behaviour the hamster gets no behaviour at all.

@@ -8,6 +8,6 @@ public class SBV_ShipHamster_WaitingForGreenBoat_Loader : SBV_ShipHamster_Waitin
 	protected override bool completesQuest { get { return true; } }
 	protected override string color { get { return "green"; } }
 	protected override Lornevel.Story.ActorId bucket { get { return Lornevel.Story.ActorId.BucketGreen; } }
-	protected override string onClickDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieGroen; } }
-	protected override string onItemDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterMissieGroenDone; } }
+	protected override string onClickDialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieGroen; } }
+	protected override string onItemDialog { get { return DialogNames.VA2_SchipHamsterMissieGroenDone; } }
 }

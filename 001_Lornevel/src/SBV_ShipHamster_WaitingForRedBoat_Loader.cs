@@ -7,6 +7,6 @@ public class SBV_ShipHamster_WaitingForRedBoat_Loader : SBV_ShipHamster_WaitingF
 	protected override string behaviour { get { return "SBV_ShipHamster_WaitingForRedBoat"; } }
 	protected override string color { get { return "red"; } }
 	protected override Lornevel.Story.ActorId bucket { get { return Lornevel.Story.ActorId.BucketRed; } }
-	protected override string onClickDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieRood; } }
-	protected override string onItemDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterMissieRoodDone; } }
+	protected override string onClickDialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieRood; } }
+	protected override string onItemDialog { get { return DialogNames.VA2_SchipHamsterMissieRoodDone; } }
 }

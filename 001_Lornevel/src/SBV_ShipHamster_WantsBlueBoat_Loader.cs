@@ -5,5 +5,5 @@ public class SBV_ShipHamster_WantsBlueBoat_Loader : SBV_ShipHamster_WantsBoat_Lo
 {
 	protected override string NextStoryStateLoader { get { return "SBV_ShipHamster_WaitingForBlueBoat_Loader"; } }
 	protected override string behaviour { get { return "SBV_ShipHamster_WantsBoatColoredBlue"; } }
-	protected override string onClickDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieBlauw; } }
+	protected override string onClickDialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieBlauw; } }
 }

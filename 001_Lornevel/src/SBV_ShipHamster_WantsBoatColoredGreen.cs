@@ -3,5 +3,5 @@
 /// </summary>
 public class SBV_ShipHamster_WantsBoatColoredGreen : SBV_ShipHamster_WantsBoatColored
 {
-	protected override string dialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieGroen; } }
+	protected override string dialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieGroen; } }
 }

@@ -5,11 +5,11 @@ public class SBV_ShipHamster_WantsBoatColored_Loader : SBV_ShipHamster_Base_Load
 {
 	protected override bool ActiveInStory
 	{
-		get { return GameController.Story.QuestMan.IsCompleted(Lornevel.Story.QuestId.VA1_LureSchipHamster); }
+		get { return GameController.Story.QuestMan.IsCompleted(QuestId.VA1_LureSchipHamster); }
 	}
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.QuestMan.IsAssigned(Lornevel.Story.QuestId.VA2_PaintBoat); }
+		get { return GameController.Story.QuestMan.IsAssigned(QuestId.VA2_PaintBoat); }
 	}
 
 	public override void SetActiveStoryState()
@@ -24,8 +24,8 @@ public class SBV_ShipHamster_WantsBoatColored_Loader : SBV_ShipHamster_Base_Load
 			Actor.State.CurrentScene = null;
 
 		behaviourParameters.HighlightOnStart = true;
-		behaviourParameters.OnClickDialog = Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieBlauw;
-		behaviourParameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.VA2_PaintBoat);
+		behaviourParameters.OnClickDialog = DialogNames.VA2_SchipHamsterGeeftMissieBlauw;
+		behaviourParameters.ActionsOnDialog.AddQuestToAssign(QuestId.VA2_PaintBoat);
 
 		Actor.State.CurrentBehaviour = "SBV_ShipHamster_WantsBoatColoredBlue";
 	}

@@ -5,5 +5,5 @@ public class SBV_ShipHamster_WantsRedBoat_Loader : SBV_ShipHamster_WantsBoat_Loa
 {
 	protected override string NextStoryStateLoader { get { return "SBV_ShipHamster_WaitingForRedBoat_Loader"; } }
 	protected override string behaviour { get { return "SBV_ShipHamster_WantsBoatColoredRed"; } }
-	protected override string onClickDialog { get { return Lornevel.Story.DialogNames.VA2_SchipHamsterGeeftMissieRood; } }
+	protected override string onClickDialog { get { return DialogNames.VA2_SchipHamsterGeeftMissieRood; } }
 }

@@ -6,12 +6,12 @@ public class SBV_Yuki_WantsAnotherSushiPie_Loader : StoryBehaviourLoader
 {
 	protected override bool ActiveInStory
 	{
-		get { return GameController.Story.QuestMan.IsCompleted(Lornevel.Story.QuestId.VA1_LureSchipHamster); }
+		get { return GameController.Story.QuestMan.IsCompleted(QuestId.VA1_LureSchipHamster); }
 	}
 
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.QuestMan.IsAssigned(Lornevel.Story.QuestId.VA2_TakeCareOfTemperature); }
+		get { return GameController.Story.QuestMan.IsAssigned(QuestId.VA2_TakeCareOfTemperature); }
 	}
 
 	public override void SetActiveStoryState()
@@ -35,8 +35,8 @@ public class SBV_Yuki_WantsAnotherSushiPie_Loader : StoryBehaviourLoader
 		// ForceLoader re-evaluates right after the dialog, so the assigned quest advances her at
 		// once.
 		behaviourParameters.EvaluationMethodOnDialog = Lornevel.Story.ActorEvaluationMethod.ForceLoader;
-		behaviourParameters.OnClickDialog = Lornevel.Story.DialogNames.VA2_YukiGeeftMissieTaart;
-		behaviourParameters.ActionsOnDialog.AddQuestToAssign(Lornevel.Story.QuestId.VA2_TakeCareOfTemperature);
+		behaviourParameters.OnClickDialog = DialogNames.VA2_YukiGeeftMissieTaart;
+		behaviourParameters.ActionsOnDialog.AddQuestToAssign(QuestId.VA2_TakeCareOfTemperature);
 	}
 
 	public override void SetNextStoryState()

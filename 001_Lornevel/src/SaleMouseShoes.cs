@@ -30,7 +30,7 @@ public class SaleMouseShoes : StoryBehaviour, IPurchaseHandler {
                 break;
 
             // Not enough money only reports false, with no message shown.
-            case PurchaseResult.NotEnoughMoney:
+            case PurchaseResult.OutOfMoney:
                 if (resultHandler != null) {
                     resultHandler(false);
                 }

@@ -44,7 +44,7 @@ public class SceneState : StoryState {
     public void AddQuestNavIcon(QuestId quest, QuestNavInfo.QuestIconType type, string navpoint)
     {
         // None is never stored.
-        if (type == QuestNavInfo.QuestIconType.None) return;
+        if (type == QuestNavInfo.QuestIconType.Inactive) return;
         // Skip exact duplicates so each quest, type and nav triple is stored once.
         if (GetArrayEnumerable(arrayId).Any(jVal => QuestNavInfo.IsEqual(jVal.Obj, quest,type,navpoint))) return;
         AddArrayValue(arrayId, new JSONObject {
@@ -56,7 +56,7 @@ public class SceneState : StoryState {
 
     public void RemoveQuestNavIcon(QuestId quest, QuestNavInfo.QuestIconType type, string navpoint)
     {
-        if (type == QuestNavInfo.QuestIconType.None) return;
+        if (type == QuestNavInfo.QuestIconType.Inactive) return;
         var arrlength = GetArrayLength(arrayId);
         for (var i = 0; i < arrlength; i++)
         {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Story;
-using TinyIoC;
 using UnityEngine;
 
 [RequireComponent(typeof(ActorInfo))]

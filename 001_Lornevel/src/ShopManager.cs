@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Story;
-using TinyIoC;
 using UnityEngine;
 
 public class ShopManager

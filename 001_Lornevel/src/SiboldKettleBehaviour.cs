@@ -24,7 +24,7 @@ public class SiboldKettleBehaviour : MonoBehaviour, IClonableBehaviour {
     }
 
     private void OnQuestCompleted(QuestMessageArgs args) {
-        if (args.quest.Id == QuestId.QA1_GetKettleSibold) {
+        if (args.quest.Id == (int)QuestId.QA1_GetKettleSibold) {
             // The act check in Start is not applied here.
             SetEnabled(true);
         }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Lornevel;
 
 /// <summary>
 /// Target that can throw at the player and vanish after lifeTime. Requires a scene object named

@@ -296,7 +296,7 @@ public class UGUICustomisationPanelController : UGUIBasePanelController
 		{
 			Destroy(GameController.Instance.Player.gameObject.GetComponent<UGUIPlayerRotatingPreview>());
 		}
-		UIController.Instance.BlockAllMouseInput(blockMouse:true);
+		UIController.Instance.BlockAllMouseInput(true);
 
 		// remove any articles in the backpack
 		GameController.Story.BackPack.RemoveClothesFromBackpack();
@@ -336,7 +336,7 @@ public class UGUICustomisationPanelController : UGUIBasePanelController
 		// disable the user interface
 		partPicker.gameObject.SetActive(false);
 		UIController.Instance.DestroyPanel(this.gameObject.name);
-		UIController.Instance.BlockAllMouseInput(blockMouse:false);
+		UIController.Instance.BlockAllMouseInput(false);
 	}
 
 	/// <summary>
@@ -927,7 +927,7 @@ public class UGUICustomisationPanelController : UGUIBasePanelController
 			}
 			break;
 
-		case PurchaseResult.InsufficientFunds:
+		case PurchaseResult.OutOfMoney:
 			{
 				PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1f, true, false);
 				HidePurchaseControls(false);
@@ -935,7 +935,7 @@ public class UGUICustomisationPanelController : UGUIBasePanelController
 			}
 			break;
 
-		case PurchaseResult.AlreadyExisting:
+		case PurchaseResult.AlreadyPurchased:
 			{
 				Debug.LogWarning(string.Format("Allready purchased {0}, something is not right", item.Id));
 			}

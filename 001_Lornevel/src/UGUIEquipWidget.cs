@@ -22,7 +22,7 @@ public class UGUIEquipWidget : Widget
 	{
 		currentActor = (display as ActorDisplay).Actor;
 		if (currentActor.State.CanBeEquipped && MonoSingleton<UIController>.Instance.GetCurrentHudConfig().Mode == HudMode.Normal &&
-			GameController.Story.CurrentForcedEquipable == HotActor.Nothing) 
+			GameController.Story.CurrentForcedEquipable == ActorId.None) 
 		{
 			isEquiped = MonoSingleton<GameController>.Instance.PlayerController.IsEquipped(currentActor.Id);
 			// The localization key is built from the actor name, e.g. "equip_" + Name or

@@ -152,7 +152,7 @@ public class UGUIGameStartController : UGUIBasePanelController{
 	}
 	
 	private void Open(object param) {
-		PlayAudio(openSound);
+		PlayAudio(openSound, false);
 		StartCoroutine(DoOpen((string) param));
 	}
 
@@ -356,7 +356,7 @@ public class UGUIGameStartController : UGUIBasePanelController{
 		{
 			case PurchaseResult.Success:
 				ProfileMan.Instance.Profile.UpdateCoins();
-				PlayAudio(purchaseSound);
+				PlayAudio(purchaseSound, false);
 				// Instantiate copies the params passed to the game, but PreviousHighscore is
 				// written into the shared asset before copying.
 				GameParams gameParams = info.overwriteParams != null ? info.overwriteParams : defaultParams;
@@ -368,7 +368,7 @@ public class UGUIGameStartController : UGUIBasePanelController{
 				// removes this listener.
 				Messenger.AddListener(Messages.LoadScreenFullyVisible, OnLoadScreenVisible);
 			break;
-			case PurchaseResult.InsufficientFunds:
+			case PurchaseResult.OutOfMoney:
 				PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1f, true, true);
                 _playClicked = false;
 			break;

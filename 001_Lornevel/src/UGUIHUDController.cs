@@ -15,8 +15,6 @@ using Lornevel.Networking;
 /// Retrieves and handles messages from the game, and displays popup notifications.
 /// </summary>
 
-public enum HudMode { Normal, Maze, All, Equipped, Exitable, Darkroom, ExitOnly };
-
 /// <summary>
 /// Shows or hides HUD buttons according to the current HudMode and whether a player exists. It also
 /// queues popups and item-acquire displays.
@@ -84,6 +82,8 @@ public class UGUIHUDController : UGUIBasePanelController
 			{ HudMode.Exitable, new List<MonoBehaviour> { questlogButton, backPackButton, settingsButton, exitOnlyButton, coins, joystick, timelockButton } },
 			{ HudMode.Darkroom, new List<MonoBehaviour> { questlogButton, backPackButton, settingsButton, exitOnlyButton, charge, timelockButton } },
 			{ HudMode.ExitOnly, new List<MonoBehaviour> { exitOnlyButton } },
+			{ HudMode.DragItemWithBackPack, new List<MonoBehaviour> { backPackButton, settingsButton, exitOnlyButton, coins, timelockButton } },
+			{ HudMode.DragItemWithBackPackAndFlashlight, new List<MonoBehaviour> { backPackButton, settingsButton, exitOnlyButton, coins, charge, timelockButton } },
 		};
 
 		Messenger.AddListener(Messages.BackPackChanged, OnBackPackChanged);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lornevel;
 using Lornevel.Story;
-using UI;
 using UnityEngine;
 
 public class UGUIOmnimaatController : Lornevel.UI.UGUIBasePanelController

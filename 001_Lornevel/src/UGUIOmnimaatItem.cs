@@ -1,5 +1,4 @@
 using Lornevel.Story;
-using UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

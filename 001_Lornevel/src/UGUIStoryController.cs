@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using Lornevel;
 using Lornevel.Networking;
 using Lornevel.UI;
+using Lornevel.Loca;
 
 [Serializable]
 public class StoryEntryBackground
@@ -122,7 +123,7 @@ public class UGUIStoryController : UGUIBasePanelController
 		}
 
 		// On an error the grid and dictionary stay empty.
-		if (data.Error == ProfileErrors.success)
+		if (data.Error == ProfileErrors.None)
 		{
 			// Parse the JSON response
 			var stories = data.JSON.GetArray("array");

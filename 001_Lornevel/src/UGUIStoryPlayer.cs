@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lornevel;
 using Lornevel.UI;
+using Lornevel.Loca;
 
 public class UGUIStoryPlayer : UGUIBasePanelController
 {
@@ -139,7 +140,7 @@ public class UGUIStoryPlayer : UGUIBasePanelController
 		storyCamera.StartCoroutine(storyCamera.TweenToSceneCam());
 
 		// Unload the content of the assetbundle and don't destroy already loaded objects
-		MonoSingleton<AssetBundleManager>.Instance.Unload(url, unloadLoadedObjects: false);
+		MonoSingleton<AssetBundleManager>.Instance.Unload(url, false);
 
 		OnPlayClicked();
 	}

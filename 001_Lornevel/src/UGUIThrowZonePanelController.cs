@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Lornevel.UI;
-using Lornevel.Audio;
 using Lornevel.Loca;
 using Lornevel;
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using Lornevel.Story;
 using UnityEngine;
+using Lornevel;
 
 /// <summary>
 /// Once its quest is assigned, this object can be photographed with the ultraviolet camera, and the

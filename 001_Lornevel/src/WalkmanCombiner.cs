@@ -1,5 +1,6 @@
 using Lornevel.Story;
 using UnityEngine;
+using Lornevel;
 
 public class WalkmanCombiner : ActorCombiner {
     protected override bool CheckCanCombineWith(Actor other) {

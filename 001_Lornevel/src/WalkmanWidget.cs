@@ -13,10 +13,10 @@ public class WalkmanWidget : AudioPlaylistWidget
     /// </summary>
     protected override IEnumerator DoPlayAudio()
     {
-        DisplayPanel.PlayAudio(tapeStartSound);
+        DisplayPanel.PlayAudio(tapeStartSound, false);
         yield return new WaitForSeconds(tapeStartSound.length);
         yield return bye();
-        DisplayPanel.PlayAudio(tapeStartSound);
+        DisplayPanel.PlayAudio(tapeStartSound, false);
     }
 
     protected override string AudioToPlay

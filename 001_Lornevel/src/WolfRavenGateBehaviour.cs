@@ -1,5 +1,4 @@
 using Lornevel;
-using Lornevel.Models;
 using Lornevel.Story;
 using UnityEngine;
 

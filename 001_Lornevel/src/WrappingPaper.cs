@@ -3,6 +3,7 @@ using System.Collections;
 using Lornevel.Story;
 using UnityEngine;
 using System.IO;
+using Lornevel;
 
 [RequireComponent(typeof(ActorInfo))]
 public class WrappingPaper : MonoBehaviour 

@@ -1,5 +1,4 @@
 using Lornevel;
-using Lornevel.Support;
 using UnityEngine;
 
 public class Zarek : MonoBehaviour

@@ -395,4 +395,56 @@ public static class GlobalNames {
     /// alongside one English form. Adding a new spelling means adding its own entry.
     /// </summary>
     public static readonly string[] UsernamePlaceholderStrings = new string[] { "%Naam%", "%naam%", "%Speurder%", "%speurder%", "%username%" };
+
+    // ACT NUMBERS
+
+    /// <summary>
+    /// Act number as Story.CurrentAct counts it.
+    /// </summary>
+    public static readonly int DierieAct1 = 1;
+
+    // SPAWN POINTS (the value is the spawn point's object name)
+
+    public static readonly string CalypsoJackPortAquasIdleSpawn = "CalypsoJackPortAquasIdleSpawn";
+    public static readonly string BalthasarPortAquasIdleSpawn = "BalthasarPortAquasIdleSpawn";
+    public static readonly string PebbelsBeachIdleSpawn = "PebbelsBeachIdleSpawn";
+    public static readonly string PebbelsPlasticBeachIdleSpawn = "PebbelsPlasticBeachIdleSpawn";
+    public static readonly string ArasNavigatiaPilotSpawn = "ArasNavigatiaPilotSpawn";
+    public static readonly string PoppyPlasticBeachIdleSpawn = "PoppyPlasticBeachIdleSpawn";
+    public static readonly string PoppyBeachIdleSpawn = "PoppyBeachIdleSpawn";
+    public static readonly string PlayerSpawnAfterPuffinMinigame = "PlayerSpawnAfterPuffinMinigame";
+    public static readonly string BalthasarCaveSleepSpawn = "BalthasarCaveSleepSpawn";
+    public static readonly string BalthasarMadameQWorkingSpawn = "BalthasarMadameQWorkingSpawn";
+    public static readonly string BeaverWaterfallIdleSpawn = "BeaverWaterfallIdleSpawn";
+
+    // STORY BEHAVIOUR AND LOADER CLASS NAMES
+
+    public static readonly string SBA_GorillaGeorgette_StartAct5_Loader = "SBA_GorillaGeorgette_StartAct5_Loader";
+    public static readonly string SBA_HapHamster_StartAct5_Loader = "SBA_HapHamster_StartAct5_Loader";
+    public static readonly string SBA_HippieHamster_WithFlipAndFlop_Loader = "SBA_HippieHamster_WithFlipAndFlop_Loader";
+    public static readonly string SBA_HippieHamster_StartAct5_Loader = "SBA_HippieHamster_StartAct5_Loader";
+    public static readonly string SBA_Jalvitia_StartAct5_Loader = "SBA_Jalvitia_StartAct5_Loader";
+    public static readonly string SBA_Hydira_StartAct5_Loader = "SBA_Hydira_StartAct5_Loader";
+    public static readonly string SBA_Kwicky_WaitingForSweater_Loader = "SBA_Kwicky_WaitingForSweater_Loader";
+    public static readonly string SBA_Kwicky_NeedsASweater = "SBA_Kwicky_NeedsASweater";
+    public static readonly string SBA_Kwicky_BackHome_Loader = "SBA_Kwicky_BackHome_Loader";
+    public static readonly string SBA_Kwicky_WaitingForSweater = "SBA_Kwicky_WaitingForSweater";
+    public static readonly string SBA_MickyAndKwicky_WearingSweater = "SBA_MickyAndKwicky_WearingSweater";
+    public static readonly string SBA_LadderBridgeSpot_PlaceLadders_Loader = "SBA_LadderBridgeSpot_PlaceLadders_Loader";
+    public static readonly string SBA_LadderBridgeSpot_PlaceSecondLadder_Loader = "SBA_LadderBridgeSpot_PlaceSecondLadder_Loader";
+    public static readonly string SBA_LitQulliq_AddCottonGrass_Loader = "SBA_LitQulliq_AddCottonGrass_Loader";
+    public static readonly string SBA_LitQulliq_AddFireBlubber_Loader = "SBA_LitQulliq_AddFireBlubber_Loader";
+    public static readonly string SBA_MadameQ_StartAct5_Loader = "SBA_MadameQ_StartAct5_Loader";
+    public static readonly string SBA_MadameQ_WalkingWithTheDragons_Loader = "SBA_MadameQ_WalkingWithTheDragons_Loader";
+    public static readonly string SBA_Kwicky_NoMoreChocolate_Loader = "SBA_Kwicky_NoMoreChocolate_Loader";
+    public static readonly string SBA_LitQulliq_LightQulliq_Loader = "SBA_LitQulliq_LightQulliq_Loader";
+    public static readonly string SBA_Kwicky_NeedsASweater_Loader = "SBA_Kwicky_NeedsASweater_Loader";
+    public static readonly string SBA_LitQulliq_AddCottonGrass = "SBA_LitQulliq_AddCottonGrass";
+    public static readonly string SBA_MickyAndKwicky_NoMoreChocolateSpots = "SBA_MickyAndKwicky_NoMoreChocolateSpots";
+    public static readonly string SBA_LadderBridgeSpot_PlaceLadders = "SBA_LadderBridgeSpot_PlaceLadders";
+    public static readonly string SBA_LitQulliq_GoneAgain_Loader = "SBA_LitQulliq_GoneAgain_Loader";
+    public static readonly string SBA_LitQulliq_LightQulliq = "SBA_LitQulliq_LightQulliq";
+    public static readonly string SBA_LitQulliq_QulliqIsLit = "SBA_LitQulliq_QulliqIsLit";
+    public static readonly string SBA_MadameQ_BackInHerOfficeWriting_Loader = "SBA_MadameQ_BackInHerOfficeWriting_Loader";
+    public static readonly string SBA_Memo_StartAct5_Loader = "SBA_Memo_StartAct5_Loader";
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lornevel.Story;
 using Lornevel;
-using Clippers;
 
 namespace LocalAtmospheres
 {

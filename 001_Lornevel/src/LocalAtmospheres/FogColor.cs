@@ -1,6 +1,5 @@
 using Lornevel;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
 
 namespace LocalAtmospheres
 {

@@ -34,7 +34,7 @@ namespace Lornevel
 
 		public override short Id
 		{
-			get { return (short)PlayerState.Dancing; }
+			get { return (short)PlayerController.PlayerState.Dancing; }
 		}
 
 		private bool InputThisFrame

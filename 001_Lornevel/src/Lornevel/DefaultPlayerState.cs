@@ -78,7 +78,7 @@ namespace Lornevel
 
 		public override short Id
 		{
-			get { return (short)PlayerState.Default; }
+			get { return (short)PlayerController.PlayerState.Default; }
 		}
 
 		protected bool IsLoadingDefaultAnimator

@@ -22,7 +22,7 @@ namespace Lornevel
 
 		public override short Id
 		{
-			get { return (short)PlayerState.Diving; }
+			get { return (short)PlayerController.PlayerState.Diving; }
 		}
 
 		protected override void OnStateStart()

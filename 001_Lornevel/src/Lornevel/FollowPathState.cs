@@ -20,7 +20,7 @@ namespace Lornevel
 		
 		public override short Id
 		{
-			get { return (short)PlayerState.FollowPath; }
+			get { return (short)PlayerController.PlayerState.FollowPath; }
 		}
 
 		protected override void OnStateStart()

@@ -22,7 +22,7 @@ namespace Lornevel
 
 		public override short Id
 		{
-			get { return (short)PlayerState.InSceneMiniScope; }
+			get { return (short)PlayerController.PlayerState.InSceneMiniScope; }
 		}
 
 		protected override void OnStateStart()

@@ -25,7 +25,7 @@ namespace Lornevel
 
 		public override short Id
 		{
-			get { return (short)PlayerState.InWaterCar; }
+			get { return (short)PlayerController.PlayerState.InWaterCar; }
 		}
 
 		protected override void OnStateStart()

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using Lornevel;
-using Lornevel.Messaging;
 using Lornevel.Story;
 using UnityEngine;
 

@@ -149,7 +149,7 @@ namespace Lornevel.Story
 		/// </summary>
 		public ActorId ActorId
 		{
-			get { return _state.ObjectId; }
+			get { return (ActorId)_state.ObjectId; }
 		}
 
 		/// <summary>
@@ -319,6 +319,25 @@ namespace Lornevel.Story
 			}
 
 			return string.Empty;
+		}
+
+		#endregion
+
+		#region Checklist
+
+		public void EnsureItemOnChecklist(string item, StateSaveRequest ssr)
+		{
+			ActorState.EnsureItemOnChecklist(this, item, ssr);
+		}
+
+		public void EnsureItemOnChecklist(ActorId item, StateSaveRequest ssr)
+		{
+			ActorState.EnsureItemOnChecklist(this, item, ssr);
+		}
+
+		public bool CompletedOnCheckList(ActorId item)
+		{
+			return ActorState.CompletedOnCheckList(this, item);
 		}
 
 		#endregion
@@ -879,8 +898,8 @@ namespace Lornevel.Story
 		/// </summary>
 		/// <param name="instance">Gameobject being teleport.</param>
 		/// <param name="monoBehaviour">Used to run coroutines.</param>
-		/// <param name="animator">Used to play animation on gameobject.</param>
-		public static IEnumerator TeleportOut(GameObject instance, MonoBehaviour monoBehaviour, Animator animator)
+		/// <param name="animator">Used to play animation on gameobject; null plays none.</param>
+		public static IEnumerator TeleportOut(GameObject instance, MonoBehaviour monoBehaviour, Animator animator = null)
 		{
 			float timeTillButtonpress = 0.7f;
 			float scaleUpTime = 2f;

@@ -93,7 +93,7 @@ namespace Lornevel.Story
                 ProfileMan.Instance.DeleteData(string.Format("child/states/{0}", id), (ProfileRequestData data) =>
                 {
                     var actor = actors[id];
-                    if (data.Error == ProfileErrors.NoError)
+                    if (data.Error == ProfileErrors.None)
                     {
                         actors.Remove(id);
                         if (actor.ActorInstance != null)

@@ -3,8 +3,6 @@ using System.Linq;
 using Lornevel;
 using Lornevel.Story;
 using UnityEngine;
-using GameController;
-using Pathfinding.Serialization.JsonFx;
 
 namespace Lornevel.Story {
 
@@ -12,7 +10,7 @@ namespace Lornevel.Story {
 	/// Typed view over the actor's stored state. Each property reads or writes one key, so renaming
 	/// a key string breaks existing saves.
 	/// </summary>
-	public class ActorState : StoryState {
+	public class ActorState : StoryState, ActorStoryParameter {
 
 		private OnelinerGroup onelinerGroup;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lornevel;
 using Lornevel.Loca;
-using Lornevel.Stores;
 using Lornevel.Story;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Lornevel.Logging;
 
 namespace Lornevel.Story
 {

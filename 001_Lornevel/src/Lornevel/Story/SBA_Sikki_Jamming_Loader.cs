@@ -40,7 +40,7 @@ namespace Lornevel.Story
 	    private void OnQuestCompleted(QuestMessageArgs args)
         {
             // Completing either quest triggers a recheck, since the other may already be done.
-            if (args.quest.Id == QuestId.AA4_ExtractAquamarinesFromIce || args.quest.Id == QuestId.AA4_FindLyricsForSelma)
+            if (args.quest.Id == (int)QuestId.AA4_ExtractAquamarinesFromIce || args.quest.Id == (int)QuestId.AA4_FindLyricsForSelma)
             {
                 Actor.ForceLoaderCheck();
             }

@@ -42,7 +42,7 @@ namespace Lornevel.Story
 		/// </summary>
 		private void OnQuestAssigned(QuestMessageArgs args)
 		{
-			if (args.quest.Id == QuestId.AA4_ExtractAquamarinesFromIce)
+			if (args.quest.Id == (int)QuestId.AA4_ExtractAquamarinesFromIce)
 			{
 				Actor.ForceLoaderCheck();
 			}

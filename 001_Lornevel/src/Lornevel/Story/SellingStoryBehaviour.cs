@@ -62,7 +62,7 @@ namespace Lornevel.Story {
                 yield return null;
             }
             switch(purchase.Result) {
-                case PurchaseResult.Succes:
+                case PurchaseResult.Success:
                     var actorMan = GameController.Story.ActorMan;
                     var original = actorMan.FindActorByObjectId((int) _parameters.ActorIdToPurchase);
                     var ssr = new StateSaveRequest();

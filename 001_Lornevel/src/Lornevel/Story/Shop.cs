@@ -203,14 +203,14 @@ namespace Lornevel.Story
 
             switch (purchase.Result)
             {
-                case PurchaseResult.PaymentSucceded:
+                case PurchaseResult.Success:
 
                     OnPurchaseSuccess(actor, resultHandler);
                     break;
 
                 // If there are not enough coins, no message is shown here; the caller only gets
                 // false.
-                case PurchaseResult.NotEnoughCoins:
+                case PurchaseResult.OutOfMoney:
 
 
                     if (resultHandler != null)

@@ -26,7 +26,7 @@ namespace Lornevel.Story
 
         public void RemoveFromRefill(ActorId actorId)
         {
-            RemoveArrayValue(arrayId, (int)actorId);
+            RemoveArrayValue(arrayId, new JSONValue((int)actorId));
         }
 
         public void ClearRefill()

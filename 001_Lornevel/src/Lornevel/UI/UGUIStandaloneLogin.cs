@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Lornevel.Loca;
 using Lornevel.Networking;
-using UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -122,7 +121,7 @@ namespace Lornevel.UI
 
             ProfileMan.Instance.GetUsername(data.ChildId, usernameData =>
             {
-                if (usernameData.Error == ProfileErrors.OK)
+                if (usernameData.Error == ProfileErrors.None)
                 {
                     var container = Instantiate(profileFrameProto);
                     container.transform.SetParent(frameContainer.transform);
@@ -141,7 +140,7 @@ namespace Lornevel.UI
 
                     profileGoCreated?.Invoke();
                 }
-                else if (usernameData.Error == ProfileErrors.ChildNotFound)
+                else if (usernameData.Error == ProfileErrors.ProfileNotFound)
                 {
                     for (var i = 0; i < _savedProfiles.Length; i++)
                     {
@@ -497,7 +496,7 @@ namespace Lornevel.UI
         {
             _busy = false;
 
-            if (data.Error == ProfileErrors.OK)
+            if (data.Error == ProfileErrors.None)
             {
                 _loginAttempt.ChildId = (int)data.JSON["id"].Number;
                 UpdateNameIfNeeded(data.JSON, () =>
@@ -575,18 +574,18 @@ namespace Lornevel.UI
 
             switch (data.Error)
             {
-                case ProfileErrors.OK:
+                case ProfileErrors.None:
                     _loginAttempt.Name = ProfileMan.Instance.Profile.Username;
                     SaveProfiles();
                     intro.scene.SetActive(true);
                     UIController.Instance.DestroyPanel(name);
                     break;
 
-                case ProfileErrors.WrongPassword:
+                case ProfileErrors.InvalidPassword:
                     WrongLogin();
                     break;
 
-                case ProfileErrors.AccountNotFound:
+                case ProfileErrors.UnknownUser:
                     UnknownUser();
                     _loginAttempt = null;
                     break;

@@ -1,0 +1,65 @@
+using System.Linq;
+using Lornevel;
+using Lornevel.Story;
+
+/// <summary>
+/// The stored backpack (game object type "backpack", exactly one): "actors" holds one
+/// {"id":"&lt;actor state id&gt;","index":slot} per item.
+/// </summary>
+public class BackPackState : StoryState
+{
+	private static readonly string actorsKey = "actors";
+
+	public BackPackState(JSONObject state, JSONObject data) : base(state, data)
+	{
+	}
+
+	public bool ContainsActor(string actorId)
+	{
+		return IndexOf(actorId) >= 0;
+	}
+
+	/// <summary>
+	/// Puts the actor in the slot, or moves it there when it is already in the backpack.
+	/// </summary>
+	public void Add(string actorId, int index)
+	{
+		int at = IndexOf(actorId);
+		if (at >= 0)
+		{
+			JSONObject entry = GetArrayValue(actorsKey, at).Obj;
+			if ((int)entry.GetNumber("index") == index)
+				return;
+
+			entry["index"] = index;
+			FlagAsDirty();
+			return;
+		}
+
+		AddArrayValue(actorsKey, new JSONObject
+		{
+			{"id", actorId},
+			{"index", index}
+		});
+	}
+
+	public void Remove(string actorId)
+	{
+		int at = IndexOf(actorId);
+		if (at >= 0)
+		{
+			RemoveArrayValue(actorsKey, at);
+		}
+	}
+
+	private int IndexOf(string actorId)
+	{
+		int length = GetArrayLength(actorsKey);
+		for (int i = 0; i < length; i++)
+		{
+			if (GetArrayValue(actorsKey, i).Obj.GetString("id") == actorId)
+				return i;
+		}
+		return -1;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// One placed tree, kept in TData by its position.
+/// </summary>
+[System.Serializable]
+public class MyTreeInstance
+{
+    public Vector3 position;
+}

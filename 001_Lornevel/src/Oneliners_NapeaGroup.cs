@@ -1,0 +1,12 @@
+/// <summary>
+/// Oneliner groups of Napea.
+/// </summary>
+public class Oneliners_NapeaGroup
+{
+    public enum NodeGroup
+    {
+        Zero,
+        One,
+        Two
+    }
+}

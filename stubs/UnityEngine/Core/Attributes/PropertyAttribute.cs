@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: PropertyAttribute, the base of inspector drawing attributes.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+    public abstract class PropertyAttribute : Attribute
+    {
+        public int order { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: SceneManagement.LoadSceneParameters, options of a scene load.
+namespace UnityEngine.SceneManagement
+{
+    public struct LoadSceneParameters
+    {
+        public LoadSceneParameters(LoadSceneMode mode)
+        {
+            loadSceneMode = mode;
+        }
+
+        public LoadSceneMode loadSceneMode { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine: AbstractEventData (the "used" flag of an event).
+namespace UnityEngine.EventSystems
+{
+    public abstract class AbstractEventData
+    {
+        protected bool m_Used;
+
+        public virtual void Reset() { m_Used = false; }
+        public virtual void Use() { m_Used = true; }
+        public virtual bool used { get { return m_Used; } }
+    }
+}
