@@ -250,7 +250,7 @@ public class AssetBundleManager : MonoSingleton<AssetBundleManager>
                 {
                     yield return www.Send();
                     if (www.isNetworkError) { ReportFailure(abRef, "AB download failed", www); }
-                    else if (www.responseCode == 404) { abRef.NbAttempts = _maxNbAttempts; if (!fullurl.Contains("audiobundles")) ReportFailure(abRef, "AB does not exist on server", www); }
+                    else if (www.responseCode == 404) { abRef.NbAttempts = _maxNbAttempts; if (!fullurl.Contains("audiobundles")) ReportFailure(abRef, "AB does not exist on server", www); else abRef.Error = www.error; }
                     else
                     {
                         // GetContent yields null for a response that is not a bundle, which leads

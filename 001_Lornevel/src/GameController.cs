@@ -620,6 +620,29 @@ public class GameController : MonoSingleton<GameController>
 
             DebugConsole.Log("api: " + PathInfo.ApiURL);
             DebugConsole.Log("Type \"LoadScene\" with a Scenename and a spawnpoint to load a level.");
+            DebugConsole.RegisterCommand("LoadScene", LoadSceneDebug);
+            DebugConsole.RegisterCommand("occlusion", OcclusionDebugToggle);
+            DebugConsole.RegisterCommand("Teleport", Teleport);
+            DebugConsole.RegisterCommand("Accio", Accio);
+            DebugConsole.RegisterCommand("SetTime", SetTime);
+            DebugConsole.RegisterCommand("ClearCache", ClearCache);
+            DebugConsole.RegisterCommand("LowerTextureRes", LowerTextureRes);
+            DebugConsole.RegisterCommand("HigherTextureRes", HigherTextureRes);
+            DebugConsole.RegisterCommand("DeletePlayerPrefs", DeletePlayerPrefs);
+            DebugConsole.RegisterCommand("Test", Test);
+            DebugConsole.RegisterCommand("TestAchievement", TestAchievement);
+            DebugConsole.RegisterCommand("LogError", LogError);
+            DebugConsole.RegisterCommand("TestCutscene", TestCutscene);
+            DebugConsole.RegisterCommand("SetFieldOfView", SetFieldOfView);
+            DebugConsole.RegisterCommand("SetFarClipPlane", SetFarClipPlane);
+            DebugConsole.RegisterCommand("SkipCutscene", SkipCutscene);
+            DebugConsole.RegisterCommand("TestDrawing", TestDrawing);
+            DebugConsole.RegisterCommand("TestDialog", TestDialog);
+            DebugConsole.RegisterCommand("ChargeWateringcan", ChargeWateringcan);
+            DebugConsole.RegisterCommand("Disable", Disable);
+            DebugConsole.RegisterCommand("ResetDisabled", ResetDisabled);
+            DebugConsole.RegisterCommand("PrintEvents", PrintEvents);
+            DebugConsole.RegisterCommand("TestCheerAnimation", TestCheerAnimation);
             RegisterOcclusionCullingDebug();
         }
 // ReSharper restore ConditionIsAlwaysTrueOrFalse

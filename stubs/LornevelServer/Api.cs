@@ -153,7 +153,12 @@ namespace LornevelServer
                 return PublicFile(ownerId, string.Join("/", seg.Skip(1)));
             }
 
-            if (p != "profile" && p != "logout" && seg[0] != "child")
+            // Logging out ends the session given, also one a later login replaced: it answers no error.
+            if (method == "POST" && p == "logout")
+            {
+                return Logout(token);
+            }
+            if (p != "profile" && seg[0] != "child")
             {
                 return null;
             }
@@ -168,7 +173,6 @@ namespace LornevelServer
             switch (method + " " + p)
             {
                 case "GET profile": return Reply.Ok(ProfileJson(child));
-                case "POST logout": return Logout(token);
                 case "GET child/coins": return Reply.Ok(new JsonObject { ["coins"] = child.Coins });
                 case "GET child/avatar": return Reply.Ok(child.Account["avatar"].DeepClone());
                 case "PUT child/avatar": return WithBody(body, json => PutAvatar(child, json));
@@ -268,7 +272,8 @@ namespace LornevelServer
 
         Reply Logout(string token)
         {
-            store.Sessions.Remove(token);
+            store.Sessions.Remove(token ?? string.Empty);
+            store.ReplacedSessions.Remove(token ?? string.Empty);
             return Reply.Ok(new JsonObject { ["loggedout"] = true });
         }
 

@@ -1,10 +1,16 @@
 using System;
 using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one process-wide world: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// Points the engine stand-in's PlayerPrefs and persistent data at a folder of this test run.
+    /// Points the engine stand-in's PlayerPrefs and persistent data at a folder of this test run and
+    /// starts each test on an empty world.
     /// </summary>
     public static class TestEnvironment
     {
@@ -15,6 +21,7 @@ namespace Lornevel.Tests
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("LORNEVEL_HOME", home);
             Environment.SetEnvironmentVariable("LORNEVEL_PREFS", Path.Combine(home, "playerprefs.json"));
+            EngineStandIn.Reset();
         }
     }
 }

@@ -47,8 +47,9 @@ namespace Lornevel.Networking
             yield return request.Send();
 
             // The login reply is read without checking the response code, so a failed login still
-            // replaces the stored token.
-            JSONObject json = ParseJSONFromResponse(request.downloadHandler.text);
+            // replaces the stored token. No reply at all reads as one without a token, so the
+            // profile fetch below reports the lost connection.
+            JSONObject json = ParseJSONFromResponse(request.downloadHandler.text) ?? new JSONObject();
 
             _accessToken = json.GetString(AccessToken);
             // Authorized calls send the token as a cookie header, e.g. "access_token=abc" for a

@@ -38,10 +38,20 @@
 //     {"asset":"Resources/path"} or "path"  another asset, loaded as the field's type (in a bundle: the bundle's
 //                                           assets first)
 //     {<asset object>}                      an asset written in place
+//   UnityEvent fields (Button "onClick", EventTrigger "triggers":[{"eventID":"PointerClick","callback":{...}}], ...)
+//   take the calls wired in the editor: {"calls":[{"target":{"ref":"Path","type":"ClassName"}, "method":"OnClicked",
+//   "argument":<number|string|bool> (optional), "objectArgument":{...} (optional)}]}; they run before the runtime
+//   listeners. An Animator's controller is an asset {"type":"RuntimeAnimatorController","fields":{"states":[{"name":..,
+//   "clip":{...},"length":1,"speed":1,"loop":true,"tag":"","behaviours":["StateMachineBehaviour class"]}],
+//   "parameters":[{"name":..,"type":"Trigger|Bool|Float|Int","defaultFloat":..}], "transitions":[{"from":"State|Any",
+//   "to":..,"conditions":[{"mode":"If|IfNot|Greater|Less|Equals|NotEqual","parameter":..,"threshold":..}],
+//   "hasExitTime":false,"exitTime":1}], "defaultState":".."}}.
 //
 // AN ASSET OBJECT (.asset.json files, bundle entries, values written in place)
 //   {"components":[...]...}  or {"children":[...]}      a prefab
 //   {"text":"..."}                                      a TextAsset
+//   {"file":"path/under/data/file.ext"}                 the file read as under Resources (by its extension:
+//                                                       text, .prefab.json, .asset.json, image, audio)
 //   {"base64":"..."}                                    a TextAsset of those bytes
 //   {"png":"<base64 PNG>"} or {"width":w,"height":h}    a Texture2D (a Sprite when one is asked: the whole texture,
 //                                                       pivot at the centre, "pixelsPerUnit" default 100)
@@ -470,6 +480,21 @@ namespace UnityEngine
             else if (IsPrefab(e))
             {
                 result = BuildPrefab(e, ownName, loader);
+            }
+            else if (Has(e, "file") && !Has(e, "type"))
+            {
+                string relative = GetString(e, "file");
+                string full = DataFolder != null && relative != null ? Path.Combine(DataFolder, relative) : null;
+                if (full == null || !File.Exists(full))
+                {
+                    Debug.LogWarning("Plain asset '" + ownName + "': no file " + relative + " under " + (DataFolder ?? "(no data folder)"));
+                    return Placeholder(ownName, wanted);
+                }
+                result = LoadFile(full, wanted, loader);
+                if (result != null && GetString(e, "name") != null)
+                {
+                    result.name = ownName;
+                }
             }
             else if (Has(e, "text") && !Has(e, "type"))
             {

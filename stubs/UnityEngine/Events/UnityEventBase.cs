@@ -29,29 +29,47 @@ namespace UnityEngine.Events
 
         [SerializeField] private PersistentCall[] m_Calls = new PersistentCall[0];
 
-        private readonly List<Delegate> m_Listeners = new List<Delegate>();
+        private List<Delegate> m_Listeners = new List<Delegate>();
+        private WeakReference m_Self;
+
+        /// <summary>As in Unity, a copy made by Instantiate keeps the persistent calls but not the runtime listeners.</summary>
+        private List<Delegate> Listeners
+        {
+            get
+            {
+                if (m_Self == null || !ReferenceEquals(m_Self.Target, this))
+                {
+                    if (m_Self != null)
+                    {
+                        m_Listeners = new List<Delegate>();
+                    }
+                    m_Self = new WeakReference(this);
+                }
+                return m_Listeners;
+            }
+        }
 
         protected void AddDelegate(Delegate d)
         {
             if (d != null)
             {
-                m_Listeners.Add(d);
+                Listeners.Add(d);
             }
         }
 
         protected void RemoveDelegate(Delegate d)
         {
-            int index = m_Listeners.FindIndex(x => x.Equals(d));
+            int index = Listeners.FindIndex(x => x.Equals(d));
             if (index >= 0)
             {
-                m_Listeners.RemoveAt(index);
+                Listeners.RemoveAt(index);
             }
         }
 
         /// <summary>A copy of the runtime listeners, so a listener may add or remove listeners while the event runs.</summary>
         protected Delegate[] Snapshot()
         {
-            return m_Listeners.ToArray();
+            return Listeners.ToArray();
         }
 
         /// <summary>Runs the persistent calls (before the runtime listeners, as Unity does).</summary>
@@ -181,7 +199,7 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners()
         {
-            m_Listeners.Clear();
+            Listeners.Clear();
         }
 
         public int GetPersistentEventCount()
@@ -201,7 +219,7 @@ namespace UnityEngine.Events
 
         internal int ListenerCount
         {
-            get { return m_Listeners.Count + GetPersistentEventCount(); }
+            get { return Listeners.Count + GetPersistentEventCount(); }
         }
 
         public override string ToString()

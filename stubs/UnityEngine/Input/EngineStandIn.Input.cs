@@ -25,11 +25,11 @@ namespace UnityEngine
         /// reaches Button.onClick when interactable, Toggle, Dropdown, InputField and EventTrigger
         /// entries), and the messages OnMouseEnter, OnMouseDown, OnMouseUp and OnMouseUpAsButton on the
         /// object itself. Input.mousePosition moves to the object's screen point. Returns false when the
-        /// object is missing or inactive, or when nothing on it or its parents took the click.
+        /// object is missing or not live (inactive, destroyed, or a prefab asset), or when nothing on it or its parents took the click.
         /// </summary>
         public static bool Click(GameObject go)
         {
-            if (go == null || !go.activeInHierarchy)
+            if (go == null || !go.IsLive)
             {
                 return false;
             }
@@ -68,7 +68,7 @@ namespace UnityEngine
                 s_Hovered = go;
                 data.pointerEnter = go;
                 ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerEnterHandler);
-                if (go != null && go.activeInHierarchy)
+                if (go != null && go.IsLive)
                 {
                     go.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
                 }
@@ -97,7 +97,7 @@ namespace UnityEngine
             }
             data.pointerPress = pressed;
             data.rawPointerPress = go;
-            if (go != null && go.activeInHierarchy)
+            if (go != null && go.IsLive)
             {
                 go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             }
@@ -115,11 +115,11 @@ namespace UnityEngine
             data.eligibleForClick = false;
             data.pointerPress = null;
             data.rawPointerPress = null;
-            if (go != null && go.activeInHierarchy)
+            if (go != null && go.IsLive)
             {
                 go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
             }
-            if (go != null && go.activeInHierarchy)
+            if (go != null && go.IsLive)
             {
                 go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
             }
@@ -172,7 +172,7 @@ namespace UnityEngine
         /// </summary>
         public static bool Type(GameObject go, string text)
         {
-            if (go == null || !go.activeInHierarchy)
+            if (go == null || !go.IsLive)
             {
                 return false;
             }

@@ -53,14 +53,20 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>As in Unity, reading material gives this renderer its own copy of the shared material.</summary>
+        /// <summary>
+        /// As in Unity, reading material gives this renderer its own copy of the shared material; a renderer
+        /// without any material gets a default one, as a new Unity renderer shows the default material.
+        /// </summary>
         public Material material
         {
             get
             {
                 if (m_SharedMaterials.Length == 0)
                 {
-                    return null;
+                    Material made = new Material(Shader.Find("Standard"));
+                    made.name = "Default-Material (Instance)";
+                    material = made;
+                    return made;
                 }
                 MakeOwned(0);
                 return m_SharedMaterials[0];

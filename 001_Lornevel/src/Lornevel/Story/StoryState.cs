@@ -102,7 +102,7 @@ namespace Lornevel.Story
 		/// <summary>
 		/// The name of the game object: actor name, scene name, story name of a level, dialog title.
 		/// </summary>
-		public string Name { get { return gameObject.ContainsKey("name") ? gameObject.GetString("name") : null; } }
+		public string Name { get { return gameObject.ContainsKey("name") ? gameObject.GetString("name") : string.Empty; } }
 
 		/// <summary>
 		/// Price in coins of the game object when it is sold; 0 when it has none.
@@ -240,13 +240,13 @@ namespace Lornevel.Story
 		}
 
 		/// <summary>
-		/// Null when missing or null; other kinds of values are given as their JSON text.
+		/// An empty string when missing or null; other kinds of values are given as their JSON text.
 		/// </summary>
 		public string GetString(string key)
 		{
 			JSONValue value = GetValue(key);
 			if (value == null || value.Type == JSONValueType.Null)
-				return null;
+				return string.Empty;
 			if (value.Type == JSONValueType.String)
 				return value.Str;
 			return value.ToString();

@@ -207,6 +207,9 @@ namespace Lornevel.Story
 
         private void OnEnable()
         {
+            // The manager outlives scene loads, so its listener must too: the next login (after
+            // ResetStory loaded the Preloader) has to bring the new child's week.
+            Messenger.MarkAsPermanent(Messages.ProfileLoaded);
             Messenger.AddListener(Messages.ProfileLoaded, UpdateTimelockData);
         }
 

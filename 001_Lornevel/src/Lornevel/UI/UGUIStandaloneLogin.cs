@@ -507,6 +507,10 @@ namespace Lornevel.UI
                     });
                 });
             }
+            else
+            {
+                OnLoginResult(data);
+            }
         }
 
         private void UpdateNameIfNeeded(JSONObject profileData, Action callback)

@@ -1,0 +1,154 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Lornevel.Start
+{
+    /// <summary>
+    /// The typed lines of the start program: what a player does with mouse and keyboard.
+    ///   click &lt;object&gt;         a click on the named active object (a name or a path "Panel/Button")
+    ///   type &lt;object&gt; &lt;text&gt;   the text typed into the object's InputField, then its end of edit;
+    ///                           on a Dropdown the option with that text (or that number) is chosen
+    ///   frames &lt;n&gt;             let n frames run before the next line
+    ///   quit                    quit the game
+    /// Every other line is typed into the game's debug console (opened with its key first).
+    /// </summary>
+    public static class Commands
+    {
+        /// <summary>
+        /// Runs one line; returns how many frames must run before the next line.
+        /// </summary>
+        public static int Run(string line)
+        {
+            string trimmed = (line ?? string.Empty).Trim();
+            if (trimmed.Length == 0)
+            {
+                return 0;
+            }
+            string word = FirstWord(trimmed, out string rest);
+            switch (word.ToLowerInvariant())
+            {
+                case "click":
+                    Click(rest);
+                    return 1;
+                case "type":
+                    string objectName = FirstWord(rest, out string text);
+                    TypeInto(objectName, text);
+                    return 1;
+                case "frames":
+                    int frames;
+                    if (!int.TryParse(rest, NumberStyles.Integer, CultureInfo.InvariantCulture, out frames) || frames < 0)
+                    {
+                        System.Console.WriteLine("[start] frames takes a number of frames");
+                        return 0;
+                    }
+                    return frames;
+                case "quit":
+                    System.Console.WriteLine("[start] quit");
+                    EngineStandIn.Quit();
+                    return 0;
+                default:
+                    return ToConsole(trimmed);
+            }
+        }
+
+        private static void Click(string objectName)
+        {
+            GameObject target = FindActive(objectName);
+            if (target == null)
+            {
+                System.Console.WriteLine("[start] click: no active object " + objectName);
+                return;
+            }
+            bool taken = EngineStandIn.Click(target);
+            System.Console.WriteLine("[start] click " + objectName + (taken ? string.Empty : " (nothing took the click)"));
+        }
+
+        private static void TypeInto(string objectName, string text)
+        {
+            GameObject target = FindActive(objectName);
+            if (target == null)
+            {
+                System.Console.WriteLine("[start] type: no active object " + objectName);
+                return;
+            }
+            Dropdown dropdown = target.GetComponent<Dropdown>();
+            if (dropdown != null)
+            {
+                int index = dropdown.options.FindIndex(o => string.Equals(o.text, text, StringComparison.OrdinalIgnoreCase));
+                if (index < 0 && !int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
+                {
+                    index = -1;
+                }
+                if (index < 0 || index >= dropdown.options.Count)
+                {
+                    System.Console.WriteLine("[start] type: " + objectName + " has no option " + text);
+                    return;
+                }
+                dropdown.value = index;
+                System.Console.WriteLine("[start] chose " + dropdown.options[index].text + " in " + objectName);
+                return;
+            }
+            if (!EngineStandIn.Type(target, text))
+            {
+                System.Console.WriteLine("[start] type: " + objectName + " has no input field");
+                return;
+            }
+            System.Console.WriteLine("[start] typed into " + objectName);
+        }
+
+        /// <summary>
+        /// A line for the debug console. The console takes lines only while it is open; it opens
+        /// with its key (the game decides whether that key works).
+        /// </summary>
+        private static int ToConsole(string line)
+        {
+            if (!DebugConsole.IsOpen)
+            {
+                EngineStandIn.PressKey(KeyCode.Y);
+                EngineStandIn.RunFrames(2);
+            }
+            DebugConsole.Execute(line);
+            return 1;
+        }
+
+        /// <summary>
+        /// The active object of that name or path; a name that matches none exactly is matched
+        /// ignoring case.
+        /// </summary>
+        public static GameObject FindActive(string objectName)
+        {
+            if (string.IsNullOrEmpty(objectName))
+            {
+                return null;
+            }
+            GameObject found = GameObject.Find(objectName);
+            if (found != null || objectName.IndexOf('/') >= 0)
+            {
+                return found;
+            }
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                if (string.Equals(t.name, objectName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
+        }
+
+        private static string FirstWord(string text, out string rest)
+        {
+            text = text.Trim();
+            int space = text.IndexOfAny(new[] { ' ', '\t' });
+            if (space < 0)
+            {
+                rest = string.Empty;
+                return text;
+            }
+            rest = text.Substring(space + 1).Trim();
+            return text.Substring(0, space);
+        }
+    }
+}

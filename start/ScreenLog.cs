@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Lornevel.Start
+{
+    /// <summary>
+    /// What a player would see, written to standard output as it changes: scenes that load and
+    /// unload, panels that open and close, and the texts that appear on them.
+    /// </summary>
+    public static class ScreenLog
+    {
+        private static readonly Dictionary<int, string> shownPanels = new Dictionary<int, string>();
+        private static readonly Dictionary<int, string> shownTexts = new Dictionary<int, string>();
+        private static string shownPlayer;
+
+        public static void Attach()
+        {
+            shownPanels.Clear();
+            shownTexts.Clear();
+            shownPlayer = null;
+            SceneManager.sceneLoaded += (scene, mode) => System.Console.WriteLine("[screen] scene " + scene.name + " loaded (" + mode + ")");
+            SceneManager.sceneUnloaded += scene => System.Console.WriteLine("[screen] scene " + scene.name + " unloaded");
+        }
+
+        /// <summary>
+        /// Compares the screen with the last frame's and writes what changed.
+        /// </summary>
+        public static void Update()
+        {
+            var panels = new Dictionary<int, string>();
+            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
+            {
+                if (behaviour is IPanelController && behaviour.isActiveAndEnabled)
+                {
+                    panels[behaviour.gameObject.GetInstanceID()] = behaviour.gameObject.name;
+                }
+            }
+            foreach (KeyValuePair<int, string> panel in panels)
+            {
+                if (!shownPanels.ContainsKey(panel.Key))
+                {
+                    System.Console.WriteLine("[screen] panel " + panel.Value + " shown");
+                }
+            }
+            foreach (KeyValuePair<int, string> panel in shownPanels)
+            {
+                if (!panels.ContainsKey(panel.Key))
+                {
+                    System.Console.WriteLine("[screen] panel " + panel.Value + " hidden");
+                }
+            }
+            shownPanels.Clear();
+            foreach (KeyValuePair<int, string> panel in panels)
+            {
+                shownPanels[panel.Key] = panel.Value;
+            }
+
+            PlayerController player = Object.FindObjectOfType<PlayerController>();
+            string playerNow = player != null ? player.name : null;
+            if (playerNow != shownPlayer)
+            {
+                System.Console.WriteLine(playerNow != null ? "[screen] player " + player.name + " shown at " + player.transform.position : "[screen] player hidden");
+                shownPlayer = playerNow;
+            }
+
+            var texts = new Dictionary<int, string>();
+            foreach (Text text in Object.FindObjectsOfType<Text>())
+            {
+                if (text.isActiveAndEnabled && !string.IsNullOrEmpty(text.text))
+                {
+                    texts[text.GetInstanceID()] = text.text;
+                    string before;
+                    if (!shownTexts.TryGetValue(text.GetInstanceID(), out before) || before != text.text)
+                    {
+                        System.Console.WriteLine("[screen] " + PathOf(text.transform) + ": " + text.text);
+                    }
+                }
+            }
+            shownTexts.Clear();
+            foreach (KeyValuePair<int, string> text in texts)
+            {
+                shownTexts[text.Key] = text.Value;
+            }
+        }
+
+        private static string PathOf(Transform t)
+        {
+            string path = t.name;
+            for (Transform p = t.parent; p != null && p.GetComponent<Canvas>() == null; p = p.parent)
+            {
+                path = p.name + "/" + path;
+            }
+            return path;
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Lornevel.Start
+{
+    /// <summary>
+    /// The two build scenes of the game, as the engine would load them: "Preloader" (the
+    /// Preloader object with its fade group, texts and load bar) and "Intro" (the Intro object
+    /// with IntroController and its scene content). Every other scene loads empty.
+    /// </summary>
+    public static class StartScenes
+    {
+        public const string PreloaderScene = "Preloader";
+        public const string IntroScene = "Intro";
+
+        /// <summary>
+        /// Registers both scenes (Preloader first: build index 0) and loads the Preloader, as the
+        /// player does when it starts.
+        /// </summary>
+        public static void Boot()
+        {
+            EngineStandIn.RegisterScene(PreloaderScene, BuildPreloader);
+            EngineStandIn.RegisterScene(IntroScene, BuildIntro);
+            SceneManager.LoadScene(PreloaderScene);
+        }
+
+        private static void BuildPreloader(Scene scene)
+        {
+            var preloaderObject = new GameObject(GlobalNames.PreloaderObjectName);
+            preloaderObject.SetActive(false);
+            preloaderObject.AddComponent<RectTransform>();
+            preloaderObject.AddComponent<Canvas>();
+            preloaderObject.AddComponent<CanvasGroup>();
+
+            var preloader = preloaderObject.AddComponent<Preloader>();
+            preloader.firstTimeMessage = AddChild(preloaderObject, "FirstTimeMessage").AddComponent<Text>();
+            preloader.loadbar = AddChild(preloaderObject, "Loadbar").AddComponent<Slider>();
+            preloader.text = AddChild(preloaderObject, "Text").AddComponent<Text>();
+
+            preloaderObject.SetActive(true);
+        }
+
+        private static void BuildIntro(Scene scene)
+        {
+            var introObject = new GameObject(IntroScene);
+            introObject.SetActive(false);
+
+            var content = new GameObject("IntroScene");
+            content.transform.SetParent(introObject.transform, false);
+
+            // The camera that follows the player. Every world scene brings its own in the game;
+            // world scenes load empty here, so one stays across scene loads (made once).
+            if (Object.FindObjectOfType<BasePlayerCamera>() == null)
+            {
+                var cameraObject = new GameObject("PlayerCamera");
+                cameraObject.tag = "MainCamera";
+                cameraObject.AddComponent<Camera>();
+                cameraObject.AddComponent<SPPlayerCamera>();
+                Object.DontDestroyOnLoad(cameraObject);
+            }
+
+            var intro = introObject.AddComponent<IntroController>();
+            intro.scene = content;
+
+            introObject.SetActive(true);
+        }
+
+        private static GameObject AddChild(GameObject parent, string name)
+        {
+            var child = new GameObject(name);
+            child.AddComponent<RectTransform>();
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+    }
+}

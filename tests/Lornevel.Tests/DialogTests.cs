@@ -1,0 +1,128 @@
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Lornevel.Story;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Lornevel.Tests
+{
+    /// <summary>
+    /// A dialog as the game plays it: Story.StartDialog hands it to the dialog manager, which leaves out
+    /// the entries whose condition fails (DialogConditionParser) and opens the dialog panel; the panel
+    /// runs it to its end, and the end is announced and the dialog's state saved on the server.
+    /// </summary>
+    public class DialogTests
+    {
+        const string Title = "PA1_KosmonAsks";
+        const int DialogObjectId = 3001;
+
+        // Kosmon asks; of the three answers the third needs {knowssecret}, which the dialog state does
+        // not have. The first answer sets choseyes and leads to Kosmon's goodbye; the second ends it.
+        const string Dialogs = "[{\"title\":\"" + Title + "\",\"entries\":["
+            + "{\"id\":0,\"title\":\"START\",\"links\":[1]},"
+            + "{\"id\":1,\"actor\":\"Kosmon\",\"text\":\"kosmon_asks\",\"links\":[2]},"
+            + "{\"id\":2,\"title\":\"Antwoorden\",\"links\":[3,4,5]},"
+            + "{\"id\":3,\"actor\":\"Player\",\"text\":\"answer_yes\",\"commands\":\"{choseyes.true}\",\"links\":[6]},"
+            + "{\"id\":4,\"actor\":\"Player\",\"text\":\"answer_no\",\"exit\":true},"
+            + "{\"id\":5,\"actor\":\"Player\",\"text\":\"answer_secret\",\"condition\":\"{knowssecret}\",\"links\":[6]},"
+            + "{\"id\":6,\"actor\":\"Kosmon\",\"text\":\"kosmon_bye\"}]}]";
+
+        public DialogTests()
+        {
+            TestEnvironment.Prepare();
+        }
+
+        // Child 101 in grade 6 (Planetapie), whose story has the dialog and a state for it.
+        static GameSession Planetapie()
+        {
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["children"][0]["grade"] = 6;
+            seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.PA3_ConvinceKosmon, "ConvinceKosmon", 6, "talkedtokosmon"));
+            JsonObject story = seed["storytemplate"].AsObject();
+            story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = DialogObjectId, ["type"] = "dialog", ["name"] = Title });
+            story["states"].AsArray().Add(new JsonObject { ["object"] = DialogObjectId, ["id"] = "dialog_" + Title, ["data"] = new JsonObject() });
+            return new GameSession(seed, "Planetapie", Dialogs);
+        }
+
+        [Fact]
+        public void ADialogRunsFromStartThroughTheChosenAnswerToItsEndAndItsStateIsSaved()
+        {
+            using (GameSession game = Planetapie())
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                PlacePlayer();
+                DialogMessageArgs ended = null;
+                Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, a => ended = a);
+
+                story.StartDialog(Title);
+                UGUIDialogPanelController panel = null;
+                Assert.True(GameSession.RunUntil(() => (panel = Object.FindObjectOfType<UGUIDialogPanelController>()) != null && panel.npcTalkWindow.gameObject.activeSelf));
+                Assert.Equal("kosmon_asks", panel.npcTalkWindow.talkLabel.text);
+
+                // The answer whose condition fails is not offered.
+                panel.OnTalkWindowClicked();
+                UGUIDialogAnswerButton[] answers = panel.answerWindow.GetComponentsInChildren<UGUIDialogAnswerButton>();
+                Assert.Equal(new[] { "answer_no", "answer_yes" }, answers.Select(a => a.answerText.text).OrderBy(t => t));
+
+                answers.Single(a => a.answerText.text == "answer_yes").SendMessage("OnAnswerClicked");
+                Assert.Equal("answer_yes", panel.playerTalkWindow.talkLabel.text);
+                panel.OnTalkWindowClicked();
+                Assert.Equal("kosmon_bye", panel.npcTalkWindow.talkLabel.text);
+                Assert.Null(ended);
+                panel.OnTalkWindowClicked();
+
+                Assert.NotNull(ended);
+                Assert.Equal(Title, ended.dialog);
+                Assert.Equal(6, ended.node);
+                Assert.True(story.DialogMan.IsDialogFinished(Title));
+                Assert.True(GameSession.RunUntil(() => !story.DialogMan.GetDialogState(Title).IsDirty));
+
+                // Loaded again, the story knows the dialog was played and what was answered.
+                GameController.Instance.ResetStory();
+                story = game.Login(1, "appel");
+                DialogState state = story.DialogMan.GetDialogState(Title);
+                Assert.True(state.IsFinished);
+                Assert.True(state.GetBool("choseyes"));
+            }
+        }
+
+        [Fact]
+        public void EntriesWhoseConditionHoldsAreOfferedAndAnExitAnswerEndsTheDialogAtOnce()
+        {
+            using (GameSession game = Planetapie())
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                PlacePlayer();
+                story.DialogMan.GetDialogState(Title).SetBool("knowssecret", true);
+                DialogMessageArgs ended = null;
+                Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, a => ended = a);
+
+                story.StartDialog(Title);
+                UGUIDialogPanelController panel = null;
+                Assert.True(GameSession.RunUntil(() => (panel = Object.FindObjectOfType<UGUIDialogPanelController>()) != null && panel.npcTalkWindow.gameObject.activeSelf));
+                panel.OnTalkWindowClicked();
+                UGUIDialogAnswerButton[] answers = panel.answerWindow.GetComponentsInChildren<UGUIDialogAnswerButton>();
+                Assert.Equal(new[] { "answer_no", "answer_secret", "answer_yes" }, answers.Select(a => a.answerText.text).OrderBy(t => t));
+
+                answers.Single(a => a.answerText.text == "answer_no").SendMessage("OnAnswerClicked");
+                Assert.NotNull(ended);
+                Assert.Equal(4, ended.node);
+                Assert.True(story.DialogMan.IsDialogFinished(Title));
+            }
+        }
+
+        // The world's player, as PlayerGenerator.CreatePlayer leaves it once the avatar is built (the
+        // test has no avatar bundles): a character with its controller, which the dialog panel stops and
+        // the UI suspends while the panel is open.
+        static void PlacePlayer()
+        {
+            var character = new GameObject("Player");
+            character.AddComponent<Animator>();
+            character.AddComponent<CharacterController>();
+            character.AddComponent<PlayerController>();
+            typeof(PlayerGenerator).GetField("character", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(PlayerGenerator.Instance, character);
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections;
+using Lornevel.Story;
+using UnityEngine;
+using Xunit;
+
+namespace Lornevel.Tests
+{
+    public class LocalizationSoundTests
+    {
+        public LocalizationSoundTests()
+        {
+            TestEnvironment.Prepare();
+        }
+
+        static UGUIQuestion OpenedQuestion()
+        {
+            Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName), 5));
+            return UIController.Instance.GetPanel(UGUIQuestion.PanelName).GetComponent<UGUIQuestion>();
+        }
+
+        [Fact]
+        public void SwitchingUserAsksWithTheLoggedInChildsNameFilledIn()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                TestGame.Boot();
+                TestGame.LoginAsLotte();
+                Assert.True(UIController.Instance.OpenPanel("SettingsPanel"));
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("SettingsPanel"), 5));
+
+                UIController.Instance.GetPanel("SettingsPanel").GetComponent<UGUISettingsPanelController>().OnSwitchUserClicked();
+
+                Assert.Equal("Wil je afmelden, lotte?", OpenedQuestion().textLabel.text);
+            }
+        }
+
+        [Fact]
+        public void AMessageWhoseKeyIsNotInTheTextTableShowsTheKey()
+        {
+            TestGame.Boot();
+
+            UIController.Instance.DisplayMessage("no_such_text");
+
+            Assert.Equal("no_such_text", OpenedQuestion().textLabel.text);
+        }
+
+        [Fact]
+        public void TheEffectsVolumeOfTheGameReachesRegisteredSoundsAndTheUISounds()
+        {
+            TestGame.Boot();
+            var speaker = new GameObject("Speaker");
+            AudioSource source = speaker.AddComponent<AudioSource>();
+            source.volume = 0.5f;
+            speaker.AddComponent<SoundEffect>();
+
+            GameController.Instance.EffectsVolume = 0.4f;
+            UIController.Instance.OneShot(AudioClip.Create("click", 22050, 1, 44100, false));
+
+            Assert.Equal(0.2f, source.volume, 4);
+            AudioSource uiPlayer = UIController.Instance.GetComponent<AudioSource>();
+            Assert.Equal(0.4f, uiPlayer.volume, 4);
+            Assert.True(uiPlayer.isPlaying);
+        }
+
+        [Fact]
+        public void TheSoundsFallSilentWhileASceneLoadsAndComeBackAfterIt()
+        {
+            using (new StandInServer(TestGame.SeedWithPinnedItems(), TestGame.StoryBundle,
+                (TestGame.Bundles + "lobby.unity3d", "{\"scenes\":[\"Lobby\"]}")))
+            {
+                GameController game = TestGame.Boot();
+                TestGame.LoginAsLotte();
+                AudioSource uiPlayer = UIController.Instance.GetComponent<AudioSource>();
+                Assert.Equal(game.EffectsVolume, uiPlayer.volume, 4);
+
+                game.LoadScene("Lobby", "Start");
+
+                Assert.True(TestGame.RunUntil(() => uiPlayer.volume == 0f, 5));
+                Assert.True(game.IsLoadingAScene);
+                Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene, 10));
+                Assert.True(TestGame.RunUntil(() => Mathf.Approximately(uiPlayer.volume, game.EffectsVolume), 5));
+            }
+        }
+
+        // The one-liners of an avatar come from an audio bundle; one that the data host lacks is skipped,
+        // and a second load of it (the next scene's player) must not wait for it forever.
+        [Fact]
+        public void AOnelinerBundleThatIsNotThereDoesNotKeepALaterLoadOfItWaiting()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                TestGame.Boot();
+                SoundBundleManager oneliners = SoundBundleManager.Instance;
+                bool first = false;
+                bool second = false;
+
+                GameController.Instance.StartCoroutine(Load(oneliners, () => first = true));
+                Assert.True(TestGame.RunUntil(() => first, 5));
+                GameController.Instance.StartCoroutine(Load(oneliners, () => second = true));
+
+                Assert.True(TestGame.RunUntil(() => second, 5));
+            }
+        }
+
+        static IEnumerator Load(SoundBundleManager oneliners, Action done)
+        {
+            yield return oneliners.LoadOnelinerBundle("FemaleAvatar");
+            done();
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Lornevel.Tests
+{
+    public class PlayerTests
+    {
+        const string Bundles = TestGame.Bundles;
+        // The player's animations bundle: the default animator controller and the teleport's particles.
+        const string Animations = "{\"assets\":{\"playerdefaultac\":{\"type\":\"RuntimeAnimatorController\"},"
+            + "\"teleportparticles\":{\"components\":[{\"type\":\"UnityEngine.ParticleSystem\"}]}}}";
+
+        public PlayerTests()
+        {
+            TestEnvironment.Prepare();
+        }
+
+        /// <summary>
+        /// A player in the scene as the tests of the state rules need it: a character with the controller, and
+        /// the scene's camera.
+        /// </summary>
+        static PlayerController NewPlayer()
+        {
+            new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<SPPlayerCamera>();
+            var character = new GameObject("Player");
+            character.AddComponent<CharacterController>();
+            character.AddComponent<PlayerTurnHead>();
+            new GameObject("Model").AddComponent<Animator>().transform.SetParent(character.transform, false);
+            PlayerController player = character.AddComponent<PlayerController>();
+            EngineStandIn.RunFrames(2);
+            return player;
+        }
+
+        [Fact]
+        public void ASuspendedPlayerRefusesAStateThatMayNotBeStackedOnIt()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            {
+                TestGame.Boot();
+                PlayerController player = NewPlayer();
+                player.Suspend();
+                PlayerControllerState suspend = player.CurrentState;
+
+                Assert.Null(player.SetState(PlayerController.PlayerState.Diving));
+
+                Assert.Same(suspend, player.CurrentState);
+                Assert.True(player.Suspended);
+            }
+        }
+
+        [Fact]
+        public void SuspendThenResumeReturnsToThePreviousState()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            {
+                TestGame.Boot();
+                PlayerController player = NewPlayer();
+                PlayerControllerState dancing = player.SetState(PlayerController.PlayerState.Dance);
+                EngineStandIn.RunFrames(2);
+
+                player.Suspend();
+                EngineStandIn.RunFrames(2);
+                Assert.Equal(PlayerStateType.Suspended, player.CurrentStateId);
+                player.Resume();
+                EngineStandIn.RunFrames(2);
+
+                Assert.Same(dancing, player.CurrentState);
+                Assert.Equal(PlayerStateType.Dancing, player.CurrentStateId);
+            }
+        }
+
+        [Fact]
+        public void ATimedSuspendEndsByItself()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            {
+                TestGame.Boot();
+                PlayerController player = NewPlayer();
+                player.Suspend(1f);
+                EngineStandIn.RunFrames(20);
+                Assert.True(player.Suspended);
+
+                EngineStandIn.RunFrames(20);
+
+                Assert.Equal(PlayerStateType.Default, player.CurrentStateId);
+            }
+        }
+
+        [Fact]
+        public void TeleportRunsTheTeleportStateToTheLoadOfItsScene()
+        {
+            // lotte's avatar: its base model and the part catalogue; and the two scenes.
+            string girl = "{\"assets\":{\"girl-avatar_base\":{\"components\":[{\"type\":\"UnityEngine.SkinnedMeshRenderer\"}],"
+                + "\"children\":[{\"name\":\"Model\",\"components\":[{\"type\":\"UnityEngine.Animator\"}]}]}}}";
+            string parts = "<ArrayOfCharacterPartDesc><CharacterPartDesc id=\"cap\" displayslot=\"Hair\" gender=\"f\" /></ArrayOfCharacterPartDesc>";
+            EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
+            EngineStandIn.RegisterScene("Educa", scene => SceneWithCamera("TeleportSpawn").transform.position = new Vector3(4f, 0f, 2f));
+            using (new StandInServer(TestGame.SeedWithPinnedItems(), TestGame.StoryBundle,
+                (Bundles + "playeranimations.assetbundle", Animations),
+                (Bundles + "girl-avatar_base.assetbundle", girl),
+                (Bundles + "CharacterCustomizer.xml", parts),
+                (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}"),
+                (Bundles + "educa.unity3d", "{\"scenes\":[\"Educa\"]}")))
+            {
+                GameController game = TestGame.Boot();
+                TestGame.LoginAsLotte();
+                Assert.True(TestGame.RunUntil(() => GameController.Story.IsStoryStateLoaded, 10));
+                game.LoadScene("Initia", "Start");
+                Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.IsLoadingAScene, 10));
+                string loading = null;
+                Messenger.AddListener<string>(Messages.PreSceneLoad, scene => loading = scene);
+
+                game.PlayerController.Teleport("Educa", "TeleportSpawn");
+
+                Assert.Equal(PlayerStateType.Teleport, game.PlayerController.CurrentStateId);
+                Assert.True(TestGame.RunUntil(() => loading != null, 10));
+                Assert.Equal("Educa", loading);
+                Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene, 10));
+                Assert.Equal("Educa", SceneManager.GetActiveScene().name);
+                Assert.Equal(new Vector3(4f, 0f, 2f), game.Player.transform.position);
+                Assert.Equal(PlayerStateType.Default, game.PlayerController.CurrentStateId);
+            }
+        }
+
+        static GameObject SceneWithCamera(string spawnPoint)
+        {
+            new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<SPPlayerCamera>();
+            return new GameObject(spawnPoint);
+        }
+    }
+}
