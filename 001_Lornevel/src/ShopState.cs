@@ -48,21 +48,11 @@ public class ShopState : StoryState
 
 	public void Remove(string actorId)
 	{
-		int at = IndexOf(actorId);
-		if (at >= 0)
-		{
-			RemoveArrayValue(actorsKey, at);
-		}
+		RemoveEntry(actorsKey, actorId);
 	}
 
 	private int IndexOf(string actorId)
 	{
-		int length = GetArrayLength(actorsKey);
-		for (int i = 0; i < length; i++)
-		{
-			if (GetArrayValue(actorsKey, i).Obj.GetString("id") == actorId)
-				return i;
-		}
-		return -1;
+		return IndexOfEntry(actorsKey, actorId);
 	}
 }

@@ -624,9 +624,9 @@ namespace LornevelServer
                     cost = NumberOf(item["cost"]);
                     break;
                 case "gameobject":
-                    // The price is the one the story state of that object carries.
-                    JsonNode state = child.Story["states"].AsArray().FirstOrDefault(s => IdString(s["object"]) == id);
-                    JsonNode price = state != null && state["data"] != null ? (state["data"]["shopcost"] ?? state["data"]["cost"]) : null;
+                    // The price is the game object's "cost", the one the game shows (StoryState.ShopCost).
+                    JsonNode gameObject = child.Story["gameObjects"].AsArray().FirstOrDefault(g => IdString(g["id"]) == id);
+                    JsonNode price = gameObject != null ? gameObject["cost"] : null;
                     if (price == null) return Reply.Error(400, "unknown_item");
                     cost = NumberOf(price);
                     break;

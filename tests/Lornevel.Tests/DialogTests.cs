@@ -19,14 +19,14 @@ namespace Lornevel.Tests
         const int DialogObjectId = 3001;
 
         // Kosmon asks; of the three answers the third needs {knowssecret}, which the dialog state does
-        // not have. The first answer sets choseyes and leads to Kosmon's goodbye; the second ends it.
+        // not have, and the quest ConvinceKosmon completed. The first answer sets choseyes and leads to Kosmon's goodbye; the second ends it.
         const string Dialogs = "[{\"title\":\"" + Title + "\",\"entries\":["
             + "{\"id\":0,\"title\":\"START\",\"links\":[1]},"
             + "{\"id\":1,\"actor\":\"Kosmon\",\"text\":\"kosmon_asks\",\"links\":[2]},"
             + "{\"id\":2,\"title\":\"Antwoorden\",\"links\":[3,4,5]},"
             + "{\"id\":3,\"actor\":\"Player\",\"text\":\"answer_yes\",\"commands\":\"{choseyes.true}\",\"links\":[6]},"
             + "{\"id\":4,\"actor\":\"Player\",\"text\":\"answer_no\",\"exit\":true},"
-            + "{\"id\":5,\"actor\":\"Player\",\"text\":\"answer_secret\",\"condition\":\"{knowssecret}\",\"links\":[6]},"
+            + "{\"id\":5,\"actor\":\"Player\",\"text\":\"answer_secret\",\"condition\":\"{knowssecret} and {PA3_ConvinceKosmon.completed}\",\"links\":[6]},"
             + "{\"id\":6,\"actor\":\"Kosmon\",\"text\":\"kosmon_bye\"}]}]";
 
         public DialogTests()
@@ -96,6 +96,7 @@ namespace Lornevel.Tests
                 Lornevel.Story.Story story = game.Login(1, "appel");
                 PlacePlayer();
                 story.DialogMan.GetDialogState(Title).SetBool("knowssecret", true);
+                story.QuestMan.CompleteCondition(QuestId.PA3_ConvinceKosmon, "talkedtokosmon", new StateSaveRequest());
                 DialogMessageArgs ended = null;
                 Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, a => ended = a);
 

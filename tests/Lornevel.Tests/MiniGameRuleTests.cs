@@ -18,7 +18,6 @@ namespace Lornevel.Tests
         public MiniGameRuleTests()
         {
             TestEnvironment.Prepare();
-            PlayerPrefs.DeleteAll();
         }
 
         [Fact]

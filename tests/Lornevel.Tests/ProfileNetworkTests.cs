@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Text.Json.Nodes;
 using Lornevel.Networking;
 using Lornevel.UI;
 using UnityEngine;
@@ -23,7 +24,7 @@ namespace Lornevel.Tests
         [Fact]
         public void LoginLoadsTheProfileAndAnnouncesItBeforeTheLoginScreenHearsBack()
         {
-            using (ServerFixture.Start())
+            using (new StandInServer(StandInServer.DefaultSeed()))
             using (var heard = new Heard())
             {
                 heard.Listen(Messages.ProfileLoaded);
@@ -45,7 +46,7 @@ namespace Lornevel.Tests
         [Fact]
         public void WrongPasswordIsInvalidPasswordAndLoadsNoProfile()
         {
-            using (ServerFixture.Start())
+            using (new StandInServer(StandInServer.DefaultSeed()))
             using (var heard = new Heard())
             {
                 Connect();
@@ -62,7 +63,7 @@ namespace Lornevel.Tests
         [Fact]
         public void LoggingInAgainElsewhereEndsThisSessionWithItsMessage()
         {
-            using (var server = ServerFixture.Start())
+            using (var server = new StandInServer(StandInServer.DefaultSeed()))
             using (var heard = new Heard())
             {
                 Connect();
@@ -73,7 +74,7 @@ namespace Lornevel.Tests
                 using (var other = new HttpClient())
                 {
                     var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "schoolcode", "1234" }, { "groupid", "11" }, { "classnumber", "1" }, { "password", "appel" } });
-                    Assert.True(other.PostAsync(server.BaseUrl + "v2/login", form).Result.IsSuccessStatusCode);
+                    Assert.True(other.PostAsync("http://127.0.0.1:" + server.Port + "/v2/login", form).Result.IsSuccessStatusCode);
                 }
                 heard.Listen(Messages.LoggedInElsewhere);
 
@@ -92,7 +93,9 @@ namespace Lornevel.Tests
         [Fact]
         public void GameOlderThanTheServerRequiresIsToldToUpdate()
         {
-            using (ServerFixture.Start(seed => seed["gameversion"]["standalonewindows"] = "4.0.2610"))
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["gameversion"]["standalonewindows"] = "4.0.2610";
+            using (new StandInServer(seed))
             using (var heard = new Heard())
             {
                 heard.Listen(Messages.ForceUpdate);
@@ -106,7 +109,7 @@ namespace Lornevel.Tests
         [Fact]
         public void NewProfileCheckReadsTheAccountWithoutLoadingIt()
         {
-            using (ServerFixture.Start())
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 Connect();
                 var attempt = new LoginProfileData(new JSONObject()) { SchoolCode = 1234, GroupId = 11, ClassNumber = 2, Password = "peer" };
@@ -124,7 +127,7 @@ namespace Lornevel.Tests
         [Fact]
         public void SavedProfileOfAChildTheServerNoLongerKnowsIsProfileNotFound()
         {
-            using (ServerFixture.Start())
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 Connect();
 
@@ -140,7 +143,7 @@ namespace Lornevel.Tests
         [Fact]
         public void ChosenNameThatIsTakenOrNotValidIsRefusedAndAFreeOneIsKept()
         {
-            using (ServerFixture.Start())
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 Connect();
                 Login(2, "peer");
@@ -162,22 +165,20 @@ namespace Lornevel.Tests
         [Fact]
         public void UnreachableServerFailsTheLoginAndIsAnnouncedAsConnectionLostOnceAndItsReturnAsReconnected()
         {
-            using (var server = ServerFixture.Start())
+            using (var server = new StandInServer(StandInServer.DefaultSeed()))
             using (var heard = new Heard())
             {
-                string hosts = Environment.GetEnvironmentVariable("LORNEVEL_HOSTS");
                 Connect();
                 Call(done => ProfileMan.Instance.GetClasses(1234, done));
                 heard.Listen<ProfileErrors>(Messages.ConnectionLost);
                 heard.Listen(Messages.Reconnected);
-                server.Dispose();
                 // The game's hosts still point at the stopped server's port.
-                Environment.SetEnvironmentVariable("LORNEVEL_HOSTS", hosts);
+                server.Stop();
 
                 ProfileRequestData first = Login(1, "appel");
                 ProfileRequestData second = Call(done => ProfileMan.Instance.GetClasses(1234, done));
                 ProfileRequestData back;
-                using (ServerFixture.Start())
+                using (new StandInServer(StandInServer.DefaultSeed()))
                 {
                     back = Call(done => ProfileMan.Instance.GetClasses(1234, done));
                 }

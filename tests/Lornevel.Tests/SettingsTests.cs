@@ -14,7 +14,6 @@ namespace Lornevel.Tests
         public SettingsTests()
         {
             TestEnvironment.Prepare();
-            PlayerPrefs.DeleteAll();
         }
 
         [Fact]

@@ -13,8 +13,10 @@ using UnityEngine;
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// Like ServerFixture, but seeded with the seed a test gives (the server's own seed.json, changed)
-    /// and serving a data folder of the test's own, laid over the repository's data/.
+    /// Runs the stand-in server (stubs/LornevelServer, built with the tests) on a free 127.0.0.1 port,
+    /// seeded with the seed a test gives (the server's own seed.json, changed) and serving the
+    /// repository's data/ with the test's own files laid over it, and points the game's Local hosts at
+    /// it: LORNEVEL_HOSTS for the API and the data host, PlayerPrefs apilocation = Local (0).
     /// </summary>
     public sealed class StandInServer : IDisposable
     {

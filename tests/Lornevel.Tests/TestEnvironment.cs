@@ -10,7 +10,7 @@ namespace Lornevel.Tests
 {
     /// <summary>
     /// Points the engine stand-in's PlayerPrefs and persistent data at a folder of this test run and
-    /// starts each test on an empty world.
+    /// starts each test on an empty world with no PlayerPrefs.
     /// </summary>
     public static class TestEnvironment
     {
@@ -22,6 +22,8 @@ namespace Lornevel.Tests
             Environment.SetEnvironmentVariable("LORNEVEL_HOME", home);
             Environment.SetEnvironmentVariable("LORNEVEL_PREFS", Path.Combine(home, "playerprefs.json"));
             EngineStandIn.Reset();
+            // After the reset: objects destroyed by it may still save their settings.
+            PlayerPrefs.DeleteAll();
         }
     }
 }

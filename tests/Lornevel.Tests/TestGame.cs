@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Lornevel.Loca;
 using Lornevel.Networking;
@@ -98,14 +99,22 @@ namespace Lornevel.Tests
             "{\"assets\":{\"Dierie.prefab\":{\"components\":[{\"type\":\"StoryData\",\"fields\":{\"dialogs\":[],\"initialSaleItems\":[]}}]}}}");
 
         /// <summary>
-        /// The server's seed with the pinned-items shop (ShopID.PinnedItems, object 0) that every story has and
-        /// that the actors look into when a scene loads.
+        /// The server's seed with (if it lacks it) the pinned-items shop (ShopID.PinnedItems, object 0) that every
+        /// story has and that the actors look into when a scene loads.
         /// </summary>
         public static JsonObject SeedWithPinnedItems()
         {
             JsonObject seed = StandInServer.DefaultSeed();
-            seed["storytemplate"]["gameObjects"].AsArray().Add(JsonNode.Parse("{\"id\":0,\"type\":\"shop\",\"name\":\"PinnedItems\"}"));
-            seed["storytemplate"]["states"].AsArray().Add(JsonNode.Parse("{\"object\":0,\"id\":\"pinneditems\",\"data\":{}}"));
+            JsonArray gameObjects = seed["storytemplate"]["gameObjects"].AsArray();
+            JsonArray states = seed["storytemplate"]["states"].AsArray();
+            if (!gameObjects.Any(gameObject => (int)gameObject["id"] == 0))
+            {
+                gameObjects.Add(JsonNode.Parse("{\"id\":0,\"type\":\"shop\",\"name\":\"PinnedItems\"}"));
+            }
+            if (!states.Any(state => (int)state["object"] == 0))
+            {
+                states.Add(JsonNode.Parse("{\"object\":0,\"id\":\"pinneditems\",\"data\":{}}"));
+            }
             return seed;
         }
 

@@ -12,8 +12,10 @@ namespace Lornevel
     /// <summary>
     /// Delivers named messages to listeners, with zero to three typed arguments. A message keeps one
     /// signature: a listener or broadcast with other argument types is refused with an error.
-    /// When a scene is loaded (not added), the listeners of every message that has not been marked
-    /// permanent are dropped, so listeners of the scene that was left cannot be called any more.
+    /// When a scene is unloaded (as a scene load that is not additive does with the scenes it replaces,
+    /// before the new scene's objects wake), the listeners of every message that has not been marked
+    /// permanent are dropped, so listeners of the scene that was left cannot be called any more, while
+    /// those that the new scene's objects add in Awake stay.
     /// </summary>
     public class Messenger
     {
@@ -65,21 +67,18 @@ namespace Lornevel
         }
 
         /// <summary>
-        /// Subscribes the clean-up to scene loads, once. Done again whenever listeners are added, so
+        /// Subscribes the clean-up to scene unloads, once. Done again whenever listeners are added, so
         /// the subscription is back after the engine has dropped its event handlers (a restart).
         /// </summary>
         private static void WatchSceneLoads()
         {
-            SceneManager.sceneLoaded -= OnSceneLoaded;
-            SceneManager.sceneLoaded += OnSceneLoaded;
+            SceneManager.sceneUnloaded -= OnSceneUnloaded;
+            SceneManager.sceneUnloaded += OnSceneUnloaded;
         }
 
-        private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        private static void OnSceneUnloaded(Scene scene)
         {
-            if (mode == LoadSceneMode.Single)
-            {
-                Cleanup();
-            }
+            Cleanup();
         }
 
         public void PrintEventTable()

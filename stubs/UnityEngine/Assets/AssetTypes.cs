@@ -94,7 +94,8 @@ namespace UnityEngine
                         }
                     }
                 }
-                if (found == null)
+                // An engine class beats a same-named class of an outside library that is no engine object.
+                if (found == null || (engineMatch != null && !typeof(Object).IsAssignableFrom(found)))
                 {
                     found = engineMatch;
                 }

@@ -382,6 +382,32 @@ namespace Lornevel.Story
 			}
 		}
 
+		/// <summary>
+		/// The index of the object in the array under key whose "id" is id, or -1.
+		/// </summary>
+		protected int IndexOfEntry(string key, string id)
+		{
+			int length = GetArrayLength(key);
+			for (int i = 0; i < length; i++)
+			{
+				if (GetArrayValue(key, i).Obj.GetString("id") == id)
+					return i;
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Removes the object in the array under key whose "id" is id, if there is one.
+		/// </summary>
+		protected void RemoveEntry(string key, string id)
+		{
+			int at = IndexOfEntry(key, id);
+			if (at >= 0)
+			{
+				RemoveArrayValue(key, at);
+			}
+		}
+
 		public void ClearArray(string key)
 		{
 			if (GetArrayLength(key) == 0 && HasValue(key))

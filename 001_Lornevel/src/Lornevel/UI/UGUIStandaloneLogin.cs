@@ -507,10 +507,6 @@ namespace Lornevel.UI
                     });
                 });
             }
-            else
-            {
-                OnLoginResult(data);
-            }
         }
 
         private void UpdateNameIfNeeded(JSONObject profileData, Action callback)

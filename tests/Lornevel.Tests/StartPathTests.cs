@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Lornevel.Networking;
+using Lornevel.Start;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Lornevel.Tests
+{
+    /// <summary>
+    /// The start program's way into the game on the stand-in server and the shipped data/: the
+    /// Preloader scene, the login panel filled in with typed lines and clicks, the story, Initia.
+    /// </summary>
+    public class StartPathTests : IDisposable
+    {
+        public StartPathTests()
+        {
+            string data = typeof(StartPathTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "LornevelDataDir").Value;
+            Environment.SetEnvironmentVariable("LORNEVEL_DATA", data);
+            TestEnvironment.Prepare();
+        }
+
+        public void Dispose()
+        {
+            if (GameController.Story != null && GameController.Story.IsStoryStateLoaded)
+            {
+                GameController.Story.Unload();
+            }
+            Environment.SetEnvironmentVariable("LORNEVEL_DATA", null);
+        }
+
+        [Fact]
+        public void LoginPanelLeadsToInitiaWithThePlayerAndTheHud()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                FillInLoginForm("appel");
+                Run("click LoginButton");
+
+                Assert.True(TestGame.RunUntil(() => ProfileMan.HasProfile, 10));
+                Assert.Equal("Dierie", GameController.Instance.CurrentStoryName);
+                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing, 20));
+
+                Run("LoadScene Corridor CorridorSpawn");
+                Assert.True(TestGame.RunUntil(() => GameController.Instance.CurrentScene == "Corridor" && !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer, 20));
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordShowsTheLoginError()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                // lotte's saved profile with a password that no longer matches.
+                PlayerPrefs.SetString("Local_savedprofilesv2",
+                    "[{\"name\":\"lotte\",\"childid\":101,\"schoolcode\":1234,\"groupid\":11,\"classnumber\":1,\"password\":\"peer\"}]");
+                StartScenes.Boot();
+                Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<Lornevel.UI.LoginFrameBehaviour>() != null, 10));
+                EngineStandIn.Click(UnityEngine.Object.FindObjectOfType<Lornevel.UI.LoginFrameBehaviour>().gameObject);
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("LoginButton") != null, 10));
+                Run("click LoginButton");
+
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("MessagePopup") != null, 10));
+                Assert.Equal("Verkeerd wachtwoord", GameObject.Find("MessagePopup/Title").GetComponent<Text>().text);
+                Assert.False(ProfileMan.HasProfile);
+            }
+        }
+
+        /// <summary>
+        /// Boots as the start program does and types lotte's school code, class, number and password
+        /// into a new profile on the login panel.
+        /// </summary>
+        private static void FillInLoginForm(string password)
+        {
+            StartScenes.Boot();
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("NewProfileButton") != null, 10));
+            Run("click NewProfileButton");
+            Run("type SchoolCode 1234");
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("Group").GetComponent<Dropdown>().options.Count > 1, 10));
+            Run("type Group Klas 1A");
+            Run("type ClassNumber 1");
+            Run("type Password " + password);
+            Run("click ConfirmButton");
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("LoginButton") != null, 10));
+        }
+
+        private static void Run(string line)
+        {
+            EngineStandIn.RunFrames(Commands.Run(line));
+        }
+    }
+}
