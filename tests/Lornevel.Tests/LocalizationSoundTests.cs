@@ -25,7 +25,7 @@ namespace Lornevel.Tests
             using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
-                TestGame.LoginAsLotte();
+                StandInServer.Login(1, "appel");
                 Assert.True(UIController.Instance.OpenPanel("SettingsPanel"));
                 Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("SettingsPanel"), 5));
 
@@ -66,11 +66,11 @@ namespace Lornevel.Tests
         [Fact]
         public void TheSoundsFallSilentWhileASceneLoadsAndComeBackAfterIt()
         {
-            using (new StandInServer(TestGame.SeedWithPinnedItems(), TestGame.StoryBundle,
+            using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
                 (TestGame.Bundles + "lobby.unity3d", "{\"scenes\":[\"Lobby\"]}")))
             {
                 GameController game = TestGame.Boot();
-                TestGame.LoginAsLotte();
+                StandInServer.Login(1, "appel");
                 AudioSource uiPlayer = UIController.Instance.GetComponent<AudioSource>();
                 Assert.Equal(game.EffectsVolume, uiPlayer.volume, 4);
 

@@ -255,7 +255,7 @@ namespace Lornevel.Tests
             using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
-                TestGame.LoginAsLotte();
+                StandInServer.Login(1, "appel");
 
                 // Level 3's board: red, an empty field next to it, then blue.
                 StrategyBallsDominationGame game = null;

@@ -91,7 +91,7 @@ namespace Lornevel.Tests
         /// </summary>
         static StandInServer ServeGame(string scene)
         {
-            return new StandInServer(TestGame.SeedWithPinnedItems(), TestGame.StoryBundle,
+            return new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
                 (Bundles + "lobby.unity3d", "{\"scenes\":[\"Lobby\"]}"),
                 (Bundles + scene.ToLower() + ".unity3d", "{\"scenes\":[\"" + scene + "\"]}"));
         }
@@ -103,7 +103,7 @@ namespace Lornevel.Tests
         static CommonPanelController LoadGameFromLobby(string scene, GameParams parameters)
         {
             GameController game = TestGame.Boot();
-            TestGame.LoginAsLotte();
+            StandInServer.Login(1, "appel");
             game.LoadScene("Lobby", "Start");
             Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == "Lobby", 10));
             game.StartGame(scene, "Start", "Lobby", true, parameters);

@@ -96,7 +96,7 @@ namespace Lornevel.Tests
             string parts = "<ArrayOfCharacterPartDesc><CharacterPartDesc id=\"cap\" displayslot=\"Hair\" gender=\"f\" /></ArrayOfCharacterPartDesc>";
             EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
             EngineStandIn.RegisterScene("Educa", scene => SceneWithCamera("TeleportSpawn").transform.position = new Vector3(4f, 0f, 2f));
-            using (new StandInServer(TestGame.SeedWithPinnedItems(), TestGame.StoryBundle,
+            using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
                 (Bundles + "playeranimations.assetbundle", Animations),
                 (Bundles + "girl-avatar_base.assetbundle", girl),
                 (Bundles + "CharacterCustomizer.xml", parts),
@@ -104,7 +104,7 @@ namespace Lornevel.Tests
                 (Bundles + "educa.unity3d", "{\"scenes\":[\"Educa\"]}")))
             {
                 GameController game = TestGame.Boot();
-                TestGame.LoginAsLotte();
+                StandInServer.Login(1, "appel");
                 Assert.True(TestGame.RunUntil(() => GameController.Story.IsStoryStateLoaded, 10));
                 game.LoadScene("Initia", "Start");
                 Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.IsLoadingAScene, 10));

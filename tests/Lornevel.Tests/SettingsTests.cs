@@ -40,7 +40,7 @@ namespace Lornevel.Tests
             {
                 GameController game = TestGame.Boot();
                 game.EffectsVolume = 0.1f;
-                TestGame.LoginAsLotte();
+                StandInServer.Login(1, "appel");
 
                 // At login the child's own volumes are loaded; one never saved falls back to its default.
                 Assert.Equal(0.2f, game.MusicVolume);

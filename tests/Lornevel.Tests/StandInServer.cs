@@ -167,7 +167,7 @@ namespace Lornevel.Tests
         }
 
         // Set by Lornevel.Tests.csproj at build time.
-        static string Metadata(string key)
+        internal static string Metadata(string key)
         {
             return typeof(StandInServer).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == key).Value;
         }

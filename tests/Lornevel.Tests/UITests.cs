@@ -64,7 +64,7 @@ namespace Lornevel.Tests
         {
             // lotte carries the pin code tablet; its prefab (with the icon the backpack shows) comes from its bundle
             // when the story spawns it in the backpack at a scene load.
-            JsonObject seed = TestGame.SeedWithPinnedItems();
+            JsonObject seed = StandInServer.DefaultSeed();
             JsonArray states = seed["storytemplate"]["states"].AsArray();
             states.First(state => (string)state["id"] == "backpack")["data"] = JsonNode.Parse("{\"actors\":[{\"id\":\"pincodetablet\",\"index\":2}]}");
             states.First(state => (string)state["id"] == "pincodetablet")["data"]["prefab"] = "pincodetablet";
@@ -75,7 +75,7 @@ namespace Lornevel.Tests
                 (TestGame.Bundles + "lobby.unity3d", "{\"scenes\":[\"Lobby\"]}")))
             {
                 GameController game = TestGame.Boot();
-                TestGame.LoginAsLotte();
+                StandInServer.Login(1, "appel");
                 game.LoadScene("Lobby", "Start");
                 Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene, 10));
 
