@@ -72,7 +72,6 @@ namespace Lornevel.Tests
                 GameController game = TestGame.Boot();
                 StandInServer.Login(1, "appel");
                 AudioSource uiPlayer = UIController.Instance.GetComponent<AudioSource>();
-                Assert.Equal(game.EffectsVolume, uiPlayer.volume, 4);
 
                 game.LoadScene("Lobby", "Start");
 

@@ -1,10 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
-// The engine stand-in is one process-wide world: the tests run one at a time.
+// The engine stand-in is one process-wide world (and the game keeps some state in statics): the tests
+// run one at a time, in the order of their names wherever the checkout lies.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Lornevel.Tests.ByName", "Lornevel.Tests")]
+[assembly: TestCaseOrderer("Lornevel.Tests.ByName", "Lornevel.Tests")]
 
 namespace Lornevel.Tests
 {
@@ -24,6 +31,19 @@ namespace Lornevel.Tests
             EngineStandIn.Reset();
             // After the reset: objects destroyed by it may still save their settings.
             PlayerPrefs.DeleteAll();
+        }
+    }
+
+    public class ByName : ITestCollectionOrderer, ITestCaseOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(collection => collection.DisplayName, StringComparer.Ordinal);
+        }
+
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(testCase => testCase.DisplayName, StringComparer.Ordinal);
         }
     }
 }
