@@ -63,9 +63,9 @@
 //                                                       e.g. an AnimationClip {"name":"Walk","length":1.2}
 //   Every form takes an optional "name".
 //
-// A MISSING ASSET gives a blank placeholder of the asked type: an empty GameObject named after the path (with the
-// asked component added when a component type is asked), an empty TextAsset, a 2x2 Texture2D (or its Sprite), a
-// silent AudioClip (length 0), a Material, a new ScriptableObject; null only when the type can't be made.
+// A MISSING ASSET is null when a prefab, a component or a text asset is asked (as in the engine); missing art gives a
+// blank placeholder of the asked type: a 2x2 Texture2D (or its Sprite), a silent AudioClip (length 0), a Material,
+// a new ScriptableObject; null only when the type can't be made.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources (reads data/Resources in the plain form of PlainAsset.cs; a missing asset is a blank placeholder).
+// Stand-in for the Unity engine: Resources (reads data/Resources in the plain form of PlainAsset.cs; missing art is a blank placeholder, a missing prefab or text asset is null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +39,8 @@ namespace UnityEngine
             return PlainAsset.Adapt(loaded, type);
         }
 
-        /// <summary>The asset at path (no extension) as the asked type; the same asset object each time; a placeholder when there is none.</summary>
+        /// <summary>The asset at path (no extension) as the asked type; the same asset object each time; when there is none, null for a
+        /// prefab, component or text asset (as in the engine) and a blank placeholder for art.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null)
@@ -55,6 +56,14 @@ namespace UnityEngine
                 {
                     return found;
                 }
+            }
+            if (type == typeof(Object) || typeof(GameObject).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type) || typeof(TextAsset).IsAssignableFrom(type))
+            {
+                if (s_Warned.Add(path))
+                {
+                    Debug.LogWarning("Resources.Load: no asset '" + path + "' (" + type.Name + ") under " + (PlainAsset.ResourcesFolder ?? "(no data folder)"));
+                }
+                return null;
             }
             string key = "placeholder:" + path + "|" + type.FullName;
             Object placeholder;
