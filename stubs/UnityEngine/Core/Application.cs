@@ -231,12 +231,12 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            EngineStandIn.Quit();
+            EngineStandIn.QuitAfterFrame();
         }
 
         public static void Quit(int exitCode)
         {
-            EngineStandIn.Quit();
+            EngineStandIn.QuitAfterFrame();
         }
 
         public static void OpenURL(string url)

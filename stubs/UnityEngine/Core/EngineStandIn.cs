@@ -8,12 +8,13 @@ namespace UnityEngine
     /// <summary>
     /// Runs the engine's frames. Public API (not Unity's): RunFrame, RunFrames, RunUntil, FrameStep, PaceToRealTime,
     /// Reset, Quit, IsQuitting, RegisterScene, BeginAssetCreation, RunOnMainThread. Other parts of the stand-in add their own partial files
-    /// (input: Click/Type) and may implement the partial method ResetOtherParts to clear their state on Reset.
+    /// (input: Click/Drag/Type) and may implement the partial method ResetOtherParts to clear their state on Reset.
     /// </summary>
     public static partial class EngineStandIn
     {
         private static float s_FrameStep = 1f / 30f;
         private static bool s_Quitting;
+        private static bool s_QuitAsked;
         private static int s_AssetDepth;
         internal static int s_CreationSceneOverride;
         internal static bool s_InFrame;
@@ -93,7 +94,7 @@ namespace UnityEngine
             s_PaceClock.Restart();
         }
 
-        /// <summary>True once Quit (or Application.Quit) was called.</summary>
+        /// <summary>True once Quit ran (Application.Quit runs it at the end of the frame that asked for it, or of the next frame when asked between frames).</summary>
         public static bool IsQuitting
         {
             get { return s_Quitting; }
@@ -158,7 +159,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame at the fixed step: Time advances, pending scene loads, pending Start, FixedUpdate,
-        /// Update, Invoke, coroutines, LateUpdate, the destroy queue, end-of-frame coroutines.
+        /// Update, Invoke, coroutines, LateUpdate, the destroy queue, end-of-frame coroutines, then a quit that Application.Quit asked for.
         /// </summary>
         public static void RunFrame()
         {
@@ -196,6 +197,11 @@ namespace UnityEngine
                 ProcessDestroyQueue();
                 RunCoroutines(Phase.EndOfFrame);
                 ProcessDestroyQueue();
+                if (s_QuitAsked)
+                {
+                    s_QuitAsked = false;
+                    Quit();
+                }
             }
             finally
             {
@@ -269,6 +275,7 @@ namespace UnityEngine
             s_AssetDepth = 0;
             s_CreationSceneOverride = 0;
             s_Quitting = false;
+            s_QuitAsked = false;
             s_FrameStep = 1f / 30f;
             s_SceneBuilders.Clear();
             s_BuildScenes.Clear();
@@ -281,6 +288,12 @@ namespace UnityEngine
         }
 
         static partial void ResetOtherParts();
+
+        /// <summary>Application.Quit: the game quits at the end of this frame, so the code after the call still runs, as in the engine.</summary>
+        internal static void QuitAfterFrame()
+        {
+            s_QuitAsked = true;
+        }
 
         /// <summary>Sends OnApplicationQuit to every script, raises Application.quitting and marks the player quitting.</summary>
         public static void Quit()
