@@ -10,6 +10,9 @@ namespace Lornevel.Start
     ///   click &lt;object&gt;         a click on the named active object (a name or a path "Panel/Button")
     ///   type &lt;object&gt; &lt;text&gt;   the text typed into the object's InputField, then its end of edit;
     ///                           on a Dropdown the option with that text (or that number) is chosen
+    ///   drag &lt;object&gt; &lt;target&gt; the object dragged with the mouse and dropped on the target
+    ///   slide &lt;object&gt; &lt;value&gt;  the object's Slider moved to that value
+    ///   key &lt;KeyCode&gt;           the key held for one frame
     ///   frames &lt;n&gt;             let n frames run before the next line
     ///   quit                    quit the game
     /// Every other line is typed into the game's debug console (opened with its key first).
@@ -35,6 +38,22 @@ namespace Lornevel.Start
                 case "type":
                     string objectName = FirstWord(rest, out string text);
                     TypeInto(objectName, text);
+                    return 1;
+                case "drag":
+                    Drag(rest);
+                    return 1;
+                case "slide":
+                    Slide(rest);
+                    return 1;
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(rest, true, out key) || !Enum.IsDefined(typeof(KeyCode), key))
+                    {
+                        System.Console.WriteLine("[start] key takes a KeyCode name (Y, F, W, LeftArrow, Escape...)");
+                        return 0;
+                    }
+                    EngineStandIn.PressKey(key);
+                    System.Console.WriteLine("[start] key " + key);
                     return 1;
                 case "frames":
                     int frames;
@@ -63,6 +82,48 @@ namespace Lornevel.Start
             }
             bool taken = EngineStandIn.Click(target);
             System.Console.WriteLine("[start] click " + objectName + (taken ? string.Empty : " (nothing took the click)"));
+        }
+
+        private static void Drag(string objectAndTarget)
+        {
+            string objectName = FirstWord(objectAndTarget, out string targetName);
+            GameObject dragged = FindActive(objectName);
+            GameObject target = FindActive(targetName);
+            if (dragged == null || target == null)
+            {
+                System.Console.WriteLine("[start] drag: no active object " + (dragged == null ? objectName : targetName));
+                return;
+            }
+            bool dropped;
+            bool taken = EngineStandIn.Drag(dragged, target, out dropped);
+            System.Console.WriteLine("[start] drag " + objectName + " to " + targetName
+                + (taken ? (dropped ? string.Empty : " (nothing took the drop)") : " (nothing took the drag)"));
+        }
+
+        private static void Slide(string objectAndValue)
+        {
+            string objectName = FirstWord(objectAndValue, out string text);
+            GameObject target = FindActive(objectName);
+            Slider slider = target != null ? target.GetComponentInChildren<Slider>() : null;
+            float value;
+            if (slider == null)
+            {
+                System.Console.WriteLine("[start] slide: no active slider " + objectName);
+                return;
+            }
+            if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            {
+                System.Console.WriteLine("[start] slide takes a number (" + slider.minValue.ToString(CultureInfo.InvariantCulture)
+                    + " to " + slider.maxValue.ToString(CultureInfo.InvariantCulture) + ")");
+                return;
+            }
+            if (!slider.IsInteractable())
+            {
+                System.Console.WriteLine("[start] slide: " + objectName + " is not interactable");
+                return;
+            }
+            slider.value = value;
+            System.Console.WriteLine("[start] slid " + objectName + " to " + slider.value.ToString(CultureInfo.InvariantCulture));
         }
 
         private static void TypeInto(string objectName, string text)

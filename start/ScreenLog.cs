@@ -7,19 +7,23 @@ namespace Lornevel.Start
 {
     /// <summary>
     /// What a player would see, written to standard output as it changes: scenes that load and
-    /// unload, panels that open and close, and the texts that appear on them.
+    /// unload, panels that open and close, the texts that appear on them, the player, the FPS display and the console.
     /// </summary>
     public static class ScreenLog
     {
         private static readonly Dictionary<int, string> shownPanels = new Dictionary<int, string>();
         private static readonly Dictionary<int, string> shownTexts = new Dictionary<int, string>();
         private static string shownPlayer;
+        private static bool shownFps;
+        private static bool shownConsole;
 
         public static void Attach()
         {
             shownPanels.Clear();
             shownTexts.Clear();
             shownPlayer = null;
+            shownFps = false;
+            shownConsole = false;
             SceneManager.sceneLoaded += (scene, mode) => System.Console.WriteLine("[screen] scene " + scene.name + " loaded (" + mode + ")");
             SceneManager.sceneUnloaded += scene => System.Console.WriteLine("[screen] scene " + scene.name + " unloaded");
         }
@@ -65,6 +69,10 @@ namespace Lornevel.Start
                 shownPlayer = playerNow;
             }
 
+            HUDFPS fps = Object.FindObjectOfType<HUDFPS>();
+            shownFps = ShownOrHidden("FPS display", fps != null && fps.isActiveAndEnabled, shownFps);
+            shownConsole = ShownOrHidden("console", DebugConsole.IsOpen, shownConsole);
+
             var texts = new Dictionary<int, string>();
             foreach (Text text in Object.FindObjectsOfType<Text>())
             {
@@ -83,6 +91,15 @@ namespace Lornevel.Start
             {
                 shownTexts[text.Key] = text.Value;
             }
+        }
+
+        private static bool ShownOrHidden(string what, bool now, bool before)
+        {
+            if (now != before)
+            {
+                System.Console.WriteLine("[screen] " + what + (now ? " shown" : " hidden"));
+            }
+            return now;
         }
 
         private static string PathOf(Transform t)
