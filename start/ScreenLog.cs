@@ -7,19 +7,21 @@ namespace Lornevel.Start
 {
     /// <summary>
     /// What a player would see, written to standard output as it changes: scenes that load and
-    /// unload, panels that open and close, and the texts that appear on them.
+    /// unload, panels that open and close, the texts that appear on them, and the music that plays.
     /// </summary>
     public static class ScreenLog
     {
         private static readonly Dictionary<int, string> shownPanels = new Dictionary<int, string>();
         private static readonly Dictionary<int, string> shownTexts = new Dictionary<int, string>();
         private static string shownPlayer;
+        private static string shownMusic;
 
         public static void Attach()
         {
             shownPanels.Clear();
             shownTexts.Clear();
             shownPlayer = null;
+            shownMusic = null;
             SceneManager.sceneLoaded += (scene, mode) => System.Console.WriteLine("[screen] scene " + scene.name + " loaded (" + mode + ")");
             SceneManager.sceneUnloaded += scene => System.Console.WriteLine("[screen] scene " + scene.name + " unloaded");
         }
@@ -63,6 +65,16 @@ namespace Lornevel.Start
             {
                 System.Console.WriteLine(playerNow != null ? "[screen] player " + player.name + " shown at " + player.transform.position : "[screen] player hidden");
                 shownPlayer = playerNow;
+            }
+
+            // MusicManager plays on the AudioSource it adds to the GameController's object.
+            MusicManager music = Object.FindObjectOfType<MusicManager>();
+            AudioSource musicSource = music != null ? music.GetComponent<AudioSource>() : null;
+            string musicNow = musicSource != null && musicSource.isPlaying && musicSource.clip != null ? musicSource.clip.name : null;
+            if (musicNow != shownMusic)
+            {
+                System.Console.WriteLine(musicNow != null ? "[screen] music " + musicNow + " playing" : "[screen] music stopped");
+                shownMusic = musicNow;
             }
 
             var texts = new Dictionary<int, string>();
