@@ -1,0 +1,266 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using Lornevel.Networking;
+using Lornevel.Story;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Lornevel.Tests
+{
+    /// <summary>
+    /// Scenes that load empty from their bundles on the shipped data/, the arcade starter, the throw zone and
+    /// the panda gamble panels, and the music of a world scene, with lotte (grade 1, Dierie) logged in on the
+    /// stand-in server.
+    /// </summary>
+    public class SceneArcadeTests : System.IDisposable
+    {
+        public SceneArcadeTests()
+        {
+            TestEnvironment.Prepare();
+        }
+
+        /// <summary>
+        /// Unloads the story: its listeners of permanent messages would outlive the test.
+        /// </summary>
+        public void Dispose()
+        {
+            if (GameController.Story != null && GameController.Story.IsStoryStateLoaded)
+            {
+                GameController.Story.Unload();
+            }
+        }
+
+        [Fact]
+        public void AMiniGameLoadsItsEmptySceneAndItsEndBringsThePlayerBackWithTheScoreOnTheServer()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn("Corridor");
+                var parameters = ScriptableObject.CreateInstance<GameParams>();
+                parameters.ReportToAPI = true;
+
+                game.StartGame(GlobalNames.GameCatchDreams, "CorridorSpawn", game.CurrentScene, true, parameters);
+                Assert.True(TestGame.RunUntil(() => Loaded(game, GlobalNames.GameCatchDreams), 20));
+                Assert.True(game.IsCurrentSceneAMiniGame);
+                Assert.False(game.HasPlayer);
+
+                // The game's scene ends it as its controllers do, with its parameters.
+                parameters.Score = 42;
+                Messenger.Broadcast(Messages.GameEnded, parameters);
+                Assert.True(TestGame.RunUntil(() => Loaded(game, "Corridor") && game.HasPlayer, 20));
+                Assert.Equal(GlobalNames.GameCatchDreams, game.LastPlayedMiniGame);
+
+                JSONObject scores = Get("child/highscores/" + GlobalNames.GameCatchDreams);
+                Assert.Equal(42, (int)scores.GetArray("myscores")[0].Obj.GetNumber("score"));
+            }
+        }
+
+        [Fact]
+        public void TheArcadeStarterShowsTheGamesOfTheGradeBuysThePlayedOneAndShowsItsScoreAfterwards()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn("Arcadia");
+                UGUIGameStartController starter = OpenStarter(null);
+
+                // VliegendeVogelArcadia asks grade 3: lotte's list has only the dream catcher.
+                Assert.Single(starter.games);
+                Assert.Equal("Dromen vangen", starter.title.text);
+                Assert.Equal("Dit spel kost 10 munten.", starter.cost.text);
+                Assert.Equal("Je hebt 250 munten.", starter.myCash.text);
+                // A scorable game shows its (still empty) high score tables.
+                Assert.True(TestGame.RunUntil(() => starter.highscoreAssets.activeSelf, 10));
+                Assert.False(starter.myScoreLine.activeSelf);
+
+                EngineStandIn.Click(GameObject.Find("GameStarterPanel/PlayButton"));
+                Assert.True(TestGame.RunUntil(() => Loaded(game, GlobalNames.GameCatchDreamsArcadia), 20));
+                Assert.Null(UIController.Instance.GetPanel("GameStarterPanel"));
+                Assert.True(TestGame.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 240, 10));
+
+                var played = (GameParams)game.GetSceneParam();
+                Assert.True(played.ReportToAPI);
+                played.Score = 17;
+                Messenger.Broadcast(Messages.GameEnded, played);
+                Assert.True(TestGame.RunUntil(() => Loaded(game, "Arcadia"), 20));
+
+                // Back in Arcadia the starter opens on the game just played, with its score.
+                starter = OpenStarter(game.LastPlayedMiniGame);
+                Assert.True(TestGame.RunUntil(() => starter.myScoreLine.activeSelf, 10));
+                Assert.True(starter.highscoreAssets.activeSelf);
+                Assert.Equal("17", starter.myScoreLine.GetComponent<UGUIGameStarterScoreLine>().score.text);
+            }
+        }
+
+        [Fact]
+        public void TheArcadeStarterStartsNoGameWhenTheCoinsAreShort()
+        {
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["children"][0]["coins"] = 5;
+            using (new StandInServer(seed))
+            {
+                GameController game = LogIn("Arcadia");
+                UGUIGameStartController starter = OpenStarter(null);
+
+                starter.OnPlayClicked();
+                EngineStandIn.RunFrames(60);
+                Assert.Equal("Arcadia", game.CurrentScene);
+                Assert.False(game.IsLoadingAScene);
+                Assert.NotNull(UIController.Instance.GetPanel("GameStarterPanel"));
+                Assert.Equal(5, ProfileMan.Instance.Profile.NbCoins);
+            }
+        }
+
+        [Fact]
+        public void TheThrowZoneStartsFromItsPanelsConfirmButton()
+        {
+            ThrowZoneController zone = null;
+            EngineStandIn.RegisterScene(GlobalNames.BoomenieKoboldColonySceneName, scene => zone = BuildThrowZone());
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                LogIn(GlobalNames.BoomenieKoboldColonySceneName);
+                Assert.True(TestGame.RunUntil(() => zone.startTrigger.activeSelf, 10));
+
+                zone.OnClickStartTrigger(zone.startTrigger);
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("ThrowZonePanel"), 10));
+                GameObject panel = UIController.Instance.GetPanel("ThrowZonePanel");
+                var view = panel.GetComponent<UGUIThrowZonePanelController>();
+                Assert.True(view.confirmationMessage.activeSelf);
+                Assert.Equal("0/5", view.scoreValueLabel.text);
+                Assert.Null(GameObject.FindWithTag("throwTarget"));
+
+                EngineStandIn.Click(GameObject.Find("ThrowZonePanel/ConfirmationMessage/ConfirmButton"));
+                Assert.False(view.confirmationMessage.activeSelf);
+                Assert.True(TestGame.RunUntil(() => GameObject.FindWithTag("throwTarget") != null, 5));
+            }
+        }
+
+        [Fact]
+        public void ThePandaGambleVoteIsSavedOnceAColourAndAGenderAreChosen()
+        {
+            EngineStandIn.RegisterScene(GlobalNames.DierieAct3SceneName, scene => new GameObject("PandaCage"));
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["quests"].AsArray().Add(GameSession.QuestRecord(QuestId.DA3_PandaGamble, "PandaGamble", 1, QuestConditions.DA3_PandaGamble.GambledPanda));
+            seed["storytemplate"]["gameObjects"].AsArray().Add(new JsonObject { ["id"] = 9101, ["type"] = "scene", ["name"] = GlobalNames.DierieAct3SceneName });
+            using (new StandInServer(seed))
+            {
+                LogIn(GlobalNames.DierieAct3SceneName);
+                Assert.True(UIController.Instance.OpenPanel("PandaGamblePanel"));
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("PandaGamblePanel"), 10));
+
+                EngineStandIn.Click(GameObject.Find("PandaGamblePanel/BlueButton"));
+                Assert.False(GameController.Story.PlayerState.HasValue("babyvote"));
+                EngineStandIn.Click(GameObject.Find("PandaGamblePanel/GirlButton"));
+
+                Assert.True(GameController.Story.QuestMan.IsCompleted(QuestId.DA3_PandaGamble));
+                Assert.True(TestGame.RunUntil(() => !GameController.Story.PlayerState.IsDirty, 10));
+                JSONObject vote = Get("child/states").GetArray("states").Select(s => s.Obj)
+                    .First(s => s.GetString("id") == GameController.Story.PlayerState.StateId).GetObject("data").GetObject("babyvote");
+                Assert.Equal("blue", vote.GetString("color"));
+                Assert.False(vote.GetBoolean("ismale"));
+            }
+        }
+
+        [Fact]
+        public void AWorldSceneThatIsEnteredPlaysItsSongAtTheMusicVolume()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn("Repetitia");
+                AudioSource music = game.MusicMan.GetComponent<AudioSource>();
+                Assert.True(TestGame.RunUntil(() => music.isPlaying && music.clip.name == "RepetitiaTheme", 10));
+
+                game.LoadScene("Initia", "InitiaCenterSpawn");
+                Assert.True(TestGame.RunUntil(() => Loaded(game, "Initia") && music.isPlaying && music.clip.name == "MainThemeShort", 20));
+                // Faded in, it plays at the player's music volume (MusicManager's maximum is 0.22).
+                Assert.True(TestGame.RunUntil(() => System.Math.Abs(music.volume - game.MusicVolume * 0.22f) < 1e-4, 10));
+                Assert.True(music.volume > 0);
+            }
+        }
+
+        /// <summary>
+        /// Boots, logs lotte in, and once her story is loaded goes to the scene (its bundle and its level info
+        /// are the shipped ones), as the intro goes to Initia.
+        /// </summary>
+        static GameController LogIn(string scene)
+        {
+            GameController game = TestGame.Boot();
+            StandInServer.Login(1, "appel");
+            Assert.True(TestGame.RunUntil(() => GameController.Story != null && GameController.Story.IsStoryStateLoaded, 20));
+            game.LoadScene(scene, "Spawn");
+            Assert.True(TestGame.RunUntil(() => Loaded(game, scene), 20));
+            return game;
+        }
+
+        static bool Loaded(GameController game, string scene)
+        {
+            return game.CurrentScene == scene && !game.IsLoadingAScene && !UIController.Instance.IsLoadscreenActive;
+        }
+
+        static UGUIGameStartController OpenStarter(string playedGame)
+        {
+            Assert.True(UIController.Instance.OpenPanel("GameStarterPanel", playedGame));
+            UGUIGameStartController starter = null;
+            Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("GameStarterPanel")
+                && (starter = UIController.Instance.GetPanel("GameStarterPanel").GetComponent<UGUIGameStartController>()).cost.text.Length > 0, 10));
+            return starter;
+        }
+
+        /// <summary>
+        /// A reply of the server to the logged-in child, as the game asks for it.
+        /// </summary>
+        static JSONObject Get(string path)
+        {
+            ProfileRequestData reply = null;
+            ProfileMan.Instance.GetData(path, data => reply = data);
+            Assert.True(TestGame.RunUntil(() => reply != null, 10));
+            Assert.Equal(ProfileErrors.None, reply.Error);
+            return reply.JSON;
+        }
+
+        /// <summary>
+        /// The scene content of a throw zone: its trigger areas, the start trigger by the player, five spawn
+        /// points for a target with a click trigger, the player's and the camera's places, the balloon, and
+        /// the scene's player camera.
+        /// </summary>
+        static ThrowZoneController BuildThrowZone()
+        {
+            var root = new GameObject("ThrowZone");
+            root.SetActive(false);
+            System.Func<string, GameObject> part = name =>
+            {
+                var child = new GameObject(name);
+                child.transform.SetParent(root.transform, false);
+                return child;
+            };
+            ThrowZoneController zone = root.AddComponent<ThrowZoneController>();
+            zone.innerTriggerArea = part("InnerTrigger");
+            zone.outerTriggerArea = part("OuterTrigger");
+            zone.startTrigger = part("StartTrigger");
+            zone.startTrigger.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            zone.startTrigger.SetActive(false);
+            zone.spawnPoints = Enumerable.Range(0, 5).Select(i => part("Spawn" + i).transform).ToArray();
+            foreach (Transform spawn in zone.spawnPoints)
+            {
+                spawn.position = new Vector3(spawn.GetSiblingIndex(), 0, 10);
+            }
+            GameObject target = part("Target");
+            target.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            zone.prefabs = new[] { target };
+            zone.playerPosition = part("PlayerPosition").transform;
+            zone.throwObjectPosition = zone.playerPosition;
+            zone.cameraPosition = part("CameraPosition").transform;
+            zone.cameraStartPosition = part("CameraStart").transform;
+            zone.throwObject = part("Balloon");
+            zone.pointsToScore = 5;
+            zone.amountOfLives = 3;
+            zone.maxAmountOfTargets = 2;
+            // The world scene's camera that follows the player.
+            GameObject camera = part("PlayerCamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<SPPlayerCamera>();
+            root.SetActive(true);
+            return zone;
+        }
+    }
+}
