@@ -7,7 +7,7 @@ namespace Lornevel.Start
 {
     /// <summary>
     /// What a player would see, written to standard output as it changes: scenes that load and
-    /// unload, panels that open and close, the texts that appear on them, the player, the FPS display and the console.
+    /// unload, panels that open and close, the texts that appear on them, the player, the FPS display, the console and the music that plays.
     /// </summary>
     public static class ScreenLog
     {
@@ -16,6 +16,7 @@ namespace Lornevel.Start
         private static string shownPlayer;
         private static bool shownFps;
         private static bool shownConsole;
+        private static string shownMusic;
 
         public static void Attach()
         {
@@ -24,6 +25,7 @@ namespace Lornevel.Start
             shownPlayer = null;
             shownFps = false;
             shownConsole = false;
+            shownMusic = null;
             SceneManager.sceneLoaded += (scene, mode) => System.Console.WriteLine("[screen] scene " + scene.name + " loaded (" + mode + ")");
             SceneManager.sceneUnloaded += scene => System.Console.WriteLine("[screen] scene " + scene.name + " unloaded");
         }
@@ -72,6 +74,15 @@ namespace Lornevel.Start
             HUDFPS fps = Object.FindObjectOfType<HUDFPS>();
             shownFps = ShownOrHidden("FPS display", fps != null && fps.isActiveAndEnabled, shownFps);
             shownConsole = ShownOrHidden("console", DebugConsole.IsOpen, shownConsole);
+            // MusicManager plays on the AudioSource it adds to the GameController's object.
+            MusicManager music = Object.FindObjectOfType<MusicManager>();
+            AudioSource musicSource = music != null ? music.GetComponent<AudioSource>() : null;
+            string musicNow = musicSource != null && musicSource.isPlaying && musicSource.clip != null ? musicSource.clip.name : null;
+            if (musicNow != shownMusic)
+            {
+                System.Console.WriteLine(musicNow != null ? "[screen] music " + musicNow + " playing" : "[screen] music stopped");
+                shownMusic = musicNow;
+            }
 
             var texts = new Dictionary<int, string>();
             foreach (Text text in Object.FindObjectsOfType<Text>())
