@@ -595,6 +595,8 @@ public class GameController : MonoSingleton<GameController>
         Messenger.MarkAsPermanent(Messages.ForceUpdate);
         Messenger.MarkAsPermanent(Messages.LoggedInElsewhere);
         Messenger.AddListener<GameParams>(Messages.GameEnded, OnGameEnded);
+        Messenger.AddListener<ProfileErrors>(Messages.ConnectionLost, OnConnectionLost);
+        StartCoroutine(CheckNetworkConnection());
         Messenger.AddListener(Messages.ForceUpdate, ForceUpdate);
 	    Messenger.AddListener(Messages.LoggedInElsewhere, OnLoggedInElsewhere);
 

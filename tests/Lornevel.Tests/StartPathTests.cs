@@ -37,12 +37,12 @@ namespace Lornevel.Tests
         {
             using (new StandInServer(StandInServer.DefaultSeed()))
             {
-                FillInLoginForm("appel");
+                FillInLoginForm(1, "appel");
                 Run("click LoginButton");
 
                 Assert.True(TestGame.RunUntil(() => ProfileMan.HasProfile, 10));
                 Assert.Equal("Dierie", GameController.Instance.CurrentStoryName);
-                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing, 20));
+                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing && !GameController.Instance.IsLoadingAScene, 20));
 
                 Run("LoadScene Corridor CorridorSpawn");
                 Assert.True(TestGame.RunUntil(() => GameController.Instance.CurrentScene == "Corridor" && !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer, 20));
@@ -69,11 +69,53 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void ALostConnectionShowsItsPanelAndQuestionAndTheServersReturnRestartsTheGameAtTheLogin()
+        {
+            using (var server = new StandInServer(StandInServer.DefaultSeed()))
+            {
+                FillInLoginForm(1, "appel");
+                Run("click LoginButton");
+                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && GameController.Instance.HasPlayer && !GameController.Instance.IsLoadingAScene, 20));
+
+                server.Stop();
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("ConnectionLostPanel") != null, 10));
+                // Going elsewhere needs the server: the game is aborted and asks to wait.
+                Run("LoadScene Corridor CorridorSpawn");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("QuestionPanel") != null, 20));
+                Assert.Equal("De verbinding met het internet is verbroken. Even geduld, we proberen opnieuw.", GameObject.Find("QuestionPanel/Text").GetComponent<Text>().text);
+
+                using (new StandInServer(StandInServer.DefaultSeed()))
+                {
+                    Assert.True(TestGame.RunUntil(() => SceneManager.GetActiveScene().name == "Intro" && GameObject.Find("LoginPanel") != null, 20));
+                    Assert.False(ProfileMan.HasProfile);
+                    Assert.Null(GameObject.Find("ConnectionLostPanel"));
+                    Assert.Null(GameObject.Find("QuestionPanel"));
+                }
+            }
+        }
+
+        [Fact]
+        public void ATakenNameShowsItsTextOnTheNamePopup()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                // noah has no name yet: confirming the form asks for one; lotte's is taken.
+                FillInLoginForm(2, "peer", "ChooseNamePopup");
+                Run("type NameInput lotte");
+                Run("click SaveNameButton");
+
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("ChooseNamePopup/Error") != null, 10));
+                Assert.Equal("Deze naam is al gekozen. Kies een andere naam.", GameObject.Find("ChooseNamePopup/Error/Text").GetComponent<Text>().text);
+                Assert.False(ProfileMan.HasProfile);
+            }
+        }
+
         /// <summary>
-        /// Boots as the start program does and types lotte's school code, class, number and password
-        /// into a new profile on the login panel.
+        /// Boots as the start program does and types school 1234, class "Klas 1A", the number and the
+        /// password into a new profile on the login panel, until the object shown next is there.
         /// </summary>
-        private static void FillInLoginForm(string password)
+        private static void FillInLoginForm(int classNumber, string password, string shownNext = "LoginButton")
         {
             StartScenes.Boot();
             Assert.True(TestGame.RunUntil(() => GameObject.Find("NewProfileButton") != null, 10));
@@ -81,10 +123,10 @@ namespace Lornevel.Tests
             Run("type SchoolCode 1234");
             Assert.True(TestGame.RunUntil(() => GameObject.Find("Group").GetComponent<Dropdown>().options.Count > 1, 10));
             Run("type Group Klas 1A");
-            Run("type ClassNumber 1");
+            Run("type ClassNumber " + classNumber);
             Run("type Password " + password);
             Run("click ConfirmButton");
-            Assert.True(TestGame.RunUntil(() => GameObject.Find("LoginButton") != null, 10));
+            Assert.True(TestGame.RunUntil(() => GameObject.Find(shownNext) != null, 10));
         }
 
         private static void Run(string line)

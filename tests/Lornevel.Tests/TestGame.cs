@@ -9,6 +9,8 @@ namespace Lornevel.Tests
     /// </summary>
     public static class TestGame
     {
+        static string sharedHosts;
+
         /// <summary>
         /// Starts GameController (and with it the UI) and runs frames until the UI's start panels are
         /// loaded and the language is selected.
@@ -16,10 +18,20 @@ namespace Lornevel.Tests
         public static GameController Boot()
         {
             Environment.SetEnvironmentVariable("LORNEVEL_DATA", StandInServer.Metadata("LornevelDataDir"));
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LORNEVEL_HOSTS")))
+            string hosts = Environment.GetEnvironmentVariable("LORNEVEL_HOSTS");
+            if (string.IsNullOrEmpty(hosts) || hosts == sharedHosts)
             {
-                // No stand-in server in this test: the game's Local hosts go to a closed port of this machine.
-                Environment.SetEnvironmentVariable("LORNEVEL_HOSTS", "api.learngame-local.example=http://127.0.0.1:9,dev.learngame.example=http://127.0.0.1:9");
+                // No stand-in server in this test: the game's Local hosts go to one kept for such tests, as
+                // the game checks that its server answers (GameController.CheckNetworkConnection).
+                if (sharedHosts == null)
+                {
+                    bool paced = EngineStandIn.PaceToRealTime;
+                    var server = new StandInServer(StandInServer.DefaultSeed());
+                    sharedHosts = Environment.GetEnvironmentVariable("LORNEVEL_HOSTS");
+                    EngineStandIn.PaceToRealTime = paced;
+                    AppDomain.CurrentDomain.ProcessExit += (sender, e) => server.Dispose();
+                }
+                Environment.SetEnvironmentVariable("LORNEVEL_HOSTS", sharedHosts);
                 PlayerPrefs.SetInt("apilocation", 0);
             }
             MonoSingleton<GameController>.Instance.Touch();
