@@ -121,6 +121,11 @@ public abstract partial class BaseFallingObjectGameController : BaseGameControll
 
     private void Start()
     {
+        // The bowl reports the first catch of the intro, which starts the game.
+        if (bowl != null)
+        {
+            bowl.Controller = this;
+        }
         PrepareNextFallingObject();
     }
 
@@ -287,8 +292,15 @@ public abstract partial class BaseFallingObjectGameController : BaseGameControll
     {
     }
 
-	public void LoseLife()
+	public override void LoseLife()
     { 
+		// A game with one bowl (the graveyard) counts its lives on the base; the sorting games
+		// show theirs in the hearts and end through the common panel.
+		if (bowl != null)
+		{
+			base.LoseLife();
+			return;
+		}
 		// The hearts show the lives left: 3 shows all three, 0 shows none.
 		_livesLeft--;
 

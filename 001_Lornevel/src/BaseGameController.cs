@@ -48,7 +48,7 @@ public abstract class BaseGameController : MonoBehaviour
     /// <summary>
     /// Takes one life during play; the last one calls OnLivesDepleted.
     /// </summary>
-    public void LoseLife()
+    public virtual void LoseLife()
     {
         if (GameState != GameState.Playing)
         {

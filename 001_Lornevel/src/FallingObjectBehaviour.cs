@@ -36,6 +36,15 @@ public class FallingObjectBehaviour : MonoBehaviour
         }
     }
 
+    private void Start()
+    {
+        // A container placed for the intro's first catch is not spawned, so it finds its game itself.
+        if (Painter == null)
+        {
+            Painter = FindObjectOfType<BaseFallingObjectGameController>();
+        }
+    }
+
     private void Update()
     {
         if (!_caught)

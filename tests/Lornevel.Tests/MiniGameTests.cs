@@ -53,6 +53,43 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void TheGraveyardGameStartsOnItsFirstCatchAndEndsLostWhenWrongCatchesTakeItsLives()
+        {
+            EngineStandIn.RegisterScene("GraveYard", scene => BuildGraveYard());
+            using (ServeGame("GraveYard"))
+            {
+                var parameters = ScriptableObject.CreateInstance<GameParams>();
+                StartFromLobby("GraveYard", parameters);
+                GameParams ended = null;
+                Messenger.AddListener<GameParams>(Messages.GameEnded, result => ended = result);
+                var graveyard = Object.FindObjectOfType<GraveYardGameController>();
+                Collider2D bowl = graveyard.bowl.GetComponent<Collider2D>();
+                Assert.Equal(GameState.Intro, graveyard.GameState);
+
+                // The intro's ghost of the bowl's own kind is caught: the game starts.
+                EngineStandIn.RunFrame();
+                GameObject.Find("IntroGhost").SendMessage("OnTriggerEnter2D", bowl);
+                Assert.Equal(GameState.Playing, graveyard.GameState);
+
+                // Ghosts of the other kind, caught one after another.
+                var caught = new HashSet<FallingObjectBehaviour>();
+                for (int wrong = 0; wrong < 3; wrong++)
+                {
+                    FallingObjectBehaviour ghost = null;
+                    Assert.True(TestGame.RunUntil(() => (ghost = System.Array.Find(Object.FindObjectsOfType<FallingObjectBehaviour>(), g => g.Painter != null && g.name != "IntroGhost" && !caught.Contains(g))) != null, 5));
+                    caught.Add(ghost);
+                    Assert.Null(ended);
+                    ghost.SendMessage("OnTriggerEnter2D", bowl);
+                }
+
+                Assert.Equal(GameState.Ended, graveyard.GameState);
+                Assert.Same(parameters, ended);
+                Assert.False(ended.HasWon);
+                Assert.True(TestGame.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.CurrentScene == "Lobby", 10));
+            }
+        }
+
+        [Fact]
         public void MasterMindIsWonByTheGuessThatHasEveryColourInItsPlace()
         {
             EngineStandIn.RegisterScene("MasterMind", scene => BuildMasterMind());
@@ -102,15 +139,20 @@ namespace Lornevel.Tests
         /// </summary>
         static CommonPanelController LoadGameFromLobby(string scene, GameParams parameters)
         {
+            StartFromLobby(scene, parameters);
+            var commonUI = Object.FindObjectOfType<CommonPanelController>();
+            Assert.True(TestGame.RunUntil(() => commonUI.startScreen.activeSelf, 5));
+            return commonUI;
+        }
+
+        static void StartFromLobby(string scene, GameParams parameters)
+        {
             GameController game = TestGame.Boot();
             StandInServer.Login(1, "appel");
             game.LoadScene("Lobby", "Start");
             Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == "Lobby", 10));
             game.StartGame(scene, "Start", "Lobby", true, parameters);
             Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == scene, 10));
-            var commonUI = Object.FindObjectOfType<CommonPanelController>();
-            Assert.True(TestGame.RunUntil(() => commonUI.startScreen.activeSelf, 5));
-            return commonUI;
         }
 
         /// <summary>
@@ -217,6 +259,49 @@ namespace Lornevel.Tests
                 sorter.boogerPrototype = garbage;
             }
             gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The graveyard game's scene: one bowl for pink ghosts, green ghosts to spawn, the intro with a
+        /// pink ghost to catch, the countdown; no hearts or common UI.
+        /// </summary>
+        static void BuildGraveYard()
+        {
+            var gameObject = new GameObject("Game");
+            gameObject.SetActive(false);
+            var graveyard = gameObject.AddComponent<GraveYardGameController>();
+            graveyard.IntroContainer = Part(gameObject, "Intro").AddComponent<IntroContainer>();
+            Part(graveyard.IntroContainer.gameObject, "IntroAnimation").AddComponent<Animator>();
+            graveyard.GameEnd = Part(gameObject, "GameEnd").AddComponent<GameEnd>();
+            GameObject bowlObject = Part(gameObject, "Bowl");
+            bowlObject.AddComponent<Animator>();
+            bowlObject.AddComponent<SpriteRenderer>();
+            bowlObject.AddComponent<BoxCollider2D>();
+            GameObject container = Part(bowlObject, "Container");
+            container.AddComponent<Animator>();
+            container.AddComponent<GraveYardCrematioContainerAnimator>().flames = new GraveYardFlame[0];
+            graveyard.bowl = bowlObject.AddComponent<GraveYardBowlBehaviour>();
+            graveyard.bowl.expectedBooger = BoogerType.Pink;
+            graveyard.bowl.lit = Part(bowlObject, "Lit");
+            graveyard.lanes = new[] { Part(gameObject, "Lane").transform };
+            graveyard.ObjectContainer = Part(gameObject, "Ghosts").transform;
+            graveyard.nottedSprites = new[] { Part(gameObject, "Notted") };
+            using (EngineStandIn.BeginAssetCreation())
+            {
+                graveyard.objectPrototype = new GameObject("FallingGhost");
+                graveyard.objectPrototype.AddComponent<FallingObjectBehaviour>();
+                graveyard.ghosts = new[] { Ghost(new GameObject("GreenGhost"), BoogerType.Green) };
+            }
+            var introGhost = Part(gameObject, "IntroGhost").AddComponent<FallingObjectBehaviour>();
+            introGhost.containedObject = Ghost(Part(introGhost.gameObject, "PinkGhost"), BoogerType.Pink);
+            gameObject.SetActive(true);
+        }
+
+        static GameObject Ghost(GameObject ghost, BoogerType type)
+        {
+            ghost.AddComponent<SpriteRenderer>();
+            ghost.AddComponent<BoogerBaseBehaviour>().boogerType = type;
+            return ghost;
         }
 
         /// <summary>
