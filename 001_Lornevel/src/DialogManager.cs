@@ -119,14 +119,19 @@ public abstract class DialogManager
 			return;
 		}
 
+		// A dialog whose panel does not open is not current: the dialog that is open stays current.
+		Dialog openDialog = CurrentDialog;
 		CurrentDialog = dialogs[title];
-		DoStartCurrentDialog(additionalDialogPictures);
+		if (!DoStartCurrentDialog(additionalDialogPictures))
+		{
+			CurrentDialog = openDialog;
+		}
 	}
 
 	/// <summary>
-	/// Shows CurrentDialog.
+	/// Shows CurrentDialog; false when its panel does not open.
 	/// </summary>
-	protected abstract void DoStartCurrentDialog(Dictionary<string, Texture2D> additionalDialogPictures);
+	protected abstract bool DoStartCurrentDialog(Dictionary<string, Texture2D> additionalDialogPictures);
 
 	/// <summary>
 	/// Marks the current dialog finished and broadcasts Messages.DialogEnded with the node it ended

@@ -17,6 +17,8 @@ namespace Lornevel.Tests
     {
         const string Title = "PA1_KosmonAsks";
         const int DialogObjectId = 3001;
+        const string WavesTitle = "PA1_KosmonWaves";
+        const int WavesObjectId = 3002;
 
         // Kosmon asks; of the three answers the third needs {knowssecret}, which the dialog state does
         // not have, and the quest ConvinceKosmon completed. The first answer sets choseyes and leads to Kosmon's goodbye; the second ends it.
@@ -27,7 +29,8 @@ namespace Lornevel.Tests
             + "{\"id\":3,\"actor\":\"Player\",\"text\":\"answer_yes\",\"commands\":\"{choseyes.true}\",\"links\":[6]},"
             + "{\"id\":4,\"actor\":\"Player\",\"text\":\"answer_no\",\"exit\":true},"
             + "{\"id\":5,\"actor\":\"Player\",\"text\":\"answer_secret\",\"condition\":\"{knowssecret} and {PA3_ConvinceKosmon.completed}\",\"links\":[6]},"
-            + "{\"id\":6,\"actor\":\"Kosmon\",\"text\":\"kosmon_bye\"}]}]";
+            + "{\"id\":6,\"actor\":\"Kosmon\",\"text\":\"kosmon_bye\"}]},"
+            + "{\"title\":\"" + WavesTitle + "\",\"entries\":[{\"id\":0,\"title\":\"START\",\"links\":[1]},{\"id\":1,\"actor\":\"Kosmon\",\"text\":\"kosmon_waves\"}]}]";
 
         public DialogTests()
         {
@@ -43,6 +46,8 @@ namespace Lornevel.Tests
             JsonObject story = seed["storytemplate"].AsObject();
             story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = DialogObjectId, ["type"] = "dialog", ["name"] = Title });
             story["states"].AsArray().Add(new JsonObject { ["object"] = DialogObjectId, ["id"] = "dialog_" + Title, ["data"] = new JsonObject() });
+            story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = WavesObjectId, ["type"] = "dialog", ["name"] = WavesTitle });
+            story["states"].AsArray().Add(new JsonObject { ["object"] = WavesObjectId, ["id"] = "dialog_" + WavesTitle, ["data"] = new JsonObject() });
             return new GameSession(seed, "Planetapie", Dialogs);
         }
 
@@ -112,6 +117,37 @@ namespace Lornevel.Tests
                 Assert.Equal(4, ended.node);
                 Assert.True(story.DialogMan.IsDialogFinished(Title));
             }
+        }
+
+        [Fact]
+        public void ADialogAskedWhileAnotherIsOpenDoesNotOpenAndEndsNothing()
+        {
+            using (GameSession game = Planetapie())
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                PlacePlayer();
+                UGUIDialogPanelController panel = Show(story, Title);
+                // The dialog panel is open already: the second dialog does not show.
+                story.StartDialog(WavesTitle);
+                Assert.Equal(Title, story.DialogMan.CurrentDialog.Title);
+
+                DialogMessageArgs ended = null;
+                Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, a => ended = a);
+                panel.OnTalkWindowClicked();
+                panel.answerWindow.GetComponentsInChildren<UGUIDialogAnswerButton>().Single(a => a.answerText.text == "answer_no").SendMessage("OnAnswerClicked");
+                Assert.Equal(Title, ended.dialog);
+                Assert.True(story.DialogMan.IsDialogFinished(Title));
+                Assert.False(story.DialogMan.IsDialogFinished(WavesTitle));
+            }
+        }
+
+        // Starts the dialog as the story does; the panel once it shows the dialog's first entry.
+        static UGUIDialogPanelController Show(Lornevel.Story.Story story, string title)
+        {
+            story.StartDialog(title);
+            UGUIDialogPanelController panel = null;
+            Assert.True(GameSession.RunUntil(() => (panel = Object.FindObjectOfType<UGUIDialogPanelController>()) != null && panel.npcTalkWindow.gameObject.activeSelf));
+            return panel;
         }
 
         // The world's player, as PlayerGenerator.CreatePlayer leaves it once the avatar is built (the

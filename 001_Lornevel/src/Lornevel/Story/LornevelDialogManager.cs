@@ -8,7 +8,7 @@ namespace Lornevel.Story
 {
     public sealed class LornevelDialogManager : DialogManager
     {
-        protected override void DoStartCurrentDialog(Dictionary<string, Texture2D> additionalDialogPictures)
+        protected override bool DoStartCurrentDialog(Dictionary<string, Texture2D> additionalDialogPictures)
         {
             DialogPanelParams messageParameters = new DialogPanelParams { AdditionalDialogPictures = additionalDialogPictures };
 
@@ -19,7 +19,7 @@ namespace Lornevel.Story
             }
             messageParameters.Entries.AddRange(allReachedEntries);
 
-            MonoSingleton<UIController>.Instance.OpenPanel("DialogPanel", messageParameters);
+            return MonoSingleton<UIController>.Instance.OpenPanel("DialogPanel", messageParameters);
         }
 
         private bool ParseNodesRecursively(int entryId, Dialog dialog, DialogEntry hookedFrom, ref List<DialogEntry> resultList)
