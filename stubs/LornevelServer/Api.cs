@@ -350,6 +350,7 @@ namespace LornevelServer
                 ["groupid"] = (int)child.Account["groupid"],
                 ["classnumber"] = (int)child.Account["classnumber"],
                 ["schoolweek"] = child.Account["schoolweek"] != null ? (int)child.Account["schoolweek"] : 0,
+                ["schoolweekdaysleft"] = child.SchoolWeekDaysLeft,
                 ["timelocks"] = new JsonArray(child.Purchased.Where(x => x.StartsWith("timelock:")).Select(x => (JsonNode)x.Substring("timelock:".Length)).ToArray()),
                 ["kabas"] = child.Account["kabas"] != null && (bool)child.Account["kabas"],
                 ["avatar"] = avatar.DeepClone(),
@@ -624,24 +625,32 @@ namespace LornevelServer
                     cost = NumberOf(item["cost"]);
                     break;
                 case "gameobject":
-                    // The price is the game object's "cost", the one the game shows (StoryState.ShopCost).
-                    JsonNode gameObject = child.Story["gameObjects"].AsArray().FirstOrDefault(g => IdString(g["id"]) == id);
+                    // The price is the game object's "cost" in the seed, the one the game shows
+                    // (StoryState.ShopCost); what the game saves in its states does not set it.
+                    JsonNode gameObject = store.Seed["storytemplate"]["gameObjects"].AsArray().FirstOrDefault(g => IdString(g["id"]) == id);
                     JsonNode price = gameObject != null ? gameObject["cost"] : null;
                     if (price == null) return Reply.Error(400, "unknown_item");
                     cost = NumberOf(price);
+                    // An object its shop sells more than once is paid for each time.
+                    once = !CanBuyMultiple(id);
                     break;
                 case "timelock":
                     JsonNode week = store.Seed["timelocks"][id];
                     if (week == null) return Reply.Error(400, "unknown_item");
                     int weeksLeft = NumberOf(week) - (child.Account["schoolweek"] != null ? (int)child.Account["schoolweek"] : 0);
                     if (weeksLeft <= 0) return Reply.Error(409, "already_open");
-                    // 100 coins a day; the wait is counted one week at a time, as the game shows it.
-                    cost = Math.Min(weeksLeft * 7, 7) * 100;
+                    // 100 coins a day until the lock's school week begins, at most a week, as the game
+                    // counts it (TimelockManager.DaysLeft).
+                    cost = Math.Min((weeksLeft - 1) * 7 + child.SchoolWeekDaysLeft, 7) * 100;
                     break;
                 default:
                     return Reply.Error(400, "unknown_item");
             }
 
+            if (cost < 0)
+            {
+                return Reply.Error(400, "invalid_price");
+            }
             string key = type + ":" + id;
             if (once && child.Purchased.Contains(key))
             {
@@ -663,6 +672,19 @@ namespace LornevelServer
                 item["unlocked"] = 1;
             }
             return Reply.Ok(new JsonObject { ["type"] = type, ["id"] = id, ["cost"] = cost, ["coins"] = child.Coins });
+        }
+
+        /// <summary>
+        /// Whether the seed sells the game object more than once: "canbuymultiple" in its state
+        /// (ActorState.CanBuyMultiple) or in its entry of a shop's list (ShopState).
+        /// </summary>
+        bool CanBuyMultiple(string objectId)
+        {
+            JsonArray states = store.Seed["storytemplate"]["states"].AsArray();
+            var stateIds = states.Where(s => IdString(s["object"]) == objectId).Select(s => IdString(s["id"])).ToList();
+            Func<JsonNode, bool> soldMoreThanOnce = entry => entry is JsonObject && entry["canbuymultiple"] != null && entry["canbuymultiple"].GetValueKind() == JsonValueKind.True;
+            return states.Any(s => stateIds.Contains(IdString(s["id"])) && soldMoreThanOnce(s["data"])
+                || s["data"] is JsonObject data && data["actors"] is JsonArray actors && actors.Any(a => a != null && stateIds.Contains(IdString(a["id"])) && soldMoreThanOnce(a)));
         }
 
         Reply PutFile(Child child, JsonObject json, string fixedName)

@@ -27,6 +27,8 @@ namespace LornevelServer
         public int Id { get { return (int)Account["id"]; } }
         public int Grade { get { return (int)Account["grade"]; } }
         public int Coins { get { return (int)Account["coins"]; } set { Account["coins"] = value; } }
+        // The days until the next school week begins, 1 to 7 (a whole week when the seed does not say).
+        public int SchoolWeekDaysLeft { get { return Account["schoolweekdaysleft"] != null ? (int)Account["schoolweekdaysleft"] : 7; } }
         public string Str(string key) { return Account[key] != null ? (string)Account[key] : string.Empty; }
     }
 

@@ -123,7 +123,7 @@ namespace Lornevel.Tests
         [Fact]
         public void ATimeLockHoldsBeforeItsSchoolWeekAndPassesFromIt()
         {
-            // Two children of grade 1 (Dierie): 101 in school week 11 with 250 coins, 102 in week 12.
+            // Two children of grade 1 (Dierie): 101 in school week 11, 3 days before week 12, with 250 coins; 102 in week 12.
             JsonObject seed = StandInServer.DefaultSeed();
             foreach (JsonNode child in seed["children"].AsArray())
             {
@@ -131,6 +131,7 @@ namespace Lornevel.Tests
                 child["coins"] = 250;
             }
             seed["children"][0]["schoolweek"] = 11;
+            seed["children"][0]["schoolweekdaysleft"] = 3;
             seed["children"][1]["schoolweek"] = 12;
             seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.DA1_ExploreLornevel, "ExploreLornevel", 1, "introkosmon"));
             using (var game = new GameSession(seed, "Dierie"))
@@ -145,12 +146,12 @@ namespace Lornevel.Tests
 
                 locks.ActivateTimelock(ovenmitts);
                 Assert.Equal(ovenmitts, locks.ActiveTimelockId);
-                Assert.Equal(7, locks.DaysLeft);
+                Assert.Equal(3, locks.DaysLeft);
                 // The debug console's override does not open it.
                 locks.OverrideTimelocks = true;
                 Assert.False(locks.IsTimelockPassed(ovenmitts));
 
-                // Buying it costs 700 coins: refused, and it still holds after the profile is read again.
+                // Buying it costs 300 coins: refused, and it still holds after the profile is read again.
                 Purchase purchase = Purchase.PurchaseTimelock(ovenmitts);
                 Assert.True(GameSession.RunUntil(() => purchase.IsCompleted));
                 Assert.Equal(PurchaseResult.OutOfMoney, purchase.Result);
@@ -179,6 +180,7 @@ namespace Lornevel.Tests
             seed["children"][0]["grade"] = 1;
             seed["children"][0]["coins"] = 1000;
             seed["children"][0]["schoolweek"] = 11;
+            seed["children"][0]["schoolweekdaysleft"] = 3;
             seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.DA1_ExploreLornevel, "ExploreLornevel", 1, "introkosmon"));
             using (var game = new GameSession(seed, "Dierie"))
             {
@@ -195,7 +197,7 @@ namespace Lornevel.Tests
                 locks.UpdateTimelockData();
                 Assert.True(GameSession.RunUntil(() => locks.IsTimelockPassed(ovenmitts)));
                 ProfileMan.Instance.Profile.UpdateCoins();
-                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 300));
+                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 700));
 
                 // Bought once, it is not sold again.
                 Purchase again = Purchase.PurchaseTimelock(ovenmitts);
@@ -262,13 +264,55 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void AShopItemPricedBelowZeroIsRefusedAndAPriceTheGameSavesItselfIsNotSold()
+        {
+            using (var game = new GameSession(ShopSeed(coins: 250, cost: -500), StoryName))
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                Assert.False(BuyPills(story));
+                Assert.True(story.ShopMan.GetShop(ShopId).ContainsActor(PillsStateId));
+
+                // A game object the game saves with its own cost of 0 is no sale of the server.
+                ProfileRequestData saved = null;
+                ProfileMan.Instance.PutData("child/states", "{\"gameObjects\":[{\"id\":4200,\"type\":\"actor\",\"name\":\"FreePills\",\"cost\":0}],\"states\":[]}", data => saved = data);
+                Assert.True(GameSession.RunUntil(() => saved != null));
+                Assert.Equal(ProfileErrors.None, saved.Error);
+                Purchase free = Purchase.PurchaseGameObject(4200);
+                Assert.True(GameSession.RunUntil(() => free.IsCompleted));
+                Assert.Equal(PurchaseResult.Unknown, free.Result);
+            }
+        }
+
+        [Fact]
+        public void AShopItemSoldMoreThanOnceIsBoughtAgainAndStaysInTheShop()
+        {
+            using (var game = new GameSession(ShopSeed(coins: 250, cost: 100, canBuyMultiple: true), StoryName))
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                Assert.True(BuyPills(story));
+                Assert.True(BuyPills(story));
+                Assert.True(story.ShopMan.GetShop(ShopId).ContainsActor(PillsStateId));
+                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 50));
+            }
+        }
+
+        // The throat pills bought in shop 118 as its purchase widget does: the shop's answer.
+        static bool BuyPills(Lornevel.Story.Story story)
+        {
+            bool? result = null;
+            story.ShopMan.GetShop(ShopId).BuyItem(story.ActorMan.GetActorByStateId(PillsStateId), ok => result = ok);
+            Assert.True(GameSession.RunUntil(() => result != null));
+            return result.Value;
+        }
+
         const int ShopId = 118;
         const int PillsObjectId = 4100;
         const string PillsStateId = "throatpills";
 
         // Child 101 in grade 6 with these coins, and shop 118 selling the throat pills (game object
-        // 4100) at this cost.
-        static JsonObject ShopSeed(int coins, int cost)
+        // 4100) at this cost, once or more than once.
+        static JsonObject ShopSeed(int coins, int cost, bool canBuyMultiple = false)
         {
             JsonObject seed = Seed(GameSession.QuestRecord(QuestId.PA3_ConvinceKosmon, "ConvinceKosmon", Grade, "talkedtokosmon"));
             seed["children"][0]["coins"] = coins;
@@ -278,7 +322,7 @@ namespace Lornevel.Tests
             story["states"].AsArray().Add(new JsonObject
             {
                 ["object"] = ShopId, ["id"] = "shop118",
-                ["data"] = new JsonObject { ["actors"] = new JsonArray(new JsonObject { ["id"] = PillsStateId, ["canbuymultiple"] = false }) }
+                ["data"] = new JsonObject { ["actors"] = new JsonArray(new JsonObject { ["id"] = PillsStateId, ["canbuymultiple"] = canBuyMultiple }) }
             });
             story["states"].AsArray().Add(new JsonObject
             {

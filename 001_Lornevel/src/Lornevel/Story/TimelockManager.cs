@@ -9,8 +9,9 @@ namespace Lornevel.Story
     /// Keeps the time locks of the story (TimeLocks.InitialiseTimelocks). A lock passes once the
     /// child's current school week reaches the week the lock names, or once the lock has been
     /// bought on the server (Purchase.PurchaseTimelock). Both come from the server's profile reply:
-    /// "schoolweek" (the current school week) and "timelocks" (the ids of the bought locks). Until
-    /// that reply has arrived every lock holds.
+    /// "schoolweek" (the current school week), "schoolweekdaysleft" (the days until the next school
+    /// week begins) and "timelocks" (the ids of the bought locks). Until that reply has arrived
+    /// every lock holds.
     /// </summary>
     public class TimelockManager : MonoSingleton<TimelockManager>
     {
@@ -28,6 +29,7 @@ namespace Lornevel.Story
 
         private const string ProfilePath = "profile";
         private const string SchoolWeekKey = "schoolweek";
+        private const string DaysLeftInSchoolWeekKey = "schoolweekdaysleft";
         private const string PurchasedTimelocksKey = "timelocks";
         private const string ActivatedTimelocksPrefsKey = "activatedtimelocks_{0}";
         private const int DaysPerWeek = 7;
@@ -36,6 +38,7 @@ namespace Lornevel.Story
         private readonly HashSet<string> purchasedTimelocks = new HashSet<string>();
         private readonly List<string> activatedTimelocks = new List<string>();
         private int currentSchoolWeek;
+        private int daysLeftInSchoolWeek = DaysPerWeek;
         private string activatedForProfile;
 
         public List<AudioClip> TimelockAudioList { get; set; }
@@ -62,8 +65,9 @@ namespace Lornevel.Story
         }
 
         /// <summary>
-        /// Days until the active lock opens, 0 without an active lock. The wait is shown one week
-        /// at a time, so it is at most 7 days.
+        /// Days until the active lock's school week begins, 0 without an active lock: the days left
+        /// in the current school week and 7 for each week after it. The wait is shown one week at a
+        /// time, so it is at most 7 days.
         /// </summary>
         public int DaysLeft
         {
@@ -75,7 +79,7 @@ namespace Lornevel.Story
                 {
                     return 0;
                 }
-                return System.Math.Min(weeksLeft * DaysPerWeek, DaysPerWeek);
+                return System.Math.Min((weeksLeft - 1) * DaysPerWeek + daysLeftInSchoolWeek, DaysPerWeek);
             }
         }
 
@@ -199,6 +203,7 @@ namespace Lornevel.Story
         public void GameReset()
         {
             currentSchoolWeek = 0;
+            daysLeftInSchoolWeek = DaysPerWeek;
             purchasedTimelocks.Clear();
             activatedTimelocks.Clear();
             activatedForProfile = null;
@@ -226,6 +231,7 @@ namespace Lornevel.Story
             }
 
             currentSchoolWeek = data.JSON.ContainsKey(SchoolWeekKey) ? (int)data.JSON.GetNumber(SchoolWeekKey) : 0;
+            daysLeftInSchoolWeek = data.JSON.ContainsKey(DaysLeftInSchoolWeekKey) ? (int)data.JSON.GetNumber(DaysLeftInSchoolWeekKey) : DaysPerWeek;
             purchasedTimelocks.Clear();
             JSONArray purchased = data.JSON.ContainsKey(PurchasedTimelocksKey) ? data.JSON.GetArray(PurchasedTimelocksKey) : null;
             if (purchased != null)
