@@ -43,6 +43,8 @@ namespace Lornevel.Tests
             JsonObject story = seed["storytemplate"].AsObject();
             story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = DialogObjectId, ["type"] = "dialog", ["name"] = Title });
             story["states"].AsArray().Add(new JsonObject { ["object"] = DialogObjectId, ["id"] = "dialog_" + Title, ["data"] = new JsonObject() });
+            // Kosmon (game object 1 of the seed) speaks; the dialog waits for his prefab, which the shipped story data names.
+            story["states"].AsArray().Add(new JsonObject { ["object"] = 1, ["id"] = "kosmon", ["data"] = new JsonObject { ["prefab"] = "kosmon" } });
             return new GameSession(seed, "Planetapie", Dialogs);
         }
 
