@@ -4,7 +4,8 @@ using Lornevel.Story;
 
 /// <summary>
 /// The stored backpack (game object type "backpack", exactly one): "actors" holds one
-/// {"id":"&lt;actor state id&gt;","index":slot} per item.
+/// {"id":"&lt;actor state id&gt;","index":slot} per item. Every change is announced with
+/// Messages.BackPackChanged (the backpack panel redraws its slots on it).
 /// </summary>
 public class BackPackState : StoryState
 {
@@ -33,6 +34,7 @@ public class BackPackState : StoryState
 
 			entry["index"] = index;
 			FlagAsDirty();
+			Messenger.Broadcast(Messages.BackPackChanged);
 			return;
 		}
 
@@ -41,11 +43,16 @@ public class BackPackState : StoryState
 			{"id", actorId},
 			{"index", index}
 		});
+		Messenger.Broadcast(Messages.BackPackChanged);
 	}
 
 	public void Remove(string actorId)
 	{
+		if (!ContainsActor(actorId))
+			return;
+
 		RemoveEntry(actorsKey, actorId);
+		Messenger.Broadcast(Messages.BackPackChanged);
 	}
 
 	private int IndexOf(string actorId)

@@ -40,7 +40,15 @@ public class UGUIInventoryItem : MonoBehaviour, IBeginDragHandler, IDragHandler,
         Actor = actor;
         if (icon != null)
         {
-            icon.sprite = actor.Info.IconSprite;
+            // A new item's instance, which holds its icon, may still be loading from its bundle.
+            if (actor.Info != null)
+            {
+                icon.sprite = actor.Info.IconSprite;
+            }
+            else
+            {
+                StartCoroutine(SetIconOnceLoaded(actor));
+            }
         }
         if (instanceCounter != null)
         {
@@ -51,6 +59,18 @@ public class UGUIInventoryItem : MonoBehaviour, IBeginDragHandler, IDragHandler,
         if (usableIndicator != null)
         {
             usableIndicator.SetActive(usable);
+        }
+    }
+
+    private System.Collections.IEnumerator SetIconOnceLoaded(Actor actor)
+    {
+        while (Actor == actor && actor.Info == null)
+        {
+            yield return null;
+        }
+        if (Actor == actor)
+        {
+            icon.sprite = actor.Info.IconSprite;
         }
     }
 

@@ -360,20 +360,21 @@ namespace LornevelServer
         Reply PutAvatar(Child child, JsonObject json)
         {
             JsonObject avatar = child.Account["avatar"].AsObject();
+            // A slot the avatar leaves empty (the dress room sends its config of every body part) is null.
             foreach (var kv in json)
             {
-                if (kv.Value == null || kv.Value.GetValueKind() != JsonValueKind.String)
+                if (kv.Value != null && kv.Value.GetValueKind() != JsonValueKind.String)
                 {
                     return Reply.Error(400, "validation_error");
                 }
-                if (kv.Key == "gender" && (string)kv.Value != "male" && (string)kv.Value != "female")
+                if (kv.Key == "gender" && (kv.Value == null || ((string)kv.Value != "male" && (string)kv.Value != "female")))
                 {
                     return Reply.Error(400, "validation_error");
                 }
             }
             foreach (var kv in json.ToList())
             {
-                avatar[kv.Key] = kv.Value.DeepClone();
+                avatar[kv.Key] = kv.Value != null ? kv.Value.DeepClone() : null;
             }
             return Reply.Ok(avatar.DeepClone());
         }

@@ -31,6 +31,15 @@ namespace Lornevel.Tests
             TestGame.Boot();
         }
 
+        /// <param name="seed">The server's seed (StandInServer.DefaultSeed(), changed by the test).</param>
+        /// <param name="files">Files the data host serves besides data/; the story bundles are the shipped ones.</param>
+        public GameSession(JsonObject seed, params (string Path, string Text)[] files)
+        {
+            PathInfo.Location = ApiLocation.Local;
+            server = new StandInServer(seed, files);
+            TestGame.Boot();
+        }
+
         public StandInServer Server
         {
             get { return server; }

@@ -1,0 +1,538 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Lornevel.Networking;
+using Lornevel.Story;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Lornevel.Tests
+{
+    using Story = Lornevel.Story.Story;
+
+    /// <summary>
+    /// The backpack and the item panels on the shipped data: lotte (grade 1, Dierie) logs in on the stand-in
+    /// server, and the story's own data (dialogs_dierie) gives her its item actors.
+    /// </summary>
+    public class ItemTests
+    {
+        const string Giving = "Dierie_Cadeau";
+
+        public ItemTests()
+        {
+            TestEnvironment.Prepare();
+        }
+
+        /// <summary>
+        /// The stand-in server with the shipped data and the given seed (and extra data files), the game booted and
+        /// lotte logged in.
+        /// </summary>
+        static GameSession Lotte(Action<System.Text.Json.Nodes.JsonObject> changeSeed = null, params (string, string)[] files)
+        {
+            var seed = StandInServer.DefaultSeed();
+            if (changeSeed != null)
+            {
+                changeSeed(seed);
+            }
+            var session = new GameSession(seed, files);
+            session.Login(1, "appel");
+            return session;
+        }
+
+        /// <summary>
+        /// Loads the story again from the server, as a new login does.
+        /// </summary>
+        static Story LoginAgain(GameSession session)
+        {
+            GameController.Instance.ResetStory();
+            return session.Login(1, "appel");
+        }
+
+        static bool RunUntil(Func<bool> cond)
+        {
+            return EngineStandIn.RunUntil(cond, 300);
+        }
+
+        /// <summary>
+        /// The player character the dialog panel stops while it talks, and the scene's camera (the world scenes
+        /// load empty).
+        /// </summary>
+        static void PlacePlayer()
+        {
+            new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<SPPlayerCamera>();
+            var character = new GameObject("Player");
+            character.AddComponent<Animator>();
+            character.AddComponent<CharacterController>();
+            character.AddComponent<PlayerController>();
+            typeof(PlayerGenerator).GetField("character", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(PlayerGenerator.Instance, character);
+        }
+
+        /// <summary>
+        /// Plays the story's giving dialog to its end: Kosmon gives the bananas and the banana pie recipe.
+        /// </summary>
+        static void PlayGivingDialog(Story story)
+        {
+            PlacePlayer();
+            story.StartDialog(Giving);
+            UGUIDialogPanelController panel = null;
+            Assert.True(RunUntil(() => (panel = UnityEngine.Object.FindObjectOfType<UGUIDialogPanelController>()) != null && panel.npcTalkWindow.gameObject.activeSelf));
+            panel.OnTalkWindowClicked();
+            panel.OnTalkWindowClicked();
+            Assert.True(RunUntil(() => InBackpack(story, ActorId.Bananas) != null && InBackpack(story, ActorId.BanannaPieRecipe) != null
+                && InBackpack(story, ActorId.Bananas).HasActorInstance && InBackpack(story, ActorId.BanannaPieRecipe).HasActorInstance));
+        }
+
+        static Actor InBackpack(Story story, ActorId id)
+        {
+            return story.BackPack.GetFirstActorByObjectId(id);
+        }
+
+        static T OpenPanel<T>(string name, object param = null) where T : Component
+        {
+            Assert.True(param == null ? UIController.Instance.OpenPanel(name) : UIController.Instance.OpenPanel(name, param));
+            Assert.True(RunUntil(() => UIController.Instance.IsPanelActive(name)));
+            return UIController.Instance.GetPanel(name).GetComponent<T>();
+        }
+
+        static UGUIInventorySlot SlotOf(UGUIInventoryController backpack, ActorId id)
+        {
+            return backpack.GetComponentsInChildren<UGUIInventorySlot>().SingleOrDefault(s => s.Item != null && s.Item.Actor.ActorId == id);
+        }
+
+        /// <summary>
+        /// Drags the item of one backpack slot and drops it on target, through the EventSystem handlers as a mouse
+        /// drag delivers them.
+        /// </summary>
+        static void Drag(UGUIInventorySlot from, GameObject target)
+        {
+            GameObject item = from.Item.gameObject;
+            var data = new PointerEventData(EventSystem.current)
+            {
+                button = PointerEventData.InputButton.Left, pointerDrag = item, pointerEnter = target, dragging = true
+            };
+            ExecuteEvents.Execute(item, data, ExecuteEvents.beginDragHandler);
+            ExecuteEvents.Execute(item, data, ExecuteEvents.dragHandler);
+            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.dropHandler);
+            ExecuteEvents.Execute(item, data, ExecuteEvents.endDragHandler);
+        }
+
+        [Fact]
+        public void AnItemGivenInADialogShowsItsTitleAndDescriptionWhenItsSlotIsClicked()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+
+                SlotOf(backpack, ActorId.Bananas).OnPointerClick(new PointerEventData(EventSystem.current));
+
+                Assert.True(RunUntil(() => UIController.Instance.IsPanelActive("DisplayItemPanel")));
+                UGUIDescriptionWidget description = null;
+                Assert.True(RunUntil(() => (description = UnityEngine.Object.FindObjectOfType<UGUIDescriptionWidget>()) != null));
+                Assert.Equal("Bananen", description.itemTitle.text);
+                Assert.Equal("Een tros rijpe bananen.", description.itemDescription.text);
+            }
+        }
+
+        [Fact]
+        public void AnItemDroppedOnTheBinIsThrownAwayOnceThePlayerSaysYes()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+                string bananas = InBackpack(session.Story, ActorId.Bananas).Id;
+
+                Drag(SlotOf(backpack, ActorId.Bananas), backpack.GetComponentInChildren<UGUIInventoryBin>().gameObject);
+                var question = OpenedQuestion();
+                Assert.Equal("Wil je dit echt weggooien?", question.textLabel.text);
+                question.OnYesClicked();
+
+                Assert.True(RunUntil(() => !session.Story.BackPack.ContainsActor(bananas)));
+                Assert.True(RunUntil(() => backpack.GetComponentsInChildren<UGUIInventorySlot>().All(s => s.Item == null || s.Item.Actor.ActorId != ActorId.Bananas)));
+                EngineStandIn.RunFrames(30);
+                Assert.False(LoginAgain(session).BackPack.ContainsActor(bananas));
+            }
+        }
+
+        static UGUIQuestion OpenedQuestion()
+        {
+            Assert.True(RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
+            return UIController.Instance.GetPanel(UGUIQuestion.PanelName).GetComponent<UGUIQuestion>();
+        }
+
+        [Fact]
+        public void BananasDroppedOnTheRecipeCombineIntoAPie()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+
+                Drag(SlotOf(backpack, ActorId.Bananas), SlotOf(backpack, ActorId.BanannaPieRecipe).gameObject);
+
+                Story story = session.Story;
+                Assert.True(RunUntil(() => InBackpack(story, ActorId.Pie) != null));
+                Assert.Null(InBackpack(story, ActorId.Bananas));
+                Assert.Null(InBackpack(story, ActorId.BanannaPieRecipe));
+                // The pie's slot shows its icon once its prefab is loaded.
+                Assert.True(RunUntil(() => SlotOf(backpack, ActorId.Pie) != null && SlotOf(backpack, ActorId.Pie).Item.icon.sprite != null));
+                EngineStandIn.RunFrames(30);
+                Assert.NotNull(InBackpack(LoginAgain(session), ActorId.Pie));
+            }
+        }
+
+        /// <summary>
+        /// What the player clicks: a mouse press, release and click on the object, as the engine delivers them.
+        /// </summary>
+        static void Click(GameObject target)
+        {
+            Assert.True(EngineStandIn.Click(target));
+        }
+
+        static int CoinsOnServer()
+        {
+            ProfileRequestData reply = null;
+            ProfileMan.Instance.GetData("child/coins", data => reply = data);
+            Assert.True(RunUntil(() => reply != null));
+            return (int)reply.JSON.GetNumber("coins");
+        }
+
+        /// <summary>
+        /// Receives the item that the player uses on a BackpackItemTarget, as the target's scene object does.
+        /// </summary>
+        public class ItemUser : MonoBehaviour
+        {
+            public Actor Used;
+
+            void OnItemPicked(ItemPickedParams picked)
+            {
+                Used = picked.pickedItem;
+            }
+        }
+
+        // The use indicator that BackpackItemTarget shows over its object.
+        const string UseIndicator = "{\"assets\":{\"UseIndicator\":{\"components\":[{\"type\":\"Canvas\"},{\"type\":\"BoxCollider\"},"
+            + "{\"type\":\"UGUIUseIndicatorController\",\"fields\":{\"IndicatorTexture\":{\"ref\":\"Icon\"},\"Background\":{\"ref\":\"Background\"},"
+            + "\"BlockingCollider\":{\"ref\":\"\",\"type\":\"BoxCollider\"},\"canvas\":{\"ref\":\"\",\"type\":\"Canvas\"}}}],"
+            + "\"children\":[{\"name\":\"Icon\",\"components\":[{\"type\":\"RawImage\"}]},{\"name\":\"Background\",\"components\":[{\"type\":\"RawImage\"}]}]}}}";
+
+        [Fact]
+        public void AnItemPickedFromTheBackpackOfATargetsUseIndicatorIsHandedToTheTarget()
+        {
+            using (var session = Lotte(null, (TestGame.Bundles + "UseIndicator.assetbundle", UseIndicator)))
+            {
+                PlayGivingDialog(session.Story);
+                var target = new GameObject("Fruitbowl");
+                target.SetActive(false);
+                var targetComponent = target.AddComponent<BackpackItemTarget>();
+                targetComponent.usableActorIds = new[] { (int)ActorId.Bananas };
+                targetComponent.showIconDistance = 0;
+                var user = target.AddComponent<ItemUser>();
+                target.SetActive(true);
+
+                UGUIUseIndicatorController indicator = null;
+                Assert.True(RunUntil(() => (indicator = UnityEngine.Object.FindObjectOfType<UGUIUseIndicatorController>()) != null && indicator.Visible));
+                indicator.OnClick();
+                var backpack = OpenedPanel<UGUIInventoryController>("InventoryPanel");
+                Assert.True(backpack.UseMode);
+                Click(SlotOf(backpack, ActorId.Bananas).gameObject);
+
+                Assert.True(RunUntil(() => user.Used != null));
+                Assert.Equal(ActorId.Bananas, user.Used.ActorId);
+                Assert.False(UIController.Instance.IsPanelActive("InventoryPanel"));
+            }
+        }
+
+        static T OpenedPanel<T>(string name) where T : Component
+        {
+            Assert.True(RunUntil(() => UIController.Instance.IsPanelActive(name)));
+            return UIController.Instance.GetPanel(name).GetComponent<T>();
+        }
+
+        [Fact]
+        public void CollectingAContainersItemsPutsThemInTheBackpackAndLeavesItEmpty()
+        {
+            // The story's chest (game object 3128) with its own state.
+            using (var session = Lotte(seed =>
+            {
+                seed["storytemplate"]["gameObjects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["id"] = 3128, ["type"] = "actor", ["name"] = "LockableBox" });
+                seed["storytemplate"]["states"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["object"] = 3128, ["id"] = "chest", ["data"] = new System.Text.Json.Nodes.JsonObject() });
+            }))
+            {
+                PlacePlayer();
+                var chest = new GameObject("Chest");
+                chest.SetActive(false);
+                var info = chest.AddComponent<ActorInfo>();
+                info.backPack = new DisplayConfig();
+                info.shop = new DisplayConfig();
+                info.store = new DisplayConfig();
+                info.acquire = new DisplayConfig();
+                info.ActorId = "chest";
+                var container = chest.AddComponent<ItemContainerBehaviour>();
+                container.items = new[] { new ItemContainerBehaviour.Items { actorId = ActorId.Bananas, amount = 2 } };
+                chest.SetActive(true);
+
+                container.OnPointerClick(new PointerEventData(EventSystem.current));
+                var panel = OpenedPanel<UGUIItemContainerController>("ItemContainerPanel");
+                Assert.True(RunUntil(() => panel.containerSlots[0].Item != null));
+                Assert.Equal(ActorId.Bananas, panel.containerSlots[0].Item.Actor.ActorId);
+                Assert.Equal("2", panel.containerSlots[0].Item.instanceCounter.text);
+                Click(panel.transform.Find("CollectButton").gameObject);
+
+                Story story = session.Story;
+                Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("ItemContainerPanel")));
+                Assert.Equal(2, story.BackPack.GetActorsWithObjectId(ActorId.Bananas).Count());
+                Assert.True(story.ActorMan.GetActorByStateId("chest").State.GetBool("empty"));
+                EngineStandIn.RunFrames(30);
+                story = LoginAgain(session);
+                Assert.Equal(2, story.BackPack.GetActorsWithObjectId(ActorId.Bananas).Count());
+                Assert.True(story.ActorMan.GetActorByStateId("chest").State.GetBool("empty"));
+            }
+        }
+
+        /// <summary>
+        /// Places the Omnimaat of the scene, which puts the act's items of the story data for sale, and opens its
+        /// panel once its first slot shows an item.
+        /// </summary>
+        static UGUIOmnimaatController OpenOmnimaat()
+        {
+            new GameObject("Omnimaat").AddComponent<OmnimaatController>();
+            Assert.True(RunUntil(() => GameController.Story.ShopMan.GetShop(ShopId.Omnimaat).ContainsActorByObjectId(ActorId.Flashlight)));
+            var omnimaat = OpenPanel<UGUIOmnimaatController>("OmnimaatPanel");
+            Assert.True(RunUntil(() => omnimaat.containerSlots[0].Item != null));
+            return omnimaat;
+        }
+
+        [Fact]
+        public void TheOmnimaatSellsTheActsItemsOfTheStoryData()
+        {
+            using (var session = Lotte())
+            {
+                var omnimaat = OpenOmnimaat();
+
+                Assert.Equal(ActorId.Flashlight, omnimaat.containerSlots[0].Item.Actor.ActorId);
+                Assert.All(omnimaat.containerSlots.Skip(1), slot => Assert.Null(slot.Item));
+                omnimaat.containerSlots[0].OnPointerEnter(new PointerEventData(EventSystem.current));
+                Assert.Equal("Zaklamp", omnimaat.tooltip.label.text);
+            }
+        }
+
+        [Fact]
+        public void BuyingAShopItemSpendsItsPriceOnTheServerAndPutsItInTheBackpack()
+        {
+            using (var session = Lotte())
+            {
+                Click(OpenOmnimaat().containerSlots[0].gameObject);
+
+                UGUIPurchaseWidget purchase = null;
+                Assert.True(RunUntil(() => (purchase = UnityEngine.Object.FindObjectOfType<UGUIPurchaseWidget>()) != null));
+                Assert.Equal("Zaklamp", purchase.itemTitle.text);
+                Assert.Equal("30", purchase.itemCost.text);
+                Assert.True(purchase.confirmButton.activeSelf);
+                Click(purchase.confirmButton);
+
+                Story story = session.Story;
+                Assert.True(RunUntil(() => InBackpack(story, ActorId.Flashlight) != null));
+                Assert.Equal(220, CoinsOnServer());
+                Assert.True(RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 220));
+                Assert.False(story.ShopMan.GetShop(ShopId.Omnimaat).ContainsActorByObjectId(ActorId.Flashlight));
+                Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("DisplayItemPanel")));
+            }
+        }
+
+        [Fact]
+        public void AnAudioStoryIsBoughtFromTheStoryPanelAndPlayed()
+        {
+            using (var session = Lotte())
+            {
+                // The scene's cameras: the player's and the one the story player glides to.
+                new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<SPPlayerCamera>();
+                new GameObject("StoryCamera").AddComponent<Camera>().gameObject.AddComponent<StoryCamera>();
+                UIController.Instance.FadeOutLoadScreen(0f);
+                Assert.True(RunUntil(() => UIController.Instance.IsHUDShowing));
+                new GameObject("StoryStarter").AddComponent<UGUIStoryStarter>().OnPointerClick(new PointerEventData(EventSystem.current));
+
+                var stories = OpenedPanel<UGUIStoryController>("StoryPanel");
+                Transform entry = null;
+                Assert.True(RunUntil(() => (entry = stories.storyGrid.transform.Find("1")) != null));
+                Assert.Equal("De dappere ridder", entry.Find("Title").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Equal("25", entry.Find("PriceLabel").GetComponent<UnityEngine.UI.Text>().text);
+                Click(entry.Find("BuyButton").gameObject);
+                var question = OpenedQuestion();
+                Assert.Equal("Dit verhaal kost 25 munten. Wil je het bekijken?", question.textLabel.text);
+                question.OnYesClicked();
+
+                var player = OpenedPanel<UGUIStoryPlayer>("StoryPlayerPanel");
+                Assert.Equal("De dappere ridder", player.titleLabel.text);
+                Assert.True(RunUntil(() => player.GetComponent<AudioSource>().isPlaying));
+                Assert.Equal("StoryKnight", player.GetComponent<AudioSource>().clip.name);
+                Assert.True(player.pauseButton.activeSelf);
+                Assert.Equal(225, CoinsOnServer());
+            }
+        }
+
+        [Fact]
+        public void ABookOnTheShelfOpensOnItsSecondClickAndIsReportedAsRead()
+        {
+            // The server counts the read_book actions toward an achievement.
+            using (var session = Lotte(seed => seed["achievements"].AsArray().Add(new System.Text.Json.Nodes.JsonObject
+            {
+                ["name"] = "reader", ["icon"] = "reader", ["label"] = "Lezer", ["shortlabel"] = "Lezer",
+                ["lockeddescription"] = "", ["unlockeddescription"] = "", ["action"] = "read_book", ["count"] = 1
+            })))
+            {
+                // The library's shelf slot and its book, which the scene holds.
+                Actor book = session.Story.ActorMan.GetActorByStateId("book_lornevel");
+                book.CreateBackstageInstance();
+                Assert.True(RunUntil(() => book.HasActorInstance));
+                var slot = new GameObject("bibliashelfB_01");
+                slot.SetActive(false);
+                slot.AddComponent<MeshRenderer>();
+                var shelfBook = slot.AddComponent<BookshelfBook>();
+                shelfBook.GamePositionName = "bibliashelfB_01";
+                shelfBook.TitleLabel = new GameObject("Title").AddComponent<UnityEngine.UI.Text>();
+                slot.SetActive(true);
+
+                var shelf = OpenPanel<UGUIBookshelfController>("BookshelfPanel", "0,Bottom");
+                Assert.Equal("Het verhaal van Lornevel\nDoor Kosmon", shelfBook.TitleLabel.text);
+                shelf.OnBookClick(shelfBook);
+                Assert.False(UIController.Instance.IsPanelActive("DisplayItemPanel"));
+                shelf.OnBookClick(shelfBook);
+
+                UGUIBookWidget widget = null;
+                Assert.True(RunUntil(() => (widget = UnityEngine.Object.FindObjectOfType<UGUIBookWidget>()) != null));
+                Assert.Equal("Het verhaal van Lornevel\n\nLang geleden bouwden de kwetons een toren. Zo begon Lornevel.", widget.bookTextLabel.text);
+                Assert.True(book.State.GetBool("bookread"));
+                ProfileRequestData achievements = null;
+                Assert.True(RunUntil(() =>
+                {
+                    if (achievements == null)
+                    {
+                        ProfileMan.Instance.GetData("child/achievements", data => achievements = data);
+                        return false;
+                    }
+                    return achievements.JSON.GetArray("array").Any(a => a.Obj.GetString("name") == "reader" && a.Obj.GetBoolean("completed"));
+                }));
+            }
+        }
+
+        /// <summary>
+        /// Turns each dial of the pin code panel to the given position (a dial starts before its first option)
+        /// and presses the submit button.
+        /// </summary>
+        static void DialPincode(PinCodePasswordPanelController panel, int symbol, int color, int number, int letter)
+        {
+            foreach (var dial in new[] { ("SymbolButton", symbol), ("ColorButton", color), ("NumberButton", number), ("LetterButton", letter) })
+            {
+                for (int i = 0; i <= dial.Item2; i++)
+                {
+                    Click(panel.transform.Find(dial.Item1).gameObject);
+                }
+            }
+            Click(panel.submitButton);
+        }
+
+        [Fact]
+        public void APinCodeSetOnThePinPanelOpensItAfterwardsAndAWrongOneDoesNot()
+        {
+            using (var session = Lotte())
+            {
+                var setting = OpenPanel<PinCodePasswordPanelController>("PinCodePasswordPanel", new PinCodePasswordPanelParams { generatePincodeMode = true });
+                DialPincode(setting, 0, 3, 4, 1);
+                Assert.True(setting.AccessGranted);
+                Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("PinCodePasswordPanel")));
+                Assert.True(RunUntil(() => session.Story.BackPack.ContainsActorByObjectId(ActorId.PinCodeTablet)));
+                Profile profile = ProfileMan.Instance.Profile;
+                Assert.Equal((0, 3, 4, "b"), (profile.PinCodeSymbolIndex, profile.PinCodeColorIndex, profile.PinCodeNumber, profile.PinCodeLetter));
+
+                var wrong = OpenPanel<PinCodePasswordPanelController>("PinCodePasswordPanel", new PinCodePasswordPanelParams());
+                DialPincode(wrong, 2, 1, 7, 10);
+                EngineStandIn.RunFrames(30);
+                Assert.False(wrong.AccessGranted);
+                wrong.OnExitClicked();
+                Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("PinCodePasswordPanel")));
+
+                // Logged in again, the code comes from the server.
+                EngineStandIn.RunFrames(30);
+                LoginAgain(session);
+                var entering = OpenPanel<PinCodePasswordPanelController>("PinCodePasswordPanel", new PinCodePasswordPanelParams());
+                DialPincode(entering, 0, 3, 4, 1);
+                Assert.True(entering.AccessGranted);
+            }
+        }
+
+        static GameObject Child(GameObject parent, string name, params Type[] components)
+        {
+            var child = new GameObject(name, components);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        /// <summary>
+        /// The key room's "3D GUI" that the dress room panel works with: the avatar camera, the look target, the
+        /// gender change particles and the part picker with its item template.
+        /// </summary>
+        static void PlaceDressRoom()
+        {
+            var gui = new GameObject("3D GUI");
+            gui.SetActive(false);
+            Child(gui, "AvatarPictureCam", typeof(Camera));
+            Child(gui, "PictureLookTarget");
+            Child(Child(gui, "GenderChangeParticles"), "small stars base", typeof(ParticleSystem));
+            Child(gui, "explosion master", typeof(ParticleSystem));
+            GameObject picker = Child(gui, "PartPicker");
+            var template = new GameObject("PartItem");
+            var item = template.AddComponent<UGUIPartPickerItem>();
+            item.myDisplayPanel = Child(template, "Display", typeof(MeshRenderer));
+            item.mySelectedPanel = Child(template, "Selected", typeof(MeshRenderer));
+            item.myCostPanel = Child(template, "Cost");
+            item.myCostLabel = Child(item.myCostPanel, "Label").AddComponent<UnityEngine.UI.Text>();
+            var partPicker = picker.AddComponent<UGUICustomisationPartPicker>();
+            partPicker.displayItem = template;
+            partPicker.itemPath = picker.AddComponent<iTweenPath>();
+            partPicker.itemPath.nodes.AddRange(new[] { Vector3.left, Vector3.zero, Vector3.right });
+            gui.SetActive(true);
+        }
+
+        [Fact]
+        public void AClothBoughtInTheDressRoomIsPaidOnTheServerAndWornAfterwards()
+        {
+            using (var session = Lotte())
+            {
+                // The player's camera, which the world scene brings.
+                var camera = new GameObject("Main Camera");
+                camera.AddComponent<Camera>();
+                camera.AddComponent<SPPlayerCamera>();
+                UnityEngine.Object.DontDestroyOnLoad(camera);
+                GameController game = GameController.Instance;
+                game.LoadScene("Initia", "InitiaSpawn");
+                Assert.True(EngineStandIn.RunUntil(() => !game.IsLoadingAScene && game.HasPlayer && game.PlayerCreator.IsPlayerLoaded, 900));
+                PlaceDressRoom();
+                var dressRoom = OpenPanel<UGUICustomisationPanelController>("CustomisationPanel");
+
+                // The shirts: lotte's own and the one for sale.
+                Transform shirt = null;
+                Assert.True(RunUntil(() => (shirt = GameObject.Find("PartPicker").transform.Find("shirt_02")) != null && !UIController.Instance.IsBusy));
+                Click(shirt.gameObject);
+                Assert.True(RunUntil(() => dressRoom.purchaseOptionControl.activeSelf && !UIController.Instance.IsBusy));
+                Assert.Equal("30", dressRoom.purchasePriceLabels[0].text);
+                Click(dressRoom.purchaseOptionControl.transform.Find("BuyButton").gameObject);
+                Assert.True(dressRoom.confirmPurchasePrompt.activeSelf);
+                Click(dressRoom.confirmPurchasePrompt.transform.Find("YesButton").gameObject);
+
+                Assert.True(RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 220));
+                Assert.Equal(220, CoinsOnServer());
+                Assert.True(RunUntil(() => !UIController.Instance.IsBusy));
+                Click(dressRoom.closeButton);
+
+                Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("CustomisationPanel")));
+                // Logged in again, the avatar wears the bought shirt.
+                EngineStandIn.RunFrames(30);
+                LoginAgain(session);
+                Assert.Equal("shirt_02", ProfileMan.Instance.Profile.GetFemaleConfig("Shirt"));
+            }
+        }
+    }
+}
