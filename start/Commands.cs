@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,7 +8,8 @@ namespace Lornevel.Start
 {
     /// <summary>
     /// The typed lines of the start program: what a player does with mouse and keyboard.
-    ///   click &lt;object&gt;         a click on the named active object (a name or a path "Panel/Button")
+    ///   click &lt;object&gt;         a click on the named active object (a name or a path "Panel/Button";
+    ///                           "Name#2" the second of several of that name)
     ///   type &lt;object&gt; &lt;text&gt;   the text typed into the object's InputField, then its end of edit;
     ///                           on a Dropdown the option with that text (or that number) is chosen
     ///   drag &lt;object&gt; &lt;target&gt; the object dragged with the mouse and dropped on the target
@@ -176,13 +178,24 @@ namespace Lornevel.Start
 
         /// <summary>
         /// The active object of that name or path; a name that matches none exactly is matched
-        /// ignoring case.
+        /// ignoring case. "Name#2" (or "Panel/Name#2") is the second of the active objects of that
+        /// name or path, in the order of the hierarchy (e.g. the second backpack slot).
         /// </summary>
         public static GameObject FindActive(string objectName)
         {
             if (string.IsNullOrEmpty(objectName))
             {
                 return null;
+            }
+            int hash = objectName.LastIndexOf('#');
+            int nth;
+            if (hash > 0 && int.TryParse(objectName.Substring(hash + 1), NumberStyles.None, CultureInfo.InvariantCulture, out nth) && nth > 0)
+            {
+                string path = "/" + objectName.Substring(0, hash);
+                return UnityEngine.Object.FindObjectsOfType<Transform>()
+                    .Where(t => PathOf(t).EndsWith(path, StringComparison.Ordinal))
+                    .OrderBy(HierarchyOrder, StringComparer.Ordinal)
+                    .Select(t => t.gameObject).ElementAtOrDefault(nth - 1);
             }
             GameObject found = GameObject.Find(objectName);
             if (found != null || objectName.IndexOf('/') >= 0)
@@ -197,6 +210,17 @@ namespace Lornevel.Start
                 }
             }
             return null;
+        }
+
+        private static string PathOf(Transform t)
+        {
+            return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        private static string HierarchyOrder(Transform t)
+        {
+            string index = t.GetSiblingIndex().ToString("D6", CultureInfo.InvariantCulture);
+            return t.parent == null ? index : HierarchyOrder(t.parent) + "." + index;
         }
 
         private static string FirstWord(string text, out string rest)
