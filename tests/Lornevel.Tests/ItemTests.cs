@@ -101,20 +101,13 @@ namespace Lornevel.Tests
         }
 
         /// <summary>
-        /// Drags the item of one backpack slot and drops it on target, through the EventSystem handlers as a mouse
-        /// drag delivers them.
+        /// Drags the item of one backpack slot with the mouse and drops it on target, as the EventSystem delivers it.
         /// </summary>
         static void Drag(UGUIInventorySlot from, GameObject target)
         {
-            GameObject item = from.Item.gameObject;
-            var data = new PointerEventData(EventSystem.current)
-            {
-                button = PointerEventData.InputButton.Left, pointerDrag = item, pointerEnter = target, dragging = true
-            };
-            ExecuteEvents.Execute(item, data, ExecuteEvents.beginDragHandler);
-            ExecuteEvents.Execute(item, data, ExecuteEvents.dragHandler);
-            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.dropHandler);
-            ExecuteEvents.Execute(item, data, ExecuteEvents.endDragHandler);
+            bool dropped;
+            Assert.True(EngineStandIn.Drag(from.Item.gameObject, target, out dropped));
+            Assert.True(dropped);
         }
 
         [Fact]
@@ -125,7 +118,7 @@ namespace Lornevel.Tests
                 PlayGivingDialog(session.Story);
                 var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
 
-                SlotOf(backpack, ActorId.Bananas).OnPointerClick(new PointerEventData(EventSystem.current));
+                Click(SlotOf(backpack, ActorId.Bananas).gameObject);
 
                 Assert.True(RunUntil(() => UIController.Instance.IsPanelActive("DisplayItemPanel")));
                 UGUIDescriptionWidget description = null;
@@ -245,6 +238,23 @@ namespace Lornevel.Tests
             }
         }
 
+        /// <summary>
+        /// An actor's object of the scene (inactive until the test adds its components): its ActorInfo, with the
+        /// state id of its actor.
+        /// </summary>
+        static GameObject SceneActor(string stateId)
+        {
+            var actor = new GameObject("SceneActor");
+            actor.SetActive(false);
+            var info = actor.AddComponent<ActorInfo>();
+            info.backPack = new DisplayConfig();
+            info.shop = new DisplayConfig();
+            info.store = new DisplayConfig();
+            info.acquire = new DisplayConfig();
+            info.ActorId = stateId;
+            return actor;
+        }
+
         static T OpenedPanel<T>(string name) where T : Component
         {
             Assert.True(RunUntil(() => UIController.Instance.IsPanelActive(name)));
@@ -262,19 +272,12 @@ namespace Lornevel.Tests
             }))
             {
                 PlacePlayer();
-                var chest = new GameObject("Chest");
-                chest.SetActive(false);
-                var info = chest.AddComponent<ActorInfo>();
-                info.backPack = new DisplayConfig();
-                info.shop = new DisplayConfig();
-                info.store = new DisplayConfig();
-                info.acquire = new DisplayConfig();
-                info.ActorId = "chest";
+                GameObject chest = SceneActor("chest");
                 var container = chest.AddComponent<ItemContainerBehaviour>();
                 container.items = new[] { new ItemContainerBehaviour.Items { actorId = ActorId.Bananas, amount = 2 } };
                 chest.SetActive(true);
 
-                container.OnPointerClick(new PointerEventData(EventSystem.current));
+                Click(chest);
                 var panel = OpenedPanel<UGUIItemContainerController>("ItemContainerPanel");
                 Assert.True(RunUntil(() => panel.containerSlots[0].Item != null));
                 Assert.Equal(ActorId.Bananas, panel.containerSlots[0].Item.Actor.ActorId);
@@ -294,13 +297,17 @@ namespace Lornevel.Tests
 
         /// <summary>
         /// Places the Omnimaat of the scene, which puts the act's items of the story data for sale, and opens its
-        /// panel once its first slot shows an item.
+        /// panel as the player in front of it does, once its first slot shows an item.
         /// </summary>
         static UGUIOmnimaatController OpenOmnimaat()
         {
-            new GameObject("Omnimaat").AddComponent<OmnimaatController>();
+            PlacePlayer();
+            GameObject machine = SceneActor(null);
+            var controller = machine.AddComponent<OmnimaatController>();
+            machine.SetActive(true);
             Assert.True(RunUntil(() => GameController.Story.ShopMan.GetShop(ShopId.Omnimaat).ContainsActorByObjectId(ActorId.Flashlight)));
-            var omnimaat = OpenPanel<UGUIOmnimaatController>("OmnimaatPanel");
+            controller.OnActivatorPressed();
+            var omnimaat = OpenedPanel<UGUIOmnimaatController>("OmnimaatPanel");
             Assert.True(RunUntil(() => omnimaat.containerSlots[0].Item != null));
             return omnimaat;
         }
@@ -352,7 +359,7 @@ namespace Lornevel.Tests
                 new GameObject("StoryCamera").AddComponent<Camera>().gameObject.AddComponent<StoryCamera>();
                 UIController.Instance.FadeOutLoadScreen(0f);
                 Assert.True(RunUntil(() => UIController.Instance.IsHUDShowing));
-                new GameObject("StoryStarter").AddComponent<UGUIStoryStarter>().OnPointerClick(new PointerEventData(EventSystem.current));
+                Click(new GameObject("StoryStarter", typeof(UGUIStoryStarter)));
 
                 var stories = OpenedPanel<UGUIStoryController>("StoryPanel");
                 Transform entry = null;
@@ -383,7 +390,8 @@ namespace Lornevel.Tests
                 ["lockeddescription"] = "", ["unlockeddescription"] = "", ["action"] = "read_book", ["count"] = 1
             })))
             {
-                // The library's shelf slot and its book, which the scene holds.
+                // The library's shelf with its book and the activator that opens the shelf's panel, which the scene
+                // holds.
                 Actor book = session.Story.ActorMan.GetActorByStateId("book_lornevel");
                 book.CreateBackstageInstance();
                 Assert.True(RunUntil(() => book.HasActorInstance));
@@ -395,7 +403,12 @@ namespace Lornevel.Tests
                 shelfBook.TitleLabel = new GameObject("Title").AddComponent<UnityEngine.UI.Text>();
                 slot.SetActive(true);
 
-                var shelf = OpenPanel<UGUIBookshelfController>("BookshelfPanel", "0,Bottom");
+                PlacePlayer();
+                var activator = new GameObject("Bookshelf").AddComponent<PanelActivator>();
+                activator.panelName = "BookshelfPanel";
+                activator.param = "0,Bottom";
+                Click(activator.gameObject);
+                var shelf = OpenedPanel<UGUIBookshelfController>("BookshelfPanel");
                 Assert.Equal("Het verhaal van Lornevel\nDoor Kosmon", shelfBook.TitleLabel.text);
                 shelf.OnBookClick(shelfBook);
                 Assert.False(UIController.Instance.IsPanelActive("DisplayItemPanel"));
