@@ -266,8 +266,8 @@ namespace Lornevel.Tests
         const int PillsObjectId = 4100;
         const string PillsStateId = "throatpills";
 
-        // Child 101 in grade 6 with these coins, and the seed's shop 118 selling the throat pills (game
-        // object 4100) at this cost.
+        // Child 101 in grade 6 with these coins, and shop 118 selling the throat pills (game object
+        // 4100) at this cost.
         static JsonObject ShopSeed(int coins, int cost)
         {
             JsonObject seed = Seed(GameSession.QuestRecord(QuestId.PA3_ConvinceKosmon, "ConvinceKosmon", Grade, "talkedtokosmon"));
