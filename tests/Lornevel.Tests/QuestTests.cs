@@ -317,7 +317,6 @@ namespace Lornevel.Tests
             JsonObject seed = Seed(GameSession.QuestRecord(QuestId.PA3_ConvinceKosmon, "ConvinceKosmon", Grade, "talkedtokosmon"));
             seed["children"][0]["coins"] = coins;
             JsonObject story = seed["storytemplate"].AsObject();
-            story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = ShopId, ["type"] = "shop", ["name"] = "Shop118" });
             story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = PillsObjectId, ["type"] = "actor", ["name"] = "ThroatPills", ["cost"] = cost });
             story["states"].AsArray().Add(new JsonObject
             {
