@@ -584,6 +584,7 @@ public class GameController : MonoSingleton<GameController>
         Messenger.MarkAsPermanent(Messages.ItemEquiped);
         Messenger.MarkAsPermanent(Messages.ItemUnequiped);
         Messenger.MarkAsPermanent(Messages.ItemPurchased);
+        Messenger.MarkAsPermanent(Messages.ItemAcquired);
         Messenger.MarkAsPermanent(Messages.DialogEnded);
         Messenger.MarkAsPermanent(Messages.CutsceneEnded);
         Messenger.MarkAsPermanent(Messages.ItemCharged);
