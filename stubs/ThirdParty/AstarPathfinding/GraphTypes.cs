@@ -11,15 +11,11 @@ namespace Pathfinding
     /// <summary>Where a linecast on a graph stopped.</summary>
     public struct GraphHitInfo
     {
-        public Vector3 origin;
-        public Vector3 point;
-        public GraphNode node;
     }
 
     /// <summary>An area of the graphs to update.</summary>
     public class GraphUpdateObject
     {
-        public Bounds bounds;
     }
 
     /// <summary>How far a scan has come.</summary>

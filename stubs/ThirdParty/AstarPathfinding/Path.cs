@@ -19,17 +19,13 @@ namespace Pathfinding
 
         public OnPathDelegate callback;
 
-        private readonly List<object> claimers = new List<object>();
-
         /// <summary>Marks the path as in use by o; each Claim is matched by a Release.</summary>
         public void Claim(object o)
         {
-            claimers.Add(o);
         }
 
         public void Release(object o)
         {
-            claimers.Remove(o);
         }
 
         /// <summary>Fills vectorPath and path. No graphs exist, so each path is a straight line.</summary>

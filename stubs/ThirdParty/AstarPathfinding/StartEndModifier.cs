@@ -13,7 +13,6 @@ namespace Pathfinding
             ClosestOnNode,
         }
 
-        public Exactness exactStartPoint = Exactness.ClosestOnNode;
         public Exactness exactEndPoint = Exactness.ClosestOnNode;
     }
 }

@@ -5,17 +5,7 @@ using UnityEngine;
 
 public class Bugsnag : MonoBehaviour
 {
-    /// <summary>One recorded notification.</summary>
-    public class Report
-    {
-        public string Message;
-        public Exception Exception;
-        public string Context;
-        public Dictionary<string, Dictionary<string, object>> Tabs;
-    }
-
     private static readonly Dictionary<string, Dictionary<string, object>> tabs = new Dictionary<string, Dictionary<string, object>>();
-    private static readonly List<Report> reports = new List<Report>();
 
     public static string ReleaseStage { get; set; }
     public static string AppVersion { get; set; }
@@ -24,12 +14,6 @@ public class Bugsnag : MonoBehaviour
     public static string UserId { get; private set; }
     public static string UserName { get; private set; }
     public static string UserEmail { get; private set; }
-
-    /// <summary>Everything notified so far, oldest first.</summary>
-    public static IList<Report> Reports
-    {
-        get { return reports.AsReadOnly(); }
-    }
 
     public static void SetUser(object userId, object userName, object userEmail)
     {
@@ -85,21 +69,5 @@ public class Bugsnag : MonoBehaviour
 
     private static void Record(string message, Exception e, string context, KeyValuePair<string, Dictionary<string, object>>? extraTab)
     {
-        Report report = new Report
-        {
-            Message = message,
-            Exception = e,
-            Context = context,
-            Tabs = new Dictionary<string, Dictionary<string, object>>(),
-        };
-        foreach (KeyValuePair<string, Dictionary<string, object>> tab in tabs)
-        {
-            report.Tabs[tab.Key] = new Dictionary<string, object>(tab.Value);
-        }
-        if (extraTab.HasValue)
-        {
-            report.Tabs[extraTab.Value.Key] = extraTab.Value.Value;
-        }
-        reports.Add(report);
     }
 }

@@ -16,18 +16,6 @@ public static class DebugConsole
     /// <summary>Whether the console is shown.</summary>
     public static bool IsOpen { get; set; }
 
-    /// <summary>The console's lines, oldest first (the last 1000).</summary>
-    public static IList<string> Messages
-    {
-        get { return messages.AsReadOnly(); }
-    }
-
-    /// <summary>Names of the registered commands.</summary>
-    public static ICollection<string> Commands
-    {
-        get { return commands.Keys; }
-    }
-
     /// <summary>Writes a line to the console; the console's screen here is standard output.</summary>
     public static void Log(object message)
     {

@@ -4,17 +4,8 @@ using UnityEngine;
 
 public class GoogleAnalyticsV4 : MonoBehaviour
 {
-    private readonly List<object> hits = new List<object>();
-
-    /// <summary>Every hit logged so far, oldest first: EventHitBuilder, TimingHitBuilder, or a screen name.</summary>
-    public IList<object> Hits
-    {
-        get { return hits.AsReadOnly(); }
-    }
-
     public void LogScreen(string title)
     {
-        hits.Add(title);
     }
 
     public void LogEvent(string eventCategory, string eventAction, string eventLabel, long value)
@@ -28,7 +19,6 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 
     public void LogEvent(EventHitBuilder builder)
     {
-        hits.Add(builder);
     }
 
     public void LogTiming(string timingCategory, long timingInterval, string timingName, string timingLabel)
@@ -42,6 +32,5 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 
     public void LogTiming(TimingHitBuilder builder)
     {
-        hits.Add(builder);
     }
 }

@@ -11,9 +11,6 @@ public class UnityJellySprite : MonoBehaviour
         public Vector2 Force;
     }
 
-    /// <summary>Sprites that have a shared material made for them.</summary>
-    private static readonly HashSet<Sprite> materialSprites = new HashSet<Sprite>();
-
     public Sprite m_Sprite;
 
     /// <summary>Number of points on the rim.</summary>
@@ -45,13 +42,11 @@ public class UnityJellySprite : MonoBehaviour
     {
         if (m_Sprite != null)
         {
-            materialSprites.Add(m_Sprite);
         }
     }
 
     /// <summary>Drops the shared materials of all jelly sprites.</summary>
     public static void ClearMaterials()
     {
-        materialSprites.Clear();
     }
 }

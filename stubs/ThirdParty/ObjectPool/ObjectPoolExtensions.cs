@@ -39,11 +39,6 @@ public static class ObjectPoolExtensions
         CreatePool(prefab.gameObject, 0);
     }
 
-    public static void CreatePool<T>(this T prefab, int initialPoolSize) where T : Component
-    {
-        CreatePool(prefab.gameObject, initialPoolSize);
-    }
-
     // ---- Spawn -----------------------------------------------------------------------------
 
     /// <summary>

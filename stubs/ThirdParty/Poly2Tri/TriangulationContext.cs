@@ -5,7 +5,5 @@ namespace Poly2Tri
 {
     public abstract class TriangulationContext
     {
-        public readonly List<TriangulationPoint> Points = new List<TriangulationPoint>();
-        public readonly List<DelaunayTriangle> Triangles = new List<DelaunayTriangle>();
     }
 }

@@ -3,13 +3,5 @@ namespace Poly2Tri
 {
     public class TriangulationPoint
     {
-        public double X;
-        public double Y;
-
-        public TriangulationPoint(double x, double y)
-        {
-            X = x;
-            Y = y;
-        }
     }
 }

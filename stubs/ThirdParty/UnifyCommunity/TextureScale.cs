@@ -9,11 +9,6 @@ public static class TextureScale
         Scale(tex, newWidth, newHeight, true);
     }
 
-    public static void Point(Texture2D tex, int newWidth, int newHeight)
-    {
-        Scale(tex, newWidth, newHeight, false);
-    }
-
     private static void Scale(Texture2D tex, int newWidth, int newHeight, bool useBilinear)
     {
         int width = tex.width;

@@ -24,11 +24,7 @@ namespace UnityEngine
         }
 
         public AnimationClip clip { get { return m_Animation; } set { m_Animation = value; } }
-        public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
-        public Bounds localBounds { get; set; }
 
         private List<AnimationState> States
         {
@@ -201,20 +197,6 @@ namespace UnityEngine
             Play(animation, mode);
         }
 
-        public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-
-        public void Blend(string animation, float targetWeight, float fadeLength)
-        {
-            Update();
-            AnimationState state = GetOrCreate(animation);
-            if (state != null)
-            {
-                state.weight = targetWeight;
-                state.enabled = true;
-            }
-        }
-
         public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
         public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
 
@@ -240,11 +222,6 @@ namespace UnityEngine
             return queued;
         }
 
-        public AnimationState CrossFadeQueued(string animation) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return PlayQueued(animation, queue); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return PlayQueued(animation, queue, mode); }
-
         public void Stop()
         {
             Update();
@@ -268,25 +245,7 @@ namespace UnityEngine
             m_Queue.RemoveAll(s => s.name == name);
         }
 
-        public void Rewind()
-        {
-            foreach (AnimationState state in States)
-            {
-                state.time = 0f;
-            }
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState state = Find(name);
-            if (state != null)
-            {
-                state.time = 0f;
-            }
-        }
-
         public void Sample() { }
-        public void SyncLayer(int layer) { }
 
         public AnimationClip GetClip(string name)
         {
@@ -309,23 +268,6 @@ namespace UnityEngine
             }
             states.Add(new AnimationState(this, clip, newName));
         }
-
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
-
-        public void RemoveClip(string clipName)
-        {
-            List<AnimationState> states = States;
-            states.RemoveAll(s => s.name == clipName);
-        }
-
-        public void RemoveClip(AnimationClip clip)
-        {
-            List<AnimationState> states = States;
-            states.RemoveAll(s => s.clip == clip);
-        }
-
-        public int GetClipCount() { return States.Count; }
 
         public IEnumerator GetEnumerator()
         {

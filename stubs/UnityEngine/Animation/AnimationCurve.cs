@@ -27,58 +27,8 @@ namespace UnityEngine
         }
 
         public int length { get { return m_Keys.Count; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
         public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
         public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            for (int i = 0; i < m_Keys.Count; i++)
-            {
-                if (Mathf.Approximately(m_Keys[i].time, key.time))
-                {
-                    return -1;
-                }
-                if (m_Keys[i].time > key.time)
-                {
-                    m_Keys.Insert(i, key);
-                    return i;
-                }
-            }
-            m_Keys.Add(key);
-            return m_Keys.Count - 1;
-        }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Keys.RemoveAt(index);
-            return AddKey(key);
-        }
-
-        public void RemoveKey(int index)
-        {
-            m_Keys.RemoveAt(index);
-        }
-
-        public void SmoothTangents(int index, float weight)
-        {
-            if (index <= 0 || index >= m_Keys.Count - 1)
-            {
-                return;
-            }
-            Keyframe prev = m_Keys[index - 1];
-            Keyframe next = m_Keys[index + 1];
-            Keyframe key = m_Keys[index];
-            float slope = (next.value - prev.value) / Math.Max(1e-6f, next.time - prev.time);
-            key.inTangent = slope;
-            key.outTangent = slope;
-            m_Keys[index] = key;
-        }
 
         private float WrapTime(float time)
         {
@@ -139,17 +89,6 @@ namespace UnityEngine
                 return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
             }
             return m_Keys[m_Keys.Count - 1].value;
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
         }
 
         public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)

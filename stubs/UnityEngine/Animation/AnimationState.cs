@@ -19,14 +19,12 @@ namespace UnityEngine
         }
 
         internal Animation owner { get; private set; }
-        internal int queueOrder;
 
         public AnimationClip clip { get; private set; }
         public string name { get; set; }
         public float speed { get; set; }
         public float weight { get; set; }
         public int layer { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
 
         internal WrapMode EffectiveWrapMode
@@ -77,16 +75,6 @@ namespace UnityEngine
             get { return length > 0f ? time / length : 0f; }
             set { time = value * length; }
         }
-
-        public float normalizedSpeed
-        {
-            get { return length > 0f ? speed / length : 0f; }
-            set { speed = value * length; }
-        }
-
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
-        public void RemoveMixingTransform(Transform mix) { }
     }
 
     public class TrackedReference

@@ -18,7 +18,6 @@ namespace UnityEngine
         [SerializeField] private Avatar m_Avatar;
         [SerializeField] private bool m_ApplyRootMotion;
         [SerializeField] private AnimatorCullingMode m_CullingMode;
-        [SerializeField] private AnimatorUpdateMode m_UpdateMode;
 
         private Dictionary<int, Parameter> m_Parameters;
         private Dictionary<RuntimeAnimatorController.State, List<StateMachineBehaviour>> m_Behaviours;
@@ -76,31 +75,9 @@ namespace UnityEngine
         public Avatar avatar { get { return m_Avatar; } set { m_Avatar = value; } }
         public bool applyRootMotion { get { return m_ApplyRootMotion; } set { m_ApplyRootMotion = value; } }
         public AnimatorCullingMode cullingMode { get { return m_CullingMode; } set { m_CullingMode = value; } }
-        public AnimatorUpdateMode updateMode { get { return m_UpdateMode; } set { m_UpdateMode = value; } }
         public float speed { get { Advance(); return m_Speed; } set { Advance(); m_Speed = value; } }
-        public float playbackTime { get; set; }
-        public bool fireEvents { get; set; } = true;
         public bool logWarnings { get; set; } = true;
-        public bool stabilizeFeet { get; set; }
         public bool keepAnimatorControllerStateOnDisable { get; set; }
-        public bool isInitialized { get { return m_Controller != null; } }
-        public bool hasBoundPlayables { get { return false; } }
-        public bool isHuman { get { return m_Avatar != null && m_Avatar.isHuman; } }
-        public bool hasRootMotion { get { return false; } }
-        public bool isOptimizable { get { return false; } }
-        public float humanScale { get { return 1f; } }
-        public int layerCount { get { return 1; } }
-        public Vector3 deltaPosition { get { return Vector3.zero; } }
-        public Quaternion deltaRotation { get { return Quaternion.identity; } }
-        public Vector3 velocity { get { return Vector3.zero; } }
-        public Vector3 angularVelocity { get { return Vector3.zero; } }
-        public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public Vector3 bodyPosition { get { return transform.position; } set { } }
-        public Quaternion bodyRotation { get { return transform.rotation; } set { } }
-        public float feetPivotActive { get; set; }
-        public float leftFeetBottomHeight { get { return 0f; } }
-        public float rightFeetBottomHeight { get { return 0f; } }
 
         /// <summary>As in Unity: re-enabling starts again from the default state unless keepAnimatorControllerStateOnDisable.</summary>
         internal override void StandInOnEnable()
@@ -186,30 +163,15 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) { Write(StringToHash(name), name, AnimatorControllerParameterType.Float, value); }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
-        public void SetFloat(int id, float value) { Write(id, null, AnimatorControllerParameterType.Float, value); }
-        public void SetFloat(int id, float value, float dampTime, float deltaTime) { SetFloat(id, value); }
-        public float GetFloat(string name) { return Read(StringToHash(name)); }
-        public float GetFloat(int id) { return Read(id); }
 
         public void SetInteger(string name, int value) { Write(StringToHash(name), name, AnimatorControllerParameterType.Int, value); }
-        public void SetInteger(int id, int value) { Write(id, null, AnimatorControllerParameterType.Int, value); }
-        public int GetInteger(string name) { return (int)Read(StringToHash(name)); }
-        public int GetInteger(int id) { return (int)Read(id); }
 
         public void SetBool(string name, bool value) { Write(StringToHash(name), name, AnimatorControllerParameterType.Bool, value ? 1f : 0f); }
-        public void SetBool(int id, bool value) { Write(id, null, AnimatorControllerParameterType.Bool, value ? 1f : 0f); }
         public bool GetBool(string name) { return Read(StringToHash(name)) != 0f; }
-        public bool GetBool(int id) { return Read(id) != 0f; }
 
         /// <summary>A trigger stays set until a transition uses it or ResetTrigger clears it.</summary>
         public void SetTrigger(string name) { Write(StringToHash(name), name, AnimatorControllerParameterType.Trigger, 1f); }
-        public void SetTrigger(int id) { Write(id, null, AnimatorControllerParameterType.Trigger, 1f); }
         public void ResetTrigger(string name) { GetParam(StringToHash(name), name, AnimatorControllerParameterType.Trigger).value = 0f; }
-        public void ResetTrigger(int id) { GetParam(id, null, AnimatorControllerParameterType.Trigger).value = 0f; }
-
-        public bool IsParameterControlledByCurve(string name) { return false; }
-        public bool IsParameterControlledByCurve(int id) { return false; }
 
         public int parameterCount { get { return Parameters.Count; } }
 
@@ -471,31 +433,9 @@ namespace UnityEngine
             EnterState(state, hash, name, normalizedTime);
         }
 
-        public void PlayInFixedTime(string stateName) { Play(stateName); }
-        public void PlayInFixedTime(string stateName, int layer, float fixedTime) { Play(stateName, layer, 0f); m_Elapsed = fixedTime; }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration) { CrossFade(stateName, normalizedTransitionDuration, -1, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { CrossFade(stateName, normalizedTransitionDuration, layer, float.NegativeInfinity); }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset)
-        {
-            Play(stateName, layer, float.IsNegativeInfinity(normalizedTimeOffset) ? 0f : normalizedTimeOffset);
-        }
-
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration) { CrossFade(stateHashName, normalizedTransitionDuration, -1, float.NegativeInfinity); }
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer) { CrossFade(stateHashName, normalizedTransitionDuration, layer, float.NegativeInfinity); }
-
         public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset)
         {
             Play(stateHashName, layer, float.IsNegativeInfinity(normalizedTimeOffset) ? 0f : normalizedTimeOffset);
-        }
-
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName, -1, 0f); }
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer) { Play(stateName, layer, 0f); }
-
-        public bool HasState(int layerIndex, int stateID)
-        {
-            return m_Controller != null && m_Controller.FindState(stateID) != null;
         }
 
         private AnimatorStateInfo GetCurrentAnimatorStateInfoRaw()
@@ -525,8 +465,6 @@ namespace UnityEngine
             return new AnimatorStateInfo();
         }
 
-        public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) { return new AnimatorTransitionInfo(); }
-
         /// <summary>Transitions complete at once here.</summary>
         public bool IsInTransition(int layerIndex)
         {
@@ -554,51 +492,10 @@ namespace UnityEngine
             return new[] { new AnimatorClipInfo { m_Clip = clip, m_Weight = 1f } };
         }
 
-        public void GetCurrentAnimatorClipInfo(int layerIndex, List<AnimatorClipInfo> clips)
-        {
-            clips.Clear();
-            clips.AddRange(GetCurrentAnimatorClipInfo(layerIndex));
-        }
-
         public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex)
         {
             Advance();
             return new AnimatorClipInfo[0];
-        }
-
-        public int GetCurrentAnimatorClipInfoCount(int layerIndex) { return 1; }
-        public int GetNextAnimatorClipInfoCount(int layerIndex) { return 0; }
-
-        public string GetLayerName(int layerIndex) { return layerIndex == 0 ? "Base Layer" : string.Empty; }
-        public int GetLayerIndex(string layerName) { return layerName == "Base Layer" ? 0 : -1; }
-        public float GetLayerWeight(int layerIndex) { return layerIndex == 0 ? 1f : 0f; }
-        public void SetLayerWeight(int layerIndex, float weight) { }
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour
-        {
-            T[] all = GetBehaviours<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour
-        {
-            EnsureOwn();
-            List<T> result = new List<T>();
-            if (m_Controller != null)
-            {
-                foreach (RuntimeAnimatorController.State state in m_Controller.m_States)
-                {
-                    foreach (StateMachineBehaviour behaviour in BehavioursOf(state))
-                    {
-                        T typed = behaviour as T;
-                        if (typed != null)
-                        {
-                            result.Add(typed);
-                        }
-                    }
-                }
-            }
-            return result.ToArray();
         }
 
         /// <summary>Moves the state time by deltaTime (seconds) at once.</summary>
@@ -610,45 +507,5 @@ namespace UnityEngine
             {
             }
         }
-
-        public void Rebind()
-        {
-            ExitState();
-            m_Parameters = null;
-            m_Started = false;
-            m_State = null;
-            m_StateHash = 0;
-            m_StateName = string.Empty;
-        }
-
-        public void StartPlayback() { }
-        public void StopPlayback() { }
-        public void StartRecording(int frameCount) { }
-        public void StopRecording() { }
-
-        public Transform GetBoneTransform(HumanBodyBones humanBoneId) { return null; }
-        public void SetLookAtPosition(Vector3 lookAtPosition) { }
-        public void SetLookAtWeight(float weight) { }
-        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight) { }
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { }
-        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { }
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { }
-        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
-        public void MatchTarget(Vector3 matchPosition, Quaternion matchRotation, AvatarTarget targetBodyPart, MatchTargetWeightMask weightMask, float startNormalizedTime) { }
-        public void InterruptMatchTarget() { }
-        public void InterruptMatchTarget(bool completeMatch) { }
-        public void ApplyBuiltinRootMotion() { }
-    }
-
-    public struct MatchTargetWeightMask
-    {
-        public MatchTargetWeightMask(Vector3 positionXYZWeight, float rotationWeight)
-        {
-            this.positionXYZWeight = positionXYZWeight;
-            this.rotationWeight = rotationWeight;
-        }
-
-        public Vector3 positionXYZWeight { get; set; }
-        public float rotationWeight { get; set; }
     }
 }

@@ -7,6 +7,5 @@ namespace UnityEngine
         internal float m_Weight;
 
         public AnimationClip clip { get { return m_Clip; } }
-        public float weight { get { return m_Weight; } }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool m_DefaultBool;
 
         public string name { get { return m_Name; } set { m_Name = value; } }
-        public int nameHash { get { return Animator.StringToHash(m_Name); } }
         public AnimatorControllerParameterType type { get { return m_Type; } set { m_Type = value; } }
         public float defaultFloat { get { return m_DefaultFloat; } set { m_DefaultFloat = value; } }
         public int defaultInt { get { return m_DefaultInt; } set { m_DefaultInt = value; } }

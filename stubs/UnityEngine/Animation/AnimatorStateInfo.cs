@@ -19,31 +19,10 @@ namespace UnityEngine
             return hash == m_FullPath || hash == m_Name || hash == m_Path;
         }
 
-        public int fullPathHash { get { return m_FullPath; } }
-        [System.Obsolete("Use AnimatorStateInfo.fullPathHash instead.")]
-        public int nameHash { get { return m_Path; } }
         public int shortNameHash { get { return m_Name; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
         public float speed { get { return m_Speed; } }
-        public float speedMultiplier { get { return m_SpeedMultiplier; } }
-        public int tagHash { get { return m_Tag; } }
         public bool loop { get { return m_Loop; } }
-
-        public bool IsTag(string tag)
-        {
-            return Animator.StringToHash(tag) == m_Tag;
-        }
-    }
-
-    public struct AnimatorTransitionInfo
-    {
-        public int fullPathHash { get { return 0; } }
-        public int nameHash { get { return 0; } }
-        public int userNameHash { get { return 0; } }
-        public float normalizedTime { get { return 0f; } }
-        public bool anyState { get { return false; } }
-        public bool IsName(string name) { return false; }
-        public bool IsUserName(string name) { return false; }
     }
 }

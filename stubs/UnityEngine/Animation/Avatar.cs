@@ -3,7 +3,5 @@ namespace UnityEngine
 {
     public class Avatar : Object
     {
-        public bool isValid { get { return true; } }
-        public bool isHuman { get; internal set; }
     }
 }

@@ -49,22 +49,6 @@ namespace UnityEngine
         [SerializeField] internal Transition[] m_Transitions = new Transition[0];
         [SerializeField] internal string m_DefaultState = string.Empty;
 
-        public AnimationClip[] animationClips
-        {
-            get
-            {
-                System.Collections.Generic.List<AnimationClip> clips = new System.Collections.Generic.List<AnimationClip>();
-                foreach (State state in m_States)
-                {
-                    if (state != null && state.clip != null && !clips.Contains(state.clip))
-                    {
-                        clips.Add(state.clip);
-                    }
-                }
-                return clips.ToArray();
-            }
-        }
-
         internal State FindState(int hash)
         {
             foreach (State state in m_States)

@@ -8,8 +8,6 @@ namespace UnityEngine
 {
     public class AssetBundle : Object
     {
-        private static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
-
         private readonly Dictionary<string, JsonElement> m_Entries = new Dictionary<string, JsonElement>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> m_Names = new List<string>();
         private readonly Dictionary<string, Object> m_Built = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
@@ -20,7 +18,6 @@ namespace UnityEngine
 
         internal static void ResetAll()
         {
-            s_Loaded.Clear();
         }
 
         /// <summary>Reads the JSON form; null (as Unity gives for bytes that are not a bundle) when the bytes don't hold it.</summary>
@@ -79,11 +76,8 @@ namespace UnityEngine
             {
                 EngineStandIn.MakeSceneLoadable(Path.GetFileNameWithoutExtension(scene));
             }
-            s_Loaded.Add(bundle);
             return bundle;
         }
-
-        public bool isStreamedSceneAssetBundle { get { return m_Scenes.Length > 0; } }
 
         private static string Bare(string name)
         {
@@ -173,11 +167,6 @@ namespace UnityEngine
             return adapted;
         }
 
-        public bool Contains(string name)
-        {
-            return !m_Unloaded && FindKey(name) != null;
-        }
-
         /// <summary>The named asset as the asked type; null when the bundle has no such asset (as in Unity).</summary>
         public Object LoadAsset(string name, Type type)
         {
@@ -189,19 +178,9 @@ namespace UnityEngine
             return key != null ? Build(key, type ?? typeof(Object)) : null;
         }
 
-        public Object LoadAsset(string name)
-        {
-            return LoadAsset(name, typeof(Object));
-        }
-
         public T LoadAsset<T>(string name) where T : Object
         {
             return (T)LoadAsset(name, typeof(T));
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name)
-        {
-            return LoadAssetAsync(name, typeof(Object));
         }
 
         public AssetBundleRequest LoadAssetAsync<T>(string name)
@@ -221,29 +200,9 @@ namespace UnityEngine
             return (object)asset != null ? new[] { asset } : new Object[0];
         }
 
-        public Object[] LoadAssetWithSubAssets(string name)
-        {
-            return LoadAssetWithSubAssets(name, typeof(Object));
-        }
-
-        public T[] LoadAssetWithSubAssets<T>(string name) where T : Object
-        {
-            return Cast<T>(LoadAssetWithSubAssets(name, typeof(T)));
-        }
-
-        public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name)
-        {
-            return new AssetBundleRequest(LoadAssetWithSubAssets(name, typeof(Object)));
-        }
-
         public AssetBundleRequest LoadAssetWithSubAssetsAsync<T>(string name)
         {
             return new AssetBundleRequest(LoadAssetWithSubAssets(name, typeof(T)));
-        }
-
-        public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name, Type type)
-        {
-            return new AssetBundleRequest(LoadAssetWithSubAssets(name, type));
         }
 
         /// <summary>Every asset of the bundle that is (or adapts to) the asked type, in the bundle's order.</summary>
@@ -265,29 +224,14 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public Object[] LoadAllAssets()
-        {
-            return LoadAllAssets(typeof(Object));
-        }
-
         public T[] LoadAllAssets<T>() where T : Object
         {
             return Cast<T>(LoadAllAssets(typeof(T)));
         }
 
-        public AssetBundleRequest LoadAllAssetsAsync()
-        {
-            return new AssetBundleRequest(LoadAllAssets(typeof(Object)));
-        }
-
         public AssetBundleRequest LoadAllAssetsAsync<T>()
         {
             return new AssetBundleRequest(LoadAllAssets(typeof(T)));
-        }
-
-        public AssetBundleRequest LoadAllAssetsAsync(Type type)
-        {
-            return new AssetBundleRequest(LoadAllAssets(type));
         }
 
         private static T[] Cast<T>(Object[] all) where T : Object
@@ -311,11 +255,6 @@ namespace UnityEngine
             return names.ToArray();
         }
 
-        public string[] GetAllScenePaths()
-        {
-            return (string[])m_Scenes.Clone();
-        }
-
         /// <summary>unloadAllLoadedObjects: the assets made from the bundle are destroyed too (copies made by Instantiate stay).</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -324,7 +263,6 @@ namespace UnityEngine
                 return;
             }
             m_Unloaded = true;
-            s_Loaded.Remove(this);
             if (unloadAllLoadedObjects)
             {
                 foreach (Object built in m_Built.Values)
@@ -337,85 +275,6 @@ namespace UnityEngine
             }
             m_Built.Clear();
             DestroyImmediate(this, true);
-        }
-
-        public static AssetBundle LoadFromMemory(byte[] binary)
-        {
-            return FromBytes(binary, string.Empty);
-        }
-
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc)
-        {
-            return FromBytes(binary, string.Empty);
-        }
-
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            return new AssetBundleCreateRequest(FromBytes(binary, string.Empty));
-        }
-
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc)
-        {
-            return new AssetBundleCreateRequest(FromBytes(binary, string.Empty));
-        }
-
-        /// <summary>A file path; a relative path is taken under the data folder.</summary>
-        public static AssetBundle LoadFromFile(string path)
-        {
-            if (string.IsNullOrEmpty(path))
-            {
-                return null;
-            }
-            string full = path;
-            if (!Path.IsPathRooted(full) && PlainAsset.DataFolder != null)
-            {
-                full = Path.Combine(PlainAsset.DataFolder, path);
-            }
-            if (!File.Exists(full))
-            {
-                Debug.LogError("Unable to open archive file: " + path);
-                return null;
-            }
-            return FromBytes(File.ReadAllBytes(full), Path.GetFileName(full));
-        }
-
-        public static AssetBundle LoadFromFile(string path, uint crc)
-        {
-            return LoadFromFile(path);
-        }
-
-        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
-        {
-            return LoadFromFile(path);
-        }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            return new AssetBundleCreateRequest(LoadFromFile(path));
-        }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc)
-        {
-            return new AssetBundleCreateRequest(LoadFromFile(path));
-        }
-
-        [Obsolete("Method CreateFromMemoryImmediate has been renamed to LoadFromMemory.")]
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
-        {
-            return LoadFromMemory(binary);
-        }
-
-        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles()
-        {
-            return s_Loaded.ToArray();
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (AssetBundle bundle in s_Loaded.ToArray())
-            {
-                bundle.Unload(unloadAllObjects);
-            }
         }
     }
 }

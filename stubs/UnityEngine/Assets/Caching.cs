@@ -5,15 +5,8 @@ namespace UnityEngine
     {
         public static bool ready { get { return true; } }
         public static bool enabled { get; set; } = true;
-        public static bool compressionEnabled { get; set; } = true;
-        public static long spaceFree { get { return long.MaxValue; } }
-        public static long spaceOccupied { get { return 0; } }
-        public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
-        public static int expirationDelay { get; set; } = 12960000;
 
         public static bool ClearCache() { return true; }
         public static bool ClearCache(int expiration) { return true; }
-        public static bool IsVersionCached(string url, int version) { return false; }
-        public static bool CleanCache() { return true; }
     }
 }

@@ -47,8 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public long dataSize { get { return bytes.Length; } }
-
         public override string ToString()
         {
             return text;

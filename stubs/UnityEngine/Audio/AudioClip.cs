@@ -5,10 +5,6 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public delegate void PCMReaderCallback(float[] data);
-        public delegate void PCMSetPositionCallback(int position);
-
-        private float[] m_Data;
         private AudioDataLoadState m_LoadState = AudioDataLoadState.Loaded;
 
         private AudioClip() { }
@@ -28,11 +24,6 @@ namespace UnityEngine
         public int samples { get; private set; }
         public int channels { get; private set; }
         public int frequency { get; private set; }
-        public bool isReadyToPlay { get { return m_LoadState == AudioDataLoadState.Loaded; } }
-        public AudioClipLoadType loadType { get; internal set; }
-        public bool preloadAudioData { get; internal set; } = true;
-        public bool loadInBackground { get; internal set; }
-        public bool ambisonic { get { return false; } }
         public AudioDataLoadState loadState { get { return m_LoadState; } }
 
         public bool LoadAudioData()
@@ -41,62 +32,11 @@ namespace UnityEngine
             return true;
         }
 
-        public bool UnloadAudioData()
-        {
-            m_LoadState = AudioDataLoadState.Unloaded;
-            return true;
-        }
-
-        public bool GetData(float[] data, int offsetSamples)
-        {
-            if (data == null)
-            {
-                return false;
-            }
-            for (int i = 0; i < data.Length; i++)
-            {
-                int index = offsetSamples * channels + i;
-                data[i] = m_Data != null && index >= 0 && index < m_Data.Length ? m_Data[index] : 0f;
-            }
-            return true;
-        }
-
-        public bool SetData(float[] data, int offsetSamples)
-        {
-            if (data == null)
-            {
-                return false;
-            }
-            if (m_Data == null)
-            {
-                m_Data = new float[samples * channels];
-            }
-            for (int i = 0; i < data.Length; i++)
-            {
-                int index = offsetSamples * channels + i;
-                if (index >= 0 && index < m_Data.Length)
-                {
-                    m_Data[index] = data[i];
-                }
-            }
-            return true;
-        }
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             AudioClip clip = CreateSilent(name, 0f, channels, frequency);
             clip.samples = Math.Max(0, lengthSamples);
             return clip;
-        }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream);
-        }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback, PCMSetPositionCallback pcmsetpositioncallback)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream);
         }
 
         /// <summary>Reads a WAV header (RIFF/WAVE, fmt and data chunks) for the clip's length; other bytes give null.</summary>

@@ -9,9 +9,5 @@ namespace UnityEngine
 
         public static float volume { get { return s_Volume; } set { s_Volume = Mathf.Clamp01(value); } }
         public static bool pause { get; set; }
-        public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
-
-        public static void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
-        public static void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
     }
 }

@@ -18,28 +18,13 @@ namespace UnityEngine
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public float pitch { get { return m_Pitch; } set { m_Pitch = Mathf.Clamp(value, -3f, 3f); } }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public bool bypassEffects { get; set; }
-        public bool bypassListenerEffects { get; set; }
-        public bool bypassReverbZones { get; set; }
-        public bool ignoreListenerVolume { get; set; }
         public bool ignoreListenerPause { get; set; }
-        public int priority { get; set; } = 128;
-        public float panStereo { get; set; }
         public float spatialBlend { get; set; }
-        public bool spatialize { get; set; }
-        public float reverbZoneMix { get; set; } = 1f;
-        public float dopplerLevel { get; set; } = 1f;
         public float spread { get; set; }
         public AudioRolloffMode rolloffMode { get; set; }
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
-        public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
-
-        [Obsolete("AudioSource.pan has been deprecated. Use AudioSource.panStereo instead.")]
-        public float pan { get { return panStereo; } set { panStereo = value; } }
 
         private static float Now { get { return Time.unscaledTime; } }
 
@@ -122,12 +107,6 @@ namespace UnityEngine
             }
         }
 
-        public int timeSamples
-        {
-            get { return clip != null ? (int)(time * clip.frequency) : 0; }
-            set { if (clip != null) time = (float)value / clip.frequency; }
-        }
-
         public void Play()
         {
             if (clip == null)
@@ -153,14 +132,6 @@ namespace UnityEngine
             m_State = State.Playing;
             m_StartTime = Now + Math.Max(0f, delay);
         }
-
-        public void PlayScheduled(double time)
-        {
-            PlayDelayed((float)(time - AudioSettings.dspTime));
-        }
-
-        public void SetScheduledStartTime(double time) { PlayScheduled(time); }
-        public void SetScheduledEndTime(double time) { }
 
         public void PlayOneShot(AudioClip clip)
         {
@@ -192,45 +163,9 @@ namespace UnityEngine
             }
         }
 
-        public void UnPause()
-        {
-            if (m_State == State.Paused)
-            {
-                m_State = State.Playing;
-                m_StartTime = Now - m_PausedPosition / Speed;
-            }
-        }
-
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
         {
             Array.Clear(samples, 0, samples.Length);
-        }
-
-        public void GetOutputData(float[] samples, int channel)
-        {
-            Array.Clear(samples, 0, samples.Length);
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
-            PlayClipAtPoint(clip, position, 1f);
-        }
-
-        /// <summary>As in Unity: a temporary "One shot audio" object that is destroyed when the clip ends.</summary>
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
-            if (clip == null)
-            {
-                return;
-            }
-            GameObject go = new GameObject("One shot audio");
-            go.transform.position = position;
-            AudioSource source = go.AddComponent<AudioSource>();
-            source.clip = clip;
-            source.spatialBlend = 1f;
-            source.volume = volume;
-            source.Play();
-            Destroy(go, clip.length * (Time.timeScale < 0.01f ? 0.01f : Time.timeScale));
         }
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
-
         public delegate void LowMemoryCallback();
 
         internal static bool s_IsQuitting;
@@ -115,47 +113,7 @@ namespace UnityEngine
             get { return false; }
         }
 
-        public static bool isConsolePlatform
-        {
-            get { return false; }
-        }
-
-        public static bool isFocused
-        {
-            get { return true; }
-        }
-
-        public static bool isBatchMode
-        {
-            get { return false; }
-        }
-
         public static string version { get; set; } = Environment.GetEnvironmentVariable("LORNEVEL_VERSION") ?? "1.0";
-
-        public static string unityVersion
-        {
-            get { return "2017.4.40f1"; }
-        }
-
-        public static string productName
-        {
-            get { return "Lornevel"; }
-        }
-
-        public static string companyName
-        {
-            get { return "Lornevel"; }
-        }
-
-        public static string identifier
-        {
-            get { return "com.lornevel.game"; }
-        }
-
-        public static string bundleIdentifier
-        {
-            get { return identifier; }
-        }
 
         public static string persistentDataPath
         {
@@ -177,64 +135,7 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath
-        {
-            get
-            {
-                string data = Environment.GetEnvironmentVariable("LORNEVEL_DATA");
-                if (string.IsNullOrEmpty(data))
-                {
-                    data = Path.Combine(AppContext.BaseDirectory, "data");
-                }
-                return data;
-            }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(dataPath, "StreamingAssets"); }
-        }
-
-        public static string temporaryCachePath
-        {
-            get
-            {
-                string path = Path.Combine(persistentDataPath, "cache");
-                try
-                {
-                    Directory.CreateDirectory(path);
-                }
-                catch (Exception)
-                {
-                }
-                return path;
-            }
-        }
-
-        public static NetworkReachability internetReachability
-        {
-            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
-        }
-
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Dutch;
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
-
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-
-        public static bool isShowingSplashScreen
-        {
-            get { return false; }
-        }
-
         public static void Quit()
-        {
-            EngineStandIn.QuitAfterFrame();
-        }
-
-        public static void Quit(int exitCode)
         {
             EngineStandIn.QuitAfterFrame();
         }
@@ -249,26 +150,9 @@ namespace UnityEngine
             return !string.IsNullOrEmpty(levelName);
         }
 
-        public static bool CanStreamedLevelBeLoaded(int levelIndex)
-        {
-            return levelIndex >= 0 && levelIndex < EngineStandIn.BuildSceneCount;
-        }
-
         public static bool HasProLicense()
         {
             return false;
-        }
-
-        public static bool HasUserAuthorization(UserAuthorization mode)
-        {
-            return false;
-        }
-
-        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode)
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
     }
 }

@@ -19,28 +19,7 @@ namespace UnityEngine
             get { return m_IsDone ? 1f : m_Progress; }
         }
 
-        public int priority { get; set; }
-
         public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (m_IsDone)
-                {
-                    value(this);
-                }
-                else
-                {
-                    m_Completed += value;
-                }
-            }
-            remove
-            {
-                m_Completed -= value;
-            }
-        }
 
         // Stand-in only: marks the operation finished and raises completed. Called from another thread,
         // it is done on the thread that runs the frames, at the start of the next frame.

@@ -28,11 +28,6 @@ namespace UnityEngine
             set { m_GameObject.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return m_GameObject.CompareTag(tag);
-        }
-
         public T GetComponent<T>()
         {
             return m_GameObject.GetComponent<T>();
@@ -48,44 +43,14 @@ namespace UnityEngine
             return m_GameObject.GetComponent(type);
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            return m_GameObject.TryGetComponent(out component);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_GameObject.GetComponents<T>();
         }
 
-        public void GetComponents<T>(List<T> results)
-        {
-            m_GameObject.GetComponents(results);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return m_GameObject.GetComponents(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return m_GameObject.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type t)
-        {
-            return m_GameObject.GetComponentInChildren(t);
-        }
-
-        public Component GetComponentInChildren(Type t, bool includeInactive)
-        {
-            return m_GameObject.GetComponentInChildren(t, includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -98,54 +63,9 @@ namespace UnityEngine
             return m_GameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            m_GameObject.GetComponentsInChildren(results);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            m_GameObject.GetComponentsInChildren(includeInactive, result);
-        }
-
-        public Component[] GetComponentsInChildren(Type t)
-        {
-            return m_GameObject.GetComponentsInChildren(t);
-        }
-
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive)
-        {
-            return m_GameObject.GetComponentsInChildren(t, includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return m_GameObject.GetComponentInParent<T>();
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentInParent<T>(includeInactive);
-        }
-
-        public Component GetComponentInParent(Type t)
-        {
-            return m_GameObject.GetComponentInParent(t);
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return m_GameObject.GetComponentsInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentsInParent<T>(includeInactive);
-        }
-
-        public Component[] GetComponentsInParent(Type t, bool includeInactive)
-        {
-            return m_GameObject.GetComponentsInParent(t, includeInactive);
         }
 
         public void SendMessage(string methodName)
@@ -168,31 +88,6 @@ namespace UnityEngine
             m_GameObject.SendMessage(methodName, value, options);
         }
 
-        public void SendMessageUpwards(string methodName)
-        {
-            m_GameObject.SendMessageUpwards(methodName);
-        }
-
-        public void SendMessageUpwards(string methodName, object value)
-        {
-            m_GameObject.SendMessageUpwards(methodName, value);
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            m_GameObject.SendMessageUpwards(methodName, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            m_GameObject.SendMessageUpwards(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            m_GameObject.BroadcastMessage(methodName);
-        }
-
         public void BroadcastMessage(string methodName, object parameter)
         {
             m_GameObject.BroadcastMessage(methodName, parameter);
@@ -201,11 +96,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, SendMessageOptions options)
         {
             m_GameObject.BroadcastMessage(methodName, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            m_GameObject.BroadcastMessage(methodName, parameter, options);
         }
 
         // Hooks for the engine's own components (stand-in only, not Unity API): called by the frame driver

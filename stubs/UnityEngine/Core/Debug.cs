@@ -7,29 +7,13 @@ namespace UnityEngine
 {
     public class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
-        public static bool developerConsoleVisible { get; set; }
 
         public static void Log(object message)
         {
             Write(LogType.Log, message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(LogType.Log, message);
-        }
-
         public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, Format(format, args));
-        }
-
-        public static void LogFormat(Object context, string format, params object[] args)
         {
             Write(LogType.Log, Format(format, args));
         }
@@ -84,21 +68,6 @@ namespace UnityEngine
             Emit(LogType.Exception, message, exception.ToString());
         }
 
-        public static void LogException(Exception exception, Object context)
-        {
-            LogException(exception);
-        }
-
-        public static void LogAssertion(object message)
-        {
-            Write(LogType.Assert, message);
-        }
-
-        public static void LogAssertionFormat(string format, params object[] args)
-        {
-            Write(LogType.Assert, Format(format, args));
-        }
-
         [Conditional("UNITY_ASSERTIONS")]
         public static void Assert(bool condition)
         {
@@ -108,71 +77,11 @@ namespace UnityEngine
             }
         }
 
-        [Conditional("UNITY_ASSERTIONS")]
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, message);
-            }
-        }
-
-        [Conditional("UNITY_ASSERTIONS")]
-        public static void Assert(bool condition, string message)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, message);
-            }
-        }
-
-        [Conditional("UNITY_ASSERTIONS")]
-        public static void AssertFormat(bool condition, string format, params object[] args)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, Format(format, args));
-            }
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
         {
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
-        {
-        }
-
-        public static void Break()
-        {
-            Write(LogType.Log, "Debug.Break()");
-        }
-
-        public static void ClearDeveloperConsole()
         {
         }
 

@@ -268,18 +268,6 @@ namespace UnityEngine
             s_Invokes.RemoveAll(e => e.cancelled);
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string methodName)
-        {
-            foreach (InvokeEntry entry in s_Invokes)
-            {
-                if (!entry.cancelled && ReferenceEquals(entry.target, target) && (methodName == null || entry.method == methodName))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         private static void RunInvokes()
         {
             foreach (InvokeEntry entry in s_Invokes.ToArray())

@@ -25,13 +25,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, Action<Scene>> s_SceneBuilders = new Dictionary<string, Action<Scene>>();
         private static readonly List<string> s_BuildScenes = new List<string>();
 
-        /// <summary>Seconds of game time that one frame lasts (default 1/30 s).</summary>
-        public static float FrameStep
-        {
-            get { return s_FrameStep; }
-            set { s_FrameStep = value > 0f ? value : s_FrameStep; }
-        }
-
         /// <summary>
         /// When true, RunFrame waits so that frames don't run faster than FrameStep of real time (for runs that
         /// talk to a server). Default false: frames run as fast as they can.
@@ -116,11 +109,6 @@ namespace UnityEngine
             {
                 s_BuildScenes.Add(name);
             }
-        }
-
-        internal static int BuildSceneCount
-        {
-            get { return s_BuildScenes.Count; }
         }
 
         /// <summary>

@@ -130,12 +130,6 @@ namespace UnityEngine
             }
         }
 
-        [Obsolete("Use SetActive")]
-        public void SetActiveRecursively(bool state)
-        {
-            SetActive(state);
-        }
-
         public Scene scene
         {
             get
@@ -186,12 +180,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null && (!(component is Object) || (Object)(object)component);
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> result = new List<T>();
@@ -209,19 +197,6 @@ namespace UnityEngine
                     results.Add((T)(object)component);
                 }
             }
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> result = new List<Component>();
-            foreach (Component component in m_Components)
-            {
-                if ((object)component != null && !component.m_Destroyed && type.IsInstanceOfType(component))
-                {
-                    result.Add(component);
-                }
-            }
-            return TypedArray(type, result);
         }
 
         // An array of the asked type, as Unity makes it (so "as T[]" works).
@@ -243,11 +218,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
         }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -282,11 +252,6 @@ namespace UnityEngine
             List<T> result = new List<T>();
             GetComponentsInChildren(includeInactive, result);
             return result.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
         }
 
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
@@ -336,16 +301,6 @@ namespace UnityEngine
             return (T)(object)GetComponentInParent(typeof(T), false);
         }
 
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInParent(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return GetComponentInParent(type, false);
-        }
-
         public Component GetComponentInParent(Type type, bool includeInactive)
         {
             Transform current = m_Transform;
@@ -363,49 +318,6 @@ namespace UnityEngine
                 current = current.m_Parent;
             }
             return null;
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> result = new List<T>();
-            Transform current = m_Transform;
-            while ((object)current != null)
-            {
-                GameObject go = current.m_GameObject;
-                if (includeInactive || go.activeInHierarchy)
-                {
-                    foreach (Component component in go.m_Components)
-                    {
-                        if ((object)component != null && !component.m_Destroyed && component is T)
-                        {
-                            result.Add((T)(object)component);
-                        }
-                    }
-                }
-                current = current.m_Parent;
-            }
-            return result.ToArray();
-        }
-
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            List<Component> result = new List<Component>();
-            Transform current = m_Transform;
-            while ((object)current != null)
-            {
-                GameObject go = current.m_GameObject;
-                if (includeInactive || go.activeInHierarchy)
-                {
-                    result.AddRange(go.GetComponents(type));
-                }
-                current = current.m_Parent;
-            }
-            return TypedArray(type, result);
         }
 
         // Messages
@@ -432,41 +344,6 @@ namespace UnityEngine
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
-        }
-
-        public void SendMessageUpwards(string methodName)
-        {
-            SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessageUpwards(string methodName, object value)
-        {
-            SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            SendMessageUpwards(methodName, null, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            Transform current = m_Transform;
-            while ((object)current != null)
-            {
-                received |= EngineStandIn.SendMessageToObject(current.m_GameObject, methodName, value);
-                current = current.m_Parent;
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
         }
 
         public void BroadcastMessage(string methodName, object parameter)

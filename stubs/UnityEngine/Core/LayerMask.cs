@@ -38,15 +38,6 @@ namespace UnityEngine
             return mask;
         }
 
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer > 31)
-            {
-                return string.Empty;
-            }
-            return s_Names[layer] ?? string.Empty;
-        }
-
         // A name the built-in layers don't have takes the next free user layer (8..31), as the game's project
         // settings define its own layers; -1 once all are taken.
         public static int NameToLayer(string layerName)

@@ -10,10 +10,6 @@ namespace UnityEngine
         internal bool m_Started;
         internal bool m_StartQueued;
 
-        public bool useGUILayout { get; set; } = true;
-
-        public bool runInEditMode { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return EngineStandIn.StartCoroutineOn(this, routine, null);
@@ -32,12 +28,6 @@ namespace UnityEngine
                 return null;
             }
             return EngineStandIn.StartCoroutineOn(this, routine, methodName);
-        }
-
-        [Obsolete("StartCoroutine_Auto has been deprecated. Use StartCoroutine instead")]
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
         }
 
         public void StopCoroutine(IEnumerator routine)
@@ -70,29 +60,9 @@ namespace UnityEngine
             EngineStandIn.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            EngineStandIn.CancelInvokes(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             EngineStandIn.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return EngineStandIn.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineStandIn.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

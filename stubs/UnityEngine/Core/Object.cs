@@ -69,11 +69,6 @@ namespace UnityEngine
             return name + " (" + GetType().FullName + ")";
         }
 
-        internal bool IsAlive
-        {
-            get { return !m_Destroyed; }
-        }
-
         private static bool CompareBaseObjects(Object lhs, Object rhs)
         {
             bool lhsNull = (object)lhs == null || lhs.m_Destroyed;
@@ -218,11 +213,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T), false);
-        }
-
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T), includeInactive);
         }
 
         public static Object FindObjectOfType(Type type)

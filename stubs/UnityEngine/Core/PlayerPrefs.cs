@@ -185,15 +185,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DeleteKey(string key)
-        {
-            lock (s_Lock)
-            {
-                RemoveKey(Data, key);
-                Write();
-            }
-        }
-
         public static void DeleteAll()
         {
             lock (s_Lock)

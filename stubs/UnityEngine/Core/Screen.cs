@@ -18,61 +18,11 @@ namespace UnityEngine
             set { s_Height = value; }
         }
 
-        public static float dpi { get; set; } = 96f;
-
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-
-        public static bool autorotateToPortrait { get; set; }
-
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-
-        public static bool autorotateToLandscapeRight { get; set; } = true;
 
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static bool fullScreen { get; set; }
-
-        public static bool showCursor
-        {
-            get { return Cursor.visible; }
-            set { Cursor.visible = value; }
-        }
-
-        public static Resolution currentResolution
-        {
-            get
-            {
-                Resolution r = new Resolution();
-                r.width = s_Width;
-                r.height = s_Height;
-                r.refreshRate = 60;
-                return r;
-            }
-        }
-
-        public static Resolution[] resolutions
-        {
-            get { return new[] { currentResolution }; }
-        }
-
-        public static Rect safeArea
-        {
-            get { return new Rect(0f, 0f, s_Width, s_Height); }
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            s_Width = width;
-            s_Height = height;
-            fullScreen = fullscreen;
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
-        {
-            SetResolution(width, height, fullscreen);
-        }
 
         internal static void ResetAll()
         {

@@ -69,9 +69,5 @@ namespace UnityEngine
         {
             return (T)CreateInstance(typeof(T));
         }
-
-        public void SetDirty()
-        {
-        }
     }
 }

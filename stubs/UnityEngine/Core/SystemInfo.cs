@@ -5,14 +5,7 @@ namespace UnityEngine
 {
     public sealed class SystemInfo
     {
-        public const string unsupportedIdentifier = "n/a";
-
         public static bool supportsImageEffects
-        {
-            get { return true; }
-        }
-
-        public static bool supportsRenderTextures
         {
             get { return true; }
         }
@@ -20,41 +13,6 @@ namespace UnityEngine
         public static bool SupportsRenderTextureFormat(RenderTextureFormat format)
         {
             return true;
-        }
-
-        public static string operatingSystem
-        {
-            get { return Environment.OSVersion.ToString(); }
-        }
-
-        public static int systemMemorySize
-        {
-            get { return 8192; }
-        }
-
-        public static int graphicsMemorySize
-        {
-            get { return 1024; }
-        }
-
-        public static int processorCount
-        {
-            get { return Environment.ProcessorCount; }
-        }
-
-        public static string deviceModel
-        {
-            get { return "PC"; }
-        }
-
-        public static string deviceName
-        {
-            get { return Environment.MachineName; }
-        }
-
-        public static string graphicsDeviceName
-        {
-            get { return "Stand-in"; }
         }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static float s_FixedDeltaTime = 0.02f;
         internal static float s_LevelLoadTime;
         internal static float s_SmoothDeltaTime;
-        internal static float s_MaximumDeltaTime = 0.3333333f;
         internal static bool s_InFixedTimeStep;
 
         public static float time
@@ -47,11 +46,6 @@ namespace UnityEngine
             get { return s_FrameCount; }
         }
 
-        public static int renderedFrameCount
-        {
-            get { return s_FrameCount; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return s_Realtime; }
@@ -62,34 +56,6 @@ namespace UnityEngine
             get { return s_FixedDeltaTime; }
             set { s_FixedDeltaTime = value; }
         }
-
-        public static float fixedTime
-        {
-            get { return s_Time; }
-        }
-
-        public static float fixedUnscaledDeltaTime
-        {
-            get { return s_FixedDeltaTime; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return s_Time - s_LevelLoadTime; }
-        }
-
-        public static float smoothDeltaTime
-        {
-            get { return s_SmoothDeltaTime; }
-        }
-
-        public static float maximumDeltaTime
-        {
-            get { return s_MaximumDeltaTime; }
-            set { s_MaximumDeltaTime = value; }
-        }
-
-        public static float captureFramerate { get; set; }
 
         internal static void ResetAll()
         {

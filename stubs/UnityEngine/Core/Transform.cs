@@ -166,12 +166,6 @@ namespace UnityEngine
             return current;
         }
 
-        [Obsolete("FindChild has been deprecated. Use Find instead")]
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
         public bool IsChildOf(Transform parent)
         {
             if ((object)parent == null)
@@ -305,12 +299,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-        {
-            this.rotation = rotation;
-            this.position = position;
-        }
-
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
@@ -351,11 +339,6 @@ namespace UnityEngine
             return (object)m_Parent == null ? p : m_Parent.TransformPoint(p);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return TransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformPoint(Vector3 position)
         {
             Vector3 p = (object)m_Parent == null ? position : m_Parent.InverseTransformPoint(position);
@@ -363,42 +346,14 @@ namespace UnityEngine
             return new Vector3(SafeDiv(p.x, m_LocalScale.x), SafeDiv(p.y, m_LocalScale.y), SafeDiv(p.z, m_LocalScale.z));
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
         }
 
-        public Vector3 TransformDirection(float x, float y, float z)
-        {
-            return TransformDirection(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformDirection(Vector3 direction)
         {
             return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 InverseTransformDirection(float x, float y, float z)
-        {
-            return InverseTransformDirection(new Vector3(x, y, z));
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, vector);
-            return (object)m_Parent == null ? v : m_Parent.TransformVector(v);
-        }
-
-        public Vector3 InverseTransformVector(Vector3 vector)
-        {
-            Vector3 v = (object)m_Parent == null ? vector : m_Parent.InverseTransformVector(vector);
-            v = Quaternion.Inverse(m_LocalRotation) * v;
-            return new Vector3(SafeDiv(v.x, m_LocalScale.x), SafeDiv(v.y, m_LocalScale.y), SafeDiv(v.z, m_LocalScale.z));
         }
 
         // Movement
@@ -423,28 +378,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             Translate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            if ((object)relativeTo != null)
-            {
-                position += relativeTo.TransformDirection(translation);
-            }
-            else
-            {
-                position += translation;
-            }
-        }
-
-        public void Translate(float x, float y, float z, Transform relativeTo)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
         }
 
         public void Rotate(Vector3 eulers)
@@ -501,25 +434,11 @@ namespace UnityEngine
             rotation = q * rotation;
         }
 
-        [Obsolete("use Transform.Rotate instead.")]
-        public void RotateAround(Vector3 axis, float angle)
-        {
-            Rotate(axis, angle, Space.World);
-        }
-
         public void LookAt(Transform target)
         {
             if ((object)target != null)
             {
                 LookAt(target.position, Vector3.up);
-            }
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            if ((object)target != null)
-            {
-                LookAt(target.position, worldUp);
             }
         }
 

@@ -10,8 +10,6 @@ namespace UnityEngine.EventSystems
             m_EventSystem = eventSystem;
         }
 
-        public BaseInputModule currentInputModule { get { return m_EventSystem != null ? m_EventSystem.currentInputModule : null; } }
-
         public GameObject selectedObject
         {
             get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }

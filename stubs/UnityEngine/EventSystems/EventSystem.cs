@@ -8,8 +8,6 @@ namespace UnityEngine.EventSystems
         private static readonly List<EventSystem> m_EventSystems = new List<EventSystem>();
 
         [SerializeField] private GameObject m_FirstSelected;
-        [SerializeField] private bool m_sendNavigationEvents = true;
-        [SerializeField] private int m_DragThreshold = 10;
 
         private GameObject m_CurrentSelected;
         private bool m_SelectionGuard;
@@ -39,13 +37,8 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public bool sendNavigationEvents { get { return m_sendNavigationEvents; } set { m_sendNavigationEvents = value; } }
-        public int pixelDragThreshold { get { return m_DragThreshold; } set { m_DragThreshold = value; } }
-        public BaseInputModule currentInputModule { get { return GetComponent<BaseInputModule>(); } }
-        public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
         public bool alreadySelecting { get { return m_SelectionGuard; } }
-        public bool isFocused { get { return true; } }
 
         protected override void OnEnable()
         {
@@ -102,13 +95,6 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject() { return false; }
 
         public bool IsPointerOverGameObject(int pointerId) { return false; }
-
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-        }
-
-        public void UpdateModules() { }
 
         public override string ToString()
         {

@@ -35,9 +35,6 @@ namespace UnityEngine.EventSystems
             set { m_Delegates = value; }
         }
 
-        [Obsolete("Please use triggers instead")]
-        public List<Entry> delegates { get { return triggers; } set { triggers = value; } }
-
         private void Execute(EventTriggerType id, BaseEventData eventData)
         {
             foreach (Entry entry in triggers.ToArray())

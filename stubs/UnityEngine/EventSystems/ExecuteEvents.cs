@@ -26,13 +26,8 @@ namespace UnityEngine.EventSystems
         private static readonly EventFunction<IDragHandler> s_DragHandler = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
         private static readonly EventFunction<IEndDragHandler> s_EndDragHandler = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
         private static readonly EventFunction<IDropHandler> s_DropHandler = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-        private static readonly EventFunction<IScrollHandler> s_ScrollHandler = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
-        private static readonly EventFunction<IUpdateSelectedHandler> s_UpdateSelectedHandler = (h, d) => h.OnUpdateSelected(d);
         private static readonly EventFunction<ISelectHandler> s_SelectHandler = (h, d) => h.OnSelect(d);
         private static readonly EventFunction<IDeselectHandler> s_DeselectHandler = (h, d) => h.OnDeselect(d);
-        private static readonly EventFunction<IMoveHandler> s_MoveHandler = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
-        private static readonly EventFunction<ISubmitHandler> s_SubmitHandler = (h, d) => h.OnSubmit(d);
-        private static readonly EventFunction<ICancelHandler> s_CancelHandler = (h, d) => h.OnCancel(d);
 
         public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get { return s_PointerEnterHandler; } }
         public static EventFunction<IPointerExitHandler> pointerExitHandler { get { return s_PointerExitHandler; } }
@@ -44,13 +39,8 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IDragHandler> dragHandler { get { return s_DragHandler; } }
         public static EventFunction<IEndDragHandler> endDragHandler { get { return s_EndDragHandler; } }
         public static EventFunction<IDropHandler> dropHandler { get { return s_DropHandler; } }
-        public static EventFunction<IScrollHandler> scrollHandler { get { return s_ScrollHandler; } }
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get { return s_UpdateSelectedHandler; } }
         public static EventFunction<ISelectHandler> selectHandler { get { return s_SelectHandler; } }
         public static EventFunction<IDeselectHandler> deselectHandler { get { return s_DeselectHandler; } }
-        public static EventFunction<IMoveHandler> moveHandler { get { return s_MoveHandler; } }
-        public static EventFunction<ISubmitHandler> submitHandler { get { return s_SubmitHandler; } }
-        public static EventFunction<ICancelHandler> cancelHandler { get { return s_CancelHandler; } }
 
         /// <summary>The enabled components on the object that implement T.</summary>
         private static List<T> GetEventList<T>(GameObject go) where T : IEventSystemHandler

@@ -3,8 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public class PhysicsRaycaster : BaseRaycaster
     {
-        protected LayerMask m_EventMask = -1;
-
         public override Camera eventCamera
         {
             get
@@ -15,7 +13,5 @@ namespace UnityEngine.EventSystems
         }
 
         public int depth { get { return eventCamera != null ? (int)eventCamera.depth : 0xFFFFFF; } }
-        public int finalEventMask { get { return eventCamera != null ? eventCamera.cullingMask & m_EventMask : 0; } }
-        public LayerMask eventMask { get { return m_EventMask; } set { m_EventMask = value; } }
     }
 }

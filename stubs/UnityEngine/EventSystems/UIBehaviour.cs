@@ -11,13 +11,6 @@ namespace UnityEngine.EventSystems
 
         public virtual bool IsActive() { return isActiveAndEnabled; }
 
-        protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnBeforeTransformParentChanged() { }
         protected virtual void OnTransformParentChanged() { }
-        protected virtual void OnDidApplyAnimationProperties() { }
-        protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
-
-        public bool IsDestroyed() { return this == null; }
     }
 }

@@ -57,15 +57,6 @@ namespace UnityEngine.Events
             }
         }
 
-        protected void RemoveDelegate(Delegate d)
-        {
-            int index = Listeners.FindIndex(x => x.Equals(d));
-            if (index >= 0)
-            {
-                Listeners.RemoveAt(index);
-            }
-        }
-
         /// <summary>A copy of the runtime listeners, so a listener may add or remove listeners while the event runs.</summary>
         protected Delegate[] Snapshot()
         {
@@ -195,31 +186,6 @@ namespace UnityEngine.Events
             {
             }
             return false;
-        }
-
-        public void RemoveAllListeners()
-        {
-            Listeners.Clear();
-        }
-
-        public int GetPersistentEventCount()
-        {
-            return m_Calls != null ? m_Calls.Length : 0;
-        }
-
-        public Object GetPersistentTarget(int index)
-        {
-            return m_Calls[index].target;
-        }
-
-        public string GetPersistentMethodName(int index)
-        {
-            return m_Calls[index].method;
-        }
-
-        internal int ListenerCount
-        {
-            get { return Listeners.Count + GetPersistentEventCount(); }
         }
 
         public override string ToString()

@@ -295,29 +295,5 @@ namespace UnityEngine
         {
             Input.Release(key);
         }
-
-        /// <summary>Moves Input.mousePosition (screen pixels).</summary>
-        public static void MoveMouse(Vector3 screenPosition)
-        {
-            Input.SetMousePosition(screenPosition);
-        }
-
-        /// <summary>Sets an axis value (e.g. "Horizontal") that GetAxis/GetAxisRaw return until set again.</summary>
-        public static void SetAxis(string axisName, float value)
-        {
-            Input.SetAxis(axisName, value);
-        }
-
-        /// <summary>Sets the touches that Input.touchCount/GetTouch/touches report (an empty list or null: none).</summary>
-        public static void SetTouches(IEnumerable<Touch> touches)
-        {
-            Input.SetTouches(touches);
-        }
-
-        /// <summary>Sets Input.acceleration.</summary>
-        public static void SetAcceleration(Vector3 value)
-        {
-            Input.SetAcceleration(value);
-        }
     }
 }

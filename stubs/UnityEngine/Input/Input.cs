@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-
     public static class Input
     {
         private static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
@@ -57,25 +55,6 @@ namespace UnityEngine
             s_MouseMovedFrame = NextFrame;
         }
 
-        internal static void SetAxis(string axisName, float value)
-        {
-            s_Axes[axisName] = value;
-        }
-
-        internal static void SetTouches(IEnumerable<Touch> touches)
-        {
-            s_Touches.Clear();
-            if (touches != null)
-            {
-                s_Touches.AddRange(touches);
-            }
-        }
-
-        internal static void SetAcceleration(Vector3 value)
-        {
-            acceleration = value;
-        }
-
         internal static void Reset()
         {
             s_Held.Clear();
@@ -115,90 +94,6 @@ namespace UnityEngine
             return s_UpFrame.TryGetValue(key, out frame) && frame == CurrentFrame;
         }
 
-        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
-
-        /// <summary>Unity's key names ("a", "1", "space", "left shift", "up", "[1]", "enter", "f1", "mouse 0"...).</summary>
-        private static KeyCode KeyFromName(string name)
-        {
-            if (string.IsNullOrEmpty(name))
-            {
-                throw new ArgumentException("Input Key named: " + name + " is unknown");
-            }
-            string n = name.Trim().ToLowerInvariant();
-            if (n.Length == 1)
-            {
-                char c = n[0];
-                if (c >= 'a' && c <= 'z')
-                {
-                    return KeyCode.A + (c - 'a');
-                }
-                if (c >= '0' && c <= '9')
-                {
-                    return KeyCode.Alpha0 + (c - '0');
-                }
-                return (KeyCode)c;
-            }
-            if (n.Length == 3 && n[0] == '[' && n[2] == ']' && char.IsDigit(n[1]))
-            {
-                return KeyCode.Keypad0 + (n[1] - '0');
-            }
-            if (n.StartsWith("mouse ", StringComparison.Ordinal))
-            {
-                int button;
-                if (int.TryParse(n.Substring(6), out button))
-                {
-                    return KeyCode.Mouse0 + button;
-                }
-            }
-            if (n.Length >= 2 && n[0] == 'f')
-            {
-                int fn;
-                if (int.TryParse(n.Substring(1), out fn) && fn >= 1 && fn <= 15)
-                {
-                    return KeyCode.F1 + (fn - 1);
-                }
-            }
-            switch (n)
-            {
-                case "space": return KeyCode.Space;
-                case "return": return KeyCode.Return;
-                case "enter": return KeyCode.KeypadEnter;
-                case "escape": return KeyCode.Escape;
-                case "tab": return KeyCode.Tab;
-                case "backspace": return KeyCode.Backspace;
-                case "delete": return KeyCode.Delete;
-                case "insert": return KeyCode.Insert;
-                case "home": return KeyCode.Home;
-                case "end": return KeyCode.End;
-                case "page up": return KeyCode.PageUp;
-                case "page down": return KeyCode.PageDown;
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "left shift": return KeyCode.LeftShift;
-                case "right shift": return KeyCode.RightShift;
-                case "left ctrl": return KeyCode.LeftControl;
-                case "right ctrl": return KeyCode.RightControl;
-                case "left alt": return KeyCode.LeftAlt;
-                case "right alt": return KeyCode.RightAlt;
-                case "left cmd": return KeyCode.LeftCommand;
-                case "right cmd": return KeyCode.RightCommand;
-                case "caps lock": return KeyCode.CapsLock;
-                case "numlock": return KeyCode.Numlock;
-                case "pause": return KeyCode.Pause;
-                case "clear": return KeyCode.Clear;
-            }
-            KeyCode parsed;
-            if (Enum.TryParse(name, true, out parsed))
-            {
-                return parsed;
-            }
-            throw new ArgumentException("Input Key named: " + name + " is unknown");
-        }
-
         public static bool anyKey
         {
             get
@@ -233,25 +128,15 @@ namespace UnityEngine
             }
         }
 
-        public static string inputString { get { return string.Empty; } }
-
         // ---- Mouse ----
 
         public static Vector3 mousePosition { get { return s_MousePosition; } }
-        public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxisValue("Mouse ScrollWheel", 0f)); } }
-        public static bool mousePresent { get { return true; } }
 
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         // ---- Axes and buttons ----
-
-        private static float GetAxisValue(string axisName, float fallback)
-        {
-            float value;
-            return s_Axes.TryGetValue(axisName, out value) ? value : fallback;
-        }
 
         private static float KeyAxis(KeyCode negative, KeyCode positive, KeyCode altNegative, KeyCode altPositive)
         {
@@ -329,27 +214,9 @@ namespace UnityEngine
             return false;
         }
 
-        public static bool GetButtonUp(string buttonName)
-        {
-            foreach (KeyCode key in ButtonKeys(buttonName))
-            {
-                if (GetKeyUp(key))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public static void ResetInputAxes()
-        {
-            s_Axes.Clear();
-        }
-
         // ---- Touch and sensors ----
 
         public static int touchCount { get { return s_Touches.Count; } }
-        public static Touch[] touches { get { return s_Touches.ToArray(); } }
 
         public static Touch GetTouch(int index)
         {
@@ -360,13 +227,6 @@ namespace UnityEngine
             return s_Touches[index];
         }
 
-        public static bool touchSupported { get { return false; } }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
         public static Vector3 acceleration { get; private set; } = new Vector3(0f, 0f, -1f);
-        public static int accelerationEventCount { get { return 0; } }
-        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
-        public static bool imeIsSelected { get { return false; } }
-        public static string compositionString { get { return string.Empty; } }
     }
 }

@@ -8,11 +8,6 @@ namespace UnityEngine.Networking
         private AssetBundle m_Bundle;
         private bool m_Opened;
 
-        public DownloadHandlerAssetBundle(string url, uint crc)
-        {
-            m_Url = url;
-        }
-
         public DownloadHandlerAssetBundle(string url, uint version, uint crc)
         {
             m_Url = url;

@@ -3,9 +3,5 @@ namespace UnityEngine.Networking
 {
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www)
-        {
-            return www != null && www.downloadHandler != null ? www.downloadHandler.text : null;
-        }
     }
 }

@@ -18,11 +18,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbHEAD = "HEAD";
         public const string kHttpVerbPOST = "POST";
-        public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbCREATE = "CREATE";
-        public const string kHttpVerbDELETE = "DELETE";
 
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
@@ -32,7 +28,6 @@ namespace UnityEngine.Networking
         };
 
         private readonly Dictionary<string, string> m_RequestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        private Dictionary<string, string> m_ResponseHeaders;
         private UnityWebRequestAsyncOperation m_Operation;
         private CancellationTokenSource m_Cancel;
         private volatile bool m_IsDone;
@@ -40,11 +35,7 @@ namespace UnityEngine.Networking
         private string m_Url;
 
         public UnityWebRequest() : this((string)null, kHttpVerbGET, null, null) { }
-        public UnityWebRequest(string url) : this(url, kHttpVerbGET, null, null) { }
-        public UnityWebRequest(Uri uri) : this(uri != null ? uri.AbsoluteUri : null, kHttpVerbGET, null, null) { }
         public UnityWebRequest(string url, string method) : this(url, method, null, null) { }
-        public UnityWebRequest(Uri uri, string method) : this(uri != null ? uri.AbsoluteUri : null, method, null, null) { }
-        public UnityWebRequest(Uri uri, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(uri != null ? uri.AbsoluteUri : null, method, downloadHandler, uploadHandler) { }
 
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
@@ -63,7 +54,6 @@ namespace UnityEngine.Networking
         // ---- Request ----
 
         public string url { get { return m_Url; } set { m_Url = value; } }
-        public Uri uri { get { return m_Url != null ? new Uri(m_Url) : null; } set { m_Url = value != null ? value.AbsoluteUri : null; } }
         public string method { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
@@ -73,7 +63,6 @@ namespace UnityEngine.Networking
         public bool chunkedTransfer { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; }
         public bool disposeUploadHandlerOnDispose { get; set; }
-        public bool disposeCertificateHandlerOnDispose { get; set; }
         public bool isModifiable { get { return m_Operation == null; } }
 
         public void SetRequestHeader(string name, string value)
@@ -93,12 +82,6 @@ namespace UnityEngine.Networking
             m_RequestHeaders[name] = value;
         }
 
-        public string GetRequestHeader(string name)
-        {
-            string value;
-            return m_RequestHeaders.TryGetValue(name, out value) ? value : null;
-        }
-
         // ---- Reply ----
 
         public bool isDone { get { return m_IsDone; } }
@@ -107,21 +90,8 @@ namespace UnityEngine.Networking
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
         public Result result { get; private set; }
-        public float downloadProgress { get { return m_IsDone ? 1f : (m_Operation != null ? 0f : -1f); } }
-        public float uploadProgress { get { return m_IsDone ? 1f : (m_Operation != null ? 0f : -1f); } }
         public ulong downloadedBytes { get; private set; }
         public ulong uploadedBytes { get; private set; }
-
-        public string GetResponseHeader(string name)
-        {
-            string value;
-            return m_ResponseHeaders != null && name != null && m_ResponseHeaders.TryGetValue(name, out value) ? value : null;
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            return m_ResponseHeaders != null ? new Dictionary<string, string>(m_ResponseHeaders) : null;
-        }
 
         // ---- Sending ----
 
@@ -156,14 +126,6 @@ namespace UnityEngine.Networking
         public AsyncOperation Send()
         {
             return SendWebRequest();
-        }
-
-        public void Abort()
-        {
-            if (m_Cancel != null && !m_IsDone)
-            {
-                m_Cancel.Cancel();
-            }
         }
 
         private HttpRequestMessage BuildMessage()
@@ -241,7 +203,6 @@ namespace UnityEngine.Networking
         private void Finish(long status, byte[] body, Dictionary<string, string> headers, string errorText, Result outcome)
         {
             responseCode = status;
-            m_ResponseHeaders = headers;
             error = errorText;
             result = outcome;
             isNetworkError = outcome == Result.ConnectionError;
@@ -282,48 +243,6 @@ namespace UnityEngine.Networking
 
         // ---- Makers ----
 
-        public static UnityWebRequest Get(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        }
-
-        public static UnityWebRequest Get(Uri uri)
-        {
-            return Get(uri.AbsoluteUri);
-        }
-
-        public static UnityWebRequest Delete(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbDELETE);
-        }
-
-        public static UnityWebRequest Head(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbHEAD);
-        }
-
-        public static UnityWebRequest Put(string uri, byte[] bodyData)
-        {
-            return new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-        }
-
-        public static UnityWebRequest Put(string uri, string bodyData)
-        {
-            return Put(uri, Encoding.UTF8.GetBytes(bodyData ?? string.Empty));
-        }
-
-        /// <summary>As in Unity: the string is URL-encoded and sent as application/x-www-form-urlencoded.</summary>
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            byte[] data = string.IsNullOrEmpty(postData) ? null : Encoding.UTF8.GetBytes(EscapeURL(postData));
-            UnityWebRequest request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), data != null ? new UploadHandlerRaw(data) : null);
-            if (request.uploadHandler != null)
-            {
-                request.uploadHandler.contentType = "application/x-www-form-urlencoded";
-            }
-            return request;
-        }
-
         public static UnityWebRequest Post(string uri, WWWForm formData)
         {
             UnityWebRequest request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), null);
@@ -342,36 +261,9 @@ namespace UnityEngine.Networking
             return request;
         }
 
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            WWWForm form = new WWWForm();
-            if (formFields != null)
-            {
-                foreach (KeyValuePair<string, string> field in formFields)
-                {
-                    form.AddField(field.Key, field.Value);
-                }
-            }
-            return Post(uri, form);
-        }
-
-        public static UnityWebRequest GetAssetBundle(string uri) { return GetAssetBundle(uri, 0u); }
-
-        public static UnityWebRequest GetAssetBundle(string uri, uint crc)
-        {
-            return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null);
-        }
-
         public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc)
         {
             return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, version, crc), null);
-        }
-
-        public static UnityWebRequest GetTexture(string uri) { return GetTexture(uri, false); }
-
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable)
-        {
-            return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerTexture(!nonReadable), null);
         }
 
         /// <summary>Unity's URL encoding: spaces become '+', other reserved characters %XX.</summary>
@@ -404,16 +296,6 @@ namespace UnityEngine.Networking
                 }
             }
             return builder.ToString();
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return s != null ? WebUtility.UrlDecode(s) : null;
-        }
-
-        public static string UnEscapeURL(string s, Encoding e)
-        {
-            return UnEscapeURL(s);
         }
     }
 }

@@ -10,17 +10,8 @@ namespace UnityEngine
     {
         private readonly UnityWebRequest m_Request;
         private readonly string m_Url;
-        private AssetBundle m_Bundle;
-        private bool m_BundleOpened;
 
         public WWW(string url) : this(url, null, null) { }
-
-        public WWW(string url, WWWForm form)
-            : this(url, form != null ? form.data : null, form != null ? form.headers : null)
-        {
-        }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         /// <summary>With post data the request is a POST, else a GET.</summary>
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
@@ -41,16 +32,11 @@ namespace UnityEngine
             m_Request.SendWebRequest();
         }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
-
         public override bool keepWaiting { get { return !m_Request.isDone; } }
 
         public string url { get { return m_Url; } }
         public bool isDone { get { return m_Request.isDone; } }
         public float progress { get { return m_Request.isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return m_Request.isDone ? 1f : 0f; } }
-        public int bytesDownloaded { get { return (int)m_Request.downloadedBytes; } }
         public long responseCode { get { return m_Request.responseCode; } }
 
         /// <summary>Null without an error; "404 Not Found" style for an HTTP error status, the connection error otherwise.</summary>
@@ -96,11 +82,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return m_Request.GetResponseHeaders() ?? new Dictionary<string, string>(); }
-        }
-
         /// <summary>A new texture each time, from the bytes (PNG; other bytes give 2x2).</summary>
         public Texture2D texture
         {
@@ -112,8 +93,6 @@ namespace UnityEngine
             }
         }
 
-        public Texture2D textureNonReadable { get { return texture; } }
-
         public void LoadImageIntoTexture(Texture2D texture)
         {
             if (texture != null)
@@ -121,41 +100,6 @@ namespace UnityEngine
                 texture.LoadImage(bytes);
             }
         }
-
-        public AssetBundle assetBundle
-        {
-            get
-            {
-                if (!m_BundleOpened && m_Request.isDone)
-                {
-                    m_BundleOpened = true;
-                    string name = m_Url ?? string.Empty;
-                    int query = name.IndexOf('?');
-                    if (query >= 0)
-                    {
-                        name = name.Substring(0, query);
-                    }
-                    m_Bundle = AssetBundle.FromBytes(bytes, name.Substring(name.LastIndexOf('/') + 1));
-                }
-                return m_Bundle;
-            }
-        }
-
-        public AudioClip GetAudioClip() { return GetAudioClip(true, false); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD, stream, AudioType.UNKNOWN); }
-
-        public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
-        {
-            string name = m_Url ?? string.Empty;
-            name = name.Substring(name.LastIndexOf('/') + 1);
-            return AudioClip.FromWav(name, bytes) ?? AudioClip.CreateSilent(name, 0f, 1, 44100);
-        }
-
-        public static string EscapeURL(string s) { return UnityWebRequest.EscapeURL(s); }
-        public static string EscapeURL(string s, Encoding e) { return UnityWebRequest.EscapeURL(s, e); }
-        public static string UnEscapeURL(string s) { return UnityWebRequest.UnEscapeURL(s); }
-        public static string UnEscapeURL(string s, Encoding e) { return UnityWebRequest.UnEscapeURL(s, e); }
 
         public void Dispose()
         {

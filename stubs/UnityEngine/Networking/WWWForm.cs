@@ -29,30 +29,6 @@ namespace UnityEngine
             m_Types.Add("text/plain; charset=\"" + e.WebName + "\"");
         }
 
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents, fileName, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            m_Multipart = true;
-            m_Names.Add(fieldName);
-            m_Values.Add(contents ?? new byte[0]);
-            m_FileNames.Add(fileName ?? fieldName + ".dat");
-            m_Types.Add(mimeType ?? "application/octet-stream");
-        }
-
         public Dictionary<string, string> headers
         {
             get

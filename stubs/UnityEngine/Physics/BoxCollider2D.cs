@@ -4,8 +4,6 @@ namespace UnityEngine
     public sealed class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = Vector2.one;
-        public float edgeRadius { get; set; }
-        public bool autoTiling { get; set; }
 
         internal override Vector2 LocalSize { get { return size; } }
     }

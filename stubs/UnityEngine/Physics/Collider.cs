@@ -7,9 +7,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get; set; }
-        public float contactOffset { get; set; } = 0.01f;
-        public PhysicMaterial material { get; set; }
-        public PhysicMaterial sharedMaterial { get { return material; } set { material = value; } }
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         /// <summary>The world box around the collider (a point at the object's position for the base type).</summary>
@@ -46,16 +43,6 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             return false;
-        }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            return bounds.ClosestPoint(position);
-        }
-
-        public Vector3 ClosestPoint(Vector3 position)
-        {
-            return bounds.ClosestPoint(position);
         }
     }
 }

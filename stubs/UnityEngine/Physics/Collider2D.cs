@@ -3,16 +3,8 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public bool usedByEffector { get; set; }
-        public bool usedByComposite { get; set; }
-        public float density { get; set; } = 1f;
-        public PhysicsMaterial2D sharedMaterial { get; set; }
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-        public int shapeCount { get { return 1; } }
-        public float friction { get { return sharedMaterial != null ? sharedMaterial.friction : 0.4f; } }
-        public float bounciness { get { return sharedMaterial != null ? sharedMaterial.bounciness : 0f; } }
 
         internal virtual Vector2 LocalSize { get { return Vector2.zero; } }
 
@@ -32,12 +24,5 @@ namespace UnityEngine
                 return world;
             }
         }
-
-        public bool OverlapPoint(Vector2 point) { return false; }
-        public bool IsTouching(Collider2D collider) { return false; }
-        public bool IsTouchingLayers() { return false; }
-        public bool IsTouchingLayers(int layerMask) { return false; }
-        public int Raycast(Vector2 direction, RaycastHit2D[] results) { return 0; }
-        public int Raycast(Vector2 direction, RaycastHit2D[] results, float distance) { return 0; }
     }
 }

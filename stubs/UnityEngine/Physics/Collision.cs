@@ -5,22 +5,10 @@ namespace UnityEngine
     {
         internal ContactPoint[] m_Contacts = new ContactPoint[0];
 
-        public Vector3 relativeVelocity { get; internal set; }
-        public Vector3 impulse { get; internal set; }
         public Rigidbody rigidbody { get; internal set; }
         public Collider collider { get; internal set; }
         public Transform transform { get { return rigidbody != null ? rigidbody.transform : (collider != null ? collider.transform : null); } }
         public GameObject gameObject { get { return transform != null ? transform.gameObject : null; } }
         public ContactPoint[] contacts { get { return m_Contacts; } }
-        public int contactCount { get { return m_Contacts.Length; } }
-
-        public ContactPoint GetContact(int index) { return m_Contacts[index]; }
-
-        public int GetContacts(ContactPoint[] contacts)
-        {
-            int n = System.Math.Min(contacts.Length, m_Contacts.Length);
-            System.Array.Copy(m_Contacts, contacts, n);
-            return n;
-        }
     }
 }

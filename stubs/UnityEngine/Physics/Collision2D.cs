@@ -3,19 +3,11 @@ namespace UnityEngine
 {
     public class Collision2D
     {
-        internal ContactPoint2D[] m_Contacts = new ContactPoint2D[0];
-
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get; internal set; }
-        public Rigidbody2D otherRigidbody { get; internal set; }
         public Vector2 relativeVelocity { get; internal set; }
         public bool enabled { get; internal set; } = true;
         public Transform transform { get { return rigidbody != null ? rigidbody.transform : (collider != null ? collider.transform : null); } }
         public GameObject gameObject { get { return transform != null ? transform.gameObject : null; } }
-        public ContactPoint2D[] contacts { get { return m_Contacts; } }
-        public int contactCount { get { return m_Contacts.Length; } }
-
-        public ContactPoint2D GetContact(int index) { return m_Contacts[index]; }
     }
 }

@@ -4,9 +4,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
-        public bool inflateMesh { get; set; }
-        public float skinWidth { get; set; } = 0.01f;
 
         internal override bool TryGetLocalBox(out Vector3 center, out Vector3 size)
         {

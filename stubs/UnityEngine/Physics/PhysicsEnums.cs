@@ -4,13 +4,7 @@ namespace UnityEngine
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
     public enum ForceMode2D { Force = 0, Impulse = 1 }
     public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-    public enum RigidbodyInterpolation { None = 0, Interpolate = 1, Extrapolate = 2 }
-    public enum RigidbodyInterpolation2D { None = 0, Interpolate = 1, Extrapolate = 2 }
-    public enum CollisionDetectionMode { Discrete = 0, Continuous = 1, ContinuousDynamic = 2, ContinuousSpeculative = 3 }
-    public enum CollisionDetectionMode2D { None = 0, Discrete = 0, Continuous = 1 }
     public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
-    public enum RigidbodySleepMode2D { NeverSleep = 0, StartAwake = 1, StartAsleep = 2 }
-    public enum PhysicMaterialCombine { Average = 0, Minimum = 2, Multiply = 1, Maximum = 3 }
 
     [System.Flags]
     public enum RigidbodyConstraints
@@ -25,17 +19,6 @@ namespace UnityEngine
         FreezePosition = 14,
         FreezeRotation = 112,
         FreezeAll = 126
-    }
-
-    [System.Flags]
-    public enum RigidbodyConstraints2D
-    {
-        None = 0,
-        FreezePositionX = 1,
-        FreezePositionY = 2,
-        FreezeRotation = 4,
-        FreezePosition = 3,
-        FreezeAll = 7
     }
 
     [System.Flags]

@@ -5,12 +5,7 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public Vector3 barycentricCoordinate { get; set; }
         public float distance { get; set; }
-        public int triangleIndex { get { return -1; } }
-        public Vector2 textureCoord { get { return Vector2.zero; } }
-        public Vector2 textureCoord2 { get { return Vector2.zero; } }
-        public Vector2 lightmapCoord { get { return Vector2.zero; } }
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
         public Transform transform

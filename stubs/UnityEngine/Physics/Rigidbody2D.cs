@@ -9,20 +9,8 @@ namespace UnityEngine
         public float angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public float gravityScale { get; set; } = 1f;
         public float inertia { get; set; } = 1f;
-        public bool simulated { get; set; } = true;
-        public bool useAutoMass { get; set; }
-        public bool freezeRotation { get; set; }
-        public RigidbodyConstraints2D constraints { get; set; }
-        public RigidbodyInterpolation2D interpolation { get; set; }
-        public RigidbodySleepMode2D sleepMode { get; set; } = RigidbodySleepMode2D.StartAwake;
-        public CollisionDetectionMode2D collisionDetectionMode { get; set; }
         public Vector2 centerOfMass { get; set; }
-        public bool useFullKinematicContacts { get; set; }
-
-        public RigidbodyType2D bodyType { get { return m_BodyType; } set { m_BodyType = value; } }
 
         public bool isKinematic
         {
@@ -59,21 +47,10 @@ namespace UnityEngine
             velocity += VelocityChange(force, mode);
         }
 
-        public void AddRelativeForce(Vector2 relativeForce) { AddRelativeForce(relativeForce, ForceMode2D.Force); }
-
         public void AddRelativeForce(Vector2 relativeForce, ForceMode2D mode)
         {
             Vector3 world = transform.TransformDirection(new Vector3(relativeForce.x, relativeForce.y, 0f));
             AddForce(new Vector2(world.x, world.y), mode);
-        }
-
-        public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForceAtPosition(force, position, ForceMode2D.Force); }
-
-        public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode)
-        {
-            AddForce(force, mode);
-            Vector2 r = position - worldCenterOfMass;
-            AddTorque(r.x * force.y - r.y * force.x, mode);
         }
 
         public void AddTorque(float torque) { AddTorque(torque, ForceMode2D.Force); }
@@ -88,18 +65,7 @@ namespace UnityEngine
             angularVelocity += (mode == ForceMode2D.Impulse ? torque / i : torque / i * Time.fixedDeltaTime) * Mathf.Rad2Deg;
         }
 
-        public void MovePosition(Vector2 position) { this.position = position; }
-        public void MoveRotation(float angle) { rotation = angle; }
-        public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
-
         public bool IsSleeping() { return velocity.sqrMagnitude == 0f && angularVelocity == 0f; }
         public bool IsAwake() { return !IsSleeping(); }
-        public void Sleep() { velocity = Vector2.zero; angularVelocity = 0f; }
-        public void WakeUp() { }
-        public bool IsTouching(Collider2D collider) { return false; }
-        public bool IsTouchingLayers() { return false; }
-        public bool IsTouchingLayers(int layerMask) { return false; }
-        public Vector2 GetPoint(Vector2 point) { Vector3 p = transform.InverseTransformPoint(point); return new Vector2(p.x, p.y); }
-        public Vector2 GetRelativePoint(Vector2 relativePoint) { Vector3 p = transform.TransformPoint(relativePoint); return new Vector2(p.x, p.y); }
     }
 }

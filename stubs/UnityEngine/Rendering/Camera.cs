@@ -29,26 +29,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current { get { return null; } }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> result = new List<Camera>();
-                foreach (Camera camera in Live())
-                {
-                    if (camera.isActiveAndEnabled)
-                    {
-                        result.Add(camera);
-                    }
-                }
-                return result.ToArray();
-            }
-        }
-
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
@@ -56,24 +36,10 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
         public bool useOcclusionCulling { get; set; } = true;
-        public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
-        public RenderingPath actualRenderingPath { get { return renderingPath == RenderingPath.UsePlayerSettings ? RenderingPath.Forward : renderingPath; } }
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; } = true;
-        public bool hdr { get { return allowHDR; } set { allowHDR = value; } }
-        public DepthTextureMode depthTextureMode { get; set; }
-        public TransparencySortMode transparencySortMode { get; set; }
-        public float[] layerCullDistances { get; set; } = new float[32];
-        public bool layerCullSpherical { get; set; }
-        public int targetDisplay { get; set; }
-        public Rendering.OpaqueSortMode opaqueSortMode { get; set; }
-
-        public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
         public Rect pixelRect
         {
@@ -93,8 +59,6 @@ namespace UnityEngine
 
         public int pixelWidth { get { return (int)pixelRect.width; } }
         public int pixelHeight { get { return (int)pixelRect.height; } }
-        public int scaledPixelWidth { get { return pixelWidth; } }
-        public int scaledPixelHeight { get { return pixelHeight; } }
 
         public float aspect
         {
@@ -109,10 +73,6 @@ namespace UnityEngine
             set { m_Aspect = value; }
         }
 
-        public void ResetAspect() { m_Aspect = -1f; }
-
-        public Vector3 velocity { get { return Vector3.zero; } }
-
         // ---- Matrices ----
 
         /// <summary>World to camera space (OpenGL convention: the camera looks down -z).</summary>
@@ -126,40 +86,6 @@ namespace UnityEngine
         }
 
         public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
-
-        public Matrix4x4 projectionMatrix
-        {
-            get
-            {
-                Matrix4x4 m = new Matrix4x4();
-                float n = nearClipPlane;
-                float f = farClipPlane;
-                if (orthographic)
-                {
-                    float top = orthographicSize;
-                    float right = top * aspect;
-                    m.m00 = 1f / right;
-                    m.m11 = 1f / top;
-                    m.m22 = -2f / (f - n);
-                    m.m23 = -(f + n) / (f - n);
-                    m.m33 = 1f;
-                }
-                else
-                {
-                    float t = 1f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-                    m.m00 = t / aspect;
-                    m.m11 = t;
-                    m.m22 = -(f + n) / (f - n);
-                    m.m23 = -2f * f * n / (f - n);
-                    m.m32 = -1f;
-                }
-                return m;
-            }
-            set { }
-        }
-
-        public void ResetProjectionMatrix() { }
-        public void ResetWorldToCameraMatrix() { }
 
         // ---- Conversions ----
 
@@ -240,49 +166,5 @@ namespace UnityEngine
         // ---- Rendering (nothing is drawn) ----
 
         public void Render() { }
-        public void RenderWithShader(Shader shader, string replacementTag) { }
-        public void SetReplacementShader(Shader shader, string replacementTag) { }
-        public void ResetReplacementShader() { }
-        public bool RenderToCubemap(Cubemap cubemap) { return false; }
-
-        public void CopyFrom(Camera other)
-        {
-            if (other == null)
-            {
-                return;
-            }
-            fieldOfView = other.fieldOfView;
-            nearClipPlane = other.nearClipPlane;
-            farClipPlane = other.farClipPlane;
-            orthographic = other.orthographic;
-            orthographicSize = other.orthographicSize;
-            depth = other.depth;
-            cullingMask = other.cullingMask;
-            clearFlags = other.clearFlags;
-            backgroundColor = other.backgroundColor;
-            targetTexture = other.targetTexture;
-            rect = other.rect;
-            transform.position = other.transform.position;
-            transform.rotation = other.transform.rotation;
-        }
-
-        public static int GetAllCameras(Camera[] cameras)
-        {
-            Camera[] all = allCameras;
-            int n = System.Math.Min(cameras.Length, all.Length);
-            System.Array.Copy(all, cameras, n);
-            return n;
-        }
-    }
-
-    public enum TransparencySortMode { Default = 0, Perspective = 1, Orthographic = 2, CustomAxis = 3 }
-
-    public sealed class Cubemap : Texture
-    {
-        public Cubemap(int width, TextureFormat format, bool mipmap)
-        {
-            this.width = width;
-            height = width;
-        }
     }
 }

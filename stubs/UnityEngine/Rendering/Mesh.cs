@@ -7,9 +7,7 @@ namespace UnityEngine
     {
         private Vector3[] m_Vertices = new Vector3[0];
         private Vector3[] m_Normals = new Vector3[0];
-        private Vector4[] m_Tangents = new Vector4[0];
         private Vector2[] m_UV = new Vector2[0];
-        private Vector2[] m_UV2 = new Vector2[0];
         private Color[] m_Colors = new Color[0];
         private List<int[]> m_SubMeshes = new List<int[]> { new int[0] };
 
@@ -23,54 +21,9 @@ namespace UnityEngine
             return copy;
         }
 
-        public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; } }
-        public Vector3[] normals { get { return (Vector3[])m_Normals.Clone(); } set { m_Normals = value != null ? (Vector3[])value.Clone() : new Vector3[0]; } }
-        public Vector4[] tangents { get { return (Vector4[])m_Tangents.Clone(); } set { m_Tangents = value != null ? (Vector4[])value.Clone() : new Vector4[0]; } }
         public Vector2[] uv { get { return (Vector2[])m_UV.Clone(); } set { m_UV = value != null ? (Vector2[])value.Clone() : new Vector2[0]; } }
-        public Vector2[] uv2 { get { return (Vector2[])m_UV2.Clone(); } set { m_UV2 = value != null ? (Vector2[])value.Clone() : new Vector2[0]; } }
         public Color[] colors { get { return (Color[])m_Colors.Clone(); } set { m_Colors = value != null ? (Color[])value.Clone() : new Color[0]; } }
 
-        public Color32[] colors32
-        {
-            get
-            {
-                Color32[] result = new Color32[m_Colors.Length];
-                for (int i = 0; i < result.Length; i++)
-                {
-                    result[i] = m_Colors[i];
-                }
-                return result;
-            }
-            set
-            {
-                Color[] result = new Color[value != null ? value.Length : 0];
-                for (int i = 0; i < result.Length; i++)
-                {
-                    result[i] = value[i];
-                }
-                m_Colors = result;
-            }
-        }
-
-        public int[] triangles
-        {
-            get
-            {
-                List<int> all = new List<int>();
-                foreach (int[] sub in m_SubMeshes)
-                {
-                    all.AddRange(sub);
-                }
-                return all.ToArray();
-            }
-            set
-            {
-                m_SubMeshes = new List<int[]> { value != null ? (int[])value.Clone() : new int[0] };
-            }
-        }
-
-        public int vertexCount { get { return m_Vertices.Length; } }
-        public bool isReadable { get { return true; } }
         public Bounds bounds { get; set; }
 
         public int subMeshCount
@@ -89,38 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public int[] GetTriangles(int submesh) { return (int[])m_SubMeshes[submesh].Clone(); }
-        public int[] GetIndices(int submesh) { return GetTriangles(submesh); }
-
-        public void SetTriangles(int[] triangles, int submesh)
-        {
-            if (submesh >= subMeshCount)
-            {
-                subMeshCount = submesh + 1;
-            }
-            m_SubMeshes[submesh] = triangles != null ? (int[])triangles.Clone() : new int[0];
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles != null ? triangles.ToArray() : null, submesh); }
-        public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
-        public void SetNormals(List<Vector3> inNormals) { normals = inNormals.ToArray(); }
-        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else if (channel == 1) uv2 = uvs.ToArray(); }
-        public void SetColors(List<Color> inColors) { colors = inColors.ToArray(); }
-
-        public void Clear() { Clear(true); }
-
-        public void Clear(bool keepVertexLayout)
-        {
-            m_Vertices = new Vector3[0];
-            m_Normals = new Vector3[0];
-            m_Tangents = new Vector4[0];
-            m_UV = new Vector2[0];
-            m_UV2 = new Vector2[0];
-            m_Colors = new Color[0];
-            m_SubMeshes = new List<int[]> { new int[0] };
-            bounds = new Bounds();
-        }
-
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0)
@@ -136,14 +57,7 @@ namespace UnityEngine
             bounds = b;
         }
 
-        public void RecalculateNormals() { }
-        public void RecalculateTangents() { }
-        public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
-        public void Optimize() { }
-
         public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true); }
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { CombineMeshes(combine, mergeSubMeshes, true); }
 
         /// <summary>Joins the given meshes' vertices (moved by each instance's matrix) and triangles.</summary>
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)

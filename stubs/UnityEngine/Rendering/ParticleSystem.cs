@@ -4,8 +4,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1, Custom = 2 }
-    public enum ParticleSystemScalingMode { Hierarchy = 0, Local = 1, Shape = 2 }
     public enum ParticleSystemCurveMode { Constant = 0, Curve = 1, TwoCurves = 2, TwoConstants = 3 }
     public enum ParticleSystemGradientMode { Color = 0, Gradient = 1, TwoColors = 2, TwoGradients = 3, RandomColor = 4 }
 
@@ -26,18 +24,11 @@ namespace UnityEngine
         internal float m_SimulationSpeed = 1f;
         internal MinMaxCurve m_StartSize = 1f;
         internal MinMaxCurve m_StartLifetime = 5f;
-        internal MinMaxCurve m_StartSpeed = 5f;
-        internal MinMaxCurve m_StartDelay = 0f;
-        internal MinMaxCurve m_StartRotation = 0f;
-        internal MinMaxCurve m_GravityModifier = 0f;
         internal MinMaxGradient m_StartColor = Color.white;
-        internal ParticleSystemSimulationSpace m_SimulationSpace;
-        internal ParticleSystemScalingMode m_ScalingMode = ParticleSystemScalingMode.Local;
 
         // Emission module values.
         internal bool m_EmissionEnabled = true;
         internal MinMaxCurve m_RateOverTime = 10f;
-        internal MinMaxCurve m_RateOverDistance = 0f;
 
         /// <summary>As in Unity: a system with playOnAwake starts when its object becomes live.</summary>
         internal override void StandInOnEnable()
@@ -75,33 +66,11 @@ namespace UnityEngine
             }
         }
 
-        public bool isEmitting { get { return isPlaying && (m_Loop || Elapsed < m_Duration); } }
-        public bool isStopped { get { return !isPlaying && m_State != State.Paused; } }
-        public bool isPaused { get { return m_State == State.Paused; } }
-        public bool IsAlive() { return isPlaying; }
-        public bool IsAlive(bool withChildren) { return isPlaying; }
-
-        public int particleCount
-        {
-            get
-            {
-                if (!isEmitting)
-                {
-                    return m_Emitted > 0 && isPlaying ? m_Emitted : 0;
-                }
-                float rate = m_EmissionEnabled ? m_RateOverTime.constantMax : 0f;
-                return Mathf.Min(m_MaxParticles, m_Emitted + (int)(rate * Mathf.Min(Elapsed, m_StartLifetime.constantMax)));
-            }
-        }
-
         public float time
         {
             get { return m_State == State.Initial || m_State == State.Stopped ? 0f : (m_Loop && m_Duration > 0f ? Elapsed % m_Duration : Mathf.Min(Elapsed, m_Duration)); }
             set { m_StartTime = Time.time - value / Mathf.Max(0.0001f, m_SimulationSpeed); }
         }
-
-        public uint randomSeed { get; set; }
-        public bool useAutoRandomSeed { get; set; } = true;
 
         private IEnumerable<ParticleSystem> Family(bool withChildren)
         {
@@ -163,16 +132,6 @@ namespace UnityEngine
             }
         }
 
-        public void Clear() { Clear(true); }
-
-        public void Clear(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Family(withChildren))
-            {
-                ps.m_Emitted = 0;
-            }
-        }
-
         public void Emit(int count)
         {
             m_Emitted = Mathf.Min(m_MaxParticles, m_Emitted + count);
@@ -184,8 +143,6 @@ namespace UnityEngine
         }
 
         public void Simulate(float t) { Simulate(t, true, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true, true); }
-        public void Simulate(float t, bool withChildren, bool restart) { Simulate(t, withChildren, restart, true); }
 
         /// <summary>Moves the system to the given time and leaves it paused, as Unity does.</summary>
         public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep)
@@ -214,43 +171,13 @@ namespace UnityEngine
                 curveMax = null;
             }
 
-            public MinMaxCurve(float min, float max) : this(max)
-            {
-                mode = ParticleSystemCurveMode.TwoConstants;
-                m_ConstantMin = min;
-            }
-
-            public MinMaxCurve(float multiplier, AnimationCurve curve) : this(multiplier)
-            {
-                mode = ParticleSystemCurveMode.Curve;
-                curveMultiplier = multiplier;
-                this.curve = curve;
-            }
-
             public ParticleSystemCurveMode mode { get; set; }
             public float constant { get { return m_ConstantMax; } set { m_ConstantMax = value; m_ConstantMin = value; } }
-            public float constantMin { get { return m_ConstantMin; } set { m_ConstantMin = value; } }
             public float constantMax { get { return m_ConstantMax; } set { m_ConstantMax = value; } }
             public float curveMultiplier { get; set; }
             public AnimationCurve curve { get; set; }
             public AnimationCurve curveMin { get; set; }
             public AnimationCurve curveMax { get; set; }
-
-            public float Evaluate(float time) { return Evaluate(time, 1f); }
-
-            public float Evaluate(float time, float lerpFactor)
-            {
-                switch (mode)
-                {
-                    case ParticleSystemCurveMode.TwoConstants: return Mathf.Lerp(m_ConstantMin, m_ConstantMax, lerpFactor);
-                    case ParticleSystemCurveMode.Curve: return curve != null ? curve.Evaluate(time) * curveMultiplier : 0f;
-                    case ParticleSystemCurveMode.TwoCurves:
-                        float min = curveMin != null ? curveMin.Evaluate(time) : 0f;
-                        float max = curveMax != null ? curveMax.Evaluate(time) : 0f;
-                        return Mathf.Lerp(min, max, lerpFactor) * curveMultiplier;
-                    default: return m_ConstantMax;
-                }
-            }
 
             public static implicit operator MinMaxCurve(float constant)
             {
@@ -273,12 +200,6 @@ namespace UnityEngine
                 gradientMax = null;
             }
 
-            public MinMaxGradient(Color min, Color max) : this(max)
-            {
-                mode = ParticleSystemGradientMode.TwoColors;
-                m_ColorMin = min;
-            }
-
             public MinMaxGradient(Gradient gradient) : this(Color.white)
             {
                 mode = ParticleSystemGradientMode.Gradient;
@@ -287,23 +208,9 @@ namespace UnityEngine
 
             public ParticleSystemGradientMode mode { get; set; }
             public Color color { get { return m_ColorMax; } set { m_ColorMax = value; m_ColorMin = value; } }
-            public Color colorMin { get { return m_ColorMin; } set { m_ColorMin = value; } }
-            public Color colorMax { get { return m_ColorMax; } set { m_ColorMax = value; } }
             public Gradient gradient { get; set; }
             public Gradient gradientMin { get; set; }
             public Gradient gradientMax { get; set; }
-
-            public Color Evaluate(float time) { return Evaluate(time, 1f); }
-
-            public Color Evaluate(float time, float lerpFactor)
-            {
-                switch (mode)
-                {
-                    case ParticleSystemGradientMode.TwoColors: return Color.Lerp(m_ColorMin, m_ColorMax, lerpFactor);
-                    case ParticleSystemGradientMode.Gradient: return gradient != null ? gradient.Evaluate(time) : m_ColorMax;
-                    default: return m_ColorMax;
-                }
-            }
 
             public static implicit operator MinMaxGradient(Color color)
             {
@@ -332,17 +239,7 @@ namespace UnityEngine
             public int maxParticles { get { return m_ParticleSystem.m_MaxParticles; } set { m_ParticleSystem.m_MaxParticles = value; } }
             public float simulationSpeed { get { return m_ParticleSystem.m_SimulationSpeed; } set { m_ParticleSystem.m_SimulationSpeed = value; } }
             public MinMaxCurve startSize { get { return m_ParticleSystem.m_StartSize; } set { m_ParticleSystem.m_StartSize = value; } }
-            public float startSizeMultiplier { get { return m_ParticleSystem.m_StartSize.constantMax; } set { m_ParticleSystem.m_StartSize.constantMax = value; } }
-            public MinMaxCurve startLifetime { get { return m_ParticleSystem.m_StartLifetime; } set { m_ParticleSystem.m_StartLifetime = value; } }
-            public float startLifetimeMultiplier { get { return m_ParticleSystem.m_StartLifetime.constantMax; } set { m_ParticleSystem.m_StartLifetime.constantMax = value; } }
-            public MinMaxCurve startSpeed { get { return m_ParticleSystem.m_StartSpeed; } set { m_ParticleSystem.m_StartSpeed = value; } }
-            public float startSpeedMultiplier { get { return m_ParticleSystem.m_StartSpeed.constantMax; } set { m_ParticleSystem.m_StartSpeed.constantMax = value; } }
-            public MinMaxCurve startDelay { get { return m_ParticleSystem.m_StartDelay; } set { m_ParticleSystem.m_StartDelay = value; } }
-            public MinMaxCurve startRotation { get { return m_ParticleSystem.m_StartRotation; } set { m_ParticleSystem.m_StartRotation = value; } }
-            public MinMaxCurve gravityModifier { get { return m_ParticleSystem.m_GravityModifier; } set { m_ParticleSystem.m_GravityModifier = value; } }
             public MinMaxGradient startColor { get { return m_ParticleSystem.m_StartColor; } set { m_ParticleSystem.m_StartColor = value; } }
-            public ParticleSystemSimulationSpace simulationSpace { get { return m_ParticleSystem.m_SimulationSpace; } set { m_ParticleSystem.m_SimulationSpace = value; } }
-            public ParticleSystemScalingMode scalingMode { get { return m_ParticleSystem.m_ScalingMode; } set { m_ParticleSystem.m_ScalingMode = value; } }
         }
 
         /// <summary>A view of the system's emission settings: setting a value on it sets it on the system.</summary>
@@ -358,11 +255,6 @@ namespace UnityEngine
             public bool enabled { get { return m_ParticleSystem.m_EmissionEnabled; } set { m_ParticleSystem.m_EmissionEnabled = value; } }
             public MinMaxCurve rateOverTime { get { return m_ParticleSystem.m_RateOverTime; } set { m_ParticleSystem.m_RateOverTime = value; } }
             public float rateOverTimeMultiplier { get { return m_ParticleSystem.m_RateOverTime.constantMax; } set { m_ParticleSystem.m_RateOverTime.constantMax = value; } }
-            public MinMaxCurve rateOverDistance { get { return m_ParticleSystem.m_RateOverDistance; } set { m_ParticleSystem.m_RateOverDistance = value; } }
-            public float rateOverDistanceMultiplier { get { return m_ParticleSystem.m_RateOverDistance.constantMax; } set { m_ParticleSystem.m_RateOverDistance.constantMax = value; } }
-
-            [System.Obsolete("rate property is deprecated. Use rateOverTime or rateOverDistance instead.")]
-            public MinMaxCurve rate { get { return rateOverTime; } set { rateOverTime = value; } }
         }
     }
 }

@@ -149,25 +149,7 @@ namespace UnityEngine
             return false;
         }
 
-        public Matrix4x4 localToWorldMatrix { get { return transform.localToWorldMatrix; } }
-        public Matrix4x4 worldToLocalMatrix { get { return transform.worldToLocalMatrix; } }
-
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-        public bool receiveShadows { get; set; } = true;
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; }
-        public Transform probeAnchor { get; set; }
-        public LightProbeUsage lightProbeUsage { get; set; }
-        public ReflectionProbeUsage reflectionProbeUsage { get; set; }
-        public bool allowOcclusionWhenDynamic { get; set; } = true;
-
-        [System.Obsolete("Use shadowCastingMode instead.")]
-        public bool castShadows { get { return shadowCastingMode != ShadowCastingMode.Off; } set { shadowCastingMode = value ? ShadowCastingMode.On : ShadowCastingMode.Off; } }
-
-        public void GetPropertyBlock(MaterialPropertyBlock properties) { }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) { }
     }
 }

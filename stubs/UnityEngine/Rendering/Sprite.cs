@@ -2,7 +2,6 @@
 namespace UnityEngine
 {
     public enum SpriteMeshType { FullRect = 0, Tight = 1 }
-    public enum SpritePackingMode { Tight = 0, Rectangle = 1 }
 
     public sealed class Sprite : Object
     {
@@ -14,13 +13,9 @@ namespace UnityEngine
 
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect { get { return rect; } }
-        public Vector2 textureRectOffset { get { return Vector2.zero; } }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
         public Vector4 border { get; private set; }
-        public bool packed { get { return false; } }
-        public Texture2D associatedAlphaSplitTexture { get { return null; } }
 
         public Bounds bounds
         {
@@ -40,16 +35,6 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero);
         }
 
         /// <summary>pivot is given relative to the rect (0..1) and kept in pixels, as Unity does.</summary>

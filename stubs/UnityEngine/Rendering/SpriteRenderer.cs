@@ -7,9 +7,6 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
         public bool flipY { get; set; }
-        public SpriteDrawMode drawMode { get; set; }
-        public Vector2 size { get; set; }
-        public SpriteMaskInteraction maskInteraction { get; set; }
 
         internal override bool TryGetLocalBounds(out Bounds local)
         {

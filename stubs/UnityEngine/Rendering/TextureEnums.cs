@@ -17,6 +17,4 @@ namespace UnityEngine
     }
 
     public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
 }

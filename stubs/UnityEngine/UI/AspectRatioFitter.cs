@@ -9,12 +9,7 @@ namespace UnityEngine.UI
         public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
 
         [SerializeField] private AspectMode m_AspectMode = AspectMode.None;
-        [SerializeField] private float m_AspectRatio = 1;
 
         public AspectMode aspectMode { get { return m_AspectMode; } set { m_AspectMode = value; } }
-        public float aspectRatio { get { return m_AspectRatio; } set { m_AspectRatio = value; } }
-
-        public virtual void SetLayoutHorizontal() { }
-        public virtual void SetLayoutVertical() { }
     }
 }

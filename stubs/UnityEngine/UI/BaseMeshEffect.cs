@@ -5,6 +5,5 @@ namespace UnityEngine.UI
 {
     public abstract class BaseMeshEffect : UIBehaviour
     {
-        protected Graphic graphic { get { return GetComponent<Graphic>(); } }
     }
 }

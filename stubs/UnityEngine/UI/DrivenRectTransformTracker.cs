@@ -23,8 +23,5 @@ namespace UnityEngine
                 m_Tracked.Clear();
             }
         }
-
-        public static void StartRecordingUndo() { }
-        public static void StopRecordingUndo() { }
     }
 }

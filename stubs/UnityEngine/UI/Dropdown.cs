@@ -19,8 +19,6 @@ namespace UnityEngine.UI
 
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
 
         [Serializable]
@@ -33,33 +31,23 @@ namespace UnityEngine.UI
         [Serializable]
         public class DropdownEvent : UnityEvent<int> { }
 
-        [SerializeField] private RectTransform m_Template;
         [SerializeField] private Text m_CaptionText;
         [SerializeField] private Image m_CaptionImage;
-        [SerializeField] private Text m_ItemText;
-        [SerializeField] private Image m_ItemImage;
         [SerializeField] private int m_Value;
         [SerializeField] private OptionDataList m_Options = new OptionDataList();
         [SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         private bool m_Shown;
 
-        public RectTransform template { get { return m_Template; } set { m_Template = value; } }
         public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
-        public Image captionImage { get { return m_CaptionImage; } set { m_CaptionImage = value; RefreshShownValue(); } }
-        public Text itemText { get { return m_ItemText; } set { m_ItemText = value; } }
-        public Image itemImage { get { return m_ItemImage; } set { m_ItemImage = value; } }
         public List<OptionData> options { get { return m_Options.options; } set { m_Options.options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public bool IsExpanded { get { return m_Shown; } }
 
         public int value
         {
             get { return m_Value; }
             set { Set(value); }
         }
-
-        public void SetValueWithoutNotify(int input) { Set(input, false); }
 
         private void Set(int value, bool sendCallback = true)
         {
@@ -92,33 +80,6 @@ namespace UnityEngine.UI
                 m_CaptionImage.sprite = data != null ? data.image : null;
                 m_CaptionImage.enabled = m_CaptionImage.sprite != null;
             }
-        }
-
-        public void AddOptions(List<OptionData> options) { this.options.AddRange(options); RefreshShownValue(); }
-
-        public void AddOptions(List<string> options)
-        {
-            foreach (string text in options)
-            {
-                this.options.Add(new OptionData(text));
-            }
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<Sprite> options)
-        {
-            foreach (Sprite image in options)
-            {
-                this.options.Add(new OptionData(image));
-            }
-            RefreshShownValue();
-        }
-
-        public void ClearOptions()
-        {
-            options.Clear();
-            m_Value = 0;
-            RefreshShownValue();
         }
 
         public void Show() { if (IsActive() && IsInteractable()) m_Shown = true; }

@@ -9,10 +9,6 @@ namespace UnityEngine.UI
     {
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         public enum InputType { Standard, AutoCorrect, Password }
-        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
-        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-
-        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
 
         [Serializable]
         public class SubmitEvent : UnityEvent<string> { }
@@ -25,42 +21,25 @@ namespace UnityEngine.UI
         [SerializeField] private ContentType m_ContentType;
         [SerializeField] private InputType m_InputType;
         [SerializeField] private char m_AsteriskChar = '*';
-        [SerializeField] private CharacterValidation m_CharacterValidation;
-        [SerializeField] private LineType m_LineType;
         [SerializeField] private int m_CharacterLimit;
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [SerializeField] private bool m_ReadOnly;
         [SerializeField] protected string m_Text = string.Empty;
 
         private bool m_HasFocus;
 
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; } }
         public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; } }
-        public InputType inputType { get { return m_InputType; } set { m_InputType = value; } }
-        public char asteriskChar { get { return m_AsteriskChar; } set { m_AsteriskChar = value; } }
-        public CharacterValidation characterValidation { get { return m_CharacterValidation; } set { m_CharacterValidation = value; } }
-        public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
-        public bool multiLine { get { return m_LineType != LineType.SingleLine; } }
         public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); } }
-        public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public OnValidateInput onValidateInput { get; set; }
-        public bool isFocused { get { return m_HasFocus; } }
         public int caretPosition { get; set; }
-        public int selectionAnchorPosition { get; set; }
-        public int selectionFocusPosition { get; set; }
-        public bool shouldHideMobileInput { get; set; }
 
         public string text
         {
             get { return m_Text; }
             set { SetText(value, true); }
         }
-
-        public void SetTextWithoutNotify(string input) { SetText(input, false); }
 
         private void SetText(string value, bool sendCallback)
         {
@@ -105,10 +84,6 @@ namespace UnityEngine.UI
             m_HasFocus = false;
             SendOnSubmit();
         }
-
-        public void MoveTextEnd(bool shift) { caretPosition = m_Text.Length; }
-        public void MoveTextStart(bool shift) { caretPosition = 0; }
-        public void ForceLabelUpdate() { UpdateLabel(); }
 
         protected void SendOnSubmit()
         {

@@ -15,7 +15,6 @@ namespace UnityEngine.UI
         private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
 
         public RectOffset padding { get { return m_Padding; } set { m_Padding = value; } }
-        public TextAnchor childAlignment { get { return m_ChildAlignment; } set { m_ChildAlignment = value; } }
 
         protected RectTransform rectTransform { get { return transform as RectTransform; } }
 
@@ -36,14 +35,6 @@ namespace UnityEngine.UI
                 return m_RectChildren;
             }
         }
-
-        public virtual float minWidth { get { return 0; } }
-        public virtual float preferredWidth { get { return 0; } }
-        public virtual float flexibleWidth { get { return 0; } }
-        public virtual float minHeight { get { return 0; } }
-        public virtual float preferredHeight { get { return 0; } }
-        public virtual float flexibleHeight { get { return 0; } }
-        public virtual int layoutPriority { get { return 0; } }
 
         public virtual void CalculateLayoutInputHorizontal() { }
         public abstract void CalculateLayoutInputVertical();
@@ -73,31 +64,6 @@ namespace UnityEngine.UI
         {
             m_Tracker.Clear();
             base.OnDisable();
-        }
-
-        protected virtual void OnTransformChildrenChanged() { SetDirty(); }
-
-        protected float GetStartOffset(int axis, float requiredSpaceWithoutPadding)
-        {
-            float requiredSpace = requiredSpaceWithoutPadding + (axis == 0 ? padding.horizontal : padding.vertical);
-            float availableSpace = axis == 0 ? rectTransform.rect.width : rectTransform.rect.height;
-            float surplusSpace = availableSpace - requiredSpace;
-            float alignmentOnAxis = GetAlignmentOnAxis(axis);
-            return (axis == 0 ? padding.left : padding.top) + surplusSpace * alignmentOnAxis;
-        }
-
-        protected float GetAlignmentOnAxis(int axis)
-        {
-            if (axis == 0)
-            {
-                return ((int)childAlignment % 3) * 0.5f;
-            }
-            return ((int)childAlignment / 3) * 0.5f;
-        }
-
-        protected void SetChildAlongAxis(RectTransform rect, int axis, float pos)
-        {
-            SetChildAlongAxis(rect, axis, pos, axis == 0 ? rect.sizeDelta.x : rect.sizeDelta.y);
         }
 
         protected void SetChildAlongAxis(RectTransform rect, int axis, float pos, float size)

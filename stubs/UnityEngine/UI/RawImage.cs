@@ -7,8 +7,6 @@ namespace UnityEngine.UI
         [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
         public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-        public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
-        public override Texture mainTexture { get { return m_Texture; } }
 
         public override void SetNativeSize()
         {

@@ -6,12 +6,9 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
-
         private static readonly List<Selectable> s_List = new List<Selectable>();
 
         [SerializeField] private Navigation m_Navigation = Navigation.defaultNavigation;
-        [SerializeField] private Transition m_Transition = Transition.ColorTint;
         [SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
         [SerializeField] private SpriteState m_SpriteState;
         [SerializeField] private bool m_Interactable = true;
@@ -19,15 +16,11 @@ namespace UnityEngine.UI
 
         private bool m_GroupsAllowInteraction = true;
 
-        public static List<Selectable> allSelectables { get { return s_List; } }
-
         public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
-        public Transition transition { get { return m_Transition; } set { m_Transition = value; } }
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
         public SpriteState spriteState { get { return m_SpriteState; } set { m_SpriteState = value; } }
         public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
         public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
-        public Animator animator { get { return GetComponent<Animator>(); } }
 
         public bool interactable
         {

@@ -14,21 +14,5 @@ namespace UnityEngine
             m_AddComponentMenu = menuName;
             m_Ordering = 0;
         }
-
-        public AddComponentMenu(string menuName, int order)
-        {
-            m_AddComponentMenu = menuName;
-            m_Ordering = order;
-        }
-
-        public string componentMenu
-        {
-            get { return m_AddComponentMenu; }
-        }
-
-        public int componentOrder
-        {
-            get { return m_Ordering; }
-        }
     }
 }

@@ -3,11 +3,6 @@ namespace UnityEngine.SceneManagement
 {
     public struct LoadSceneParameters
     {
-        public LoadSceneParameters(LoadSceneMode mode)
-        {
-            loadSceneMode = mode;
-        }
-
         public LoadSceneMode loadSceneMode { get; set; }
     }
 }

@@ -48,15 +48,6 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public int buildIndex
-        {
-            get
-            {
-                SceneManager.SceneData data = Data;
-                return data != null ? data.buildIndex : -1;
-            }
-        }
-
         public bool isLoaded
         {
             get
@@ -64,48 +55,6 @@ namespace UnityEngine.SceneManagement
                 SceneManager.SceneData data = Data;
                 return data != null && data.isLoaded;
             }
-        }
-
-        public bool isDirty
-        {
-            get { return false; }
-        }
-
-        public int rootCount
-        {
-            get { return GetRootGameObjects().Length; }
-        }
-
-        public bool IsValid()
-        {
-            return Data != null;
-        }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> roots = new List<GameObject>();
-            GetRootGameObjects(roots);
-            return roots.ToArray();
-        }
-
-        public void GetRootGameObjects(List<GameObject> rootGameObjects)
-        {
-            rootGameObjects.Clear();
-            if (!isLoaded)
-            {
-                return;
-            }
-            rootGameObjects.AddRange(EngineStandIn.RootsOfScene(m_Handle));
-        }
-
-        public static bool operator ==(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Handle == rhs.m_Handle;
-        }
-
-        public static bool operator !=(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Handle != rhs.m_Handle;
         }
 
         public override int GetHashCode()

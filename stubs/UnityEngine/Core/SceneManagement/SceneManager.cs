@@ -44,16 +44,6 @@ namespace UnityEngine.SceneManagement
 
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount
-        {
-            get { return s_Scenes.Count; }
-        }
-
-        public static int sceneCountInBuildSettings
-        {
-            get { return EngineStandIn.BuildSceneCount; }
-        }
-
         internal static SceneData GetData(int handle)
         {
             if (s_DontDestroyScene != null && handle == s_DontDestroyScene.handle)
@@ -146,32 +136,6 @@ namespace UnityEngine.SceneManagement
             return new Scene(s_ActiveHandle);
         }
 
-        public static bool SetActiveScene(Scene scene)
-        {
-            SceneData data = GetData(scene.handle);
-            if (data == null || !data.isLoaded || data == s_DontDestroyScene)
-            {
-                return false;
-            }
-            Scene previous = GetActiveScene();
-            if (previous.handle == scene.handle)
-            {
-                return true;
-            }
-            s_ActiveHandle = scene.handle;
-            RaiseActiveSceneChanged(previous, scene);
-            return true;
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            if (index < 0 || index >= s_Scenes.Count)
-            {
-                throw new ArgumentException("Index is out of range");
-            }
-            return new Scene(s_Scenes[index].handle);
-        }
-
         public static Scene GetSceneByName(string name)
         {
             foreach (SceneData data in s_Scenes)
@@ -182,29 +146,6 @@ namespace UnityEngine.SceneManagement
                 }
             }
             return new Scene(0);
-        }
-
-        public static Scene GetSceneByPath(string scenePath)
-        {
-            string name = System.IO.Path.GetFileNameWithoutExtension(scenePath ?? string.Empty);
-            return GetSceneByName(name);
-        }
-
-        public static Scene GetSceneByBuildIndex(int buildIndex)
-        {
-            foreach (SceneData data in s_Scenes)
-            {
-                if (data.buildIndex == buildIndex)
-                {
-                    return new Scene(data.handle);
-                }
-            }
-            return new Scene(0);
-        }
-
-        public static Scene CreateScene(string sceneName)
-        {
-            return new Scene(CreateScene(sceneName, -1).handle);
         }
 
         public static void LoadScene(string sceneName)
@@ -243,77 +184,6 @@ namespace UnityEngine.SceneManagement
             AsyncOperation op = new AsyncOperation();
             EngineStandIn.RequestSceneLoad(sceneName, -1, mode, op);
             return op;
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
-        {
-            AsyncOperation op = new AsyncOperation();
-            EngineStandIn.RequestSceneLoad(null, sceneBuildIndex, mode, op);
-            return op;
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters)
-        {
-            return LoadSceneAsync(sceneName, parameters.loadSceneMode);
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            return UnloadSceneAsync(GetSceneByName(sceneName));
-        }
-
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex)
-        {
-            return UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
-        }
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            AsyncOperation op = new AsyncOperation();
-            SceneData data = GetData(scene.handle);
-            if (data == null || data == s_DontDestroyScene || !data.isLoaded)
-            {
-                Debug.LogError("Scene to unload is invalid");
-                return null;
-            }
-            EngineStandIn.UnloadScene(data);
-            op.Complete();
-            return op;
-        }
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options)
-        {
-            return UnloadSceneAsync(scene);
-        }
-
-        [Obsolete("Use SceneManager.UnloadSceneAsync.")]
-        public static bool UnloadScene(string sceneName)
-        {
-            return UnloadSceneAsync(sceneName) != null;
-        }
-
-        [Obsolete("Use SceneManager.UnloadSceneAsync.")]
-        public static bool UnloadScene(Scene scene)
-        {
-            return UnloadSceneAsync(scene) != null;
-        }
-
-        public static void MoveGameObjectToScene(GameObject go, Scene scene)
-        {
-            if (go == null || (object)go.transform.parent != null)
-            {
-                return;
-            }
-            SceneData data = GetData(scene.handle);
-            if (data != null && data.isLoaded)
-            {
-                go.m_SceneHandle = data.handle;
-            }
         }
     }
 }
