@@ -1,4 +1,4 @@
-// Stand-in for the Unify Community DebugConsole: an in-game text console that shows log lines and runs registered commands typed as lines.
+// Stand-in for the Unify Community DebugConsole: an in-game text console that writes the lines logged to it to standard output and runs registered commands typed as lines.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,10 +8,7 @@ public static class DebugConsole
     /// <summary>A console command; args[0] is the command's name as typed, the words after it follow.</summary>
     public delegate object DebugCommand(params string[] args);
 
-    private const int MaxMessages = 1000;
-
     private static readonly Dictionary<string, DebugCommand> commands = new Dictionary<string, DebugCommand>(StringComparer.OrdinalIgnoreCase);
-    private static readonly List<string> messages = new List<string>();
 
     /// <summary>Whether the console is shown.</summary>
     public static bool IsOpen { get; set; }
@@ -19,15 +16,12 @@ public static class DebugConsole
     /// <summary>Writes a line to the console; the console's screen here is standard output.</summary>
     public static void Log(object message)
     {
-        string line = message == null ? "null" : message.ToString();
-        Add(line);
-        Console.WriteLine("[console] " + line);
+        Console.WriteLine("[console] " + (message == null ? "null" : message.ToString()));
     }
 
-    /// <summary>Keeps the engine's log messages in the console (for Application.logMessageReceived).</summary>
+    /// <summary>Takes the engine's log messages (for Application.logMessageReceived); the engine stand-in prints them itself.</summary>
     public static void HandleLog(string message, string stackTrace, LogType type)
     {
-        Add(type == LogType.Log ? message : type + ": " + message);
     }
 
     public static void RegisterCommand(string commandString, DebugCommand commandCallback)
@@ -73,14 +67,5 @@ public static class DebugConsole
             Log(result);
         }
         return result;
-    }
-
-    private static void Add(string line)
-    {
-        messages.Add(line);
-        if (messages.Count > MaxMessages)
-        {
-            messages.RemoveAt(0);
-        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Shader (named shaders, property ids and global values; nothing is compiled).
+// Stand-in for the Unity engine: Shader (named shaders and property ids; global values and keywords are not kept; nothing is compiled).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, int> s_PropertyIds = new Dictionary<string, int>();
         private static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
-        private static readonly Dictionary<int, object> s_Globals = new Dictionary<int, object>();
 
         private Shader(string name)
         {
@@ -47,9 +46,9 @@ namespace UnityEngine
             return id;
         }
 
-        public static void SetGlobalFloat(string name, float value) { s_Globals[PropertyToID(name)] = value; }
-        public static void SetGlobalColor(string name, Color value) { s_Globals[PropertyToID(name)] = value; }
-        public static void SetGlobalMatrix(string name, Matrix4x4 value) { s_Globals[PropertyToID(name)] = value; }
+        public static void SetGlobalFloat(string name, float value) { }
+        public static void SetGlobalColor(string name, Color value) { }
+        public static void SetGlobalMatrix(string name, Matrix4x4 value) { }
 
         public static void EnableKeyword(string keyword) { }
         public static void DisableKeyword(string keyword) { }
