@@ -193,7 +193,7 @@ namespace Lornevel.Start
             {
                 string path = "/" + objectName.Substring(0, hash);
                 return UnityEngine.Object.FindObjectsOfType<Transform>()
-                    .Where(t => PathOf(t).EndsWith(path, StringComparison.Ordinal))
+                    .Where(t => ("/" + ScreenLog.PathOf(t)).EndsWith(path, StringComparison.Ordinal))
                     .OrderBy(HierarchyOrder, StringComparer.Ordinal)
                     .Select(t => t.gameObject).ElementAtOrDefault(nth - 1);
             }
@@ -210,11 +210,6 @@ namespace Lornevel.Start
                 }
             }
             return null;
-        }
-
-        private static string PathOf(Transform t)
-        {
-            return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
         }
 
         private static string HierarchyOrder(Transform t)

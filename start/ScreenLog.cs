@@ -113,7 +113,8 @@ namespace Lornevel.Start
             return now;
         }
 
-        private static string PathOf(Transform t)
+        /// <summary>The object's path below its canvas, as the screen shows it and typed lines name it.</summary>
+        internal static string PathOf(Transform t)
         {
             string path = t.name;
             for (Transform p = t.parent; p != null && p.GetComponent<Canvas>() == null; p = p.parent)
