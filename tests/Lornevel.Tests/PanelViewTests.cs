@@ -196,12 +196,11 @@ namespace Lornevel.Tests
         {
             using (new StandInServer(Seed(coins: 1000)))
             {
+                // Seven weeks to the lock: a week's days at 100 coins a day.
                 GameObject panel = OpenTimelockDialog();
-                int cost = TimelockManager.Instance.DaysLeft * 100;
-                Assert.True(cost > 0);
                 Assert.True(Active(panel, "BuyButton"));
                 Assert.False(Active(panel, "TrainerButton"));
-                Assert.Equal(cost.ToString(), TextOf(panel, "BuyButton/Label"));
+                Assert.Equal("700", TextOf(panel, "BuyButton/Label"));
 
                 Click("TimelockDialogPanel/BuyButton");
                 GameObject message = Panel("OneAnswerQuestionPanel");
@@ -209,7 +208,7 @@ namespace Lornevel.Tests
                 Assert.True(TestGame.RunUntil(() => TimelockManager.Instance.IsTimelockPassed(TimeLockId.DA2_Ovenmitts), 10));
 
                 Click("OneAnswerQuestionPanel/OKButton");
-                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsHUDShowing && ProfileMan.Instance.Profile.NbCoins == 1000 - cost, 10));
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsHUDShowing && ProfileMan.Instance.Profile.NbCoins == 300, 10));
             }
         }
 

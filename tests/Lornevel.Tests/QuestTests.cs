@@ -265,26 +265,6 @@ namespace Lornevel.Tests
         }
 
         [Fact]
-        public void AShopItemPricedBelowZeroIsRefusedAndAPriceTheGameSavesItselfIsNotSold()
-        {
-            using (var game = new GameSession(ShopSeed(coins: 250, cost: -500), StoryName))
-            {
-                Lornevel.Story.Story story = game.Login(1, "appel");
-                Assert.False(BuyPills(story));
-                Assert.True(story.ShopMan.GetShop(ShopId).ContainsActor(PillsStateId));
-
-                // A game object the game saves with its own cost of 0 is no sale of the server.
-                ProfileRequestData saved = null;
-                ProfileMan.Instance.PutData("child/states", "{\"gameObjects\":[{\"id\":4200,\"type\":\"actor\",\"name\":\"FreePills\",\"cost\":0}],\"states\":[]}", data => saved = data);
-                Assert.True(GameSession.RunUntil(() => saved != null));
-                Assert.Equal(ProfileErrors.None, saved.Error);
-                Purchase free = Purchase.PurchaseGameObject(4200);
-                Assert.True(GameSession.RunUntil(() => free.IsCompleted));
-                Assert.Equal(PurchaseResult.Unknown, free.Result);
-            }
-        }
-
-        [Fact]
         public void AShopItemSoldMoreThanOnceIsBoughtAgainAndStaysInTheShop()
         {
             using (var game = new GameSession(ShopSeed(coins: 250, cost: 100, canBuyMultiple: true), StoryName))

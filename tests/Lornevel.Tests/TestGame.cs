@@ -21,8 +21,8 @@ namespace Lornevel.Tests
             string hosts = Environment.GetEnvironmentVariable("LORNEVEL_HOSTS");
             if (string.IsNullOrEmpty(hosts) || hosts == sharedHosts)
             {
-                // No stand-in server in this test: the game's Local hosts go to one kept for such tests, as
-                // the game checks that its server answers (GameController.CheckNetworkConnection).
+                // The test started no stand-in server of its own: the game's Local hosts go to one started once
+                // and kept for such tests, as the game checks that its server answers (GameController.CheckNetworkConnection).
                 if (sharedHosts == null)
                 {
                     bool paced = EngineStandIn.PaceToRealTime;
