@@ -1,7 +1,8 @@
 /// <summary>
-/// Shops that are not tied to a seller; the number is the shop's game object id in the story state.
+/// Shops whose items stand pinned in the world; the number is the shop's game object id in the story state
+/// (PinnedItems is Esmeralda's wagon, ShopId.Esmeralda).
 /// </summary>
 public enum ShopID
 {
-    PinnedItems
+    PinnedItems = 118
 }
