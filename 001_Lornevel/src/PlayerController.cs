@@ -513,8 +513,8 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks the item worn, dresses the player in its clothing part if it has one, saves and
-    /// tells the game (Messages.ItemEquiped).
+    /// Marks the item worn, dresses the player in its clothing part if it has one, saves, lets
+    /// the equiper of its instance (ActorEquiper) take effect and tells the game (Messages.ItemEquiped).
     /// </summary>
     private void Equip(Actor actor)
     {
@@ -529,6 +529,11 @@ public class PlayerController : MonoBehaviour
             MonoSingleton<GameController>.Instance.PlayerCreator.ApplyPart(clothId);
         }
         StateSaveRequest.SaveState(actor.State);
+        ActorEquiper equiper = actor.HasActorInstance ? actor.ActorInstance.GetComponent<ActorEquiper>() : null;
+        if (equiper != null)
+        {
+            equiper.Equipped();
+        }
         Messenger.Broadcast(Messages.ItemEquiped, actor);
     }
 
@@ -553,6 +558,11 @@ public class PlayerController : MonoBehaviour
             }
         }
         StateSaveRequest.SaveState(actor.State);
+        ActorEquiper equiper = actor.HasActorInstance ? actor.ActorInstance.GetComponent<ActorEquiper>() : null;
+        if (equiper != null)
+        {
+            equiper.Unequipped();
+        }
         Messenger.Broadcast(Messages.ItemUnequiped, actor);
     }
 
