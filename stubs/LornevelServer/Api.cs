@@ -623,6 +623,8 @@ namespace LornevelServer
                 case "story":
                     item = FindById(store.Seed["audiostories"].AsArray(), json["id"]);
                     if (item == null) return Reply.Error(400, "unknown_item");
+                    // A story is paid for each time it is listened to.
+                    once = false;
                     cost = NumberOf(item["cost"]);
                     break;
                 case "gameobject":
