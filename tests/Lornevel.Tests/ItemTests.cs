@@ -71,10 +71,10 @@ namespace Lornevel.Tests
         /// <summary>
         /// Plays the story's giving dialog to its end: Kosmon gives the bananas and the banana pie recipe.
         /// </summary>
-        static void PlayGivingDialog(Story story)
+        static void PlayGivingDialog(Story story, string giving = Giving)
         {
             PlacePlayer();
-            story.StartDialog(Giving);
+            story.StartDialog(giving);
             UGUIDialogPanelController panel = null;
             Assert.True(RunUntil(() => (panel = UnityEngine.Object.FindObjectOfType<UGUIDialogPanelController>()) != null && panel.npcTalkWindow.gameObject.activeSelf));
             panel.OnTalkWindowClicked();
@@ -125,6 +125,36 @@ namespace Lornevel.Tests
                 Assert.True(RunUntil(() => (description = UnityEngine.Object.FindObjectOfType<UGUIDescriptionWidget>()) != null));
                 Assert.Equal("Bananen", description.itemTitle.text);
                 Assert.Equal("Een tros rijpe bananen.", description.itemDescription.text);
+            }
+        }
+
+        [Fact]
+        public void TheMagnifyingGlassIsEquippedFromItsPanelAndUnequippedWithTheHudButton()
+        {
+            // noah (grade 3) plays Questie, whose giving dialog also gives Luna's magnifying glass.
+            using (var session = new GameSession(StandInServer.DefaultSeed()))
+            {
+                Story story = session.Login(2, "peer");
+                PlayGivingDialog(story, "Questie_Cadeau");
+                Assert.True(RunUntil(() => InBackpack(story, ActorId.LunaMagnifyingGlass) != null && InBackpack(story, ActorId.LunaMagnifyingGlass).State.CanBeEquipped));
+                UIController.Instance.FadeOutLoadScreen(0f);
+                Assert.True(RunUntil(() => UIController.Instance.IsHUDShowing));
+                Click(SlotOf(OpenPanel<UGUIInventoryController>("InventoryPanel"), ActorId.LunaMagnifyingGlass).gameObject);
+
+                UGUIEquipWidget equip = null;
+                // Clicked once the panel shows the glass (its widgets are loaded).
+                Assert.True(RunUntil(() => (equip = UnityEngine.Object.FindObjectOfType<UGUIEquipWidget>()) != null
+                    && UIController.Instance.GetPanel("DisplayItemPanel").GetComponentInChildren<ActorDisplay>() != null));
+                Click(equip.transform.Find("YesButton").gameObject);
+                Assert.True(RunUntil(() => UIController.Instance.GetCurrentHudConfig().Mode == HudMode.Equipped));
+                Assert.True(GameController.Instance.PlayerController.IsEquipped(ActorId.LunaMagnifyingGlass));
+                GameObject unequip = null;
+                Assert.True(RunUntil(() => (unequip = GameObject.Find("UnequipButton")) != null));
+                Click(unequip);
+
+                Assert.True(RunUntil(() => UIController.Instance.GetCurrentHudConfig().Mode == HudMode.Normal));
+                Assert.False(GameController.Instance.PlayerController.IsEquipped(ActorId.LunaMagnifyingGlass));
+                Assert.Null(GameObject.Find("UnequipButton"));
             }
         }
 
@@ -350,6 +380,44 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void EsmeraldasWagonShowsTheShopsItemsAndABoughtOneLeavesItForTheBackpack()
+        {
+            using (var session = Lotte())
+            {
+                // The wagon of the world scene: the chameleon, the slots for small and large items and a dummy of each size.
+                PlacePlayer();
+                var wagon = new GameObject("EsmeraldaWagon");
+                wagon.SetActive(false);
+                var controller = wagon.AddComponent<EsmeraldaActorController>();
+                controller.kameleon = Child(wagon, "Kameleon", typeof(Animator));
+                controller.smallPositions = new[] { Child(wagon, "Small1").transform, Child(wagon, "Small2").transform };
+                controller.largePositions = new[] { Child(wagon, "Large1").transform };
+                controller.dummies = Child(wagon, "Dummies").transform;
+                Child(controller.dummies.gameObject, "SmallDummy", typeof(ShopPosition));
+                Child(controller.dummies.gameObject, "LargeDummy", typeof(ShopPosition)).GetComponent<ShopPosition>().isBigStoreItem = true;
+                wagon.SetActive(true);
+
+                // The act's sale item of the story data and Dierie's watering can stand on the small slots.
+                Story story = session.Story;
+                Actor binoculars = story.ActorMan.FindActorByObjectId(ActorId.Binoculars);
+                Assert.True(RunUntil(() => binoculars.HasActorInstance && binoculars.ActorInstance.activeInHierarchy
+                    && controller.smallPositions.Contains(binoculars.ActorInstance.transform.parent)));
+                Actor can = story.ActorMan.FindActorByObjectId(ActorId.WateringCan);
+                Assert.True(RunUntil(() => can.HasActorInstance && controller.smallPositions.Contains(can.ActorInstance.transform.parent)));
+
+                Click(binoculars.ActorInstance);
+                UGUIPurchaseWidget purchase = null;
+                Assert.True(RunUntil(() => (purchase = UnityEngine.Object.FindObjectOfType<UGUIPurchaseWidget>()) != null));
+                Assert.Equal("40", purchase.itemCost.text);
+                Click(purchase.confirmButton);
+
+                Assert.True(RunUntil(() => InBackpack(story, ActorId.Binoculars) != null && !controller.smallPositions.Contains(binoculars.ActorInstance.transform.parent)));
+                Assert.False(story.ShopMan.GetShop(ShopId.Esmeralda).ContainsActorByObjectId(ActorId.Binoculars));
+                Assert.Equal(210, CoinsOnServer());
+            }
+        }
+
+        [Fact]
         public void AnAudioStoryIsBoughtFromTheStoryPanelAndPlayed()
         {
             using (var session = Lotte())
@@ -358,25 +426,33 @@ namespace Lornevel.Tests
                 new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<SPPlayerCamera>();
                 new GameObject("StoryCamera").AddComponent<Camera>().gameObject.AddComponent<StoryCamera>();
                 UIController.Instance.FadeOutLoadScreen(0f);
-                Assert.True(RunUntil(() => UIController.Instance.IsHUDShowing));
-                Click(new GameObject("StoryStarter", typeof(UGUIStoryStarter)));
+                var starter = new GameObject("StoryStarter", typeof(UGUIStoryStarter));
 
-                var stories = OpenedPanel<UGUIStoryController>("StoryPanel");
-                Transform entry = null;
-                Assert.True(RunUntil(() => (entry = stories.storyGrid.transform.Find("1")) != null));
-                Assert.Equal("De dappere ridder", entry.Find("Title").GetComponent<UnityEngine.UI.Text>().text);
-                Assert.Equal("25", entry.Find("PriceLabel").GetComponent<UnityEngine.UI.Text>().text);
-                Click(entry.Find("BuyButton").gameObject);
-                var question = OpenedQuestion();
-                Assert.Equal("Dit verhaal kost 25 munten. Wil je het bekijken?", question.textLabel.text);
-                question.OnYesClicked();
+                // Each listen is paid: the story is bought twice, and the player closed between.
+                foreach (int coinsLeft in new[] { 225, 200 })
+                {
+                    Assert.True(RunUntil(() => UIController.Instance.IsHUDShowing));
+                    Click(starter);
+                    var stories = OpenedPanel<UGUIStoryController>("StoryPanel");
+                    Transform entry = null;
+                    Assert.True(RunUntil(() => (entry = stories.storyGrid.transform.Find("1")) != null));
+                    Assert.Equal("De dappere ridder", entry.Find("Title").GetComponent<UnityEngine.UI.Text>().text);
+                    Assert.Equal("25", entry.Find("PriceLabel").GetComponent<UnityEngine.UI.Text>().text);
+                    Click(entry.Find("BuyButton").gameObject);
+                    var question = OpenedQuestion();
+                    Assert.Equal("Dit verhaal kost 25 munten. Wil je het bekijken?", question.textLabel.text);
+                    question.OnYesClicked();
 
-                var player = OpenedPanel<UGUIStoryPlayer>("StoryPlayerPanel");
-                Assert.Equal("De dappere ridder", player.titleLabel.text);
-                Assert.True(RunUntil(() => player.GetComponent<AudioSource>().isPlaying));
-                Assert.Equal("StoryKnight", player.GetComponent<AudioSource>().clip.name);
-                Assert.True(player.pauseButton.activeSelf);
-                Assert.Equal(225, CoinsOnServer());
+                    var player = OpenedPanel<UGUIStoryPlayer>("StoryPlayerPanel");
+                    Assert.Equal("De dappere ridder", player.titleLabel.text);
+                    Assert.True(RunUntil(() => player.GetComponent<AudioSource>().isPlaying));
+                    Assert.Equal("StoryKnight", player.GetComponent<AudioSource>().clip.name);
+                    Assert.True(player.pauseButton.activeSelf);
+                    Assert.Equal(coinsLeft, CoinsOnServer());
+                    Click(player.transform.Find("CloseButton").gameObject);
+                    OpenedQuestion().OnYesClicked();
+                    Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("StoryPlayerPanel") && !UIController.Instance.IsPanelActive("StoryPanel")));
+                }
             }
         }
 
