@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.Json.Nodes;
 using Lornevel.Networking;
+using Lornevel.Start;
 using Lornevel.Story;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,6 +54,39 @@ namespace Lornevel.Tests
 
                 JSONObject scores = Get("child/highscores/" + GlobalNames.GameCatchDreams);
                 Assert.Equal(42, (int)scores.GetArray("myscores")[0].Obj.GetNumber("score"));
+            }
+        }
+
+        [Fact]
+        public void TheCorridorHangsTheChildsStoryDrawingOnACanvas()
+        {
+            StartScenes.RegisterWorldScenes();
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                // lotte's drawing of the story drawing "dragon", saved (with its miniature) as the drawing game saves it.
+                GameController game = LogIn("Corridor", () => ProfileMan.Instance.PutData("child/files/drawing",
+                    "{\"filename\":\"dragon_miniature.png\",\"data\":\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAADCAIAAAA7ljmRAAAAEElEQVR4nGP4z8AARww4OQD1MQv1NXv7ggAAAABJRU5ErkJggg==\"}", null));
+
+                GameObject canvas = null;
+                Assert.True(TestGame.RunUntil(() => (canvas = GameObject.Find("CorridorDrawings/Tekening0")) != null, 10));
+                Assert.Equal(4, canvas.GetComponent<Renderer>().material.mainTexture.width);
+                Assert.Null(GameObject.Find("CorridorDrawings/Tekening1"));
+                Assert.True(game.HasPlayer);
+            }
+        }
+
+        [Fact]
+        public void ASecretiaMazeStartsTheMazeModeAndItsMap()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                LogIn("Secretia_1_1");
+                var hud = UIController.Instance.GetPanel("HUDPanel").GetComponent<UGUIHUDController>();
+                Assert.True(TestGame.RunUntil(() => hud.secretiaCoins.gameObject.activeSelf, 10));
+                Assert.False(hud.questlogButton.gameObject.activeSelf);
+
+                Assert.True(UIController.Instance.OpenPanel("TelepolserPanel"));
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("Secretia_1_1") != null, 10));
             }
         }
 
@@ -179,13 +213,14 @@ namespace Lornevel.Tests
         }
 
         /// <summary>
-        /// Boots, logs lotte in, and once her story is loaded goes to the scene (its bundle and its level info
-        /// are the shipped ones), as the intro goes to Initia.
+        /// Boots, logs lotte in (then runs loggedIn, if given), and once her story is loaded goes to the scene
+        /// (its bundle and its level info are the shipped ones), as the intro goes to Initia.
         /// </summary>
-        static GameController LogIn(string scene)
+        static GameController LogIn(string scene, System.Action loggedIn = null)
         {
             GameController game = TestGame.Boot();
             StandInServer.Login(1, "appel");
+            loggedIn?.Invoke();
             Assert.True(TestGame.RunUntil(() => GameController.Story != null && GameController.Story.IsStoryStateLoaded, 20));
             game.LoadScene(scene, "Spawn");
             Assert.True(TestGame.RunUntil(() => Loaded(game, scene), 20));

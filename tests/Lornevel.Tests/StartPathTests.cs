@@ -42,10 +42,52 @@ namespace Lornevel.Tests
 
                 Assert.True(TestGame.RunUntil(() => ProfileMan.HasProfile, 10));
                 Assert.Equal("Dierie", GameController.Instance.CurrentStoryName);
-                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing && !GameController.Instance.IsLoadingAScene, 20));
+                // Her first login: the tutorial opens after the intro, and read to its end gives way to the HUD.
+                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && GameController.Instance.HasPlayer && UIController.Instance.IsPanelActive("Tutorial") && !GameController.Instance.IsLoadingAScene, 20));
+                ReadTheTutorial();
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsHUDShowing, 10));
 
                 Run("LoadScene Corridor CorridorSpawn");
                 Assert.True(TestGame.RunUntil(() => GameController.Instance.CurrentScene == "Corridor" && !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer, 20));
+            }
+        }
+
+        [Fact]
+        public void AFirstLoginAboveGradeOnePlaysTheAct0CutsceneThenTheTutorialAndTheNextLoginNeither()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                // noah (grade 3, Questie) chooses a name and an avatar first.
+                FillInLoginForm(2, "peer", "ChooseNamePopup");
+                string ended = null;
+                Messenger.AddListener<string>(Messages.CutsceneEnded, name => ended = name);
+                Run("type NameInput noah");
+                Run("click SaveNameButton");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("BoyButton") != null, 10));
+                Run("click BoyButton");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("LoginButton") != null, 10));
+                Run("click LoginButton");
+
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("CutscenePanel"), 20));
+                Assert.False(UIController.Instance.IsPanelActive("Tutorial"));
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("Tutorial"), 20));
+                Assert.Equal("cutscene_questie_act0", ended);
+                ReadTheTutorial();
+
+                ended = null;
+                Run("click SettingsButton");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("SwitchUserButton") != null, 10));
+                Run("click SwitchUserButton");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("YesButton") != null, 10));
+                Run("click YesButton");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("LoginProfileFrame(Clone)") != null, 20));
+                Run("click LoginProfileFrame(Clone)");
+                Run("click LoginButton");
+                Assert.True(TestGame.RunUntil(() => SceneManager.GetSceneByName("Initia").isLoaded && UIController.Instance.IsHUDShowing && !GameController.Instance.IsLoadingAScene, 20));
+                EngineStandIn.RunFrames(60);
+                Assert.Null(ended);
+                Assert.False(UIController.Instance.IsPanelActive("CutscenePanel"));
+                Assert.False(UIController.Instance.IsPanelActive("Tutorial"));
             }
         }
 
@@ -127,6 +169,19 @@ namespace Lornevel.Tests
             Run("type Password " + password);
             Run("click ConfirmButton");
             Assert.True(TestGame.RunUntil(() => GameObject.Find(shownNext) != null, 10));
+        }
+
+        /// <summary>
+        /// Pages the tutorial, opened by itself at a first login, to its end and closes it there.
+        /// </summary>
+        private static void ReadTheTutorial()
+        {
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("Tutorial/NextButton") != null, 10));
+            Run("click Tutorial/NextButton");
+            Run("click Tutorial/NextButton");
+            Run("click Tutorial/NextButton");
+            Run("click Tutorial/OkButton");
+            Assert.False(UIController.Instance.IsPanelActive("Tutorial"));
         }
 
         private static void Run(string line)
