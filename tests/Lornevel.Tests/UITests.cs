@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Lornevel.Tests
@@ -89,6 +91,29 @@ namespace Lornevel.Tests
                 Assert.NotNull(slots[2].Item.icon.sprite);
                 Assert.Single(slots, slot => slot.Item != null);
                 Assert.Equal("250", panel.GetComponent<UGUIInventoryController>().coinsLabel.text);
+            }
+        }
+
+        [Fact]
+        public void HoldingTheBackpacksRightScrollButtonScrollsItsGrid()
+        {
+            using (var session = new GameSession(StandInServer.DefaultSeed()))
+            {
+                session.Login(1, "appel");
+                Assert.True(UIController.Instance.OpenPanel("InventoryPanel"));
+                Assert.True(PanelOpen("InventoryPanel"));
+                GameObject panel = UIController.Instance.GetPanel("InventoryPanel");
+                GameObject button = panel.transform.Find("ScrollRightButton").gameObject;
+                var press = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+
+                ExecuteEvents.Execute(button, press, ExecuteEvents.pointerDownHandler);
+                EngineStandIn.RunFrames(3);
+                ExecuteEvents.Execute(button, press, ExecuteEvents.pointerUpHandler);
+
+                ScrollRect grid = panel.GetComponentInChildren<ScrollRect>();
+                Assert.Same(panel.transform.Find("Mask/Grid"), grid.content);
+                Assert.True(grid.horizontalNormalizedPosition > 0.2f);
+                Assert.Equal(panel.GetComponent<UGUIInventoryController>().scrollbar.value, grid.horizontalNormalizedPosition);
             }
         }
     }
