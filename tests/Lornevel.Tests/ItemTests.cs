@@ -69,18 +69,19 @@ namespace Lornevel.Tests
         }
 
         /// <summary>
-        /// Plays the story's giving dialog to its end: Kosmon gives the bananas and the banana pie recipe.
+        /// Plays the story's giving dialog to its end: Kosmon gives the bananas and the banana pie recipe (or, in
+        /// the dialog Dierie_Pakket, the given items).
         /// </summary>
-        static void PlayGivingDialog(Story story)
+        static void PlayGivingDialog(Story story, string dialog = Giving, params ActorId[] given)
         {
             PlacePlayer();
-            story.StartDialog(Giving);
+            story.StartDialog(dialog);
             UGUIDialogPanelController panel = null;
             Assert.True(RunUntil(() => (panel = UnityEngine.Object.FindObjectOfType<UGUIDialogPanelController>()) != null && panel.npcTalkWindow.gameObject.activeSelf));
             panel.OnTalkWindowClicked();
             panel.OnTalkWindowClicked();
-            Assert.True(RunUntil(() => InBackpack(story, ActorId.Bananas) != null && InBackpack(story, ActorId.BanannaPieRecipe) != null
-                && InBackpack(story, ActorId.Bananas).HasActorInstance && InBackpack(story, ActorId.BanannaPieRecipe).HasActorInstance));
+            given = given.Length > 0 ? given : new[] { ActorId.Bananas, ActorId.BanannaPieRecipe };
+            Assert.True(RunUntil(() => given.All(id => InBackpack(story, id) != null && InBackpack(story, id).HasActorInstance)));
         }
 
         static Actor InBackpack(Story story, ActorId id)
@@ -125,6 +126,118 @@ namespace Lornevel.Tests
                 Assert.True(RunUntil(() => (description = UnityEngine.Object.FindObjectOfType<UGUIDescriptionWidget>()) != null));
                 Assert.Equal("Bananen", description.itemTitle.text);
                 Assert.Equal("Een tros rijpe bananen.", description.itemDescription.text);
+            }
+        }
+
+        const string Package = "Dierie_Pakket";
+
+        /// <summary>
+        /// Clicks the item's backpack slot and waits for the widget its display shows.
+        /// </summary>
+        static T ShownWidget<T>(UGUIInventoryController backpack, ActorId item) where T : Widget
+        {
+            Click(SlotOf(backpack, item).gameObject);
+            T widget = null;
+            Assert.True(RunUntil(() => (widget = UnityEngine.Object.FindObjectOfType<T>()) != null));
+            return widget;
+        }
+
+        [Fact]
+        public void AListGivenInADialogShowsItsChecklistWithTheDoneRowsTicked()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story, Package, ActorId.SugarReceiversList);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+
+                var checklist = ShownWidget<UGUIChecklistWidget>(backpack, ActorId.SugarReceiversList);
+
+                Assert.Equal("Suikerlijst", checklist.titleLabel.text);
+                ChecklistItem[] rows = null;
+                Assert.True(RunUntil(() => (rows = checklist.grid.GetComponentsInChildren<ChecklistItem>()).Length == 2));
+                Assert.Equal(new[] { "Kosmon", "Madame Q" }, rows.Select(row => row.Name.text).OrderBy(name => name));
+                Assert.Equal(new[] { true, false }, rows.OrderBy(row => row.Name.text).Select(row => row.Check.activeSelf));
+            }
+        }
+
+        [Fact]
+        public void ACertificateShowsItsStorysPageWithTheChildsName()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story, Package, ActorId.CertificateDierie);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+
+                var certificate = ShownWidget<UGUICertificateWidget>(backpack, ActorId.CertificateDierie);
+
+                Assert.Equal("lotte", certificate.usernameLabel.text);
+                Assert.Equal(new[] { "CertificateDierie" }, certificate.contentObjects.Where(page => page.activeSelf).Select(page => page.name));
+            }
+        }
+
+        [Fact]
+        public void ATapeInTheBackpackPlaysItsClipsWithTheirSubtitles()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story, Package, ActorId.AudioTape);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+
+                var playlist = ShownWidget<AudioPlaylistWidget>(backpack, ActorId.AudioTape);
+
+                Assert.Equal("Cassette", playlist.itemTitle.text);
+                Assert.True(RunUntil(() => playlist.itemDescription.text == "Hallo! Hier spreekt Kosmon."));
+                Assert.True(RunUntil(() => playlist.itemDescription.text == "Luister goed naar deze boodschap."));
+            }
+        }
+
+        [Fact]
+        public void ATapeDroppedOnTheWalkmanPlaysInTheWalkman()
+        {
+            using (var session = Lotte())
+            {
+                PlayGivingDialog(session.Story, Package, ActorId.AudioTape, ActorId.Walkman);
+                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
+
+                Drag(SlotOf(backpack, ActorId.AudioTape), SlotOf(backpack, ActorId.Walkman).gameObject);
+
+                WalkmanWidget walkman = null;
+                Assert.True(RunUntil(() => (walkman = UnityEngine.Object.FindObjectOfType<WalkmanWidget>()) != null));
+                Assert.Equal("Cassette", walkman.itemTitle.text);
+                Assert.True(RunUntil(() => walkman.itemDescription.text == "Hallo! Hier spreekt Kosmon."));
+            }
+        }
+
+        [Fact]
+        public void BananasClickedInTheStoreRoomShowTheirStoreDisplayAndGoToTheBackpack()
+        {
+            // The store room is to refill the bananas, as the pie making in the refectorium asks it.
+            using (var session = Lotte(seed => seed["storytemplate"]["states"].AsArray().First(state => (string)state["id"] == "storage")["data"]
+                = System.Text.Json.Nodes.JsonNode.Parse("{\"actorsToRefill\":[107]}")))
+            {
+                PlacePlayer();
+                // The store room's spawn points of the bananas.
+                EngineStandIn.RegisterScene(GlobalNames.StoreRoomSceneName, scene =>
+                {
+                    for (int i = 0; i < 4; i++)
+                    {
+                        new GameObject("BananaSpawn" + i).AddComponent<ActorSpawnPoint>();
+                    }
+                });
+                GameController game = GameController.Instance;
+                game.LoadScene(GlobalNames.StoreRoomSceneName, "StoreRoomSpawn");
+                Actor bananas = null;
+                Assert.True(RunUntil(() => !game.IsLoadingAScene
+                    && (bananas = session.Story.ActorMan.GetActorsInStore().FirstOrDefault(actor => actor.HasActorInstance)) != null));
+
+                Click(bananas.ActorInstance);
+                UGUIAddToBackpackWidget add = null;
+                Assert.True(RunUntil(() => (add = UnityEngine.Object.FindObjectOfType<UGUIAddToBackpackWidget>()) != null));
+                Assert.NotNull(UnityEngine.Object.FindObjectOfType<UGUIStoreroomWidget>());
+                Click(add.transform.Find("AddToBackpackButton").gameObject);
+
+                Assert.True(RunUntil(() => session.Story.BackPack.ContainsActor(bananas.Id)));
+                Assert.True(RunUntil(() => !UIController.Instance.IsPanelActive("DisplayItemPanel")));
             }
         }
 
