@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using Lornevel.Story;
 using UnityEngine;
 using Xunit;
@@ -104,8 +106,47 @@ namespace Lornevel.Tests
 
         static IEnumerator Load(SoundBundleManager oneliners, Action done)
         {
-            yield return oneliners.LoadOnelinerBundle("FemaleAvatar");
+            yield return oneliners.LoadOnelinerBundle("NoSuchAvatar");
             done();
+        }
+    
+
+        // The quest log says a done quest's title (from the quest's audio bundle) between a mission word and a
+        // success word (from the general bundle); it waits for each clip, so a missing one would keep it silent.
+        [Fact]
+        public void ADoneQuestClickedInTheQuestlogSaysItsTitleBetweenAMissionAndASuccessWord()
+        {
+            var seed = StandInServer.DefaultSeed();
+            var quest = seed["quests"].AsArray().First(q => (string)q["name"] == "ExploreLornevel");
+            quest["assigned"] = 1;
+            quest["conditions_completed"] = (string)quest["conditions"];
+            using (var session = new GameSession(seed))
+            {
+                session.Login(1, "appel");
+                Assert.True(UIController.Instance.OpenPanel("QuestlogPanel"));
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("QuestlogPanel"), 5));
+                GameObject panel = UIController.Instance.GetPanel("QuestlogPanel");
+                // From the act's first page to its list of quests.
+                Assert.True(EngineStandIn.Click(panel.GetComponentsInChildren<UnityEngine.UI.Button>().First(button => button.name == "NextButton").gameObject));
+                UGUIQuestlogItem item = null;
+                Assert.True(TestGame.RunUntil(() => (item = panel.GetComponentInChildren<UGUIQuestlogItem>()) != null, 5));
+
+                Assert.True(EngineStandIn.Click(item.gameObject));
+
+                AudioSource voice = panel.GetComponent<AudioSource>();
+                var said = new List<string>();
+                Assert.True(TestGame.RunUntil(() =>
+                {
+                    if (voice.clip != null && (said.Count == 0 || said.Last() != voice.clip.name))
+                    {
+                        said.Add(voice.clip.name);
+                    }
+                    return said.Count == 3;
+                }, 10));
+                Assert.StartsWith("oneliner_System_MissionWord", said[0]);
+                Assert.Equal("title", said[1]);
+                Assert.StartsWith("oneliner_System_SuccesWord", said[2]);
+            }
         }
     }
 }
