@@ -123,6 +123,66 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void TestDrawingOpensTheSearchMessageDrawingOnItsOutline()
+        {
+            EngineStandIn.RegisterScene(GlobalNames.GameDrawName, scene => BuildDrawGame());
+            using (ServeGame(GlobalNames.GameDrawName))
+            {
+                GameController game = TestGame.Boot();
+                StandInServer.Login(1, "appel");
+                game.LoadScene("Lobby", "Start");
+                Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == "Lobby", 10));
+                var failed = new List<string>();
+                Application.LogCallback log = (message, trace, type) => { if (type == LogType.Error) failed.Add(message); };
+                Application.logMessageReceived += log;
+                try
+                {
+                    EngineStandIn.RunFrames(Lornevel.Start.Commands.Run("TestDrawing"));
+
+                    DrawGame drawing = null;
+                    Assert.True(TestGame.RunUntil(() => (drawing = Object.FindObjectOfType<DrawGame>()) != null && drawing.drawTexture.IsLoaded, 10));
+                    Assert.True(drawing.drawPanel.activeSelf);
+                    Assert.Empty(failed);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                    // The console stays open across tests otherwise: closed with its key.
+                    EngineStandIn.PressKey(KeyCode.Y);
+                    EngineStandIn.RunFrames(2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The drawing game's scene: the category, work and drawing panels, a colour and a fill button, one line
+        /// size, and the drawing's surface.
+        /// </summary>
+        static void BuildDrawGame()
+        {
+            var gameObject = new GameObject("DrawGame");
+            gameObject.SetActive(false);
+            var draw = gameObject.AddComponent<DrawGame>();
+            foreach (string part in new[] { "images", "imageButton", "categoryMenu", "categoryButton", "categoryPanel", "palletPanel", "palletGrid",
+                "workPanel", "workGrid", "workScrollButtons", "drawPanel", "exitButton", "backButton", "BusyPanel" })
+            {
+                typeof(DrawGame).GetField(part).SetValue(draw, Part(gameObject, part));
+            }
+            draw.paintButton = Part(gameObject, "PaintButton");
+            draw.paintButton.AddComponent<ColorButton>().image = draw.paintButton.AddComponent<Image>();
+            draw.fillButton = Part(gameObject, "FillButton");
+            draw.fillButton.AddComponent<ColorButton>().image = draw.fillButton.AddComponent<Image>();
+            GameObject size = Part(gameObject, "Size");
+            size.AddComponent<Image>();
+            draw.sizeOutlines = new[] { size.AddComponent<Outline>() };
+            draw.drawTexture = Part(gameObject, "Drawing").AddComponent<DrawTexture>();
+            draw.drawTexture.rTexture = new RenderTexture(1024, 1024, 0);
+            draw.drawTexture.BrushMaterial = new Material(Shader.Find("Standard"));
+            draw.drawTexture.BucketMaterial = new Material(Shader.Find("Standard"));
+            gameObject.SetActive(true);
+        }
+
         /// <summary>
         /// The stand-in server with lotte's story, an empty scene "Lobby" and the game's scene.
         /// </summary>
