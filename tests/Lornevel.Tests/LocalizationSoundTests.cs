@@ -148,5 +148,33 @@ namespace Lornevel.Tests
                 Assert.StartsWith("oneliner_System_SuccesWord", said[2]);
             }
         }
+    
+
+        // The player's own one-liners (here: something that can't be used) come as a text from the table and a
+        // clip from the avatar's one-liner bundle.
+        [Fact]
+        public void ThePlayersOnelinerShowsItsTextAndSpeaksItsClip()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = TestGame.Boot();
+                StandInServer.Login(1, "appel");
+                game.LoadScene("Initia", "InitiaCenterSpawn");
+                Assert.True(TestGame.RunUntil(() => game.CurrentScene == "Initia" && !game.IsLoadingAScene && game.HasPlayer && UIController.Instance.IsHUDShowing, 20));
+                if (Camera.main == null)
+                {
+                    new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+                }
+
+                PlayerOneliners.SpeakOneliner(OnelinerCatagory.CantUse);
+
+                UGUIBalloonContent shown = null;
+                Assert.True(TestGame.RunUntil(() => (shown = UnityEngine.Object.FindObjectsOfType<UGUIBalloonContent>().FirstOrDefault(c => c.gameObject.activeSelf)) != null, 10));
+                Assert.Contains(shown.GetComponentInChildren<UnityEngine.UI.Text>().text, new[] { "Nee.", "Dat werkt niet.", "Die twee passen niet samen." });
+                AudioSource voice = shown.GetComponentInParent<UGUIBalloonController>().GetComponent<AudioSource>();
+                Assert.True(TestGame.RunUntil(() => voice.clip != null, 10));
+                Assert.StartsWith("oneliner_FemaleAvatar_", voice.clip.name);
+            }
+        }
     }
 }
