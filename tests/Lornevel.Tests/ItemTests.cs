@@ -132,10 +132,13 @@ namespace Lornevel.Tests
         const string Package = "Dierie_Pakket";
 
         /// <summary>
-        /// Clicks the item's backpack slot and waits for the widget its display shows.
+        /// Kosmon gives the item in the dialog Dierie_Pakket; its backpack slot clicked, waits for the widget its
+        /// display shows.
         /// </summary>
-        static T ShownWidget<T>(UGUIInventoryController backpack, ActorId item) where T : Widget
+        static T ShownWidget<T>(Story story, ActorId item) where T : Widget
         {
+            PlayGivingDialog(story, Package, item);
+            var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
             Click(SlotOf(backpack, item).gameObject);
             T widget = null;
             Assert.True(RunUntil(() => (widget = UnityEngine.Object.FindObjectOfType<T>()) != null));
@@ -147,10 +150,7 @@ namespace Lornevel.Tests
         {
             using (var session = Lotte())
             {
-                PlayGivingDialog(session.Story, Package, ActorId.SugarReceiversList);
-                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
-
-                var checklist = ShownWidget<UGUIChecklistWidget>(backpack, ActorId.SugarReceiversList);
+                var checklist = ShownWidget<UGUIChecklistWidget>(session.Story, ActorId.SugarReceiversList);
 
                 Assert.Equal("Suikerlijst", checklist.titleLabel.text);
                 ChecklistItem[] rows = null;
@@ -165,10 +165,7 @@ namespace Lornevel.Tests
         {
             using (var session = Lotte())
             {
-                PlayGivingDialog(session.Story, Package, ActorId.CertificateDierie);
-                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
-
-                var certificate = ShownWidget<UGUICertificateWidget>(backpack, ActorId.CertificateDierie);
+                var certificate = ShownWidget<UGUICertificateWidget>(session.Story, ActorId.CertificateDierie);
 
                 Assert.Equal("lotte", certificate.usernameLabel.text);
                 Assert.Equal(new[] { "CertificateDierie" }, certificate.contentObjects.Where(page => page.activeSelf).Select(page => page.name));
@@ -180,10 +177,7 @@ namespace Lornevel.Tests
         {
             using (var session = Lotte())
             {
-                PlayGivingDialog(session.Story, Package, ActorId.AudioTape);
-                var backpack = OpenPanel<UGUIInventoryController>("InventoryPanel");
-
-                var playlist = ShownWidget<AudioPlaylistWidget>(backpack, ActorId.AudioTape);
+                var playlist = ShownWidget<AudioPlaylistWidget>(session.Story, ActorId.AudioTape);
 
                 Assert.Equal("Cassette", playlist.itemTitle.text);
                 Assert.True(RunUntil(() => playlist.itemDescription.text == "Hallo! Hier spreekt Kosmon."));
