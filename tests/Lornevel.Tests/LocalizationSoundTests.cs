@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using Lornevel.Story;
 using UnityEngine;
 using Xunit;
@@ -104,8 +106,75 @@ namespace Lornevel.Tests
 
         static IEnumerator Load(SoundBundleManager oneliners, Action done)
         {
-            yield return oneliners.LoadOnelinerBundle("FemaleAvatar");
+            yield return oneliners.LoadOnelinerBundle("NoSuchAvatar");
             done();
+        }
+    
+
+        // The quest log says a done quest's title (from the quest's audio bundle) between a mission word and a
+        // success word (from the general bundle); it waits for each clip, so a missing one would keep it silent.
+        [Fact]
+        public void ADoneQuestClickedInTheQuestlogSaysItsTitleBetweenAMissionAndASuccessWord()
+        {
+            var seed = StandInServer.DefaultSeed();
+            var quest = seed["quests"].AsArray().First(q => (string)q["name"] == "ExploreLornevel");
+            quest["assigned"] = 1;
+            quest["conditions_completed"] = (string)quest["conditions"];
+            using (var session = new GameSession(seed))
+            {
+                session.Login(1, "appel");
+                Assert.True(UIController.Instance.OpenPanel("QuestlogPanel"));
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("QuestlogPanel"), 5));
+                GameObject panel = UIController.Instance.GetPanel("QuestlogPanel");
+                // From the act's first page to its list of quests.
+                Assert.True(EngineStandIn.Click(panel.GetComponentsInChildren<UnityEngine.UI.Button>().First(button => button.name == "NextButton").gameObject));
+                UGUIQuestlogItem item = null;
+                Assert.True(TestGame.RunUntil(() => (item = panel.GetComponentInChildren<UGUIQuestlogItem>()) != null, 5));
+
+                Assert.True(EngineStandIn.Click(item.gameObject));
+
+                AudioSource voice = panel.GetComponent<AudioSource>();
+                var said = new List<string>();
+                Assert.True(TestGame.RunUntil(() =>
+                {
+                    if (voice.clip != null && (said.Count == 0 || said.Last() != voice.clip.name))
+                    {
+                        said.Add(voice.clip.name);
+                    }
+                    return said.Count == 3;
+                }, 10));
+                Assert.StartsWith("oneliner_System_MissionWord", said[0]);
+                Assert.Equal("title", said[1]);
+                Assert.StartsWith("oneliner_System_SuccesWord", said[2]);
+            }
+        }
+    
+
+        // The player's own one-liners (here: something that can't be used) come as a text from the table and a
+        // clip from the avatar's one-liner bundle.
+        [Fact]
+        public void ThePlayersOnelinerShowsItsTextAndSpeaksItsClip()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = TestGame.Boot();
+                StandInServer.Login(1, "appel");
+                game.LoadScene("Initia", "InitiaCenterSpawn");
+                Assert.True(TestGame.RunUntil(() => game.CurrentScene == "Initia" && !game.IsLoadingAScene && game.HasPlayer && UIController.Instance.IsHUDShowing, 20));
+                if (Camera.main == null)
+                {
+                    new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+                }
+
+                PlayerOneliners.SpeakOneliner(OnelinerCatagory.CantUse);
+
+                UGUIBalloonContent shown = null;
+                Assert.True(TestGame.RunUntil(() => (shown = UnityEngine.Object.FindObjectsOfType<UGUIBalloonContent>().FirstOrDefault(c => c.gameObject.activeSelf)) != null, 10));
+                Assert.Contains(shown.GetComponentInChildren<UnityEngine.UI.Text>().text, new[] { "Nee.", "Dat werkt niet.", "Die twee passen niet samen." });
+                AudioSource voice = shown.GetComponentInParent<UGUIBalloonController>().GetComponent<AudioSource>();
+                Assert.True(TestGame.RunUntil(() => voice.clip != null, 10));
+                Assert.StartsWith("oneliner_FemaleAvatar_", voice.clip.name);
+            }
         }
     }
 }
