@@ -77,6 +77,32 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void NoahGetsItemsWithHisRoomCleaningOpenAndTheDialogEndsAndTheMapOpens()
+        {
+            // noah (grade 3, Questie) on the shipped story data: its monitor watches the rubble pile.
+            using (var game = new GameSession(StandInServer.DefaultSeed()))
+            {
+                var story = game.Login(2, "peer");
+                GameController.Instance.LoadScene("Initia", "InitiaCenterSpawn");
+                Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing));
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera));
+
+                foreach (string line in new[] { "TestDialog Questie_Opdracht", "TestDialog Questie_Cadeau" })
+                {
+                    EngineStandIn.RunFrames(Lornevel.Start.Commands.Run(line));
+                    Assert.True(GameSession.RunUntil(() => !UIController.Instance.IsPanelActive("DialogPanel") && UIController.Instance.IsHUDShowing));
+                }
+                Assert.True(story.QuestMan.IsAssigned(QuestId.QA1_CleanRoom));
+                Assert.True(story.BackPack.ContainsActorByObjectId(ActorId.Bananas));
+
+                EngineStandIn.Click(Lornevel.Start.Commands.FindActive("HUDPanel/MapButton"));
+                Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("TelepolserPanel")));
+                // The map marks the pile as the quest's target.
+                Assert.Equal(QuestNavInfo.QuestIconType.QuestTarget, story.QuestMan.GetMarkers()[ActorId.QRubblePile]);
+            }
+        }
+
+        [Fact]
         public void CompletingTheLastConditionOfAnUnassignedQuestAssignsItAndAnnouncesOnlyTheCompletion()
         {
             JsonObject seed = Seed(GameSession.QuestRecord(QuestId.PA3_ConvinceKosmon, "ConvinceKosmon", Grade, "talkedtokosmon"));
