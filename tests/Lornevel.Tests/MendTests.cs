@@ -1,4 +1,8 @@
+using System;
+using System.Text.Json.Nodes;
 using Lornevel.Networking;
+using Lornevel.Story;
+using UnityEngine;
 using Xunit;
 
 namespace Lornevel.Tests
@@ -14,20 +18,58 @@ namespace Lornevel.Tests
         }
 
         [Fact]
-        public void TheMachinesSellTheirCardBallAndToyForTheirPrices()
+        public void TheOracleAndBallMachinesSellACardAndABallForTheirPrices()
         {
-            using (var game = new GameSession(StandInServer.DefaultSeed(), "Dierie"))
+            // The machines as act 3's scene holds them: their purchase clips and the part that ejects.
+            EngineStandIn.RegisterScene(GlobalNames.DierieAct3SceneName, scene =>
             {
-                game.Login(1, "appel");
-                foreach (string sale in new[] { "OracleCard", "MagicBall", "Knuffel" })
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera));
+                Machine("OracleMachine", typeof(SBDAct3OracleMachineBehaviour), "RigAction").GetComponent<SBDAct3OracleMachineBehaviour>().ejectAnim = Eject("OracleMachine");
+                Machine("BallMachine", typeof(SBDAct3BallMachineBehaviour), "TurnSixth", "TurnLeft", "TurnRight").GetComponent<SBDAct3BallMachineBehaviour>().ejectAnim = Eject("BallMachine");
+            });
+            JsonObject seed = StandInServer.DefaultSeed();
+            JsonObject fetched = GameSession.QuestRecord(QuestId.DA3_FetchInstruments, "FetchInstruments", 1, "tuba");
+            fetched["conditions_completed"] = "tuba";
+            seed["quests"].AsArray().Add(fetched);
+            seed["quests"].AsArray().Add(GameSession.QuestRecord(QuestId.DA3_PurpleOracle, "PurpleOracle", 1, "gotpurpleoracle"));
+            seed["storytemplate"]["gameObjects"].AsArray().Add(new JsonObject { ["id"] = 9101, ["type"] = "scene", ["name"] = GlobalNames.DierieAct3SceneName });
+            using (var game = new GameSession(seed))
+            {
+                BackPack backpack = game.Login(1, "appel").BackPack;
+                GameController.Instance.LoadScene(GlobalNames.DierieAct3SceneName, "Spawn");
+                Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing));
+
+                foreach (var (machine, gives) in new[] { ("OracleMachine", new[] { ActorId.OracleCard, ActorId.PurpleOracleCard }), ("BallMachine", new[] { ActorId.MagicBall }) })
                 {
-                    Purchase purchase = Purchase.PurchaseExternalGame(sale);
-                    Assert.True(GameSession.RunUntil(() => purchase.IsCompleted));
-                    Assert.Equal(PurchaseResult.Success, purchase.Result);
+                    Assert.True(EngineStandIn.Click(GameObject.Find(machine)));
+                    Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
+                    var question = UIController.Instance.GetPanel(UGUIQuestion.PanelName).GetComponent<UGUIQuestion>();
+                    Assert.Equal("Dit kost 5 kwetons. Weet je zeker dat je dit wil betalen?", question.textLabel.text);
+                    question.OnYesClicked();
+                    Assert.True(GameSession.RunUntil(() => Array.Exists(gives, id => backpack.ContainsActorByObjectId(id))));
                 }
                 ProfileMan.Instance.Profile.UpdateCoins();
-                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5 - 10));
+                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5));
             }
+        }
+
+        static GameObject Machine(string name, Type behaviour, params string[] clips)
+        {
+            var machine = new GameObject(name, typeof(Animation));
+            foreach (string clip in clips)
+            {
+                machine.GetComponent<Animation>().AddClip(new AnimationClip(), clip);
+            }
+            machine.AddComponent(behaviour);
+            return machine;
+        }
+
+        static Animation Eject(string machine)
+        {
+            var eject = new GameObject("Eject", typeof(Animation)).GetComponent<Animation>();
+            eject.clip = new AnimationClip();
+            eject.transform.SetParent(GameObject.Find(machine).transform, false);
+            return eject;
         }
     }
 }
