@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Lornevel.Networking;
 using Lornevel.Story;
@@ -50,6 +51,41 @@ namespace Lornevel.Tests
                 }
                 ProfileMan.Instance.Profile.UpdateCoins();
                 Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5));
+            }
+        }
+
+        [Fact]
+        public void ThePinPartsPutInThePinMachineMakeTheGrade4ChildsCode()
+        {
+            using (var game = new GameSession(StandInServer.DefaultSeed()))
+            {
+                // sem (grade 4, Vernie) has found the four parts of his code.
+                var story = game.Login(3, "kers");
+                ActorId[] parts = { ActorId.PinSymbolPicture, ActorId.BucketGreen, ActorId.PincodeNumber, ActorId.PincodeLetter };
+                var ssr = new StateSaveRequest();
+                foreach (ActorId part in parts)
+                {
+                    story.ActorMan.FindActorByObjectId(part).AddToBackPack(ssr, AddToBackpackAcquireOption.Never);
+                }
+                ssr.Execute();
+                Assert.True(UIController.Instance.OpenPanel("PinCodeGeneratorPanel"));
+                Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("PinCodeGeneratorPanel")));
+                var machine = UIController.Instance.GetPanel("PinCodeGeneratorPanel").GetComponent<Lornevel.UI.PinCodeGeneratorController>();
+
+                foreach (ActorId part in parts)
+                {
+                    machine.UseIndicatorClicked();
+                    Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("InventoryPanel")));
+                    UGUIInventorySlot slot = UIController.Instance.GetPanel("InventoryPanel").GetComponentsInChildren<UGUIInventorySlot>().First(s => s.Item != null && s.Item.Actor.ActorId == part);
+                    Assert.True(EngineStandIn.Click(slot.gameObject));
+                    Assert.True(GameSession.RunUntil(() => UIController.Instance.GetPanel("InventoryPanel") == null));
+                }
+
+                // The machine prints the code: its preview shows the number and the letter of the parts.
+                PinCodeGeneratedCard pin = null;
+                Assert.True(GameSession.RunUntil(() => (pin = UnityEngine.Object.FindObjectsOfType<PinCodeGeneratedCard>().FirstOrDefault(c => c.gameObject.activeInHierarchy && c.numberField.text == "8")) != null));
+                Assert.Equal("m", pin.letterField.text);
+                Assert.True(story.QuestMan.IsCompleted(QuestId.VA3_ChooseColor));
             }
         }
 
