@@ -9,7 +9,7 @@ using Xunit;
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// Mends found by running the jobs that group with no other test file: the machines' sales.
+    /// Mends found by running the jobs that group with no other test file: the machines' sales and the pin machine.
     /// </summary>
     public class MendTests
     {
