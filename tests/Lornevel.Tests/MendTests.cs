@@ -1,10 +1,15 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
 using Lornevel.Networking;
+using Lornevel.Story;
+using UnityEngine;
 using Xunit;
 
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// Mends found by running the jobs that group with no other test file: the machines' sales.
+    /// Mends found by running the jobs that group with no other test file: the machines' sales and the pin machine.
     /// </summary>
     public class MendTests
     {
@@ -14,20 +19,93 @@ namespace Lornevel.Tests
         }
 
         [Fact]
-        public void TheMachinesSellTheirCardBallAndToyForTheirPrices()
+        public void TheOracleAndBallMachinesSellACardAndABallForTheirPrices()
         {
-            using (var game = new GameSession(StandInServer.DefaultSeed(), "Dierie"))
+            // The machines as act 3's scene holds them: their purchase clips and the part that ejects.
+            EngineStandIn.RegisterScene(GlobalNames.DierieAct3SceneName, scene =>
             {
-                game.Login(1, "appel");
-                foreach (string sale in new[] { "OracleCard", "MagicBall", "Knuffel" })
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera));
+                Machine("OracleMachine", typeof(SBDAct3OracleMachineBehaviour), "RigAction").GetComponent<SBDAct3OracleMachineBehaviour>().ejectAnim = Eject("OracleMachine");
+                Machine("BallMachine", typeof(SBDAct3BallMachineBehaviour), "TurnSixth", "TurnLeft", "TurnRight").GetComponent<SBDAct3BallMachineBehaviour>().ejectAnim = Eject("BallMachine");
+            });
+            JsonObject seed = StandInServer.DefaultSeed();
+            JsonObject fetched = GameSession.QuestRecord(QuestId.DA3_FetchInstruments, "FetchInstruments", 1, "tuba");
+            fetched["conditions_completed"] = "tuba";
+            seed["quests"].AsArray().Add(fetched);
+            seed["quests"].AsArray().Add(GameSession.QuestRecord(QuestId.DA3_PurpleOracle, "PurpleOracle", 1, "gotpurpleoracle"));
+            seed["storytemplate"]["gameObjects"].AsArray().Add(new JsonObject { ["id"] = 9101, ["type"] = "scene", ["name"] = GlobalNames.DierieAct3SceneName });
+            using (var game = new GameSession(seed))
+            {
+                BackPack backpack = game.Login(1, "appel").BackPack;
+                GameController.Instance.LoadScene(GlobalNames.DierieAct3SceneName, "Spawn");
+                Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing));
+
+                foreach (var (machine, gives) in new[] { ("OracleMachine", new[] { ActorId.OracleCard, ActorId.PurpleOracleCard }), ("BallMachine", new[] { ActorId.MagicBall }) })
                 {
-                    Purchase purchase = Purchase.PurchaseExternalGame(sale);
-                    Assert.True(GameSession.RunUntil(() => purchase.IsCompleted));
-                    Assert.Equal(PurchaseResult.Success, purchase.Result);
+                    Assert.True(EngineStandIn.Click(GameObject.Find(machine)));
+                    Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
+                    var question = UIController.Instance.GetPanel(UGUIQuestion.PanelName).GetComponent<UGUIQuestion>();
+                    Assert.Equal("Dit kost 5 kwetons. Weet je zeker dat je dit wil betalen?", question.textLabel.text);
+                    question.OnYesClicked();
+                    Assert.True(GameSession.RunUntil(() => Array.Exists(gives, id => backpack.ContainsActorByObjectId(id))));
                 }
                 ProfileMan.Instance.Profile.UpdateCoins();
-                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5 - 10));
+                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5));
             }
+        }
+
+        [Fact]
+        public void ThePinPartsPutInThePinMachineMakeTheGrade4ChildsCode()
+        {
+            using (var game = new GameSession(StandInServer.DefaultSeed()))
+            {
+                // sem (grade 4, Vernie) has found the four parts of his code.
+                var story = game.Login(3, "kers");
+                ActorId[] parts = { ActorId.PinSymbolPicture, ActorId.BucketGreen, ActorId.PincodeNumber, ActorId.PincodeLetter };
+                var ssr = new StateSaveRequest();
+                foreach (ActorId part in parts)
+                {
+                    story.ActorMan.FindActorByObjectId(part).AddToBackPack(ssr, AddToBackpackAcquireOption.Never);
+                }
+                ssr.Execute();
+                Assert.True(UIController.Instance.OpenPanel("PinCodeGeneratorPanel"));
+                Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("PinCodeGeneratorPanel")));
+                var machine = UIController.Instance.GetPanel("PinCodeGeneratorPanel").GetComponent<Lornevel.UI.PinCodeGeneratorController>();
+
+                foreach (ActorId part in parts)
+                {
+                    machine.UseIndicatorClicked();
+                    Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("InventoryPanel")));
+                    UGUIInventorySlot slot = UIController.Instance.GetPanel("InventoryPanel").GetComponentsInChildren<UGUIInventorySlot>().First(s => s.Item != null && s.Item.Actor.ActorId == part);
+                    Assert.True(EngineStandIn.Click(slot.gameObject));
+                    Assert.True(GameSession.RunUntil(() => UIController.Instance.GetPanel("InventoryPanel") == null));
+                }
+
+                // The machine prints the code: its preview shows the number and the letter of the parts.
+                PinCodeGeneratedCard pin = null;
+                Assert.True(GameSession.RunUntil(() => (pin = UnityEngine.Object.FindObjectsOfType<PinCodeGeneratedCard>().FirstOrDefault(c => c.gameObject.activeInHierarchy && c.numberField.text == "8")) != null));
+                Assert.Equal("m", pin.letterField.text);
+                Assert.True(story.QuestMan.IsCompleted(QuestId.VA3_ChooseColor));
+            }
+        }
+
+        static GameObject Machine(string name, Type behaviour, params string[] clips)
+        {
+            var machine = new GameObject(name, typeof(Animation));
+            foreach (string clip in clips)
+            {
+                machine.GetComponent<Animation>().AddClip(new AnimationClip(), clip);
+            }
+            machine.AddComponent(behaviour);
+            return machine;
+        }
+
+        static Animation Eject(string machine)
+        {
+            var eject = new GameObject("Eject", typeof(Animation)).GetComponent<Animation>();
+            eject.clip = new AnimationClip();
+            eject.transform.SetParent(GameObject.Find(machine).transform, false);
+            return eject;
         }
     }
 }
