@@ -109,7 +109,6 @@ namespace Lornevel.Tests
             yield return oneliners.LoadOnelinerBundle("NoSuchAvatar");
             done();
         }
-    
 
         // The quest log says a done quest's title (from the quest's audio bundle) between a mission word and a
         // success word (from the general bundle); it waits for each clip, so a missing one would keep it silent.
@@ -148,7 +147,6 @@ namespace Lornevel.Tests
                 Assert.StartsWith("oneliner_System_SuccesWord", said[2]);
             }
         }
-    
 
         // The player's own one-liners (here: something that can't be used) come as a text from the table and a
         // clip from the avatar's one-liner bundle.
