@@ -1,8 +1,10 @@
+using Lornevel.Story;
+
 /// <summary>
 /// Shops whose items stand pinned in the world; the number is the shop's game object id in the story state
-/// (PinnedItems is Esmeralda's wagon, ShopId.Esmeralda).
+/// (PinnedItems is Esmeralda's wagon).
 /// </summary>
 public enum ShopID
 {
-    PinnedItems = 118
+    PinnedItems = (int)ShopId.Esmeralda
 }
