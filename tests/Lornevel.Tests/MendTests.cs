@@ -39,8 +39,10 @@ namespace Lornevel.Tests
                 BackPack backpack = game.Login(1, "appel").BackPack;
                 GameController.Instance.LoadScene(GlobalNames.DierieAct3SceneName, "Spawn");
                 Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing));
+                // The purple card already given, the oracle machine sells a card with a random oracle.
+                GameController.Story.ActorMan.FindActorByObjectId(ActorId.PurpleOracleCard).State.SetBool("ispurchased", true);
 
-                foreach (var (machine, gives) in new[] { ("OracleMachine", new[] { ActorId.OracleCard, ActorId.PurpleOracleCard }), ("BallMachine", new[] { ActorId.MagicBall }) })
+                foreach (var (machine, gives) in new[] { ("OracleMachine", new[] { ActorId.OracleCard }), ("BallMachine", new[] { ActorId.MagicBall }) })
                 {
                     Assert.True(EngineStandIn.Click(GameObject.Find(machine)));
                     Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
@@ -48,6 +50,15 @@ namespace Lornevel.Tests
                     Assert.Equal("Dit kost 5 kwetons. Weet je zeker dat je dit wil betalen?", question.textLabel.text);
                     question.OnYesClicked();
                     Assert.True(GameSession.RunUntil(() => Array.Exists(gives, id => backpack.ContainsActorByObjectId(id))));
+                    if (machine == "OracleMachine")
+                    {
+                        // The card shown on acquiring it carries the texts of its oracle, not their keys.
+                        OracleCardDisplay card = null;
+                        Assert.True(GameSession.RunUntil(() => (card = UIController.Instance.GetPanel("DisplayItemPanel")?.GetComponentInChildren<OracleCardDisplay>()) != null));
+                        Assert.All(new[] { card.frontLabel.text, card.backLabel.text }, text => Assert.False(text == "" || text.StartsWith("Oracle"), text));
+                        Assert.Equal(new[] { "omdat", "Je geluksgetal is" }, new[] { card.becauseLabel.text, card.luckyNumberLabel.text });
+                        Assert.Matches("^[1-9]$", card.actualNumberLabel.text);
+                    }
                 }
                 ProfileMan.Instance.Profile.UpdateCoins();
                 Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5));
