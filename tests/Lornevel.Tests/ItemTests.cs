@@ -379,7 +379,7 @@ namespace Lornevel.Tests
         /// An actor's object of the scene (inactive until the test adds its components): its ActorInfo, with the
         /// state id of its actor.
         /// </summary>
-        static GameObject SceneActor(string stateId)
+        internal static GameObject SceneActor(string stateId)
         {
             var actor = new GameObject("SceneActor");
             actor.SetActive(false);

@@ -59,15 +59,42 @@ namespace Lornevel.Tests
         {
             using (var game = new GameSession(StandInServer.DefaultSeed()))
             {
-                // sem (grade 4, Vernie) has found the four parts of his code.
+                // sem (grade 4, Vernie) has found the symbol and the green paint of his code.
                 var story = game.Login(3, "kers");
                 ActorId[] parts = { ActorId.PinSymbolPicture, ActorId.BucketGreen, ActorId.PincodeNumber, ActorId.PincodeLetter };
                 var ssr = new StateSaveRequest();
-                foreach (ActorId part in parts)
+                foreach (ActorId part in parts.Take(2))
                 {
                     story.ActorMan.FindActorByObjectId(part).AddToBackPack(ssr, AddToBackpackAcquireOption.Never);
                 }
                 ssr.Execute();
+
+                // Back in Arcadia from Oculientje's number game, won with the 5, he gets the number.
+                EngineStandIn.RegisterScene(GlobalNames.ArcadiaSceneName, scene =>
+                {
+                    new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera)).tag = "MainCamera";
+                    new GameObject("AfterMinigameSpawn");
+                    Place<SBV_Oculientje_NumberMinigame>(story.ActorMan.FindActorByObjectId(ActorId.Oculientje), ScriptableObject.CreateInstance<SBV_Oculientje_WaitingForNumber_Loader>());
+                });
+                var won = ScriptableObject.CreateInstance<AnimalCatcherParams>();
+                (won.GameName, won.HasWon, won.ChosenNumber) = (GlobalNames.AnimalCatcherNumberGame, true, 5);
+                GameController.Instance.LoadScene(GlobalNames.ArcadiaSceneName, "AfterMinigameSpawn", true, won);
+                Assert.True(GameSession.RunUntil(() => story.BackPack.ContainsActorByObjectId(ActorId.PincodeNumber) && UIController.Instance.IsPanelActive("DisplayItemPanel")));
+                Assert.True(GameSession.RunUntil(() => !UIController.Instance.IsPanelActive("DisplayItemPanel")));
+
+                // Sibold has forged the r: clicked, his gloves mission dialog ends on its last node and gives the
+                // letter. Vernie's story data holds no such dialog, so its end is announced as DialogManager does.
+                Actor sibold = story.ActorMan.FindActorByObjectId(ActorId.Sibold);
+                sibold.State.SetString(SBV_Sibold_ChooseLetter.LetterToForgeProperty, "r");
+                var letterReady = Place<SBV_Sibold_PincodeLetterReady>(sibold, ScriptableObject.CreateInstance<SBV_Sibold_PincodeLetterReady_Loader>(), typeof(Animator), typeof(Sibold));
+                letterReady.transform.position = GameController.Instance.Player.transform.position;
+                Assert.True(EngineStandIn.Click(letterReady.gameObject));
+                ssr = new StateSaveRequest();
+                Messenger.Broadcast(Messages.DialogEnded, new DialogMessageArgs { dialog = DialogNames.VA3_SiboldGeeftMissieOvenwanten, node = 7, ssr = ssr });
+                ssr.Execute();
+                Assert.True(GameSession.RunUntil(() => story.BackPack.ContainsActorByObjectId(ActorId.PincodeLetter) && UIController.Instance.IsPanelActive("DisplayItemPanel")));
+                Assert.True(GameSession.RunUntil(() => !UIController.Instance.IsPanelActive("DisplayItemPanel")));
+
                 Assert.True(UIController.Instance.OpenPanel("PinCodeGeneratorPanel"));
                 Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("PinCodeGeneratorPanel")));
                 var machine = UIController.Instance.GetPanel("PinCodeGeneratorPanel").GetComponent<Lornevel.UI.PinCodeGeneratorController>();
@@ -83,10 +110,34 @@ namespace Lornevel.Tests
 
                 // The machine prints the code: its preview shows the number and the letter of the parts.
                 PinCodeGeneratedCard pin = null;
-                Assert.True(GameSession.RunUntil(() => (pin = UnityEngine.Object.FindObjectsOfType<PinCodeGeneratedCard>().FirstOrDefault(c => c.gameObject.activeInHierarchy && c.numberField.text == "8")) != null));
-                Assert.Equal("m", pin.letterField.text);
+                Assert.True(GameSession.RunUntil(() => (pin = UnityEngine.Object.FindObjectsOfType<PinCodeGeneratedCard>().FirstOrDefault(c => c.gameObject.activeInHierarchy && c.numberField.text == "5")) != null));
+                Assert.Equal("r", pin.letterField.text);
                 Assert.True(story.QuestMan.IsCompleted(QuestId.VA3_ChooseColor));
+
+                // OK and Yes: the pin lights up and the congratulations show; the pin clicked, sem has his pin code tablet.
+                Assert.True(EngineStandIn.Click(GameObject.Find("PinCodeGeneratorPanel/OkGreenButton")));
+                Assert.True(EngineStandIn.Click(GameObject.Find("PinCodeGeneratorPanel/Confirmation/YesButton")));
+                Assert.True(GameSession.RunUntil(() => machine.congratsText.color.a == 1f));
+                Assert.NotNull(pin.GetComponent<ActorHighlight>());
+                Assert.True(EngineStandIn.Click(pin.gameObject));
+                Assert.True(GameSession.RunUntil(() => story.BackPack.ContainsActorByObjectId(ActorId.PinCodeTablet) && story.QuestMan.IsCompleted(QuestId.VA3_GetOwnPincode)));
             }
+        }
+
+        /// <summary>
+        /// The actor's behaviour with the parameters its loader gives, on the actor's object as
+        /// Actor.CreateActorInstance places it (the test has no actor prefabs).
+        /// </summary>
+        static T Place<T>(Actor actor, StoryBehaviourLoader loader, params Type[] parts) where T : StoryBehaviour
+        {
+            loader.SetActor(actor);
+            loader.SetActiveStoryState();
+            GameObject instance = ItemTests.SceneActor(actor.Id);
+            Array.ForEach(parts, part => instance.AddComponent(part));
+            instance.SetActive(true);
+            var behaviour = instance.AddComponent<T>();
+            behaviour.Init(actor);
+            return behaviour;
         }
 
         static GameObject Machine(string name, Type behaviour, params string[] clips)
