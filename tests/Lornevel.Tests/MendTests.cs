@@ -29,10 +29,6 @@ namespace Lornevel.Tests
                 Machine("BallMachine", typeof(SBDAct3BallMachineBehaviour), "TurnSixth", "TurnLeft", "TurnRight").GetComponent<SBDAct3BallMachineBehaviour>().ejectAnim = Eject("BallMachine");
             });
             JsonObject seed = StandInServer.DefaultSeed();
-            JsonObject fetched = GameSession.QuestRecord(QuestId.DA3_FetchInstruments, "FetchInstruments", 1, "tuba");
-            fetched["conditions_completed"] = "tuba";
-            seed["quests"].AsArray().Add(fetched);
-            seed["quests"].AsArray().Add(GameSession.QuestRecord(QuestId.DA3_PurpleOracle, "PurpleOracle", 1, "gotpurpleoracle"));
             seed["storytemplate"]["gameObjects"].AsArray().Add(new JsonObject { ["id"] = 9101, ["type"] = "scene", ["name"] = GlobalNames.DierieAct3SceneName });
             using (var game = new GameSession(seed))
             {
