@@ -38,14 +38,14 @@ namespace Lornevel.Tests
                 // The purple card already given, the oracle machine sells a card with a random oracle.
                 GameController.Story.ActorMan.FindActorByObjectId(ActorId.PurpleOracleCard).State.SetBool("ispurchased", true);
 
-                foreach (var (machine, gives) in new[] { ("OracleMachine", new[] { ActorId.OracleCard }), ("BallMachine", new[] { ActorId.MagicBall }) })
+                foreach (var (machine, gives) in new[] { ("OracleMachine", ActorId.OracleCard), ("BallMachine", ActorId.MagicBall) })
                 {
                     Assert.True(EngineStandIn.Click(GameObject.Find(machine)));
                     Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
                     var question = UIController.Instance.GetPanel(UGUIQuestion.PanelName).GetComponent<UGUIQuestion>();
                     Assert.Equal("Dit kost 5 kwetons. Weet je zeker dat je dit wil betalen?", question.textLabel.text);
                     question.OnYesClicked();
-                    Assert.True(GameSession.RunUntil(() => Array.Exists(gives, id => backpack.ContainsActorByObjectId(id))));
+                    Assert.True(GameSession.RunUntil(() => backpack.ContainsActorByObjectId(gives)));
                     if (machine == "OracleMachine")
                     {
                         // The card shown on acquiring it carries the texts of its oracle, not their keys.
