@@ -566,31 +566,32 @@ namespace Lornevel.Tests
         [Fact]
         public void ABookOnTheShelfOpensOnItsSecondClickAndIsReportedAsRead()
         {
-            // The server counts the read_book actions toward an achievement.
-            using (var session = Lotte(seed => seed["achievements"].AsArray().Add(new System.Text.Json.Nodes.JsonObject
+            using (var session = Lotte())
             {
-                ["name"] = "reader", ["icon"] = "reader", ["label"] = "Lezer", ["shortlabel"] = "Lezer",
-                ["lockeddescription"] = "", ["unlockeddescription"] = "", ["action"] = "read_book", ["count"] = 1
-            })))
-            {
-                // The library's shelf with its book and the activator that opens the shelf's panel, which the scene
-                // holds.
+                // The library as it holds the shelf with its book's slot, the spawn point out of sight where the
+                // book's actor appears and the activator that opens the shelf's panel.
+                BookshelfBook shelfBook = null;
+                EngineStandIn.RegisterScene(GlobalNames.BibliaSceneName, scene =>
+                {
+                    new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera));
+                    new GameObject("outOfSightBookSpawn").AddComponent<ActorSpawnPoint>();
+                    var slot = new GameObject("bibliashelfB_01");
+                    slot.SetActive(false);
+                    slot.AddComponent<MeshRenderer>();
+                    shelfBook = slot.AddComponent<BookshelfBook>();
+                    shelfBook.GamePositionName = "bibliashelfB_01";
+                    shelfBook.TitleLabel = new GameObject("Title").AddComponent<UnityEngine.UI.Text>();
+                    slot.SetActive(true);
+                    var activator = new GameObject("Bookshelf").AddComponent<PanelActivator>();
+                    activator.panelName = "BookshelfPanel";
+                    activator.param = "0,Bottom";
+                });
+                GameController game = GameController.Instance;
+                game.LoadScene(GlobalNames.BibliaSceneName, "BibliaSpawn");
                 Actor book = session.Story.ActorMan.GetActorByStateId("book_lornevel");
-                book.CreateBackstageInstance();
-                Assert.True(RunUntil(() => book.HasActorInstance));
-                var slot = new GameObject("bibliashelfB_01");
-                slot.SetActive(false);
-                slot.AddComponent<MeshRenderer>();
-                var shelfBook = slot.AddComponent<BookshelfBook>();
-                shelfBook.GamePositionName = "bibliashelfB_01";
-                shelfBook.TitleLabel = new GameObject("Title").AddComponent<UnityEngine.UI.Text>();
-                slot.SetActive(true);
+                Assert.True(EngineStandIn.RunUntil(() => !game.IsLoadingAScene && game.HasPlayer && book.HasActorInstance, 900));
 
-                PlacePlayer();
-                var activator = new GameObject("Bookshelf").AddComponent<PanelActivator>();
-                activator.panelName = "BookshelfPanel";
-                activator.param = "0,Bottom";
-                Click(activator.gameObject);
+                Click(GameObject.Find("Bookshelf"));
                 var shelf = OpenedPanel<UGUIBookshelfController>("BookshelfPanel");
                 Assert.Equal("Het verhaal van Lornevel\nDoor Kosmon", shelfBook.TitleLabel.text);
                 shelf.OnBookClick(shelfBook);
@@ -601,16 +602,8 @@ namespace Lornevel.Tests
                 Assert.True(RunUntil(() => (widget = UnityEngine.Object.FindObjectOfType<UGUIBookWidget>()) != null));
                 Assert.Equal("Het verhaal van Lornevel\n\nLang geleden bouwden de kwetons een toren. Zo begon Lornevel.", widget.bookTextLabel.text);
                 Assert.True(book.State.GetBool("bookread"));
-                ProfileRequestData achievements = null;
-                Assert.True(RunUntil(() =>
-                {
-                    if (achievements == null)
-                    {
-                        ProfileMan.Instance.GetData("child/achievements", data => achievements = data);
-                        return false;
-                    }
-                    return achievements.JSON.GetArray("array").Any(a => a.Obj.GetString("name") == "reader" && a.Obj.GetBoolean("completed"));
-                }));
+                EngineStandIn.RunFrames(30);
+                Assert.True(LoginAgain(session).ActorMan.GetActorByStateId("book_lornevel").State.GetBool("bookread"));
             }
         }
 
