@@ -723,5 +723,70 @@ namespace Lornevel.Tests
                 Assert.Equal("shirt_02", ProfileMan.Instance.Profile.GetFemaleConfig("Shirt"));
             }
         }
+
+        /// <summary>
+        /// sem (grade 4) logs in and enters Vernie, which holds the player's camera and the objects that place adds.
+        /// </summary>
+        static Story SemInVernie(GameSession session, Action place)
+        {
+            Story story = session.Login(3, "kers");
+            EngineStandIn.RegisterScene("Vernie", scene =>
+            {
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera));
+                place();
+            });
+            GameController game = GameController.Instance;
+            game.LoadScene("Vernie", "Spawn");
+            Assert.True(EngineStandIn.RunUntil(() => !game.IsLoadingAScene && game.HasPlayer && story.ActorMan.AreActorsStarted, 900));
+            return story;
+        }
+
+        /// <summary>
+        /// The colour wheel as its scene holds it: the zone with its water, the wheel's three colours, each with its
+        /// paint bucket that chooses it and its particles, and the spawn points of the seven mixed buckets.
+        /// </summary>
+        static ColorWheelZoneController PlaceColorWheel()
+        {
+            var zoneObject = new GameObject("ColorWheelZone", typeof(BoxCollider));
+            zoneObject.SetActive(false);
+            var zone = zoneObject.AddComponent<ColorWheelZoneController>();
+            GameObject Bucket(string name, Color color)
+            {
+                var trigger = new GameObject("ColorWheelBucket" + name, typeof(BoxCollider), typeof(Animator)).AddComponent<ColorTrigger>();
+                (trigger.CWZcontroller, trigger.color) = (zone, color);
+                return trigger.gameObject;
+            }
+            (zone.colorWheelBucketRed, zone.colorWheelBucketYellow, zone.colorWheelBucketBlue) = (Bucket("Red", new Color(1, 0, 0, 0)), Bucket("Yellow", new Color(1, 1, 0, 0)), Bucket("Blue", new Color(0, 0, 1, 0)));
+            (zone.colorWheelRed, zone.colorWheelYellow, zone.colorWheelBlue) = (new GameObject("Red"), new GameObject("Yellow"), new GameObject("Blue"));
+            (zone.colorWheelParticlesRed, zone.colorWheelParticlesYellow, zone.colorWheelParticlesBlue) = (new GameObject("RedParticles", typeof(ParticleSystem)), new GameObject("YellowParticles", typeof(ParticleSystem)), new GameObject("BlueParticles", typeof(ParticleSystem)));
+            (zone.water, zone.playerPosition, zone.gameCameraPosition) = (new GameObject("Water", typeof(MeshRenderer)), new GameObject("PlayerPosition"), new GameObject("GameCamera"));
+            zone.spawnPoints = Enumerable.Range(0, 7).Select(i => new GameObject("BucketSpawn" + i, typeof(ActorSpawnPoint))).ToArray();
+            // The wheel's colours fade back after two seconds.
+            zone.resetTime = 2f;
+            zoneObject.SetActive(true);
+            return zone;
+        }
+
+        [Fact]
+        public void TheColourWheelGivesTheBucketOfTwoColoursMixedAndOfOneColourAlone()
+        {
+            using (var session = new GameSession(StandInServer.DefaultSeed()))
+            {
+                ColorWheelZoneController zone = null;
+                Story story = SemInVernie(session, () => zone = PlaceColorWheel());
+                Click(zone.gameObject);
+                Assert.True(RunUntil(() => UIController.Instance.GetCurrentHudConfig().Mode == HudMode.Exitable));
+
+                foreach (var (colours, mixed) in new[] { (new[] { zone.colorWheelBucketYellow, zone.colorWheelBucketBlue }, ActorId.BucketGreen), (new[] { zone.colorWheelBucketRed }, ActorId.BucketRed) })
+                {
+                    float chosen = Time.time;
+                    Array.ForEach(colours, Click);
+                    Actor bucket = null;
+                    Assert.True(RunUntil(() => (bucket = story.ActorMan.FindActorsByObjectId(mixed).FirstOrDefault(a => a.HasActorInstance)) != null));
+                    Click(bucket.ActorInstance);
+                    Assert.True(RunUntil(() => story.BackPack.ContainsActor(bucket.Id) && Time.time > chosen + zone.resetTime + zone.fadeTime));
+                }
+            }
+        }
     }
 }
