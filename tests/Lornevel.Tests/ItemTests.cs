@@ -788,5 +788,26 @@ namespace Lornevel.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TheUltravioletCameraUsedOnAPhotographablePutsItsPhotoInTheBackpack()
+        {
+            using (var session = new GameSession(StandInServer.DefaultSeed()))
+            {
+                // The first suit, which a photo with the ultraviolet camera shows.
+                Story story = SemInVernie(session, () => new GameObject("SuitOne").AddComponent<UVPhotographable>().resultingPhoto = ActorId.PhotoSuitOne);
+                var ssr = new StateSaveRequest();
+                story.ActorMan.FindActorByObjectId(ActorId.UltravioletCamera).AddToBackPack(ssr, AddToBackpackAcquireOption.Never);
+                ssr.Execute();
+
+                UGUIUseIndicatorController indicator = null;
+                Assert.True(RunUntil(() => (indicator = UnityEngine.Object.FindObjectOfType<UGUIUseIndicatorController>()) != null && indicator.Visible));
+                indicator.OnClick();
+                var backpack = OpenedPanel<UGUIInventoryController>("InventoryPanel");
+                Assert.True(RunUntil(() => SlotOf(backpack, ActorId.UltravioletCamera) != null));
+                Click(SlotOf(backpack, ActorId.UltravioletCamera).gameObject);
+                Assert.True(RunUntil(() => story.BackPack.ContainsActorByObjectId(ActorId.PhotoSuitOne)));
+            }
+        }
     }
 }
