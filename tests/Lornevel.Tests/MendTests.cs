@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Lornevel.Networking;
 using Lornevel.Story;
 using UnityEngine;
@@ -28,36 +27,43 @@ namespace Lornevel.Tests
                 Machine("OracleMachine", typeof(SBDAct3OracleMachineBehaviour), "RigAction").GetComponent<SBDAct3OracleMachineBehaviour>().ejectAnim = Eject("OracleMachine");
                 Machine("BallMachine", typeof(SBDAct3BallMachineBehaviour), "TurnSixth", "TurnLeft", "TurnRight").GetComponent<SBDAct3BallMachineBehaviour>().ejectAnim = Eject("BallMachine");
             });
-            JsonObject seed = StandInServer.DefaultSeed();
-            seed["storytemplate"]["gameObjects"].AsArray().Add(new JsonObject { ["id"] = 9101, ["type"] = "scene", ["name"] = GlobalNames.DierieAct3SceneName });
-            using (var game = new GameSession(seed))
+            using (var game = new GameSession(StandInServer.DefaultSeed()))
             {
                 BackPack backpack = game.Login(1, "appel").BackPack;
                 GameController.Instance.LoadScene(GlobalNames.DierieAct3SceneName, "Spawn");
                 Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing));
-                // The purple card already given, the oracle machine sells a card with a random oracle.
-                GameController.Story.ActorMan.FindActorByObjectId(ActorId.PurpleOracleCard).State.SetBool("ispurchased", true);
+                ActorId[] items = { ActorId.PurpleOracleCard, ActorId.OracleCard, ActorId.MagicBall };
+                Func<ActorId, int> count = id => backpack.GetActorsWithObjectId(id).Count();
 
-                foreach (var (machine, gives) in new[] { ("OracleMachine", ActorId.OracleCard), ("BallMachine", ActorId.MagicBall) })
+                // Three oracle cards, then a ball: the purple card comes by chance or else with the third card.
+                foreach (string machine in new[] { "OracleMachine", "OracleMachine", "OracleMachine", "BallMachine" })
                 {
-                    Assert.True(EngineStandIn.Click(GameObject.Find(machine)));
-                    Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
+                    var had = items.ToDictionary(item => item, count);
+                    // A machine ignores clicks until the previous purchase is saved.
+                    Assert.True(GameSession.RunUntil(() => EngineStandIn.Click(GameObject.Find(machine)) && UIController.Instance.IsPanelActive(UGUIQuestion.PanelName)));
                     var question = UIController.Instance.GetPanel(UGUIQuestion.PanelName).GetComponent<UGUIQuestion>();
                     Assert.Equal("Dit kost 5 kwetons. Weet je zeker dat je dit wil betalen?", question.textLabel.text);
                     question.OnYesClicked();
-                    Assert.True(GameSession.RunUntil(() => backpack.ContainsActorByObjectId(gives)));
-                    if (machine == "OracleMachine")
+                    ActorId got = default;
+                    Assert.True(GameSession.RunUntil(() => (got = items.FirstOrDefault(item => count(item) > had[item])) != default));
+                    // The first of its kind is shown on acquiring it, the oracle card with the texts of its oracle, not their keys.
+                    if (count(got) == 1)
                     {
-                        // The card shown on acquiring it carries the texts of its oracle, not their keys.
-                        OracleCardDisplay card = null;
-                        Assert.True(GameSession.RunUntil(() => (card = UIController.Instance.GetPanel("DisplayItemPanel")?.GetComponentInChildren<OracleCardDisplay>()) != null));
-                        Assert.All(new[] { card.frontLabel.text, card.backLabel.text }, text => Assert.False(text == "" || text.StartsWith("Oracle"), text));
-                        Assert.Equal(new[] { "omdat", "Je geluksgetal is" }, new[] { card.becauseLabel.text, card.luckyNumberLabel.text });
-                        Assert.Matches("^[1-9]$", card.actualNumberLabel.text);
+                        Assert.True(GameSession.RunUntil(() => UIController.Instance.IsPanelActive("DisplayItemPanel")));
+                        if (got == ActorId.OracleCard)
+                        {
+                            OracleCardDisplay card = null;
+                            Assert.True(GameSession.RunUntil(() => (card = UIController.Instance.GetActivePanel("DisplayItemPanel")?.GetComponentInChildren<OracleCardDisplay>()) != null));
+                            Assert.All(new[] { card.frontLabel.text, card.backLabel.text }, text => Assert.False(text == "" || text.StartsWith("Oracle"), text));
+                            Assert.Equal(new[] { "omdat", "Je geluksgetal is" }, new[] { card.becauseLabel.text, card.luckyNumberLabel.text });
+                            Assert.Matches("^[1-9]$", card.actualNumberLabel.text);
+                        }
+                        Assert.True(GameSession.RunUntil(() => !UIController.Instance.IsPanelActive("DisplayItemPanel")));
                     }
                 }
+                Assert.Equal(new[] { 1, 2, 1 }, new[] { count(ActorId.PurpleOracleCard), count(ActorId.OracleCard), count(ActorId.MagicBall) });
                 ProfileMan.Instance.Profile.UpdateCoins();
-                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 5 - 5));
+                Assert.True(GameSession.RunUntil(() => ProfileMan.Instance.Profile.NbCoins == 250 - 4 * 5));
             }
         }
 
