@@ -11,8 +11,8 @@ namespace Lornevel.Tests
 {
     /// <summary>
     /// Scenes that load empty from their bundles on the shipped data/, the arcade starter, the throw zone and
-    /// the panda gamble panels, and the music of a world scene, with lotte (grade 1, Dierie) logged in on the
-    /// stand-in server.
+    /// the panda gamble panels, a Secretia maze, and the music of a world scene, with lotte (grade 1, Dierie)
+    /// logged in on the stand-in server.
     /// </summary>
     public class SceneArcadeTests : System.IDisposable
     {
@@ -91,6 +91,38 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void ASecretiaMazeSolvedAtItsExitSavesTheKwetonsPickedUpAndPaysThem()
+        {
+            EngineStandIn.RegisterScene("Secretia_1_1", scene => BuildMaze());
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn("Corridor");
+                // lotte (grade 1) walks into Secretia's entrance.
+                SecretiaEnterTrigger.LoadAppropriateMaze(GlobalNames.SecretiaOutSpawnName);
+                Assert.True(TestGame.RunUntil(() => Loaded(game, "Secretia_1_1"), 20));
+                // Four kwetons lie at the five spawn points, and the maze monocle waits at the start.
+                SecretiaKweton[] kwetons = Object.FindObjectsOfType<SecretiaKweton>();
+                Assert.Equal(4, kwetons.Length);
+                Actor monocle = GameController.Story.ActorMan.FindActorByObjectId(ActorId.MazeMonocle);
+                Assert.True(TestGame.RunUntil(() => monocle.HasActorInstance && monocle.ActorInstance.GetComponent<MonocleSecretiaBehaviour>() != null, 10));
+
+                // She picks up three, takes the key, opens the door with it and reaches the exit.
+                Collider player = game.Player.GetComponent<Collider>();
+                foreach (GameObject reached in kwetons.Take(3).Select(k => k.gameObject).Concat(new[] { "Maze/Key", "Maze/Door", "Maze/Stop" }.Select(GameObject.Find)))
+                {
+                    reached.SendMessage("OnTriggerEnter", player);
+                }
+                Assert.True(TestGame.RunUntil(() => Loaded(game, "Corridor"), 20));
+
+                SceneState maze = GameController.Story.SceneStateMan.GetSceneState("Secretia_1_1");
+                Assert.True(TestGame.RunUntil(() => !maze.IsDirty && ProfileMan.Instance.Profile.NbCoins == 253, 10));
+                JSONObject saved = SavedData(maze.StateId);
+                Assert.True(saved.GetBoolean("mazesolved"));
+                Assert.Equal(3, (int)saved.GetNumber("mazekwetonscollected"));
+            }
+        }
+
+        [Fact]
         public void TheArcadeStarterShowsTheGamesOfTheGradeBuysThePlayedOneAndShowsItsScoreAfterwards()
         {
             using (new StandInServer(StandInServer.DefaultSeed()))
@@ -146,26 +178,36 @@ namespace Lornevel.Tests
         }
 
         [Fact]
-        public void TheThrowZoneStartsFromItsPanelsConfirmButton()
+        public void TheBathHouseThrowZoneIsPlayedFromItsConfirmButtonToItsEndAndSavedAsStartedAndWon()
         {
             ThrowZoneController zone = null;
-            EngineStandIn.RegisterScene(GlobalNames.BoomenieKoboldColonySceneName, scene => zone = BuildThrowZone());
+            EngineStandIn.RegisterScene(GlobalNames.DierieAct5BathHouseSceneName, scene => zone = BuildThrowZone());
             using (new StandInServer(StandInServer.DefaultSeed()))
             {
-                LogIn(GlobalNames.BoomenieKoboldColonySceneName);
-                Assert.True(TestGame.RunUntil(() => zone.startTrigger.activeSelf, 10));
-
-                zone.OnClickStartTrigger(zone.startTrigger);
+                GameController game = LogIn(GlobalNames.DierieAct5BathHouseSceneName);
+                // Not played yet, the game starts as the player walks into the zone's inner area.
+                zone.OnInnerTriggerEnter(new PhysicsTriggerEventData(zone.innerTriggerArea) { Other = game.Player.GetComponent<Collider>() });
                 Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("ThrowZonePanel"), 10));
-                GameObject panel = UIController.Instance.GetPanel("ThrowZonePanel");
-                var view = panel.GetComponent<UGUIThrowZonePanelController>();
-                Assert.True(view.confirmationMessage.activeSelf);
+                var view = UIController.Instance.GetPanel("ThrowZonePanel").GetComponent<UGUIThrowZonePanelController>();
                 Assert.Equal("0/5", view.scoreValueLabel.text);
-                Assert.Null(GameObject.FindWithTag("throwTarget"));
 
                 EngineStandIn.Click(GameObject.Find("ThrowZonePanel/ConfirmationMessage/ConfirmButton"));
                 Assert.False(view.confirmationMessage.activeSelf);
-                Assert.True(TestGame.RunUntil(() => GameObject.FindWithTag("throwTarget") != null, 5));
+                // Each target that comes up is clicked (its trigger is off once it is hit), until five are hit.
+                Assert.True(TestGame.RunUntil(() =>
+                {
+                    GameObject target = GameObject.FindGameObjectsWithTag("throwTarget").FirstOrDefault(t => t.GetComponent<UnityEngine.EventSystems.EventTrigger>().enabled);
+                    if (target != null) zone.OnClickPrefab(target);
+                    return view.proficiat.activeSelf;
+                }, 40));
+                Assert.Equal("5/5", view.scoreValueLabel.text);
+
+                EngineStandIn.Click(GameObject.Find("ThrowZonePanel/ExitButton"));
+                SceneState bathHouse = GameController.Story.SceneStateMan.GetSceneState(GlobalNames.DierieAct5BathHouseSceneName);
+                Assert.True(TestGame.RunUntil(() => bathHouse.GetBool("wonminigame") && !bathHouse.IsDirty, 10));
+                JSONObject saved = SavedData(bathHouse.StateId);
+                Assert.True(saved.GetBoolean("startedminigame"));
+                Assert.True(saved.GetBoolean("wonminigame"));
             }
         }
 
@@ -173,10 +215,7 @@ namespace Lornevel.Tests
         public void ThePandaGambleVoteIsSavedOnceAColourAndAGenderAreChosen()
         {
             EngineStandIn.RegisterScene(GlobalNames.DierieAct3SceneName, scene => new GameObject("PandaCage"));
-            JsonObject seed = StandInServer.DefaultSeed();
-            seed["quests"].AsArray().Add(GameSession.QuestRecord(QuestId.DA3_PandaGamble, "PandaGamble", 1, QuestConditions.DA3_PandaGamble.GambledPanda));
-            seed["storytemplate"]["gameObjects"].AsArray().Add(new JsonObject { ["id"] = 9101, ["type"] = "scene", ["name"] = GlobalNames.DierieAct3SceneName });
-            using (new StandInServer(seed))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 LogIn(GlobalNames.DierieAct3SceneName);
                 Assert.True(UIController.Instance.OpenPanel("PandaGamblePanel"));
@@ -188,8 +227,7 @@ namespace Lornevel.Tests
 
                 Assert.True(GameController.Story.QuestMan.IsCompleted(QuestId.DA3_PandaGamble));
                 Assert.True(TestGame.RunUntil(() => !GameController.Story.PlayerState.IsDirty, 10));
-                JSONObject vote = Get("child/states").GetArray("states").Select(s => s.Obj)
-                    .First(s => s.GetString("id") == GameController.Story.PlayerState.StateId).GetObject("data").GetObject("babyvote");
+                JSONObject vote = SavedData(GameController.Story.PlayerState.StateId).GetObject("babyvote");
                 Assert.Equal("blue", vote.GetString("color"));
                 Assert.False(vote.GetBoolean("ismale"));
             }
@@ -254,20 +292,41 @@ namespace Lornevel.Tests
         }
 
         /// <summary>
-        /// The scene content of a throw zone: its trigger areas, the start trigger by the player, five spawn
-        /// points for a target with a click trigger, the player's and the camera's places, the balloon, and
-        /// the scene's player camera.
+        /// The data of a story state of the logged-in child as the server keeps it.
+        /// </summary>
+        static JSONObject SavedData(string stateId)
+        {
+            return Get("child/states").GetArray("states").Select(s => s.Obj).First(s => s.GetString("id") == stateId).GetObject("data");
+        }
+
+        static GameObject Part(GameObject root, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(root.transform, false);
+            return child;
+        }
+
+        /// <summary>
+        /// The world scene's camera that follows the player.
+        /// </summary>
+        static void AddPlayerCamera(GameObject root)
+        {
+            GameObject camera = Part(root, "PlayerCamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<SPPlayerCamera>();
+        }
+
+        /// <summary>
+        /// The scene content of the bath house's throw zone: its trigger areas, the start trigger by the player,
+        /// five spawn points for a target with a click trigger, the player's and the camera's places, the
+        /// balloon and its splash, the scene's player camera, and the water-balloon game's controller with the
+        /// penguins and the message board.
         /// </summary>
         static ThrowZoneController BuildThrowZone()
         {
             var root = new GameObject("ThrowZone");
             root.SetActive(false);
-            System.Func<string, GameObject> part = name =>
-            {
-                var child = new GameObject(name);
-                child.transform.SetParent(root.transform, false);
-                return child;
-            };
+            System.Func<string, GameObject> part = name => Part(root, name);
             ThrowZoneController zone = root.AddComponent<ThrowZoneController>();
             zone.innerTriggerArea = part("InnerTrigger");
             zone.outerTriggerArea = part("OuterTrigger");
@@ -281,6 +340,10 @@ namespace Lornevel.Tests
             }
             GameObject target = part("Target");
             target.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            zone.hitParticleEffect = part("Splash");
+            var targetBehaviour = target.AddComponent<ThrowTargetBehaviour>();
+            targetBehaviour.destroyParticleEffect = zone.hitParticleEffect;
+            targetBehaviour.particleEffectPosition = target.transform;
             zone.prefabs = new[] { target };
             zone.playerPosition = part("PlayerPosition").transform;
             zone.throwObjectPosition = zone.playerPosition;
@@ -290,12 +353,46 @@ namespace Lornevel.Tests
             zone.pointsToScore = 5;
             zone.amountOfLives = 3;
             zone.maxAmountOfTargets = 2;
-            // The world scene's camera that follows the player.
-            GameObject camera = part("PlayerCamera");
-            camera.AddComponent<Camera>();
-            camera.AddComponent<SPPlayerCamera>();
+            AddPlayerCamera(root);
+            zone.controller = part("BalloonBags");
+            zone.controller.AddComponent<BoxCollider>();
+            zone.controller.AddComponent<WaterballoonMinigameController>();
+            part("bordje").AddComponent<BoxCollider>();
+            part("Pinguins");
             root.SetActive(true);
             return zone;
+        }
+
+        /// <summary>
+        /// The scene content of a maze: its controller with one setup (the start, the stop with the exit, a
+        /// door and its key), five kweton spawn points, the kweton prefab and the player camera.
+        /// </summary>
+        static MazeController BuildMaze()
+        {
+            var root = new GameObject("Maze");
+            root.SetActive(false);
+            MazeController maze = root.AddComponent<MazeController>();
+            MazeSetup setup = Part(root, "Setup").AddComponent<MazeSetup>();
+            maze.setups = new[] { setup };
+            setup.start = Part(root, "Start");
+            setup.stop = Part(root, "Stop");
+            setup.stop.AddComponent<SecretiaExit>();
+            var door = Part(root, "Door").AddComponent<SecretiaDoorController>();
+            door.doorAnimation = door.gameObject.AddComponent<Animation>();
+            door.idleAnimation = door.openAnimation = door.closedAnimation = new AnimationClip();
+            door.key = Part(root, "Key");
+            door.key.AddComponent<SecretiaKey>().doorController = door;
+            setup.doors = new[] { door.gameObject };
+            setup.keys = new[] { door.key };
+            maze.kwetonSpawns = Enumerable.Range(0, 5).Select(i => Part(root, "KwetonSpawn" + i).transform).ToArray();
+            using (EngineStandIn.BeginAssetCreation())
+            {
+                maze.kweton = new GameObject("Kweton");
+                maze.kweton.AddComponent<SecretiaKweton>();
+            }
+            AddPlayerCamera(root);
+            root.SetActive(true);
+            return maze;
         }
     }
 }
