@@ -730,5 +730,110 @@ namespace Lornevel.Tests
                 Assert.Equal("shirt_02", ProfileMan.Instance.Profile.GetFemaleConfig("Shirt"));
             }
         }
+
+        [Fact]
+        public void TheClawMachinePlaysPaidRoundsUntilItDropsARewardThatGoesToTheBackpack()
+        {
+            using (var session = Lotte())
+            {
+                // Arcadia's claw machine: the lever with its clips, the claw, the chute, the coin, the hand and the
+                // spawn point of the rewards.
+                PlacePlayer();
+                var lever = new GameObject("Hendel", typeof(Animation), typeof(AudioSource));
+                lever.SetActive(false);
+                var claw = lever.AddComponent<ArcadiaHendelBehaviour>();
+                (claw.Down, claw.Up, claw.chuteClip) = (new AnimationClip { name = "Down" }, new AnimationClip { name = "Up" }, new AnimationClip { name = "Chute" });
+                (claw.grijperAnimation, claw.chuteAnimation) = (Child(lever, "Grijper", typeof(Animation)), Child(lever, "Chute", typeof(Animation)));
+                (claw.priceCoin, claw.handPhysics) = (Child(lever, "Coin"), Child(lever, "Hand", typeof(BoxCollider)).GetComponent<BoxCollider>());
+                claw.teddySpawnpoint = Child(lever, "TeddySpawn", typeof(ActorSpawnPoint)).transform;
+                var clips = lever.GetComponent<Animation>();
+                clips.clip = claw.Down;
+                lever.SetActive(true);
+
+                // Each round that drops nothing leaves the slot empty; the reward is dropped before the lever goes up.
+                Actor reward = null;
+                int rounds = 0;
+                while (reward == null)
+                {
+                    Assert.True(RunUntil(() => !clips.isPlaying));
+                    Click(lever);
+                    rounds++;
+                    Assert.True(RunUntil(() => clips.IsPlaying("Up")));
+                    reward = session.Story.ActorMan.GetSpawnedActors().FirstOrDefault(actor => actor.ActorInstance.GetComponent<CollectibleItem>() != null);
+                }
+                Assert.Contains(reward.ActorId, claw.rewards);
+                Assert.Equal(250 - 10 * rounds, CoinsOnServer());
+                Click(reward.ActorInstance);
+                Assert.True(RunUntil(() => session.Story.BackPack.ContainsActor(reward.Id)));
+            }
+        }
+
+        [Fact]
+        public void APlantWateredThreeTimesGivesItsStrawberryOnTheFourthClick()
+        {
+            // The server counts the harvest actions toward an achievement, which shows that one was posted.
+            using (var session = Lotte(seed => seed["achievements"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse("{\"name\":\"harvester\",\"action\":\"harvest\",\"count\":1}"))))
+            {
+                // The watering can that Esmeralda sells, filled at the water pump.
+                PlacePlayer();
+                Story story = session.Story;
+                var ssr = new StateSaveRequest();
+                story.ActorMan.FindActorByObjectId(ActorId.WateringCan).AddToBackPack(ssr, AddToBackpackAcquireOption.Never);
+                var pump = new GameObject("WaterPump", typeof(Animation), typeof(AudioSource), typeof(ParticleSystem)).AddComponent<WaterPump>();
+                (pump.useStream, pump.wateringCanPrefab, pump.wateringCanLocation) = (pump.GetComponent<ParticleSystem>(), new GameObject("PumpCan"), pump.transform);
+                pump.SendMessage("OnItemPicked", new ItemPickedParams(ssr, InBackpack(story, ActorId.WateringCan), pump.gameObject));
+                ssr.Execute();
+
+                // The plant of the scene, with its stage models, its fruit and the can that pours.
+                GameObject plant = SceneActor(story.ActorMan.FindActorByObjectId(ActorId.Plant).Id);
+                var growing = plant.AddComponent<PlantBehaviour>();
+                growing.phasesParent = Child(plant, "Phases").transform;
+                foreach (string stage in new[] { "0", "1", "2", "3" })
+                {
+                    Child(growing.phasesParent.gameObject, stage);
+                }
+                (growing.fruitObject, growing.wateringCanPrefab) = (Child(plant, "Fruit"), new GameObject("PouringCan", typeof(Animation)));
+                plant.SetActive(true);
+                // Clicked once each stage shows: three times watered, then harvested.
+                foreach (string stage in new[] { "0", "1", "2", "3" })
+                {
+                    Assert.True(RunUntil(() => string.Concat(growing.phasesParent.Cast<Transform>().Where(phase => phase.gameObject.activeSelf).Select(phase => phase.name)) == stage));
+                    Click(plant);
+                }
+
+                Assert.True(RunUntil(() => InBackpack(story, ActorId.Strawberry) != null));
+                Assert.False(growing.fruitObject.activeSelf);
+                Assert.Equal(0, InBackpack(story, ActorId.WateringCan).State.GetNumber("charges"));
+                Assert.True(RunUntil(() => ProfileMan.Instance.Profile.GetAchievement("harvester").Completed));
+            }
+        }
+
+        [Fact]
+        public void AnEmptyFlashlightPickedAtTheChargerIsChargedToItsMaxchargeAndSaved()
+        {
+            using (var session = Lotte())
+            {
+                // The store room gives the flashlight, empty; the charger of the scene has the anchor of its use
+                // indicator.
+                PlacePlayer();
+                Actor flashlight = FlashlightGiver.GiveFlashlight();
+                var charger = new GameObject("Charger");
+                charger.SetActive(false);
+                Child(charger, "ChargerAnchor");
+                charger.AddComponent<ElectronicsCharger>().anchor = "ChargerAnchor";
+                charger.SetActive(true);
+
+                UGUIUseIndicatorController indicator = null;
+                Assert.True(RunUntil(() => (indicator = UnityEngine.Object.FindObjectOfType<UGUIUseIndicatorController>()) != null && indicator.Visible));
+                indicator.OnClick();
+                var backpack = OpenedPanel<UGUIInventoryController>("InventoryPanel");
+                Assert.True(RunUntil(() => SlotOf(backpack, ActorId.Flashlight) != null));
+                Click(SlotOf(backpack, ActorId.Flashlight).gameObject);
+
+                Assert.True(RunUntil(() => flashlight.State.GetNumber("charge") == 100));
+                EngineStandIn.RunFrames(30);
+                Assert.Equal(100, InBackpack(LoginAgain(session), ActorId.Flashlight).State.GetNumber("charge"));
+            }
+        }
     }
 }
