@@ -774,7 +774,7 @@ namespace Lornevel.Tests
             // The server counts the harvest actions toward an achievement, which shows that one was posted.
             using (var session = Lotte(seed => seed["achievements"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse("{\"name\":\"harvester\",\"action\":\"harvest\",\"count\":1}"))))
             {
-                // The watering can that Esmeralda sells, filled at the water pump.
+                // Esmeralda's watering can in the backpack, filled at the water pump.
                 PlacePlayer();
                 Story story = session.Story;
                 var ssr = new StateSaveRequest();
