@@ -692,6 +692,37 @@ namespace Lornevel.Tests
             gui.SetActive(true);
         }
 
+        /// <summary>
+        /// The key room's lift: the platform with its trigger, its down arrow, its animations and sounds, the room
+        /// below with its camera, and the UI it shows on the way.
+        /// </summary>
+        static GameObject PlaceLift(GameObject playerCamera)
+        {
+            var platform = new GameObject("Platform", typeof(BoxCollider));
+            platform.SetActive(false);
+            var lift = platform.AddComponent<KeyRoomPlatformController>();
+            lift.AnimationObject = Child(platform, "PlatformAnimation", typeof(Animation));
+            lift.arrows = Child(platform, "Arrows");
+            var down = Child(lift.arrows, "ArrowDown", typeof(BoxCollider)).AddComponent<KeyRoomPlatformArrowController>();
+            down.arrowVisual = Child(down.gameObject, "Arrow");
+            down.controller = lift;
+            down.goUp = false;
+            lift.customisationRoom = Child(platform, "CustomisationRoom");
+            lift.TargetCamera = Child(lift.customisationRoom, "DressRoomCamera", typeof(Camera));
+            lift.UIObject = Child(platform, "PlatformUI", typeof(Animation));
+            lift.PlayerCamera = playerCamera;
+            lift.objectsToHideOnDescend = new GameObject[0];
+            lift.platformTransform = platform.transform;
+            lift.descendToDressing = new AnimationClip { name = "DescendToDressing" };
+            lift.inAnimation = new AnimationClip { name = "UIIn" };
+            lift.idleAnimation = new AnimationClip { name = "UIIdle" };
+            lift.outAnimation = new AnimationClip { name = "UIOut" };
+            lift.openSound = lift.inAnimationSound = lift.outAnimationSound = lift.closeSound = AudioClip.Create("lift", 4410, 1, 44100, false);
+            platform.SetActive(true);
+            EngineStandIn.RunFrames(2);
+            return platform;
+        }
+
         [Fact]
         public void AClothBoughtInTheDressRoomIsPaidOnTheServerAndWornAfterwards()
         {
@@ -706,7 +737,13 @@ namespace Lornevel.Tests
                 game.LoadScene("Initia", "InitiaSpawn");
                 Assert.True(EngineStandIn.RunUntil(() => !game.IsLoadingAScene && game.HasPlayer && game.PlayerCreator.IsPlayerLoaded, 900));
                 PlaceDressRoom();
-                var dressRoom = OpenPanel<UGUICustomisationPanelController>("CustomisationPanel");
+                // The player steps on the key room's lift and clicks its down arrow: the lift goes down and opens the
+                // dress room.
+                GameObject lift = PlaceLift(camera);
+                lift.SendMessage("OnTriggerEnter", game.Player.GetComponent<Collider>());
+                Click(lift.GetComponentInChildren<KeyRoomPlatformArrowController>().gameObject);
+                Assert.True(RunUntil(() => UIController.Instance.IsPanelActive("CustomisationPanel")));
+                var dressRoom = UIController.Instance.GetPanel("CustomisationPanel").GetComponent<UGUICustomisationPanelController>();
 
                 // The shirts: lotte's own and the one for sale.
                 Transform shirt = null;

@@ -7,9 +7,6 @@ namespace Lornevel.Tests
     public class PlayerTests
     {
         const string Bundles = TestGame.Bundles;
-        // The player's animations bundle: the default animator controller and the teleport's particles.
-        const string Animations = "{\"assets\":{\"playerdefaultac\":{\"type\":\"RuntimeAnimatorController\"},"
-            + "\"teleportparticles\":{\"components\":[{\"type\":\"UnityEngine.ParticleSystem\"}]}}}";
 
         public PlayerTests()
         {
@@ -35,7 +32,7 @@ namespace Lornevel.Tests
         [Fact]
         public void ASuspendedPlayerRefusesAStateThatMayNotBeStackedOnIt()
         {
-            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 PlayerController player = NewPlayer();
@@ -52,7 +49,7 @@ namespace Lornevel.Tests
         [Fact]
         public void SuspendThenResumeReturnsToThePreviousState()
         {
-            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 PlayerController player = NewPlayer();
@@ -73,7 +70,7 @@ namespace Lornevel.Tests
         [Fact]
         public void ATimedSuspendEndsByItself()
         {
-            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 PlayerController player = NewPlayer();
@@ -97,7 +94,6 @@ namespace Lornevel.Tests
             EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
             EngineStandIn.RegisterScene("Educa", scene => SceneWithCamera("TeleportSpawn").transform.position = new Vector3(4f, 0f, 2f));
             using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
-                (Bundles + "playeranimations.assetbundle", Animations),
                 (Bundles + "girl-avatar_base.assetbundle", girl),
                 (Bundles + "CharacterCustomizer.xml", parts),
                 (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}"),
