@@ -185,6 +185,8 @@ namespace LornevelServer
                 case "POST child/states": return WithBody(body, json => SaveStates(child, json));
                 case "GET child/quests": return Reply.Ok(new JsonObject { ["array"] = child.Quests.DeepClone() });
                 case "POST child/actions": return WithBody(body, json => PostAction(child, json));
+                // The actions posted so far: the game only posts them, the tests read them back.
+                case "GET child/actions": return Reply.Ok(new JsonObject { ["array"] = new JsonArray(child.Actions.Select(a => (JsonNode)a.DeepClone()).ToArray()) });
                 case "GET child/clothes": return Reply.Ok(new JsonObject { ["array"] = child.Clothes.DeepClone() });
                 case "PUT child/purchase": return WithBody(body, json => PutPurchase(child, json));
                 case "PUT child/files/avatar": return WithBody(body, json => PutFile(child, json, "avatar.png"));

@@ -1,3 +1,5 @@
+using System.Linq;
+using Lornevel.Networking;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -117,6 +119,36 @@ namespace Lornevel.Tests
                 Assert.Equal(new Vector3(4f, 0f, 2f), game.Player.transform.position);
                 Assert.Equal(PlayerStateType.Default, game.PlayerController.CurrentStateId);
             }
+        }
+
+        [Fact]
+        public void TheFreeDanceInTheDiscothecaPostsDanced()
+        {
+            // The Discotheca's dance floor, where the player comes in.
+            EngineStandIn.RegisterScene(GlobalNames.DiscothecaSceneName, scene => SceneWithCamera("Start").AddComponent<EndPartyDanceBehaviour>());
+            using (var session = new GameSession(StandInServer.DefaultSeed()))
+            {
+                session.Login(1, "appel");
+                GameController game = GameController.Instance;
+                game.LoadScene(GlobalNames.DiscothecaSceneName, "Start");
+                // On the floor the player dances, with the dance controller, after a second without input.
+                Assert.True(TestGame.RunUntil(() => game.HasPlayer && game.PlayerController.Animator.runtimeAnimatorController?.name == "playerdanceac", 20));
+
+                EngineStandIn.PressKey(KeyCode.Space);
+
+                Assert.True(TestGame.RunUntil(() => PostedActions().Contains("danced"), 10));
+            }
+        }
+
+        /// <summary>
+        /// The types of the actions the game posted to the server.
+        /// </summary>
+        static string[] PostedActions()
+        {
+            ProfileRequestData reply = null;
+            ProfileMan.Instance.GetData("child/actions", data => reply = data);
+            Assert.True(TestGame.RunUntil(() => reply != null, 10));
+            return reply.JSON.GetArray("array").Select(action => action.Obj.GetString("type")).ToArray();
         }
 
         static GameObject SceneWithCamera(string spawnPoint)
