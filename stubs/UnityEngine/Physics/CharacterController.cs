@@ -1,9 +1,11 @@
-// Stand-in for the Unity engine: CharacterController (moves its transform directly; always grounded; nothing blocks it).
+// Stand-in for the Unity engine: CharacterController (moves its transform directly; always grounded, on ground at the height where it was put; nothing else blocks it).
 namespace UnityEngine
 {
     public class CharacterController : Collider
     {
         private Vector3 m_Velocity;
+        private Vector3 m_Moved;
+        private float m_Ground;
 
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
@@ -20,13 +22,21 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Moves the transform by motion (nothing is in the way); reports ground below.</summary>
+        /// <summary>Moves the transform by motion, never below the ground: the height where it was put (spawned, teleported, carried); reports ground below.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
+            Vector3 position = transform.position;
+            if (position != m_Moved)
+            {
+                m_Ground = position.y;
+            }
             if (motion.sqrMagnitude >= minMoveDistance * minMoveDistance)
             {
-                transform.position = transform.position + motion;
+                position += motion;
+                position.y = Mathf.Max(position.y, m_Ground);
+                transform.position = position;
             }
+            m_Moved = transform.position;
             float dt = Time.deltaTime;
             m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
             collisionFlags = CollisionFlags.Below;
