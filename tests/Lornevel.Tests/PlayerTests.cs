@@ -1,3 +1,5 @@
+using System.Linq;
+using Lornevel.Networking;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -7,9 +9,6 @@ namespace Lornevel.Tests
     public class PlayerTests
     {
         const string Bundles = TestGame.Bundles;
-        // The player's animations bundle: the default animator controller and the teleport's particles.
-        const string Animations = "{\"assets\":{\"playerdefaultac\":{\"type\":\"RuntimeAnimatorController\"},"
-            + "\"teleportparticles\":{\"components\":[{\"type\":\"UnityEngine.ParticleSystem\"}]}}}";
 
         public PlayerTests()
         {
@@ -35,7 +34,7 @@ namespace Lornevel.Tests
         [Fact]
         public void ASuspendedPlayerRefusesAStateThatMayNotBeStackedOnIt()
         {
-            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 PlayerController player = NewPlayer();
@@ -52,7 +51,7 @@ namespace Lornevel.Tests
         [Fact]
         public void SuspendThenResumeReturnsToThePreviousState()
         {
-            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 PlayerController player = NewPlayer();
@@ -73,7 +72,7 @@ namespace Lornevel.Tests
         [Fact]
         public void ATimedSuspendEndsByItself()
         {
-            using (new StandInServer(StandInServer.DefaultSeed(), (Bundles + "playeranimations.assetbundle", Animations)))
+            using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 PlayerController player = NewPlayer();
@@ -97,7 +96,6 @@ namespace Lornevel.Tests
             EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
             EngineStandIn.RegisterScene("Educa", scene => SceneWithCamera("TeleportSpawn").transform.position = new Vector3(4f, 0f, 2f));
             using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
-                (Bundles + "playeranimations.assetbundle", Animations),
                 (Bundles + "girl-avatar_base.assetbundle", girl),
                 (Bundles + "CharacterCustomizer.xml", parts),
                 (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}"),
@@ -121,6 +119,36 @@ namespace Lornevel.Tests
                 Assert.Equal(new Vector3(4f, 0f, 2f), game.Player.transform.position);
                 Assert.Equal(PlayerStateType.Default, game.PlayerController.CurrentStateId);
             }
+        }
+
+        [Fact]
+        public void TheFreeDanceInTheDiscothecaPostsDanced()
+        {
+            // The Discotheca's dance floor, where the player comes in.
+            EngineStandIn.RegisterScene(GlobalNames.DiscothecaSceneName, scene => SceneWithCamera("Start").AddComponent<EndPartyDanceBehaviour>());
+            using (var session = new GameSession(StandInServer.DefaultSeed()))
+            {
+                session.Login(1, "appel");
+                GameController game = GameController.Instance;
+                game.LoadScene(GlobalNames.DiscothecaSceneName, "Start");
+                // On the floor the player dances, with the dance controller, after a second without input.
+                Assert.True(TestGame.RunUntil(() => game.HasPlayer && game.PlayerController.Animator.runtimeAnimatorController?.name == "playerdanceac", 20));
+
+                EngineStandIn.PressKey(KeyCode.Space);
+
+                Assert.True(TestGame.RunUntil(() => PostedActions().Contains("danced"), 10));
+            }
+        }
+
+        /// <summary>
+        /// The types of the actions the game posted to the server.
+        /// </summary>
+        static string[] PostedActions()
+        {
+            ProfileRequestData reply = null;
+            ProfileMan.Instance.GetData("child/actions", data => reply = data);
+            Assert.True(TestGame.RunUntil(() => reply != null, 10));
+            return reply.JSON.GetArray("array").Select(action => action.Obj.GetString("type")).ToArray();
         }
 
         static GameObject SceneWithCamera(string spawnPoint)
