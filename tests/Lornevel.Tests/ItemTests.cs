@@ -398,6 +398,19 @@ namespace Lornevel.Tests
             return UIController.Instance.GetPanel(name).GetComponent<T>();
         }
 
+        /// <summary>
+        /// Clicks the use indicator that the scene shows and, in the backpack it opens, the slot of the item.
+        /// </summary>
+        static void PickAtTheUseIndicator(ActorId item)
+        {
+            UGUIUseIndicatorController indicator = null;
+            Assert.True(RunUntil(() => (indicator = UnityEngine.Object.FindObjectOfType<UGUIUseIndicatorController>()) != null && indicator.Visible));
+            indicator.OnClick();
+            var backpack = OpenedPanel<UGUIInventoryController>("InventoryPanel");
+            Assert.True(RunUntil(() => SlotOf(backpack, item) != null));
+            Click(SlotOf(backpack, item).gameObject);
+        }
+
         [Fact]
         public void CollectingAContainersItemsPutsThemInTheBackpackAndLeavesItEmpty()
         {
@@ -602,8 +615,7 @@ namespace Lornevel.Tests
                 Assert.True(RunUntil(() => (widget = UnityEngine.Object.FindObjectOfType<UGUIBookWidget>()) != null));
                 Assert.Equal("Het verhaal van Lornevel\n\nLang geleden bouwden de kwetons een toren. Zo begon Lornevel.", widget.bookTextLabel.text);
                 Assert.True(book.State.GetBool("bookread"));
-                EngineStandIn.RunFrames(30);
-                Assert.True(LoginAgain(session).ActorMan.GetActorByStateId("book_lornevel").State.GetBool("bookread"));
+                Assert.True(RunUntil(() => PlayerTests.PostedActions().Contains("read_book")));
             }
         }
 
@@ -837,12 +849,7 @@ namespace Lornevel.Tests
                 story.ActorMan.FindActorByObjectId(ActorId.UltravioletCamera).AddToBackPack(ssr, AddToBackpackAcquireOption.Never);
                 ssr.Execute();
 
-                UGUIUseIndicatorController indicator = null;
-                Assert.True(RunUntil(() => (indicator = UnityEngine.Object.FindObjectOfType<UGUIUseIndicatorController>()) != null && indicator.Visible));
-                indicator.OnClick();
-                var backpack = OpenedPanel<UGUIInventoryController>("InventoryPanel");
-                Assert.True(RunUntil(() => SlotOf(backpack, ActorId.UltravioletCamera) != null));
-                Click(SlotOf(backpack, ActorId.UltravioletCamera).gameObject);
+                PickAtTheUseIndicator(ActorId.UltravioletCamera);
                 Assert.True(RunUntil(() => story.BackPack.ContainsActorByObjectId(ActorId.PhotoSuitOne)));
             }
         }
@@ -887,8 +894,7 @@ namespace Lornevel.Tests
         [Fact]
         public void APlantWateredThreeTimesGivesItsStrawberryOnTheFourthClick()
         {
-            // The server counts the harvest actions toward an achievement, which shows that one was posted.
-            using (var session = Lotte(seed => seed["achievements"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse("{\"name\":\"harvester\",\"action\":\"harvest\",\"count\":1}"))))
+            using (var session = Lotte())
             {
                 // Esmeralda's watering can in the backpack, filled at the water pump.
                 PlacePlayer();
@@ -920,7 +926,7 @@ namespace Lornevel.Tests
                 Assert.True(RunUntil(() => InBackpack(story, ActorId.Strawberry) != null));
                 Assert.False(growing.fruitObject.activeSelf);
                 Assert.Equal(0, InBackpack(story, ActorId.WateringCan).State.GetNumber("charges"));
-                Assert.True(RunUntil(() => ProfileMan.Instance.Profile.GetAchievement("harvester").Completed));
+                Assert.True(RunUntil(() => PlayerTests.PostedActions().Contains("harvest")));
             }
         }
 
@@ -939,12 +945,7 @@ namespace Lornevel.Tests
                 charger.AddComponent<ElectronicsCharger>().anchor = "ChargerAnchor";
                 charger.SetActive(true);
 
-                UGUIUseIndicatorController indicator = null;
-                Assert.True(RunUntil(() => (indicator = UnityEngine.Object.FindObjectOfType<UGUIUseIndicatorController>()) != null && indicator.Visible));
-                indicator.OnClick();
-                var backpack = OpenedPanel<UGUIInventoryController>("InventoryPanel");
-                Assert.True(RunUntil(() => SlotOf(backpack, ActorId.Flashlight) != null));
-                Click(SlotOf(backpack, ActorId.Flashlight).gameObject);
+                PickAtTheUseIndicator(ActorId.Flashlight);
 
                 Assert.True(RunUntil(() => flashlight.State.GetNumber("charge") == 100));
                 EngineStandIn.RunFrames(30);

@@ -143,7 +143,7 @@ namespace Lornevel.Tests
         /// <summary>
         /// The types of the actions the game posted to the server.
         /// </summary>
-        static string[] PostedActions()
+        internal static string[] PostedActions()
         {
             ProfileRequestData reply = null;
             ProfileMan.Instance.GetData("child/actions", data => reply = data);

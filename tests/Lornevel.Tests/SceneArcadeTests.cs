@@ -149,6 +149,8 @@ namespace Lornevel.Tests
                 played.Score = 17;
                 Messenger.Broadcast(Messages.GameEnded, played);
                 Assert.True(TestGame.RunUntil(() => Loaded(game, "Arcadia"), 20));
+                // The game posts the score while it loads Arcadia and does not wait for the reply.
+                Assert.True(TestGame.RunUntil(() => PlayerTests.PostedActions().Contains("played_game"), 10));
 
                 // Back in Arcadia the starter opens on the game just played, with its score.
                 starter = OpenStarter(game.LastPlayedMiniGame);
