@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -31,6 +32,9 @@ namespace Lornevel.Tests
             EngineStandIn.Reset();
             // After the reset: objects destroyed by it may still save their settings.
             PlayerPrefs.DeleteAll();
+            // The game's messages outlive the objects that listen to them: the GameController of an earlier test
+            // still hears its permanent ones (a game's end, a scene load) and would answer them again.
+            ((System.Collections.IDictionary)typeof(Messenger).GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Messenger.Instance)).Clear();
         }
     }
 
