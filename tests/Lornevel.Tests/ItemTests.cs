@@ -747,8 +747,7 @@ namespace Lornevel.Tests
                 GameObject lift = PlaceLift(camera);
                 lift.SendMessage("OnTriggerEnter", game.Player.GetComponent<Collider>());
                 Click(lift.GetComponentInChildren<KeyRoomPlatformArrowController>().gameObject);
-                Assert.True(RunUntil(() => UIController.Instance.IsPanelActive("CustomisationPanel")));
-                var dressRoom = UIController.Instance.GetPanel("CustomisationPanel").GetComponent<UGUICustomisationPanelController>();
+                var dressRoom = OpenedPanel<UGUICustomisationPanelController>("CustomisationPanel");
 
                 // The shirts: lotte's own and the one for sale.
                 Transform shirt = null;
