@@ -1,5 +1,4 @@
 using System.Linq;
-using Lornevel.Networking;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -145,10 +144,7 @@ namespace Lornevel.Tests
         /// </summary>
         internal static string[] PostedActions()
         {
-            ProfileRequestData reply = null;
-            ProfileMan.Instance.GetData("child/actions", data => reply = data);
-            Assert.True(TestGame.RunUntil(() => reply != null, 10));
-            return reply.JSON.GetArray("array").Select(action => action.Obj.GetString("type")).ToArray();
+            return SceneArcadeTests.Get("child/actions").GetArray("array").Select(action => action.Obj.GetString("type")).ToArray();
         }
 
         static GameObject SceneWithCamera(string spawnPoint)

@@ -284,7 +284,7 @@ namespace Lornevel.Tests
         /// <summary>
         /// A reply of the server to the logged-in child, as the game asks for it.
         /// </summary>
-        static JSONObject Get(string path)
+        internal static JSONObject Get(string path)
         {
             ProfileRequestData reply = null;
             ProfileMan.Instance.GetData(path, data => reply = data);
