@@ -295,6 +295,7 @@ public class PlayerController : MonoBehaviour
     {
         Messenger.AddListener<string>(Messages.PreSceneLoad, OnPreSceneLoad);
         Messenger.AddListener<string>(Messages.SceneLoaded, OnSceneLoaded);
+        Messenger.AddListener<string>(Messages.LoadScreenDone, OnLoadScreenDone);
     }
 
     /// <summary>
@@ -354,6 +355,21 @@ public class PlayerController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A suspend asked for by its id alone holds the player while a scene change moves them (a
+    /// maze places the player at its start while it loads); it ends when the load is done.
+    /// </summary>
+    private void OnLoadScreenDone(string scene)
+    {
+        foreach (PlayerControllerState state in new List<PlayerControllerState>(machine.States))
+        {
+            if (state.Id == PlayerStateType.Suspended && state.Parameters == null)
+            {
+                RemoveState(state);
+            }
+        }
+    }
+
     private IEnumerator RecoverFromTeleport(TeleportState teleport)
     {
         yield return StartCoroutine(teleport.DoRecoverFromTeleportAnim());
@@ -377,6 +393,7 @@ public class PlayerController : MonoBehaviour
     {
         Messenger.RemoveListener<string>(Messages.PreSceneLoad, OnPreSceneLoad);
         Messenger.RemoveListener<string>(Messages.SceneLoaded, OnSceneLoaded);
+        Messenger.RemoveListener<string>(Messages.LoadScreenDone, OnLoadScreenDone);
         while (machine.Count > 0)
         {
             machine.Pop();

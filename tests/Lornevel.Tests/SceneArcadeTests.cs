@@ -100,6 +100,11 @@ namespace Lornevel.Tests
                 // lotte (grade 1) walks into Secretia's entrance.
                 SecretiaEnterTrigger.LoadAppropriateMaze(GlobalNames.SecretiaOutSpawnName);
                 Assert.True(TestGame.RunUntil(() => Loaded(game, "Secretia_1_1"), 20));
+                // At the start, with the default animator controller, the held up arrow sets her walking.
+                Assert.True(TestGame.RunUntil(() => game.PlayerController.Animator.runtimeAnimatorController != null, 5));
+                EngineStandIn.HoldKey(KeyCode.UpArrow);
+                Assert.True(TestGame.RunUntil(() => !game.PlayerController.IsIdle, 5));
+                EngineStandIn.ReleaseKey(KeyCode.UpArrow);
                 // Four kwetons lie at the five spawn points, and the maze monocle waits at the start.
                 SecretiaKweton[] kwetons = Object.FindObjectsOfType<SecretiaKweton>();
                 Assert.Equal(4, kwetons.Length);

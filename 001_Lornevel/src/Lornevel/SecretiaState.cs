@@ -12,6 +12,7 @@ namespace Lornevel
 
         protected override void OnStateStart()
         {
+            base.OnStateStart();
             // The HUD config is saved so it can be restored when the state is popped.
             previousHudMode = MonoSingleton<UIController>.Instance.GetCurrentHudConfig();
             MonoSingleton<UIController>.Instance.SetHudMode(HudMode.Maze);
