@@ -825,12 +825,16 @@ namespace Lornevel.Tests
                 Click(zone.gameObject);
                 Assert.True(RunUntil(() => UIController.Instance.GetCurrentHudConfig().Mode == HudMode.Exitable));
 
-                foreach (var (colours, mixed) in new[] { (new[] { zone.colorWheelBucketYellow, zone.colorWheelBucketBlue }, ActorId.BucketGreen), (new[] { zone.colorWheelBucketRed }, ActorId.BucketRed) })
+                // Green is mixed a second time: the bucket taken the first time frees its place, so a second one comes.
+                var green = (new[] { zone.colorWheelBucketYellow, zone.colorWheelBucketBlue }, ActorId.BucketGreen);
+                foreach (var (colours, mixed) in new[] { green, (new[] { zone.colorWheelBucketRed }, ActorId.BucketRed), green })
                 {
                     float chosen = Time.time;
                     Array.ForEach(colours, Click);
                     Actor bucket = null;
-                    Assert.True(RunUntil(() => (bucket = story.ActorMan.FindActorsByObjectId(mixed).FirstOrDefault(a => a.HasActorInstance)) != null));
+                    // The bucket is clickable once the zone made it a ColorBucket; one taken before keeps its instance in
+                    // the backpack, so only a bucket not in the backpack is a new one.
+                    Assert.True(RunUntil(() => (bucket = story.ActorMan.FindActorsByObjectId(mixed).FirstOrDefault(a => a.HasActorInstance && a.ActorInstance.GetComponent<ColorBucket>() != null && !story.BackPack.ContainsActor(a.Id))) != null));
                     Click(bucket.ActorInstance);
                     Assert.True(RunUntil(() => story.BackPack.ContainsActor(bucket.Id) && Time.time > chosen + zone.resetTime + zone.fadeTime));
                 }
