@@ -27,6 +27,7 @@ public class Aballon : MonoBehaviour, ISoundEffect
     {
         // A new sync call cancels any balloon cycle still in progress.
         StopAllCoroutines();
+        balloons[currentBalloon].SetActive(false);
         StartCoroutine(DoToggleBalloon());
     }
 
