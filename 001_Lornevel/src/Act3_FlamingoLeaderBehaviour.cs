@@ -135,7 +135,8 @@ public class Act3_FlamingoLeaderBehaviour : MonoBehaviour, IPointerClickHandler
 
 			//When entering a dialogue
 			case MyStates.InDialog:
-				// Stops the march orders so they do not play over the dialog.
+				// Stops the march orders and any pause at a point so they do not run over the dialog.
+				StopCoroutine("PauseAndMarch");
 				audioSource.Stop();
 				GameController.Story.DialogMan.StartDialog(DialogNames.DA3_OeiHijKomtUitFopjesland, dialogParams);
 				break;
@@ -216,7 +217,7 @@ public class Act3_FlamingoLeaderBehaviour : MonoBehaviour, IPointerClickHandler
 
 	private void OnStoppedMoving()
 	{
-		StartCoroutine(PauseAndMarch());
+		StartCoroutine("PauseAndMarch");
 	}
 
 	private IEnumerator PauseAndMarch()
