@@ -67,9 +67,9 @@ public class Act4_CamelBehaviour : MonoBehaviour, IPointerClickHandler
 
         camelDialogState = GameController.Story.DialogMan.GetDialogState(DialogNames.DA4_Kamelen);
 
-        // "gossip" is forced true on every load and saved, so after the first dialog finishes a
-        // camel keeps opening that dialog again instead of one-liners.
-        if (!camelDialogState.GetBool("gossip"))
+        // "gossip" is set true and saved until the dialog first finishes; afterwards the value the
+        // dialog left is kept, so the camel can move on to one-liners.
+        if (!camelDialogState.GetBool("gossip") && !GameController.Story.DialogMan.IsDialogFinished(DialogNames.DA4_Kamelen))
         {
             camelDialogState.SetBool("gossip", true);
             StateSaveRequest.SaveState(camelDialogState);
