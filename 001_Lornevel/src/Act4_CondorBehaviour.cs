@@ -258,8 +258,8 @@ public class Act4_CondorBehaviour : MonoBehaviour, ISceneLoadable, IPointerClick
     private void OnClick()
     {
         var tooFar = Vector3.Distance(transform.position, MonoSingleton<GameController>.Instance.Player.transform.position) > InteractionDistance;
-        // Clicks are ignored while either camera sequence or the player camera is active.
-        bool cutsceneIsPlaying = condorCamera.IsPlaying || PlayerCam.enabled;
+        // Clicks are ignored while the camera sequence is active or the player camera is disabled.
+        bool cutsceneIsPlaying = condorCamera.IsPlaying || !PlayerCam.enabled;
 
         if ( tooFar || cutsceneIsPlaying)
             return;
