@@ -115,6 +115,7 @@ public class Act4_DragonTreasureDoorBehaviour : MonoBehaviour, IPointerClickHand
         doorLock.SetActive(false);
         GetComponent<BoxCollider>().enabled = false;
 
+        SetState(MyStates.DoorsOpen);
         StartCoroutine(OpenTreasureDoor());
 
         caveSceneState.SetBool("treasureDoorOpen", true);
