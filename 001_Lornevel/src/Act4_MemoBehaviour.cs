@@ -659,9 +659,9 @@ public class Act4_MemoBehaviour : StoryBehaviour {
 			PlayerOneliners.SpeakOneliner(TooHeavyOneliners.NextSentence, 2.5f, true);
 		}
 			
-		// The stone quest is given once the ice quest is done and the stone quest is not active
-		// yet. All icon changes go into one save request, which is executed once.
-		if (GameController.Story.QuestMan.IsCompleted(QuestId.DA4_IceBrown) && !GameController.Story.QuestMan.IsActive(QuestId.DA4_MemoMysteryStone)) {
+		// The stone quest is given once the ice quest is done and the stone quest is neither active
+		// nor completed yet. All icon changes go into one save request, which is executed once.
+		if (GameController.Story.QuestMan.IsCompleted(QuestId.DA4_IceBrown) && !GameController.Story.QuestMan.IsActive(QuestId.DA4_MemoMysteryStone) && !GameController.Story.QuestMan.IsCompleted(QuestId.DA4_MemoMysteryStone)) {
 			StateSaveRequest ssr = new StateSaveRequest(this.sceneState);
 			GameController.Story.QuestMan.AssignQuest(QuestId.DA4_MemoMysteryStone, ssr);
 
