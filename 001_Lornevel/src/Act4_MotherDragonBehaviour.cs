@@ -219,6 +219,7 @@ public class Act4_MotherDragonBehaviour : StoryBehaviour
 
         mouseShoes = dragonMouseShoes.ActorInstance.gameObject;
         SetMouseShoes();
+        SetMouseShoesActive();
     }
 
     /// <summary>
