@@ -238,6 +238,9 @@ public class Act4_OwlBehaviour : MonoBehaviour, IPointerClickHandler
 
 	void OnGaveSugaredAlmondsToOwl()
 	{
+		StopCoroutine("EnableSleepModeAfterInterval");
+		alarmClockIsWaiting = false;
+
 		var dialogMan = GameController.Story.DialogMan;
 		var dpc = GetComponent<DialogPortraitContainer>();
 
