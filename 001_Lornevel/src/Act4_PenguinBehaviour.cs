@@ -66,10 +66,13 @@ public class Act4_PenguinBehaviour : MonoBehaviour, IPointerClickHandler {
         DialogManager DialogMan = GameController.Story.DialogMan;
         bool initialDiagFinished = DialogMan.IsDialogFinished(DialogNames.DA4_Pinguins);
         bool isAngry = DialogMan.GetDialogState(DialogNames.DA4_Pinguins).GetBool("isAngry");
+        bool toldSecret = DialogMan.GetDialogState(DialogNames.DA4_Pinguins).GetBool("toldSecret");
 
         // An unfinished first dialog takes priority over the angry flag, which is only read once
         // that dialog has finished.
-        if (!initialDiagFinished) {
+        if (toldSecret) {
+            SetState(MyStates.Oneliners);
+        } else if (!initialDiagFinished) {
             SetState(MyStates.First);
         } else if (isAngry) {
             SetState(MyStates.IsAngry);
