@@ -48,11 +48,15 @@ public class ActorAnimTrigger : MonoBehaviour, IPointerClickHandler, IClonableBe
     }
 
     /// <summary>
-    /// Only adds a fresh component; the trigger names are not copied to the clone.
+    /// Adds a fresh component and copies the trigger names to the clone.
     /// </summary>
     public MonoBehaviour CopyTo(GameObject obj)
     {
         ActorAnimTrigger t = obj.AddComponent<ActorAnimTrigger>();
+        t.onStartTrigger = onStartTrigger;
+        t.onClickTrigger = onClickTrigger;
+        t.onTriggerEnter = onTriggerEnter;
+        t.onTriggerExit = onTriggerExit;
         return t;
     }
 }
