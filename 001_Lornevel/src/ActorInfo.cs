@@ -103,6 +103,8 @@ public class ActorInfo : MonoBehaviour
                 // The sprite pivot is the texture centre at 100 pixels per unit, so a 256x256 icon
                 // spans 2.56 units.
                 var texture = GetIconTexture();
+                if (texture == null)
+                    return null;
                 var size = new Vector2(texture.width, texture.height);
                 uiLoadedSprite = Sprite.Create(
                     texture,
