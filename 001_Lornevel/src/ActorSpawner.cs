@@ -39,6 +39,7 @@ public class ActorSpawner : MonoBehaviour, ISceneLoadable
         if (actor == null)
         {
             Debug.LogWarningFormat("Actor {0} not found in actors", actorName);
+            ready = true;
             yield break;
         }
 
@@ -65,8 +66,8 @@ public class ActorSpawner : MonoBehaviour, ISceneLoadable
             anim.speed = animatorSpeed;
         }
 
-        // Signals the loader that this spawn has finished. When the actor is missing this never
-        // happens, so IsLoadableLoaded stays false.
+        // Signals the loader that this spawn has finished. When the actor is missing this is
+        // signalled before returning early.
         ready = true;
     }
 }
