@@ -41,6 +41,7 @@ public class AmbientSoundSpawner : MonoBehaviour, ISoundEffect
     private int index;
     private Vector3 randomPosition;
     private GameObject pool;
+    private Coroutine audioLoop;
 
     /// <summary>
     /// The pool is made in Awake so it exists before the loop in Start first spawns from it.
@@ -58,12 +59,21 @@ public class AmbientSoundSpawner : MonoBehaviour, ISoundEffect
     {
         // A shuffled order of clip indices, so each clip plays once before any repeats.
         playlist = Enumerable.Range(0, soundSelection.Length).OrderBy(i => Random.value).ToArray();
-        StartCoroutine(AudioLoop());
+        audioLoop = StartCoroutine(AudioLoop());
     }
 
     private void OnEnable()
     {
         MonoSingleton<SoundEffectsManager>.Instance.RegisterSoundEffect(this);
+        // Start has already run when playlist is set; the loop is started again after reactivation.
+        if (playlist != null)
+        {
+            if (audioLoop != null)
+            {
+                StopCoroutine(audioLoop);
+            }
+            audioLoop = StartCoroutine(AudioLoop());
+        }
     }
 
     private void OnDisable()
