@@ -69,11 +69,18 @@ public class AnimObjectLoopingSound : AnimObjectBase
 
     private IEnumerator AnimationAudio()
     {
+        if (effect == null)
+        {
+            yield break;
+        }
         AudioSource.Stop();
         effect.SetLocalVolume(startVolume, source);
-        AudioSource.PlayOneShot(startSound);
-        // The loop starts only after the start sound has had its full length.
-        yield return new WaitForSeconds(startSound.length);
+        if (startSound)
+        {
+            AudioSource.PlayOneShot(startSound);
+            // The loop starts only after the start sound has had its full length.
+            yield return new WaitForSeconds(startSound.length);
+        }
         effect.SetLocalVolume(animatingVolume, source);
         AudioSource.clip = animatingSound;
         AudioSource.loop = true;
