@@ -213,10 +213,9 @@ public class AnimalCatcherAnimal : MonoBehaviour {
             if (GoRandomPathIfPossible())
             {
                 CalculateInverseDirection();
+                // When no random turn was found, the animal goes on with its path below instead.
+                return;
             }
-            // Returns even when no random turn was found, leaving the animal on the reached point
-            // with the same target, so the next pass tries again.
-            return;
         }
         
         if (_currentPath != null)
@@ -311,6 +310,7 @@ public class AnimalCatcherAnimal : MonoBehaviour {
         // here.
         _onRandomPath = true;
         _currentPath = null;
+        _posToGoTo = transform.position;
         _onPath = true;
         ChooseNewExit(false);
     }
