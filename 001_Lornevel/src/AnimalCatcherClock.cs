@@ -52,6 +52,11 @@ public class AnimalCatcherClock : MonoBehaviour
             StopCoroutine(fadeOutCoroutine);
             fadeOutCoroutine = null;
         }
+
+        _currentScore = 0;
+        bonusScoreAmount = 0f;
+        _clockText.text = _currentScore.ToString();
+        bonusScoreOutline.effectColor = bonusScoreText.color = new Color(0, 0, 0, 0);
     }
 
     public void AddScore(int amount)
