@@ -246,7 +246,9 @@ public class AnimalCatcherMouse : MonoBehaviour
 					return;
 				}
 			}
-			_crossRoadToMoveToo = CurrentCrossRoad.GetRandomNeighbouringCrossRoadThatIsNotCenterOrInGivenDirection(_inverseDirection);
+			_crossRoadToMoveToo = CurrentCrossRoad == null
+				? GameSystem.GetClosestCrossRoad(transform.position, true)
+				: CurrentCrossRoad.GetRandomNeighbouringCrossRoadThatIsNotCenterOrInGivenDirection(_inverseDirection);
 			_positionToMoveToo = _crossRoadToMoveToo.transform.position;
 			CalculatedNewPathForMouse();
 			return;
