@@ -149,6 +149,7 @@ public class AnimalCatcherPlayer : MonoBehaviour
             // otherwise never be reached with a meaningful ratio.
             if (distanceThisCanMove >= distanceLeftToCrossRoadMagnitude || distanceLeftToCrossRoadMagnitude < Mathf.Epsilon)
             {
+                transform.position = _crossRoadToGoTo.transform.position;
                 ReachedCrossRoad();
                 // ReachedCrossRoad sets this when no onward road exists, so the leftover time is
                 // dropped and the player stops exactly on the crossroad.
@@ -518,6 +519,8 @@ public class AnimalCatcherPlayer : MonoBehaviour
             {
                 // Only the number game puts the player back on the spawn after a hit.
                 PlacePlayerOnSpawn();
+                _previousPointsForFollowing.Clear();
+                _previousPointsForFollowing.Add(new FollowingPoint(CurrentCrossRoad));
             }
 
             StartCoroutine(UpdateStunnedTimer());
