@@ -198,7 +198,11 @@ public class AnimationOnClick : MonoBehaviour, IPointerClickHandler
     IEnumerator playSoundDelayed()
     {
         yield return new WaitForSeconds(audioDelay);
-        animObject.GetComponent<AudioSource>().PlayOneShot(sound1);
+        AudioSource source = animObject.GetComponent<AudioSource>();
+        if (sound1 != null && source != null)
+        {
+            source.PlayOneShot(sound1);
+        }
     }
 
 
