@@ -206,8 +206,7 @@ public class AssetBundleManager : MonoSingleton<AssetBundleManager>
 
         string fname = System.IO.Path.GetFileName(url).ToLower();
         AssetBundleRef abRef;
-        // For an existing entry, take a reference and wait. Stop waiting if the entry is removed
-        // by an unload.
+        // For an existing entry, take a reference and wait. Stop waiting if the entry is removed.
         if (dictAssetBundleRefs.TryGetValue(fname, out abRef))
         {
             ++abRef.ReferencedCount;                
@@ -249,7 +248,7 @@ public class AssetBundleManager : MonoSingleton<AssetBundleManager>
                 using (UnityWebRequest www = UnityWebRequest.GetAssetBundle(fullurl, (uint)VersionInfo.Version.Build, 0))
                 {
                     yield return www.Send();
-                    if (www.isNetworkError) { ReportFailure(abRef, "AB download failed", www); }
+                    if (www.isNetworkError) { ReportFailure(abRef, "AB download failed", www); if (abRef.NbAttempts < _maxNbAttempts - 1) abRef.Error = null; }
                     else if (www.responseCode == 404) { abRef.NbAttempts = _maxNbAttempts; if (!fullurl.Contains("audiobundles")) ReportFailure(abRef, "AB does not exist on server", www); else abRef.Error = www.error; }
                     else
                     {
@@ -265,7 +264,10 @@ public class AssetBundleManager : MonoSingleton<AssetBundleManager>
                 }
                 ++abRef.NbAttempts;
             }
-            itemsDownloading--;
+            if (!abRef.Loaded) abRef.Error = "AB download failed";
+            AssetBundleRef current;
+            if (dictAssetBundleRefs.TryGetValue(fname, out current) && current == abRef) itemsDownloading--;
+            else abRef.Unload(false);
         }
     }
 
@@ -287,10 +289,11 @@ public class AssetBundleManager : MonoSingleton<AssetBundleManager>
 
     void OnGameAborted()
     {
-        // Stops only coroutines on this component. Entries in the dictionary are kept.
+        // Stops only coroutines on this component. Loaded entries in the dictionary are kept.
         StopAllCoroutines();
         isPreloading = false;
         itemsDownloading = 0;
+        foreach (var key in dictAssetBundleRefs.Where(p => !p.Value.Loaded).Select(p => p.Key).ToList()) dictAssetBundleRefs.Remove(key);
     }
 
     #endregion
@@ -303,10 +306,10 @@ public class AssetBundleManager : MonoSingleton<AssetBundleManager>
         AssetBundleRef abRef;
         if (dictAssetBundleRefs.TryGetValue(fname, out abRef))
         {
-            // The reference count never drops below 0. At 0 the bundle is unloaded and its entry
-            // removed.
+            // The reference count never drops below 0. At 0 a loaded bundle is unloaded and its entry
+            // removed; an entry still downloading is kept.
             if (abRef.ReferencedCount > 0) { --abRef.ReferencedCount; }
-            if (abRef.ReferencedCount == 0)
+            if (abRef.ReferencedCount == 0 && abRef.Loaded)
             {
                 abRef.Unload(allObjects);
                 dictAssetBundleRefs.Remove(fname);
