@@ -125,7 +125,7 @@ public class AudioPlaylistWidget : Widget {
         if (subtitleXml != null)
         {
             SubtitleData subtitledata = XmlSerializer.DeserializeXml<SubtitleData>(subtitleXml.text);
-            if (subtitledata != null && subtitledata.entries != null)
+            if (subtitledata != null && subtitledata.entries != null && subtitledata.entries.Count > 0)
             {
                 loadedSubtitles = new List<SubtitleEntry>();
 
@@ -136,11 +136,13 @@ public class AudioPlaylistWidget : Widget {
                 var sortedEntries = subtitledata.entries.OrderBy(s => s.startTime);
                 float lastTime = 0f;
 
-                // An entry whose endTime is not past its startTime leaves lastTime unchanged and
-                // the loop never ends. An empty entries list makes Max throw.
+                // An entry whose endTime is not past its startTime is skipped. An empty entries
+                // list is not used.
                 while (lastTime <= lastTimestamp)
                 {
-                    SubtitleEntry currentEntry = sortedEntries.First(e => e.startTime >= lastTime);
+                    SubtitleEntry currentEntry = sortedEntries.FirstOrDefault(e => e.startTime >= lastTime && e.endTime > e.startTime);
+                    if (currentEntry == null)
+                        break;
 
                     SubtitleEntry newEntry = (currentEntry.startTime == lastTime) ? currentEntry : new SubtitleEntry(String.Empty, lastTime, currentEntry.startTime);
 
