@@ -78,6 +78,7 @@ public class AutoRotateObjectLocal : MonoBehaviour, IClonableBehaviour
 		rot.dir = this.dir;
 		rot.speed = this.speed;
 		rot.Axis = this.Axis;
+		rot.Awake();
 		rot.reactOnClick = this.reactOnClick;
 		rot.step = this.step;
 		return rot;
