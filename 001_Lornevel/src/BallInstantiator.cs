@@ -51,11 +51,15 @@ public class BallInstantiator : MonoBehaviour
     bool soundPlayed;
     int difficultyCounter;
     bool isInstantiating;
+    float initialInterval;
+    float initialUpForceMax;
 
     IEnumerator Start()
     {
         // Waits for the game manager to exist, because both the menu check and the message
         // registration depend on it.
+        initialInterval = instantiateInterval;
+        initialUpForceMax = upForceMax;
         while (TeddieNinjaGameManager.Instance == null) {
             yield return null;
         }
@@ -82,6 +86,9 @@ public class BallInstantiator : MonoBehaviour
 
     void OnGameStarted()
     {
+        instantiateInterval = initialInterval;
+        upForceMax = initialUpForceMax;
+        difficultyCounter = 0;
         StartCoroutine(DoInstantiate());
     }
 
@@ -249,14 +256,16 @@ public class BallInstantiator : MonoBehaviour
 
             // Every 500 frames the throw interval drops by 0.1 s and the top force rises by 0.2.
             // At the 0.1 s floor, the counter and force reset.
-            if (difficultyCounter % 500 == 0 && instantiateInterval > 0.1f) {
-                instantiateInterval -= 0.1f;
-                upForceMax += 0.2f;
-            } else if(instantiateInterval <= 0.1f) {
-                difficultyCounter = 0;
-                upForceMax = 11f;
+            if (isInstantiating) {
+                if (difficultyCounter % 500 == 0 && instantiateInterval > 0.1f) {
+                    instantiateInterval -= 0.1f;
+                    upForceMax += 0.2f;
+                } else if(instantiateInterval <= 0.1f) {
+                    difficultyCounter = 0;
+                    upForceMax = 11f;
+                }
+                difficultyCounter++;
             }
-            difficultyCounter++;
 
 		}
 
