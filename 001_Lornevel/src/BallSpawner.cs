@@ -60,6 +60,9 @@ public class BallSpawner : MonoBehaviour {
         {
             SpawnBall(ballIndex, spawnPos, true, sideways);
             ballIndex++;
+            // The first ball is already in play, so its index is passed over.
+            if (ballIndex == startBall)
+                ballIndex++;
         }
     }
 
