@@ -35,6 +35,7 @@ public class BasePipePiece : MonoBehaviour
 
         // The first traversal that touches the entry wins if several do.
         currentTraversal = traversals.FirstOrDefault(t => entryPoint == t.a || entryPoint == t.b);
+        entry = entryPoint;
 
         StartPipe(entryPoint);
 
@@ -80,8 +81,8 @@ public class BasePipePiece : MonoBehaviour
 
     protected void Finished()
     {        
-        // Relies on entry being set by a subclass; if it is left unset, the exit is taken as side
-        // a's partner, which is side b.
+        // Relies on entry being set when the pipe is started; the exit is the other side of the
+        // current traversal.
         Slot.OnTraversalDone((entry == currentTraversal.a) ? currentTraversal.b : currentTraversal.a);
     }
 
