@@ -216,7 +216,7 @@ public class BlinkendeBlikjesController : MonoBehaviour {
 		// Reaching the target in story mode, or felling every can otherwise, ends the level.
 		// Because score grows by scoreMultiplier, the story target can be reached before that many
 		// cans fall.
-		if(canFellCount >= canCount)
+		if((_gameParams != null && _gameParams.IsStoryGame) ? _gameParams.Score >= canCount : canFellCount >= canCount)
 		{
 			//Change States
 			if (_gameParams != null && _gameParams.IsStoryGame)
@@ -360,7 +360,10 @@ public class BlinkendeBlikjesController : MonoBehaviour {
 
 		// Flying
 		if (isFlying) {
-			UpdateBallCount();
+			if(amountOfBalls != null)
+			{
+				UpdateBallCount();
+			}
 			flyingTimer += Time.deltaTime;
 			// With no balls left, the ball is not reset, so game over above can fire on the next
 			// frame.
