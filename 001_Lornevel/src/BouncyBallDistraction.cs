@@ -116,7 +116,7 @@ public class BouncyBallDistraction : MonoBehaviour
 
 		// should give us a middle that will still fit inside the borders
 		float middle = Random.Range(floor + maxWave * 0.5f, ceiling - maxWave * 0.5f);
-		// Only the local copy is changed; the y drawn here never reaches the transform.
+		// Only the local copy is changed; the wave loop adds middle to each y itself.
 		startPosition.y = middle;
 
 		// Speed
@@ -143,7 +143,7 @@ public class BouncyBallDistraction : MonoBehaviour
 			float waveSize = baseWaveSize + waveVariation * Mathf.Sin(sinusWaveVariationTime + offsetForWaveSize);
 
 			// Traveling the wave.
-			pos.y = waveSize * 0.5f * Mathf.Sin(pos.x);
+			pos.y = middle + waveSize * 0.5f * Mathf.Sin(pos.x);
 
 			transform.position = pos;
 
