@@ -388,13 +388,14 @@ public class BribraBreadController : MonoBehaviour, ISceneLoadable {
 				dragItem.Highlighted = false;
 
 				if (bribraBreadBase) { //Discard bread if already placed
-					// A bread that already has toppings is never swapped: the new bread is hidden
+					// A bread that already has toppings is never swapped: the new bread is removed
 					// and the old one shown again.
 					if (BribraBreadIsDecorated) {
-						dragItem.gameObject.SetActive(false);
+						Destroy(dragItem.gameObject);
 						bribraBreadBase.SetActive(true);
+						dragItem = null;
 						dragging = false;
-						// This early return leaves dragItem set and skips the GUI refresh.
+						// This early return skips the GUI refresh.
 						return;
 					} else Destroy(bribraBreadBase);
 				}
