@@ -16,7 +16,7 @@ public class CameraFollow2D : MonoBehaviour {
 		if (target != null)
 		{
 			// Only x and y follow the target plus offset.
-			cam.position = new Vector3(target.position.x + offset.x, target.position.y + offset.y, cam.position.z + offset.z);
+			cam.position = new Vector3(target.position.x + offset.x, target.position.y + offset.y, cam.position.z);
 		}
 	}
 
