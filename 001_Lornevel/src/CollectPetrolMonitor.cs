@@ -45,8 +45,8 @@ public class CollectPetrolMonitor : QuestMonitor
  
     private void OnQuestCompleted(QuestMessageArgs args)
     {
-        // Completion of the collect petrol quest also closes every remaining condition.
-        if (args.quest.Id == (int)QuestId.VA5_CollectPetrol)
+        // Completion of the fuel quest also closes every remaining condition.
+        if (args.quest.Id == (int)QuestId.VA5_MakeFuel)
             CompleteQuest(args.ssr);
     }
  
