@@ -70,12 +70,12 @@ public class ColorVariator : MonoBehaviour {
             while (elapsed <= FadeTime)
             {
                 // currentColor holds the last colour set, which is OtherColor, so this fade back
-                // lerps OtherColor to itself and the material does not return to startColor.
-                SetCurrentColor(Color.Lerp(OtherColor, currentColor, elapsed / FadeTime));
+                // lerps from OtherColor towards startColor.
+                SetCurrentColor(Color.Lerp(OtherColor, startColor, elapsed / FadeTime));
                 yield return null;
                 elapsed = Time.time - start;
             }
-            SetCurrentColor(currentColor);
+            SetCurrentColor(startColor);
         }
 
     }
