@@ -340,13 +340,13 @@ public class ColorWheelZoneController : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// Several calls can run at once, and each one uses these shared fields; the latest one to
-    /// finish decides the water colour.
+    /// Several calls can run at once, and each one keeps its own selection state; the latest one
+    /// to finish decides the water colour.
     /// </summary>
     IEnumerator ChangeWaterColor()
     {
-        foundColor = false;
-        createActor = false;
+        var foundColor = false;
+        var createActor = false;
         var colorNumber = 0;
         var actorId = string.Empty;
 
