@@ -239,8 +239,11 @@ public class CommonPanelController : MonoBehaviour {
                 exitButton.SetActive (false);
                 helpButton.SetActive (false);
                 againButton.SetActive (true);
-                // Unlike the other states, otherPanels is used here without a null check.
-                otherPanels.SetActive (true);
+                // Like the other states, otherPanels is only used when assigned.
+                if (otherPanels != null)
+                {
+                    otherPanels.SetActive (true);
+                }
 				break;
 		}
 	}
