@@ -59,6 +59,7 @@ public class CommunicationBalthasarMonitor : QuestMonitor {
 		// Only reacts to this quest; the QuestAssigned listener stays registered until OnDestroy.
 		if(args.quest.Id == MonitoredQuest.Id) { 
 			Messenger.AddListener(Messages.BackPackChanged, OnBackPackChanged);
+			CheckForBabelShells();
 		}
 	}
 
