@@ -43,8 +43,11 @@ public class CutsceneController : MonoBehaviour {
 
     private bool FoundMatch;
 
+    private Vector3[] balloonScales;
+
 
     public IEnumerator Start() {
+        balloonScales = balloons.Select(b => b.balloonObject.transform.localScale).ToArray();
         this.soundEffectsSource = this.gameObject.AddComponent<AudioSource>();
         this.soundEffectsSource.loop = false;
         this.soundEffectsSource.volume = MonoSingleton<GameController>.Instance.SoundEffectsMan.Volume;
@@ -216,6 +219,7 @@ public class CutsceneController : MonoBehaviour {
     private IEnumerator TriggerBalloon(int ID) {
         GameObject balloon = balloons[ID].balloonObject;
         balloon.SetActive(true);
+        balloon.transform.localScale = balloonScales[ID];
 
         iTween.ScaleFrom(balloon, iTween.Hash(iTweenX.time, BalloonInTime,
             iTweenX.scale, Vector3.one * 0.001f,
@@ -269,7 +273,7 @@ public class CutsceneController : MonoBehaviour {
             iTweenX.scale, Vector3.one * 0.001f,
             iTweenX.easeType, iTween.EaseType.easeOutCubic,
             iTweenX.onComplete, "ToggleBalloon",
-            iTweenX.onCompleteParams, (float)ID,
+            iTweenX.onCompleteParams, ID,
             iTweenX.onCompleteTarget, this.gameObject
         ));
     }
