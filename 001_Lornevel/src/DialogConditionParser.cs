@@ -99,7 +99,7 @@ public static class DialogConditionParser
 
         //Start parse by evaluating every condition between the command brackets
         string[] parsed = input.Replace(Environment.NewLine, string.Empty)
-                        .Substring(input.IndexOf(StartOfCommand) + 1)
+                        .Substring(input.Replace(Environment.NewLine, string.Empty).IndexOf(StartOfCommand) + 1)
             .Split(StartOfCommand)
             .Select(s => s.Split(EndOfCommand).FirstOrDefault())
             .Select(condition => EvaluateCondition(dialogState, condition))
@@ -427,7 +427,7 @@ public static class DialogConditionParser
     public static void SetStates(string input)
     {
         string[] setstates = input.Replace(Environment.NewLine, string.Empty)
-            .Substring(input.IndexOf(StartOfCommand) + 1)
+            .Substring(input.Replace(Environment.NewLine, string.Empty).IndexOf(StartOfCommand) + 1)
             .Split(StartOfCommand)
             .Select(s => s.Split(EndOfCommand).FirstOrDefault())
             .ToArray();
@@ -1007,12 +1007,17 @@ public static class DialogConditionParser
 
     private static string IsCharged(string[] parameters)
     {
-        // This only logs, then carries on with parameters[0].
+        // A wrong parameter count or an unknown actor logs or reads as false.
         if (parameters.Length != 1)
         {
             Debug.LogWarning("IsCharged requires exact one parameters: actor name");
+            return "false";
         }
         Actor a = GameController.Story.ActorMan.FindActorByName(parameters[0]);
+        if (a == null)
+        {
+            return "false";
+        }
 
         // The check requires both that the key exists and that its value is strictly positive. A
         // charge of 0 counts as not charged.
