@@ -12,9 +12,9 @@ public class DiscothecaLightsRandomizer : MonoBehaviour {
     private float interval;
     private static Color TargetColor = new Color(0, 0, 0, 0);
     /// <summary>
-    /// These colours are static, so every instance shares the tint read by the last one to start.
+    /// The target colour is shared; each instance keeps the tint it read when it started.
     /// </summary>
-    private static Color currentcolor;
+    private Color currentcolor;
 
     float lerp;
 
