@@ -272,8 +272,8 @@ public class DrawGame : MonoBehaviour, ISceneLoadable {
                 }
             }
 
-			// If no drawing passed the filter, categories is empty and categories[0] throws.
-			if (!categories.Contains(currentCategory))
+			// If no drawing passed the filter, categories is empty and the current category is kept.
+			if (categories.Count > 0 && !categories.Contains(currentCategory))
 			{
 				currentCategory = categories[0];
 				PlayerPrefs.SetString(CategoryPrefsKey, currentCategory);
@@ -481,15 +481,27 @@ public class DrawGame : MonoBehaviour, ISceneLoadable {
         Texture2D image = new Texture2D(DrawImageSize , DrawImageSize , TextureFormat.ARGB32 , false, true);
         string defaultImagePath = info.GetImagePath();
         yield return StartCoroutine(DoLoadIntoImage(defaultImagePath, image));
+        if (currentDrawingInfo != info) {
+            inTransition = false;
+            yield break;
+        }
 
         // The work grid must be rebuilt before reading childCount. That count becomes the index
         // for a new work.
         yield return StartCoroutine(UpdateWorkGrid());
+        if (currentDrawingInfo != info) {
+            inTransition = false;
+            yield break;
+        }
 
         currentWorkIndex = workGrid.transform.childCount;
         drawTexture.LoadTexture(image);
         if (workIndex >= 0) {
             yield return StartCoroutine(OpenWorkImage(workIndex));
+        }
+        if (currentDrawingInfo != info) {
+            inTransition = false;
+            yield break;
         }
 		ShowDrawPanels(true);
 
@@ -502,6 +514,9 @@ public class DrawGame : MonoBehaviour, ISceneLoadable {
         // A work texture is drawn on top of the outline, so this waits until the outline has been
         // loaded into drawTexture.
         while (!drawTexture.IsLoaded) {
+            if (currentDrawingInfo == null) {
+                yield break;
+            }
             yield return null;
         }
         BusyPanel.SetActive(true);
@@ -509,6 +524,9 @@ public class DrawGame : MonoBehaviour, ISceneLoadable {
         Texture2D image = new Texture2D(DrawImageSize, DrawImageSize, TextureFormat.ARGB32, false, true);
         string workImagePath = currentDrawingInfo.GetWorkImagePath(index);
         yield return StartCoroutine(DoLoadIntoImage(workImagePath, image));
+        if (currentDrawingInfo == null) {
+            yield break;
+        }
 
         if (image != null) {
             drawTexture.LoadWorkTexture(image);
