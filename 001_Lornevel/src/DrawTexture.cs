@@ -176,6 +176,9 @@ public class DrawTexture : MonoBehaviour, IEndDragHandler, IDragHandler, IPointe
 			bool imageSaved = false;
 			bool imageUploadDone = false;
 			byte[] png = CreatePNG ();
+			if (png.Length == 0) {
+				yield break;
+			}
 			var putData = new JSONObject ();
 			putData.Add ("data", Convert.ToBase64String (png));
 			putData.Add ("filename", filename);
@@ -196,6 +199,9 @@ public class DrawTexture : MonoBehaviour, IEndDragHandler, IDragHandler, IPointe
 			if (imageSaved) {
 				imageUploadDone = false;
 				byte[] pngMiniature = CreateMiniaturePNG ();
+				if (pngMiniature.Length == 0) {
+					yield break;
+				}
 				putData = new JSONObject ();
 				putData.Add ("data", Convert.ToBase64String (pngMiniature));
 				putData.Add ("filename", filename.Replace (".png", "_miniature.png"));
