@@ -396,6 +396,8 @@ public class DrinksController : MonoBehaviour, ISceneLoadable
                 }, OnBackAnswered);
                 break;
             }
+            default:
+                return;
         }
 
         // Input stays blocked until a panel callback clears busy. Both OnDoneAnswered and
