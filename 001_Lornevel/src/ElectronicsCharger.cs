@@ -9,11 +9,13 @@ public class ElectronicsCharger : MonoBehaviour
 
     private BackpackItemTarget target;
 
+    private Coroutine checkRoutine;
+
     public string anchor;
 
     public void OnEnable()
     {
-        StartCoroutine(CheckForChargeables());
+        RestartCheckForChargeables();
 
         Messenger.AddListener(Messages.BackPackChanged, OnBackpackChanged);
     }
@@ -28,7 +30,13 @@ public class ElectronicsCharger : MonoBehaviour
 
     private void OnBackpackChanged()
     {
-        StartCoroutine(CheckForChargeables());
+        RestartCheckForChargeables();
+    }
+
+    private void RestartCheckForChargeables()
+    {
+        if (checkRoutine != null) { StopCoroutine(checkRoutine); }
+        checkRoutine = StartCoroutine(CheckForChargeables());
     }
     
     /// <summary>
@@ -68,7 +76,7 @@ public class ElectronicsCharger : MonoBehaviour
 
         OnCharged();
         // The charged item may no longer be chargeable, so the target list is rebuilt.
-        StartCoroutine(CheckForChargeables());
+        RestartCheckForChargeables();
     }
 
     protected virtual void OnCharged()
