@@ -18,9 +18,9 @@ public class FadeAnimation : MonoBehaviour {
 
 	void Update ()
 	{
-		// Ranges overlap: under 0.3 seconds it brightens, 0.3 to 0.4 it dims, then the cycle
-		// restarts, so brightness creeps up over cycles.
-		if (Time.time < startTime + 0.3)
+		// Under 0.2 seconds it brightens, 0.2 to 0.4 it dims, then the cycle
+		// restarts, so brightness stays within one cycle's range.
+		if (Time.time < startTime + 0.2)
 		{
 			effectColor = effectColor + changeColor * Time.deltaTime;
 		}		
