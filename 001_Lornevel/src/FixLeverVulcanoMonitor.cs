@@ -78,7 +78,7 @@ public class FixLeverVulcanoMonitor : QuestMonitor
 		Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
 
 		// Zenfrog has no associated quest but must still be placed on the new autumn ground scene
-		GameController.Story.ActorMan.FindActorByObjectId(ActorId.Frog).ForceLoaderCheck();
+		GameController.Story.ActorMan.FindActorByObjectId(ActorId.ZenFrog).ForceLoaderCheck();
 	}
 
 	#endregion
