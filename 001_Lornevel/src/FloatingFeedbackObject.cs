@@ -18,12 +18,14 @@ public class FloatingFeedbackObject : MonoBehaviour
     //how long does it take to get invisible?
     public float vanishLength = 1.0f;
     private Image img;
+    private Color originalColor;
     private bool appeared = false;
     private Vector3 endGoal;
 
     public void Awake()
     {
         img = GetComponent<Image>();
+        originalColor = img.color;
     }
 
     public void Update()
@@ -37,6 +39,7 @@ public class FloatingFeedbackObject : MonoBehaviour
         // The rise target is fixed once, from the position at the moment Appear is called.
         endGoal.Set(transform.position.x, transform.position.y + distance, transform.position.z);
         appeared = true;
+        img.color = originalColor;
 
         // Only Appear starts the fade, so a pooled object stays visible until it is shown again.
         StartCoroutine(Vanish());
