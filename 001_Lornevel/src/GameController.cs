@@ -42,6 +42,8 @@ public class GameController : MonoSingleton<GameController>
     private GlobalGameData gameData;
     private bool gameplayAborted;
     private bool cameFromMinigame;
+    private Coroutine loadSceneRoutine;
+    private Coroutine postLevelLoadRoutine;
 
     private List<ISceneLoadable> loadableObjects = new List<ISceneLoadable>();
 
@@ -707,10 +709,10 @@ public class GameController : MonoSingleton<GameController>
             Messenger.Broadcast(Messages.GameplayAborted);
             SuspendPlayer();
             Story.ActorMan.SuspendActors();
-            // This stops only coroutines started by name. DoLoadScene and PostLevelLoad are
-            // started from an IEnumerator, so a load already running may continue.
-            StopCoroutine("DoLoadScene");
-            StopCoroutine("PostLevelLoad");
+            // DoLoadScene and PostLevelLoad are started from an IEnumerator, so they are stopped
+            // through the handles kept when they were started.
+            if (loadSceneRoutine != null) StopCoroutine(loadSceneRoutine);
+            if (postLevelLoadRoutine != null) StopCoroutine(postLevelLoadRoutine);
             IsLoadingAScene = false;
             StartCoroutine(RestartWhenTheConnectionIsBackUp());
         }
@@ -907,7 +909,7 @@ public class GameController : MonoSingleton<GameController>
     public IEnumerator LoadInitia()
     {
         SetNextScene("Initia", "InitiaCenterSpawn", null);
-        yield return StartCoroutine(DoLoadScene(false, true));
+        yield return loadSceneRoutine = StartCoroutine(DoLoadScene(false, true));
     }
 
     public void LoadScene(string scene, string spawnPoint)
@@ -945,7 +947,7 @@ public class GameController : MonoSingleton<GameController>
             return;
         }
         SetNextScene(scene, spawnPoint, customParam);
-        StartCoroutine(DoLoadScene(showLoadPanel, false));
+        loadSceneRoutine = StartCoroutine(DoLoadScene(showLoadPanel, false));
     }
 
     private IEnumerator DoLoadScene(bool showLoadPanel, bool additive)
@@ -986,6 +988,12 @@ public class GameController : MonoSingleton<GameController>
         if (bundle == null)
         {
             Debug.LogError("Failed to load " + nextScene);
+            if (showLoadPanel)
+            {
+                UIController.Instance.FadeOutLoadScreen(loadScreenFadeOutTime);
+            }
+            SoundEffectsMan.FadeSoundsIn();
+            ResumePlayer();
             progress = 1;
             IsLoadingAScene = false;
             yield break;
@@ -1030,7 +1038,7 @@ public class GameController : MonoSingleton<GameController>
         // scene's own bundle is kept when it is a mini-game, so a later return can reuse it. On
         // the very first load PreviousUrl is an empty string.
         AssetBundleManager.Instance.Unload(PreviousUrl, true);
-        yield return StartCoroutine(PostLevelLoad());
+        yield return postLevelLoadRoutine = StartCoroutine(PostLevelLoad());
         progress = 0.95f;
         progress = 1;
         IsLoadingAScene = false;
@@ -1090,7 +1098,7 @@ public class GameController : MonoSingleton<GameController>
         // The parameters for the return trip are set only after the game scene has loaded.
         // DoLoadScene nulls nextSceneParams, and at that point PreviousScene and
         // PreviousSpawnPoint already refer to the scene the game was started from.
-        yield return StartCoroutine(DoLoadScene(displayLoadScreen, false));
+        yield return loadSceneRoutine = StartCoroutine(DoLoadScene(displayLoadScreen, false));
         SetNextScene(string.IsNullOrEmpty(sceneAtEndOfGame) ? PreviousScene : sceneAtEndOfGame,
             string.IsNullOrEmpty(spawnPointAtEndOfGame) ? PreviousSpawnPoint : spawnPointAtEndOfGame,
             currentCustomParam);
@@ -1110,7 +1118,7 @@ public class GameController : MonoSingleton<GameController>
 
         // This reloads the return scene that DoStartGame queued earlier. If nothing was queued,
         // NextUrl and NextScene are empty strings.
-        StartCoroutine(DoLoadScene(true, false));
+        loadSceneRoutine = StartCoroutine(DoLoadScene(true, false));
         // This is set after the coroutine starts. The first part of DoLoadScene runs synchronously
         // up to its first yield, so PostLevelLoad still sees the flag because the load then takes
         // at least one more frame.
