@@ -57,7 +57,7 @@ public class GenerateCocktail : StoryBehaviour {
     if (cocktailData.GetString("particles") != null)
     {
       GameObject particles = copy.FindChild(cocktailData.GetString("particles"));
-      particles.SetActive(particles != null);
+      if (particles != null) particles.SetActive(true);
     }
 
     JSONArray decoCollections = cocktailData.GetArray("deco");
