@@ -85,9 +85,10 @@ public class HelpKwoetMonitor : QuestMonitor
     {
         if (args.quest.Id == (int)AssociatedQuest)
         {
-            // After assignment this switches to the backpack listener; the backpack is not checked
-            // until it next changes.
+            // After assignment this switches to the backpack listener; the current backpack is
+            // checked at once.
             Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, OnQuestAssigned);
+            CheckRecipe();
             Messenger.AddListener(Messages.BackPackChanged, OnBackpackChanged);
         }
     }
