@@ -105,6 +105,7 @@ public class HelpNightmareHorsesMonitor : QuestMonitor
                 GameController.Story.DialogMan.IsDialogFinished(
                 DialogNames.BA3_NachtmerriesGeeftMissieAppelmelk) ?
                 QuestNavInfo.QuestIconType.QuestTarget : QuestNavInfo.QuestIconType.QuestGiver;
+            ssr.Add(nightmare.State, false);
         }
     }
     private void OnQuestCompleted (QuestMessageArgs args)
