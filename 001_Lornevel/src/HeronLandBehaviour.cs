@@ -294,6 +294,10 @@ public class HeronLandBehaviour : MonoBehaviour
     {
         for (int i = 0; i < NbPlants; i++)
         {
+            if (_indexedPlantActors[i] == null)
+            {
+                continue;
+            }
             var go = _indexedPlantActors[i].ActorInstance;
             var hpb = go.GetComponent<HeronPlantBehaviour>();
             hpb.UpdateState();
