@@ -121,9 +121,8 @@ public class JokeBoxBehaviour : MonoBehaviour, IPointerClickHandler, IEventSyste
 
 	private void RandomOpen()
 	{
-		// Range(0, 4) yields 0..3; the value 3 plays nothing yet the box is still marked open, so
-		// about one click in four opens without animation.
-		int num = UnityEngine.Random.Range(0, 4);
+		// Range(0, 3) yields 0..2, one value for each opening animation.
+		int num = UnityEngine.Random.Range(0, 3);
 		if (num != 0)
 		{
 			if (num != 1)
