@@ -10,7 +10,7 @@ public class KeyRoomTVController : MonoBehaviour
 	{
 		// Closes only once the panel is shut and the in-animation is done, so a quickly closed
 		// panel does not cut that animation short.
-		if (this.activated && !MonoSingleton<UIController>.Instance.IsPanelActive(this.panelName) && (this.animationObject == null || !this.animationObject.GetComponent<Animation>().IsPlaying(this.animationIn.name)))
+		if (this.activated && !MonoSingleton<UIController>.Instance.IsPanelActive(this.panelName) && (this.animationObject == null || this.animationIn == null || !this.animationObject.GetComponent<Animation>().IsPlaying(this.animationIn.name)))
 		{
 			if (this.animationObject != null && this.animationOut != null && !this.animationObject.GetComponent<Animation>().IsPlaying(this.animationOut.name))
 			{
