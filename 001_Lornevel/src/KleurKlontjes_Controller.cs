@@ -145,7 +145,7 @@ public class KleurKlontjes_Controller : MonoBehaviour
 
 		commonPanel.SendMessage("Restart");
 		
-		GameObject.Find("Level").SetActive(false);
+		currentLevel.SetActive(false);
 		
 		levelSelection.SetActive(true);
 
