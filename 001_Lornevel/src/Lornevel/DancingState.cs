@@ -113,7 +113,10 @@ namespace Lornevel
 			startDanceTime = Time.time;
 
 			if (danceController == null)
+			{
+				loadAndSetDanceACRoutine = LoadAndSetDanceAC();
 				Controller.StartCoroutine(loadAndSetDanceACRoutine);
+			}
 			else
 			{
 				Controller.Animator.runtimeAnimatorController = danceController;
