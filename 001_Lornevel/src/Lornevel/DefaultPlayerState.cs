@@ -423,8 +423,13 @@ namespace Lornevel
 
 			Controller.Animator.SetTrigger(AnimatorCheerProperty);
 
+			yield return null; // Needed to wait a frame.
+
+			while (Controller.Animator.IsInTransition(0))
+				yield return null; // Wait until the cheer state is the current state.
+
 			// Wait till the animation is about to finish.
-			float animLength = Controller.Animator.GetCurrentAnimatorClipInfo(0).Length;
+			float animLength = Controller.Animator.GetCurrentAnimatorStateInfo(0).length;
 			yield return new WaitForSeconds(animLength);
 
 			turnHead.enabled = true;
