@@ -20,6 +20,8 @@ namespace Lornevel
 
 		private IEnumerator _breathLoopMethod;
 
+		private IEnumerator _loadMethod;
+
 		public override short Id
 		{
 			get { return (short)PlayerController.PlayerState.Diving; }
@@ -32,7 +34,8 @@ namespace Lornevel
 			_previousController = Controller.Animator.runtimeAnimatorController;
 			base.OnStateStart();
 
-			Controller.StartCoroutine(LoadAndSetResources());
+			_loadMethod = LoadAndSetResources();
+			Controller.StartCoroutine(_loadMethod);
 
 			UpdateClothes();
 		}
@@ -49,6 +52,11 @@ namespace Lornevel
 
 		public override void OnStateExitPop()
 		{
+			if (_loadMethod != null)
+			{
+				Controller.StopCoroutine(_loadMethod);
+			}
+
 			Controller.Animator.runtimeAnimatorController = _previousController;
 
 			RemoveParticlesAndAudio();
@@ -135,14 +143,22 @@ namespace Lornevel
 
 		private void RemoveParticlesAndAudio()
 		{
+			if (_particleInstance == null)
+			{
+				return;
+			}
+
 			_particleInstance.diveAudioLoop.Stop();
 
-			Controller.StopCoroutine(_breathLoopMethod);
+			if (_breathLoopMethod != null)
+			{
+				Controller.StopCoroutine(_breathLoopMethod);
+			}
 
 			// Foot emitters were reparented to the player, so they are destroyed on their own.
 			Destroy(_particleInstance.rightFoot.gameObject);
 			Destroy(_particleInstance.leftFoot.gameObject);
-			Destroy(_particleInstance);
+			Destroy(_particleInstance.gameObject);
 		}
 	}
 }
