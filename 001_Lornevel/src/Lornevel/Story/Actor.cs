@@ -621,7 +621,7 @@ namespace Lornevel.Story
 					{
 						UnityEngine.Debug.LogErrorFormat("Spawnpoint {0} got removed while creating the actor instance of {1}", _state.SpawnPoint, Name);
 					}
-					else
+					else if (HasActorInstance)
 					{
 						ActorInstance.transform.position = spawnPoint.transform.position;
 						ActorInstance.transform.rotation = spawnPoint.transform.rotation;
