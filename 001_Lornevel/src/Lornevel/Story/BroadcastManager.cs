@@ -102,8 +102,13 @@ namespace Lornevel.Story
 
             var possibleClips = clips.Where(clip => !allreadyPlayed.Any(f => clip.name.Contains(f)) && !filters.Any(f => clip.name.Contains(f))).ToList();
 
-            // Nothing is played when every remaining clip is excluded. The played list is then
-            // kept until the next broadcast.
+            // When every remaining clip is excluded, the played list is cleared and the choice is
+            // made again. Nothing is played only when the filters exclude every clip.
+            if (possibleClips.Count == 0)
+            {
+                allreadyPlayed.Clear();
+                possibleClips = clips.Where(clip => !filters.Any(f => clip.name.Contains(f))).ToList();
+            }
             if (possibleClips.Count == 0)
             {
                 yield break;
