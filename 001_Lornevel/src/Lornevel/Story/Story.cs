@@ -173,6 +173,7 @@ namespace Lornevel.Story
 			get
 			{
 				LevelState state = GetLevelState();
+				if(state == null) return 1;
 				if(state.HasValue("act5finished")) return 6;
 				if(state.HasValue("act4finished")) return 5;
 				if(state.HasValue("act3finished")) return 4;
@@ -187,6 +188,7 @@ namespace Lornevel.Story
 		/// </summary>
 		public void SetActFinished(int act, StateSaveRequest req) {
 			LevelState state = GetLevelState();
+			if(state == null) return;
 			
 			string actvar = string.Format("act{0}finished",act);
 			if(state.GetBool(actvar)) return; // nothing to do
@@ -197,15 +199,15 @@ namespace Lornevel.Story
 		}
 
 		/// <summary>
-		/// Storage is only created when the profile contains a storage object; otherwise this call
-		/// fails.
+		/// Storage is only created when the profile contains a storage object; otherwise it is
+		/// skipped.
 		/// </summary>
 		public void Unload()
 		{
 			Messenger.RemoveListener<string>(Messages.SceneLoaded, OnSceneChanged);
 			Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogEnded);
 			MonoSingleton<GameController>.Instance.UnregisterLoadable(this);
-			Storage.Unload();
+			if(Storage != null) Storage.Unload();
 			SoundBundleMan.Unload();
 			QuestMan.Unload();
 			if(BackPack != null) BackPack.Unload();
@@ -330,9 +332,9 @@ namespace Lornevel.Story
 					}
 				}
 
-				// Pads only when fewer objects have states than exist, so every game object gets
+				// Pads whenever a game object has no state, so every game object gets
 				// at least one state.
-				if(gameobjectsDict.Count > statesDict.Count) {
+				if(gameobjectsDict.Keys.Any(k => !statesDict.ContainsKey(k))) {
 					JSONObject defaultState = new JSONObject {{"data", new JSONObject()}};
 					foreach(int i in gameobjectsDict.Keys) {
 						if(!statesDict.ContainsKey(i)) {
