@@ -83,9 +83,9 @@ namespace Lornevel
             var spawnPort = GameObject.Find(_teleportStateParameters.spawn);
             if (spawnPort == null)
             {
-                // With a missing spawn the player stays invisible and shrunk, because recovery is
-                // skipped before popping.
+                // With a missing spawn the player recovers in place before popping.
                 Debug.Log("Aborting teleport to non-existing spawn:" + _teleportStateParameters.spawn);
+                yield return Controller.StartCoroutine(DoRecoverFromTeleportAnim());
             }
             else
             {
