@@ -454,7 +454,7 @@ namespace Lornevel
                     iTweenX.time, throwDuration,
                     iTweenX.easeType, iTween.EaseType.easeInSine
                     ));
-            StartCoroutine("DestroyThrowObject", newObject);
+            GameController.Instance.StartCoroutine(DestroyThrowObject(newObject));
         }
 
         private void FinishGame()
@@ -465,8 +465,8 @@ namespace Lornevel
 
         public void ClearGame()
 	{
-	    // Stops the spawn loop and pending hits; this includes any DestroyThrowObject in progress,
-	    // so playerIsThrowing can stay true until the next setup resets it.
+	    // Stops the spawn loop and pending hits; DestroyThrowObject runs on GameController, so a
+	    // projectile in flight still lands, is cleaned up and clears playerIsThrowing.
 	    StopAllCoroutines();
 	    DestroyClones();
 	}
