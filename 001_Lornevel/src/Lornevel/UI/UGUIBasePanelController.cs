@@ -154,7 +154,10 @@ namespace Lornevel.UI
 			while (played < audioNames.Count)
 			{
 				AudioClip clip = TimelockManager.Instance.GetTimelockAudio(audioNames[played]);
-				PlayAudio(clip, voice);
+				if (this.audioSource != null && clip != null)
+				{
+					yield return this.StartCoroutine(DoPlayAudio(clip, voice));
+				}
 				// A clip that fails to load never starts the source, so the loop moves on to the
 				// next name.
 				while (audioSource.isPlaying)
