@@ -507,6 +507,18 @@ namespace Lornevel.UI
                     });
                 });
             }
+            else if (data.Error == ProfileErrors.InvalidPassword)
+            {
+                WrongLogin();
+            }
+            else if (data.Error == ProfileErrors.UnknownUser)
+            {
+                UnknownUser();
+            }
+            else
+            {
+                messagePopup.ShowMessage(null, TextLocalization.Get("login_whoops"), TextLocalization.Get("login_somethingwrongText"), TextLocalization.Get(logonTextId), string.Empty, string.Empty, string.Empty);
+            }
         }
 
         private void UpdateNameIfNeeded(JSONObject profileData, Action callback)
