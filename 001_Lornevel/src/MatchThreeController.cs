@@ -31,6 +31,7 @@ public class MatchThreeController : MonoBehaviour
     public bool alive = true;
 
     private Vector3 initialPushPlatformTransf;
+    private bool pushPlatformPositionSaved;
     private int uiscore;
     public Text scorelabel, targetLabel;
     private bool congratulated;
@@ -122,7 +123,11 @@ public class MatchThreeController : MonoBehaviour
         commonPanel = commonPanelObj.GetComponent<CommonPanelController>();
         commonPanel.EndGameSceneParams = _gameParams;
         scorelabel.gameObject.SetActive(false);
-        initialPushPlatformTransf = PushPlatform.transform.position;
+        if (!pushPlatformPositionSaved)
+        {
+            initialPushPlatformTransf = PushPlatform.transform.position;
+            pushPlatformPositionSaved = true;
+        }
         _gameParams.Score = 0;
         // Counts the display down from the previous score to zero.
         iTween.ValueTo(gameObject, iTween.Hash("from", (float)uiscore, "to", (float)_gameParams.Score, "time", 1f, "onupdate", "UpdateGUIScore", "onupdatetarget", gameObject));
