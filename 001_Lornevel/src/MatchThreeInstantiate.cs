@@ -19,7 +19,7 @@ public class MatchThreeInstantiate : MonoBehaviour
     /// </summary>
     float initialInstantiateSpeed = 0.5f;
 
-    void Start()
+    void Awake()
     {
         initialInstantiateSpeed = instantiateSpeed;
     }
