@@ -361,6 +361,8 @@ public class MusicManager : MonoBehaviour
 	private void OnFadeOutComplete()
 	{
 		audioSource.Stop();
+		// A stopped song keeps no clip, so a later Resume cannot start it again.
+		audioSource.clip = null;
 		
 		if (nextClipToPlay != null && nextClipToPlay.loadState == AudioDataLoadState.Loaded)
 		{
