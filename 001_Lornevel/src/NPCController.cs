@@ -177,13 +177,9 @@ public class NPCController : MonoBehaviour
         if (soundEffect == null)
         {
             soundEffect = gameObject.AddComponent<SoundEffect>();
-        }
-		else
-		{
-			// Runs on every call after the first, so the same source is handed to SoundEffect
-			// again each time a property is read.
+			// Runs only when the SoundEffect is created, so the source is handed over once.
 			soundEffect.AddSource(audioSource);
-		}
+        }
 
         return audioSource;
     }
@@ -214,16 +210,16 @@ public class NPCController : MonoBehaviour
 		if (!newPath.error)
 		{
 			// Make sure that waypoint 0 is not the waypoint we are on now, so we will recalculate the path from this position, instead of going backwards
+			int oldWaypoint = currentWaypoint;
 			currentWaypoint = 1;
 			// Tries to resume on the new path at the point matching the old current waypoint, so
 			// the NPC does not turn back when paths overlap.
-			if (continueOnOverlappingPaths && path != null)
+			if (continueOnOverlappingPaths && path != null && oldWaypoint < path.vectorPath.Count)
 			{
 				for (int i = 0; i < newPath.vectorPath.Count; i++)
 				{
-					// The old path is indexed with currentWaypoint, which is 1 here, so the old
-					// path needs at least two points.
-					if (Vector3.Distance (path.vectorPath [currentWaypoint], newPath.vectorPath [i]) <= nextWaypointTreshold)
+					// The old path is indexed with the waypoint it was following.
+					if (Vector3.Distance (path.vectorPath [oldWaypoint], newPath.vectorPath [i]) <= nextWaypointTreshold)
 					{
 						currentWaypoint = i;
 						break;
@@ -322,8 +318,12 @@ public class NPCController : MonoBehaviour
 			}
 		}
 		
-        // Gravity accumulates in moveDirection.y every step and is never reset here; the
+        // Gravity accumulates in moveDirection.y while airborne and is reset once grounded; the
         // CharacterController stops the fall.
+        if (characterController != null && characterController.isGrounded)
+        {
+            moveDirection.y = 0;
+        }
         moveDirection.y -= gravity * Time.deltaTime;
 		
 		// erase x & z movement if blocked (e.g. in the air or by a wall)
@@ -517,9 +517,9 @@ public class NPCController : MonoBehaviour
             targetDirection.x = 0;
             targetDirection.z = 0;
 
-            // Compares raw Euler yaw values, so angles near 0 and 360 do not match even when
-            // nearly aligned.
-            if (Mathf.Abs(targetDirection.y - Quaternion.LookRotation(this.transform.forward).eulerAngles.y) < alignRotateTreshold)
+            // Compares the shortest yaw difference, so angles near 0 and 360 match when nearly
+            // aligned.
+            if (Mathf.Abs(Mathf.DeltaAngle(targetDirection.y, Quaternion.LookRotation(this.transform.forward).eulerAngles.y)) < alignRotateTreshold)
             {
                 break;
             }

@@ -89,6 +89,11 @@ namespace UnityEngine
             return output;
         }
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360f);
+            return delta > 180f ? delta - 360f : delta;
+        }
         public static float PingPong(float t, float length)
         {
             t = Repeat(t, length * 2f);
