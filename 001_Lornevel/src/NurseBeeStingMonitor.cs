@@ -53,8 +53,11 @@ public class NurseBeeStingMonitor : QuestMonitor
         {
             tomteActor.State.CurrentQuestStatus = QuestNavInfo.QuestIconType.Inactive;
             ssr.Add(tomteActor.State);
-            cowActor.State.CurrentQuestStatus = QuestNavInfo.QuestIconType.Inactive;
-            ssr.Add(cowActor.State);
+            if (cowActor != null)
+            {
+                cowActor.State.CurrentQuestStatus = QuestNavInfo.QuestIconType.Inactive;
+                ssr.Add(cowActor.State);
+            }
         }
         else
         {
