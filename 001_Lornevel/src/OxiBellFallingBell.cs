@@ -23,6 +23,7 @@ public class OxiBellFallingBell : MonoBehaviour
     private float _minPopDelay = 0.2f;
     private float _maxPopDelay = 0.4f;
     private float _deathDelay = 0.5f;
+    private Coroutine _popRoutine;
 
     public bool IsOxi { get; set; }
 
@@ -39,7 +40,7 @@ public class OxiBellFallingBell : MonoBehaviour
         }
         // The pop timer starts in Awake for every bell, so a falling bell pops after 0.2 to 0.4
         // seconds.
-        StartCoroutine(DoWaitUntilPop());
+        _popRoutine = StartCoroutine(DoWaitUntilPop());
     }
 
     void Update()
@@ -56,8 +57,12 @@ public class OxiBellFallingBell : MonoBehaviour
     {
         _isFalling = false;
         _velocity = Vector3.zero;
-        // This starts a second pop timer next to the one begun in Awake.
-        StartCoroutine(DoWaitUntilPop());
+        // This replaces the pop timer begun in Awake with a new one.
+        if (_popRoutine != null)
+        {
+            StopCoroutine(_popRoutine);
+        }
+        _popRoutine = StartCoroutine(DoWaitUntilPop());
     }
 
     private IEnumerator DoWaitUntilPop()
