@@ -89,10 +89,9 @@ public class OxiBellsGrid : MonoBehaviour
         {
             if (_grid[i] != null)
             {
-                // Only colours 1 to 6 are counted down here, so colour 0 and Oxi (7) leave
-                // AvailableColors untouched.
-                if (_grid[i].Color > 0 &&
-                    (int)_grid[i].Color < 7)
+                // Every colour except Oxi is counted down here, matching the count made in
+                // CreateBell.
+                if (_grid[i].Color != OxiBellsColor.Oxi)
                 {
                     OxiBellsController.Instance.Canon.AvailableColors[_grid[i].Color]--;
                 }
@@ -123,9 +122,8 @@ public class OxiBellsGrid : MonoBehaviour
         {
             if (level[i] == 0)
             {
-                // This Add appends past the padded slots and grows Count beyond Capacity, shifting
-                // nothing already placed.
-                _grid.Add(null);
+                // Empty cells leave their slot null.
+                _grid[i * 2] = null;
             }
             else
             {
@@ -255,6 +253,8 @@ public class OxiBellsGrid : MonoBehaviour
             // have been recoloured.
             if (_grid[i] != null && _grid[i].Color != OxiBellsColor.Oxi)
             {
+                OxiBellsController.Instance.Canon.AvailableColors[_grid[i].Color]--;
+
                 if (UnityEngine.Random.Range(0f, 1f) <= _chanceOfAdoptingNeighbourColor)
                 {
                     List<OxiBellsGridBell> bellsWithColors = new List<OxiBellsGridBell>();
@@ -276,6 +276,8 @@ public class OxiBellsGrid : MonoBehaviour
                 {
                     _grid[i].Color = GetRandomColor();
                 }
+
+                OxiBellsController.Instance.Canon.AvailableColors[_grid[i].Color]++;
             }
         }
     }
@@ -323,7 +325,10 @@ public class OxiBellsGrid : MonoBehaviour
             }
 
             if (allowed)
+            {
+                OxiBellsController.Instance.Canon.AvailableColors[_grid[availableColoredIndexes[index]].Color]--;
                 _grid[availableColoredIndexes[index]].Color = OxiBellsColor.Oxi;
+            }
 
             availableColoredIndexes.RemoveAt(index);
             _nrOfOxiBellsInGrid++;
@@ -394,9 +399,9 @@ public class OxiBellsGrid : MonoBehaviour
         if (index < 0 || index >= _grid.Count)
         {
             Debug.LogErrorFormat("index {0} on grid was out of range. Grid count is {1}", index, _grid.Count);
-            // An out-of-range index is clamped to the nearest slot so the lookup below cannot
-            // throw.
-            index = Mathf.Clamp(index, 0, _grid.Count - 1);
+            // An out-of-range spot is replaced with a free neighbour inside the grid, as an
+            // occupied one is below.
+            return PlaceOnEmptyNeighbour(ref args);
         }
 
         if (_grid[index] != null)
@@ -560,6 +565,8 @@ public class OxiBellsGrid : MonoBehaviour
             }
         }
 
+        bool clearDownStarted = false;
+
         foreach (OxiBellsGridBell bell in toDestroy)
         {
             // IsDestroyed guard stops one Oxi bell from triggering the win or score twice.
@@ -573,7 +580,11 @@ public class OxiBellsGrid : MonoBehaviour
                     OxiBellsDestroyArgs args = new OxiBellsDestroyArgs(true);
                     // Cannon stops firing while the delayed clear-down runs.
                     OxiBellsController.Instance.Canon.IsActive = false;
-                    StartCoroutine(DoWaitUntilDestroyAll(args));
+                    if (!clearDownStarted)
+                    {
+                        clearDownStarted = true;
+                        StartCoroutine(DoWaitUntilDestroyAll(args));
+                    }
                 }
                 else
                 {
