@@ -14,7 +14,7 @@ public class PMDCombiner : ActorCombiner {
         var otherCombiner = other.ActorInstance.GetComponent<ActorCombiner>();
         var myActorInfo = this.gameObject.GetComponent<ActorInfo>();
 
-        if (otherCombiner != null && myActorInfo != null)
+        if (otherCombiner != null && myActorInfo != null && !(otherCombiner is PMDCombiner))
         {
 			// Passes itself to the other actor's combiner, so the bag logic handles the PMD
 			// whichever way the combination was started.
