@@ -15,8 +15,8 @@ public class PitchAndTimeRandomizer : MonoBehaviour
             Destroy(this);
             return;
         }
-        // Pitch ranges from 0.5 to 0.5 + offset, so it stays at or below 1.5.
-        aud.pitch = 0.5f + Random.value * offset;
+        // Pitch ranges from 1 - offset / 2 to 1 + offset / 2, so it stays between 0.5 and 1.5.
+        aud.pitch = 1f + (Random.value - 0.5f) * offset;
         // Starts at a random point in the clip. aud.clip has to be assigned.
         aud.time = Random.Range(0f, aud.clip.length);
     }
