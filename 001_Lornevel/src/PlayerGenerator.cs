@@ -558,7 +558,7 @@ public sealed class PlayerGenerator : MonoSingleton<PlayerGenerator>
 	{
 		GameObject newCharacter = (GameObject)GameObject.Instantiate( characterBases[currentBaseId] );
 		newCharacter.layer = LayerMask.NameToLayer( "Character" );
-		var shadow = animationsBundle.LoadAsset<GameObject>( "PlayerShadow" );
+		var shadow = animationsBundle != null ? animationsBundle.LoadAsset<GameObject>( "PlayerShadow" ) : null;
 		if ( shadow != null )
 		{
 			shadow = (GameObject)GameObject.Instantiate( shadow, Vector3.zero, Quaternion.LookRotation( Vector3.down ) );
@@ -624,6 +624,10 @@ public sealed class PlayerGenerator : MonoSingleton<PlayerGenerator>
 	{
 		isPlayerLoaded = false;
 		yield return StartCoroutine( LoadActiveConfig( fromProfile ) );
+		while ( animationsBundle == null )
+		{
+			yield return null;
+		}
 
 		GameObject newCharacter = null;
 		// Each gender keeps its own model, which is reused on later switches. Setup below runs
@@ -1076,6 +1080,10 @@ public sealed class PlayerGenerator : MonoSingleton<PlayerGenerator>
 				continue;
 			}
 			var selected = GetRandomNpcPart( i, isMale );
+			if ( selected == null )
+			{
+				continue;
+			}
 			foreach ( var slot in selected.Slots )
 			{
 				// If two picked parts claim the same body slot, the first one keeps it and the
