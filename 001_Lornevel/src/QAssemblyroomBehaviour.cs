@@ -47,8 +47,8 @@ public class QAssemblyroomBehaviour : MonoBehaviour, UnityEngine.EventSystems.IP
     private bool Assembling;
     private bool ready;
     /// <summary>
-    /// Static, so it counts Start calls across every instance in the session; only the first one
-    /// ever starts the line.
+    /// Static, so it counts live instances across the session; only the first one alive
+    /// starts the line.
     /// </summary>
     static int dogAmount;
 
@@ -62,11 +62,15 @@ public class QAssemblyroomBehaviour : MonoBehaviour, UnityEngine.EventSystems.IP
         assemblyAudioSource.maxDistance = 10.0f;
 
         dogAmount++;
-        // Later instances and reloads find dogAmount above 1, so the line is not started again
-        // from here.
+        // Later instances find dogAmount above 1 while another is alive, so the line is not
+        // started again from here.
         if(dogAmount == 1) StartAssemblyLine();
 
         GetComponent<Animation>().Play(animLeverDown.name);
+    }
+
+    void OnDestroy() {
+        dogAmount--;
     }
 
     void StartAssemblyLine() {
