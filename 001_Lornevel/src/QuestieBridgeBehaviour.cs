@@ -18,6 +18,7 @@ public class QuestieBridgeBehaviour : MonoBehaviour {
 
     bool playerIsNear;
     string currentAnimationClip;
+    int animRequest;
     static readonly float ColliderCheckOffset = 0.5f; // Check for blocker collider seconds before anim end
 
     static readonly string OpenAnim = "Open";
@@ -85,6 +86,7 @@ public class QuestieBridgeBehaviour : MonoBehaviour {
         blocker.gameObject.SetActive(true);
 
         currentAnimationClip = clip;
+        int request = ++animRequest;
         bridgeAnim.CrossFade(currentAnimationClip);
         if (barrierAnim != null)
         {
@@ -96,10 +98,13 @@ public class QuestieBridgeBehaviour : MonoBehaviour {
             source.PlayOneShot(sound);
         }
 
-        // Checks 0.5s before the end. If a newer PlayAnim has changed currentAnimationClip, the
-        // blocker follows that newer clip.
+        // Checks 0.5s before the end. If a newer PlayAnim has started since, this one leaves the
+        // blocker to that newer one.
         yield return new WaitForSeconds(bridgeAnim[currentAnimationClip].length - ColliderCheckOffset);
-        blocker.gameObject.SetActive(currentAnimationClip == CloseAnim);
+        if (request == animRequest)
+        {
+            blocker.gameObject.SetActive(currentAnimationClip == CloseAnim);
+        }
     }
 
 }
