@@ -177,7 +177,8 @@ public class RRPlayerView : MonoBehaviour
 						  + Vector3.up * 0.5f;
 		Vector3 endPos = _position
 						  + Vector3.right * (laneDelta * RRPlayfieldView.LaneWidth);
-        _animator.SetBool("Jumping", true);
+        if(_animator != null)
+            _animator.SetBool("Jumping", true);
         Messenger.Broadcast(RiskyRescueMessages.PlayerJumps);
 		while (time < _laneChangeDuration / 2.0f)
 		{
@@ -197,7 +198,8 @@ public class RRPlayerView : MonoBehaviour
 			ClampPlayerPostion();
 			yield return null;
 		}
-        _animator.SetBool("Jumping", false);
+        if(_animator != null)
+            _animator.SetBool("Jumping", false);
         _player.ZPosIsLocked = _isChangingLanes = false;
 
     }
