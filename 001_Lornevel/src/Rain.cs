@@ -62,11 +62,29 @@ public class Rain : MonoBehaviour
 		}
 	}
 
+	void OnEnable()
+	{
+		if (se != null)
+		{
+			se.enabled = true;
+		}
+	}
+
 	void OnDisable()
 	{
-		// Destroys the added effect when disabled; Start does not run again, so re-enabling leaves
-		// no SaturateEffect and Stop would then fail on se.
-		Destroy(se);
+		// Turns the added effect off when disabled; OnEnable turns it back on for reuse.
+		if (se != null)
+		{
+			se.enabled = false;
+		}
+	}
+
+	void OnDestroy()
+	{
+		if (se != null)
+		{
+			Destroy(se);
+		}
 	}
 
 	public void Stop (float time) 
