@@ -10,7 +10,6 @@ public class RaindanceAudioHandler : MonoBehaviour {
     
     private int _currentBeat;
     private int _dspBeat;
-    private int _bps;
     private double _startTime, _currentTime;
     private AudioSource _audioSource;
 
@@ -24,10 +23,6 @@ public class RaindanceAudioHandler : MonoBehaviour {
     void Awake()
     {
         _startTime = AudioSettings.dspTime;
-        // Integer division: bpm 120 gives 2, bpm 90 gives 1, bpm below 60 gives 0 and the beat
-        // maths divides by zero.
-        _bps = bpm / 60;
-
         _audioSource = GetComponent<AudioSource>();
         _audioSource.volume = GameController.Instance.MusicVolume * volumeMusic;
         _audioSource.Play();
@@ -41,8 +36,8 @@ public class RaindanceAudioHandler : MonoBehaviour {
     {
         _currentTime = AudioSettings.dspTime;
         DspTimeSinceStart = _currentTime - _startTime;
-        // Example: 3 seconds in, 4 beats per measure, _bps 2 gives beat 6.
-        _dspBeat = (int)((_currentTime - _startTime) * nrOfBeatsInMeasure / _bps);
+        // Example: 3 seconds in at 120 bpm gives beat 6.
+        _dspBeat = (int)((_currentTime - _startTime) * bpm / 60.0);
     }
 
 
@@ -64,7 +59,7 @@ public class RaindanceAudioHandler : MonoBehaviour {
     {
         // Fraction of the current beat, 0 to 1; with a 0.3 limit, below 0.3 or above 0.7 counts as
         // on the beat.
-        double beatCheck = ((_currentTime - _startTime) * nrOfBeatsInMeasure / _bps) % 1;
+        double beatCheck = ((_currentTime - _startTime) * bpm / 60.0) % 1;
         if(beatCheck < _windowLimit || beatCheck > 1-_windowLimit)
         {
             return true;
