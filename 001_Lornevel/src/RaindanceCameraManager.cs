@@ -50,7 +50,7 @@ public class RaindanceCameraManager : MonoBehaviour {
     {
         // Moves the pan transform every frame even while in feedback, so returning to the pan
         // continues from where it drifted.
-        _panningTransform.Translate(_direction * _speed * Time.deltaTime);
+        _panningTransform.Translate(_direction * _speed * Time.deltaTime, Space.World);
         _panningTransform.Rotate(_rotationDirection * _rotationSpeed * Time.deltaTime);
         if(_isInFeedbackPos)
         {
