@@ -20,7 +20,7 @@ public class RandomParticleColorOnClick : MonoBehaviour, UnityEngine.EventSystem
         {
             // The non-generic GetComponentsInChildren never returns null, so this branch always
             // runs when no target is found, and also picks up this object's own systems.
-            TargetParticleSystemsInChildren = gameObject.GetComponentsInChildren(typeof(ParticleSystem)) as ParticleSystem[];
+            TargetParticleSystemsInChildren = gameObject.GetComponentsInChildren<ParticleSystem>();
         }
 	}
 	
