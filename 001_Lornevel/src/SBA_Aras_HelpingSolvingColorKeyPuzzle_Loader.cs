@@ -15,7 +15,7 @@ public class SBA_Aras_HelpingSolvingColorKeyPuzzle_Loader : StoryBehaviourLoader
         get
         {
             // Act 5 moves Aras on whether or not the monocle quest is done.
-            return GameController.Story.CurrentAct == 5;
+            return GameController.Story.CurrentAct >= 5;
         }
     }
 

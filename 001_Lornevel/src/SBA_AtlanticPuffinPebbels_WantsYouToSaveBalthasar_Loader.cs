@@ -14,7 +14,7 @@ public class SBA_AtlanticPuffinPebbels_WantsYouToSaveBalthasar_Loader : StoryBeh
     {
         get
         {
-            return GameController.Story.CurrentAct == 5;
+            return GameController.Story.CurrentAct >= 5;
         }
     }
 

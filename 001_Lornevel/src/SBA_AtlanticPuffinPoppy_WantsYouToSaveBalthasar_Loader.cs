@@ -14,7 +14,7 @@ public class SBA_AtlanticPuffinPoppy_WantsYouToSaveBalthasar_Loader : StoryBehav
     {
         get
         {
-            return GameController.Story.CurrentAct == 5;
+            return GameController.Story.CurrentAct >= 5;
         }
     }
 

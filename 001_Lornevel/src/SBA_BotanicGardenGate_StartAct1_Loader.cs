@@ -10,9 +10,9 @@ public class SBA_BotanicGardenGate_StartAct1_Loader : StoryBehaviourLoader
     protected override string NextStoryStateLoader => "SBA_BotanicGardenGate_StartAct5_Loader";
 
     /// <summary>
-    /// Checks for exactly Act 5, not Act 5 or later.
+    /// Checks for Act 5 or later.
     /// </summary>
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     public override void SetActiveStoryState()
     {

@@ -14,7 +14,7 @@ public class SBA_Esmeralda_StartAct4_Loader : StoryBehaviourLoader
 
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.CurrentAct == 5; }
+		get { return GameController.Story.CurrentAct >= 5; }
 	}
 
 	public override void SetActiveStoryState()

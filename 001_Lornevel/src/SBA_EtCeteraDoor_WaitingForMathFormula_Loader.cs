@@ -14,7 +14,7 @@ public class SBA_EtCeteraDoor_WaitingForMathFormula_Loader : StoryBehaviourLoade
 
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.CurrentAct == 5; }
+		get { return GameController.Story.CurrentAct >= 5; }
 	}
 
 	protected override bool ActiveInStory

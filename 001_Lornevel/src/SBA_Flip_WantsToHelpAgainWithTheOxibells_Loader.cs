@@ -22,7 +22,7 @@ public class SBA_Flip_WantsToHelpAgainWithTheOxibells_Loader : StoryBehaviourLoa
 
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.CurrentAct == 5; }
+		get { return GameController.Story.CurrentAct >= 5; }
 	}
 
 	public override void SetActiveStoryState()

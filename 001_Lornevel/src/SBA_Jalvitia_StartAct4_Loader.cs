@@ -5,7 +5,7 @@ public class SBA_Jalvitia_StartAct4_Loader : StoryBehaviourLoader
 {
 	protected override string NextStoryStateLoader => GlobalNames.SBA_Jalvitia_StartAct5_Loader;
 
-	public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+	public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
 	public override void SetActiveStoryState()
 	{

@@ -7,7 +7,7 @@ public class SBA_MadameQ_BackInHerOfficeWriting_Loader : StoryBehaviourLoader
 {
 	protected override string NextStoryStateLoader => GlobalNames.SBA_MadameQ_StartAct5_Loader;
 
-	public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+	public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
 	public override void SetActiveStoryState()
 	{

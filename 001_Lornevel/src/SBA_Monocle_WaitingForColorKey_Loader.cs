@@ -5,7 +5,7 @@ public class SBA_Monocle_WaitingForColorKey_Loader : StoryBehaviourLoader
 {
     protected override string NextStoryStateLoader => typeof(SBA_Monocle_StartAct5_Loader).ToString();
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     protected override bool ActiveInStory => !QuestMan.IsCompleted(QuestId.AA4_FindColorKeyMonocle);
 

@@ -9,7 +9,7 @@ public class SBA_Najade_MadameQIsWalkingWithDragons_Loader : StoryBehaviourLoade
 {
     protected override string NextStoryStateLoader => typeof(SBA_Najade_StartAct5_Loader).ToString();
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     protected override bool ActiveInStory => !GameController.Story.DialogMan.IsDialogFinished(DialogNames.AA4_AntwanGatekeeper);
 

@@ -9,7 +9,7 @@ public class SBA_Norman_SellingFruit_Loader : StoryBehaviourLoader
 {
     protected override string NextStoryStateLoader => typeof(SBA_Norman_StartAct5_Loader).ToString();
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     protected override bool ActiveInStory =>
         !GameController.Story.DialogMan.IsDialogFinished(DialogNames.AA4_MickyUseIconFruit)

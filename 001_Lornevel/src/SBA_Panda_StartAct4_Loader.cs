@@ -5,7 +5,7 @@ public class SBA_Panda_StartAct4_Loader : StoryBehaviourLoader
 {
     protected override string NextStoryStateLoader => typeof(SBA_Panda_StartAct5_Loader).ToString();
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     public override void SetActiveStoryState()
     {

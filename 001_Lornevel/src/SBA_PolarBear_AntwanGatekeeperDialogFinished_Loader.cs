@@ -8,7 +8,7 @@ public class SBA_PolarBear_AntwanGatekeeperDialogFinished_Loader : StoryBehaviou
 {
     protected override string NextStoryStateLoader => typeof(SBA_PolarBear_StartAct5_Loader).ToString();
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     public override void SetActiveStoryState()
     {

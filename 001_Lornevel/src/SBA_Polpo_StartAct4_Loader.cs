@@ -19,7 +19,7 @@ public class SBA_Polpo_StartAct4_Loader : StoryBehaviourLoader
 		{
 			// There are no listeners, so the act-five check happens only when the loader is
 			// evaluated by other means.
-			return GameController.Story.CurrentAct == 5;
+			return GameController.Story.CurrentAct >= 5;
 		}
 	}
 

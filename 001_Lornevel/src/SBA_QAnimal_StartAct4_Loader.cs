@@ -18,8 +18,8 @@ public class SBA_QAnimal_StartAct4_Loader : StoryBehaviourLoader
 	{
 		get
 		{
-			// This advances only when the act is exactly 5, with no event listener.
-			return GameController.Story.CurrentAct == 5;
+			// This advances from act 5 on, with no event listener.
+			return GameController.Story.CurrentAct >= 5;
 		}
 	}
 

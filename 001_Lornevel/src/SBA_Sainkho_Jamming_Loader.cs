@@ -19,7 +19,7 @@ public class SBA_Sainkho_Jamming_Loader : StoryBehaviourLoader
 		{
 			// This is only evaluated when a loader check is triggered, because there is no
 			// listener.
-			return GameController.Story.CurrentAct == 5;
+			return GameController.Story.CurrentAct >= 5;
 		}
 	}
 

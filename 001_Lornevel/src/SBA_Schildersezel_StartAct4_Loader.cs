@@ -17,8 +17,8 @@ public class SBA_Schildersezel_StartAct4_Loader : StoryBehaviourLoader
 	{
 		get
 		{
-			// This advances only when the current act is exactly 5.
-			return GameController.Story.CurrentAct == 5;
+			// This advances from act 5 on.
+			return GameController.Story.CurrentAct >= 5;
 		}
 	}
 

@@ -18,7 +18,7 @@ public class SBA_SeaCow_StartAct4_Loader : StoryBehaviourLoader
 		get
 		{
 			// There is no listener, so this is evaluated only on a loader check.
-			return GameController.Story.CurrentAct == 5;
+			return GameController.Story.CurrentAct >= 5;
 		}
 	}
 

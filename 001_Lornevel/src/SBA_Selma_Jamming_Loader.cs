@@ -14,7 +14,7 @@ public class SBA_Selma_Jamming_Loader : StoryBehaviourLoader
 	{
 		get
 		{
-			return GameController.Story.CurrentAct == 5;
+			return GameController.Story.CurrentAct >= 5;
 		}
 	}
 

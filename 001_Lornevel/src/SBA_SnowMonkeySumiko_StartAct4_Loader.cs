@@ -14,8 +14,8 @@ using UnityEngine;
 
 		public override bool IsReadyForNextBehaviour
 		{
-			// Exactly 5, so any later act does not count as ready.
-			get { return GameController.Story.CurrentAct == 5; }
+			// Act 5 or any later act counts as ready.
+			get { return GameController.Story.CurrentAct >= 5; }
 		}
 
 		public override void SetActiveStoryState()

@@ -7,7 +7,7 @@ using Lornevel.Story;
 public class SBA_Soorak_WarnsAboutHydira_Loader : StoryBehaviourLoader
 {
     protected override string NextStoryStateLoader => nameof(SBA_Soorak_StartAct5_Loader);
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     protected override bool ActiveInStory => !QuestMan.IsCompleted(QuestId.AA4_FindLyricsForSelma);
 

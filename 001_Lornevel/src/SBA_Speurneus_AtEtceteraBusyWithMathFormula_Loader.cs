@@ -5,7 +5,7 @@ public class SBA_Speurneus_AtEtceteraBusyWithMathFormula_Loader : StoryBehaviour
 {
     protected override string NextStoryStateLoader => nameof(SBA_Speurneus_StartAct5_Loader);
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     public override void SetActiveStoryState()
     {

@@ -16,8 +16,8 @@ namespace Lornevel.Story
 
 		public override bool IsReadyForNextBehaviour
 		{
-			// Exactly 5, so any later act does not count as ready.
-			get { return GameController.Story.CurrentAct == 5; }
+			// Act 5 or any later act counts as ready.
+			get { return GameController.Story.CurrentAct >= 5; }
 		}
 
 		public override void SetActiveStoryState()

@@ -16,7 +16,7 @@ namespace Lornevel.Story
 
 		public override bool IsReadyForNextBehaviour
 		{
-			get { return GameController.Story.CurrentAct == 5; }
+			get { return GameController.Story.CurrentAct >= 5; }
 		}
 
         protected override bool ActiveInStory
