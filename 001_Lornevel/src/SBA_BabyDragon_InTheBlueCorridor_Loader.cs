@@ -16,7 +16,7 @@ public class SBA_BabyDragon_InTheBlueCorridor_Loader : StoryBehaviourLoader
     {
         get
         {
-            return GameController.Story.CurrentAct == 5;
+            return GameController.Story.CurrentAct >= 5;
         }
     }
 
