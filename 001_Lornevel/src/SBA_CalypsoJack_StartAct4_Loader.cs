@@ -11,7 +11,7 @@ public class SBA_CalypsoJack_StartAct4_Loader : StoryBehaviourLoader
 
 	public override bool IsReadyForNextBehaviour
 	{
-		get { return GameController.Story.CurrentAct == 5; }
+		get { return GameController.Story.CurrentAct >= 5; }
 	}
 
 	public override void SetActiveStoryState()
