@@ -6,7 +6,7 @@ public class SBA_EtCeteraDoor_SpeurneusRemindingAboutFuel_Loader : StoryBehaviou
 
 	protected override bool ActiveInStory
 	{
-		get { return QuestMan.IsCompleted(QuestId.AA2_ClearWaterOnsen); }
+		get { return !QuestMan.IsCompleted(QuestId.AA2_ClearWaterOnsen); }
 	}
 
 	public override bool IsReadyForNextBehaviour
