@@ -29,7 +29,7 @@ public class SBA_EtCeteraDoor_WaitingForRecycleTools : StoryBehaviour
         // While busy, the item target is removed so the player cannot drop items in the middle of
         // a dialog.
         if (Busy && _target != null) { Destroy(_target); _target = null; }
-        if (!Busy) CreateTarget();
+        if (!Busy && _target == null) CreateTarget();
 
     }
 
