@@ -35,8 +35,8 @@ public class SBA_Igloo_StartAct3_Loader : StoryBehaviourLoader
 
     void OnQuestCompleted(QuestMessageArgs args)
     {
-        // This listens for a different quest id than the one IsReadyForNextBehaviour checks.
-        if (args.quest.Id == (int)QuestId.AAxx_Igloo)
+        // This listens for the same quest id that IsReadyForNextBehaviour checks.
+        if (args.quest.Id == (int)QuestId.AA3_RecyclePlastic)
             Actor.ForceInitialize();                            // Make the igloo appear when the quest is completed
     }
 }
