@@ -8,7 +8,7 @@ public class SBA_Oculientje_FindColorKeyMonocleAssigned_Loader : StoryBehaviourL
 {
     protected override string NextStoryStateLoader => typeof(SBA_Oculientje_StartAct5_Loader).ToString();
 
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     public override void SetActiveStoryState()
     {
