@@ -4,7 +4,7 @@
 public class SBA_Stonefish_StartAct4_Loader : StoryBehaviourLoader
 {
     protected override string NextStoryStateLoader => nameof(SBA_Stonefish_StartAct5_Loader);
-    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct == 5;
+    public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 5;
 
     public override void SetActiveStoryState()
     {
