@@ -5,6 +5,7 @@ using UnityEngine;
 public class SBA_TapeDeck_AudioTapeSaraTimeThermos : StoryBehaviour
 {
 	BackpackItemTarget _target;
+	bool _listeningForTape;
 
 	protected override void DoInit()
 	{
@@ -16,8 +17,12 @@ public class SBA_TapeDeck_AudioTapeSaraTimeThermos : StoryBehaviour
 
 	void OnItemPicked(ItemPickedParams pickedParams)
 	{
-		// Listener is added on every pick and never removed here.
-		Messenger.AddListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
+		// Listener is added on the first pick only and removed when the behaviour is destroyed.
+		if (!_listeningForTape)
+		{
+			Messenger.AddListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
+			_listeningForTape = true;
+		}
 		// Stores which tape to play so the walkman widget can read it from the actor state.
 		Actor.State.SetString("tapetoplay", pickedParams.pickedItem.State.AltLocaKey);
 		DisplayConfig displayConfig = new DisplayConfig
@@ -29,6 +34,15 @@ public class SBA_TapeDeck_AudioTapeSaraTimeThermos : StoryBehaviour
 			}
 		};
 		MonoSingleton<UIController>.Instance.OpenPanel("DisplayItemPanel", displayConfig);
+	}
+
+	void OnDestroy()
+	{
+		if (_listeningForTape)
+		{
+			Messenger.RemoveListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
+			_listeningForTape = false;
+		}
 	}
 
 	void OnTapePlayed(string tape)
