@@ -65,6 +65,9 @@ public class SBBAct3Swingset : StoryBehaviour
 		if (!GameController.Story.QuestMan.IsAssigned(QuestId.BA3_HelpSquirrels))
 			return;
 
+		if (target != null)
+			Destroy(target);
+
 		// The kahatsjoe must be applied before any liana target appears. One target is offered at
 		// a time.
 		if (!Actor.State.GetBool("appliedkahatsjoe"))
