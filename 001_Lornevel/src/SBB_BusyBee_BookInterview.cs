@@ -35,9 +35,9 @@ public class SBB_BusyBee_BookInterview : StoryBehaviour
  
     private void OnDialogFinished(DialogMessageArgs args)
     {
-        // The condition passes if either the dialog matches or the node is 21, so a different
-        // dialog ending on node 21 also ticks the bee off.
-        if (args.dialog != Actor.CurrentDialog && args.node != toldSecretNode)
+        // The condition passes only if the dialog matches and the node is 21, so a different
+        // dialog ending on node 21 does not tick the bee off.
+        if (args.dialog != Actor.CurrentDialog || args.node != toldSecretNode)
         {
             return;
         }
