@@ -231,6 +231,7 @@ public class SBB_ElixirMachine : StoryBehaviour
         var actorMan = GameController.Story.ActorMan;
         var brewInfo = actorMan.FindActorByObjectId(ActorId.LifeElixirRecipe);
         ActorState.EnsureItemOnChecklist(brewInfo, recipeItems[ActorId.Bribrabread].checklistName, ssr);
+        CheckRecipe(ssr);
 
         var breadRecipe = actorMan.FindActorByObjectId(ActorId.RecipeSquirrelBread);
         if (breadRecipe != null && breadRecipe.ActorInstance != null)
