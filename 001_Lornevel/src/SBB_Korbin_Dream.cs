@@ -2,8 +2,8 @@ public class SBB_Korbin_Dream : StoryBehaviour
 {
     protected override void DoInit()
     {
-        // Highlights only once the current dialog has already been finished.
-        if (GameController.Story.DialogMan.IsDialogFinished(Actor.CurrentDialog))
+        // Highlights only while the current dialog has not yet been finished.
+        if (!GameController.Story.DialogMan.IsDialogFinished(Actor.CurrentDialog))
         {
             Actor.Highlighted = true;
         }
