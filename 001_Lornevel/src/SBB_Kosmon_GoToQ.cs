@@ -37,7 +37,7 @@ public class SBB_Kosmon_GoToQ : StoryBehaviour
         if (args.quest.Id != (int)QuestId.BA1_CureSpeurneusAndDragon) { return; }
         // Unsubscribes after the first matching completion, since it only happens once.
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
-        if (actorOneliners != null) { actoroneliners.enabled = false; }
+        if (actoroneliners != null) { actoroneliners.enabled = false; }
         Actor.Highlighted = !GameController.Story.DialogMan.IsDialogFinished(Actor.CurrentDialog);
     }
 
