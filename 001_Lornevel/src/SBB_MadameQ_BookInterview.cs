@@ -29,12 +29,13 @@ public class SBB_MadameQ_BookInterview : StoryBehaviour {
     }
 
     private void OnDialogFinished(DialogMessageArgs args) {
-        // Passes when the dialog matches or the node is one of the two secret nodes; it returns
-        // only if all three fail.
-        if (args.dialog != Actor.CurrentDialog && args.node != toldSecretNode1 && args.node != toldSecretNode2)
+        // Passes only when her dialog ended and the node is one of the two secret nodes.
+        if (args.dialog != Actor.CurrentDialog)
+            return;
+        Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
+        if (args.node != toldSecretNode1 && args.node != toldSecretNode2)
             return;
         Actor.Highlighted = false;
-        Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
         // Ticking her entry is written through the dialog's save request.
         Lornevel.Story.ActorState.EnsureItemOnChecklist(list, Lornevel.Story.ActorId.MadameQ, args.ssr);
     }

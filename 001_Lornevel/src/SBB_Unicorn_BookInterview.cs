@@ -6,8 +6,8 @@ public class SBB_Unicorn_BookInterview : StoryBehaviour
 {
   Actor list;
   /// <summary>
-  /// Dialog nodes that also count as the interview being finished; they are compared with
-  /// args.node.
+  /// Dialog nodes of this actor's dialog that count as the interview being finished; they are
+  /// compared with args.node.
   /// </summary>
   float toldSecretNode1 = 31;
   float toldSecretNode2 = 32;
@@ -34,15 +34,14 @@ public class SBB_Unicorn_BookInterview : StoryBehaviour
 
   void OnDialogFinished(DialogMessageArgs args)
   {
-    // Accepted if the dialog is this actor's or one of the secret nodes was reached; only a
-    // foreign dialog ending outside those nodes is ignored.
-    if(args.dialog != Actor.CurrentDialog 
-      && args.node != toldSecretNode1
+    // Accepted only if this actor's dialog ended on one of the secret nodes.
+    if(args.dialog != Actor.CurrentDialog) return;
+    Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
+    if(args.node != toldSecretNode1
       && args.node != toldSecretNode2
       && args.node != toldSecretNode3) return;
 
     Actor.Highlighted = false;
-    Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
     ActorState.EnsureItemOnChecklist(list, ActorId.Unicorn, args.ssr);
   }
 
