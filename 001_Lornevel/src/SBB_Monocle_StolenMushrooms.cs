@@ -7,6 +7,7 @@ using Lornevel.Story;
 /// </summary>
 public class SBB_Monocle_StolenMushrooms : StoryBehaviour
 {
+    private bool listening;
     protected override void DoInit()
     {
         Actor.Highlighted = !GameController.Story.DialogMan.IsDialogFinished(Actor.CurrentDialog);
@@ -17,18 +18,32 @@ public class SBB_Monocle_StolenMushrooms : StoryBehaviour
         DialogManager dm = GameController.Story.DialogMan;
         // After the first completion the dialogue replays without a listener, because the
         // highlight is already off.
-        if (!dm.IsDialogFinished(Actor.CurrentDialog))
+        if (!dm.IsDialogFinished(Actor.CurrentDialog) && !listening)
+        {
             Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
+            listening = true;
+        }
 
         dm.StartDialog(Actor.CurrentDialog);
     }
 
     private void OnDialogFinished(DialogMessageArgs args)
     {
-        // This handler is never removed, so it stays subscribed for later dialogues.
+        // This handler stays subscribed until Monocle's own dialogue ends.
         if (args.dialog != Actor.CurrentDialog)
             return;
 
+        Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
+        listening = false;
         Actor.Highlighted = false;
+    }
+
+    private void OnDestroy()
+    {
+        if (listening)
+        {
+            Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
+            listening = false;
+        }
     }
 }
