@@ -10,16 +10,19 @@ public class SBB_Schrijfwijze_DriveAwayKobolds : StoryBehaviour
 
     protected override void OnClickInRange()
     {
-        Messenger.AddListener(Messages.DialogEnded, OndialogFinished);
         // A scene flag chooses between the reward dialog and the mission dialog; only the reward
         // dialog is handled below.
         bool wonMinigame = GameController.Story.SceneStateMan.GetCurrentSceneState().GetBool("wonminigame");
+        if (wonMinigame)
+        {
+            Messenger.AddListener(Messages.DialogEnded, OndialogFinished);
+        }
         GameController.Story.DialogMan.StartDialog(wonMinigame ? DialogNames.BA5_SchrijfwijzeUseIconRedebladeren : Actor.CurrentDialog);
     }
 
     void OndialogFinished(DialogMessageArgs args)
     {
-        // Ending the mission dialog keeps the listener attached until the reward dialog ends.
+        // The listener is attached only for the reward dialog; other dialogs are ignored.
         if (args.dialog != DialogNames.BA5_SchrijfwijzeUseIconRedebladeren)
         {
             return;
