@@ -27,8 +27,8 @@ public class SBB_Schrijfwijze_SecretLornevelTree : StoryBehaviour
 
 	private void OnDialogFinished(DialogMessageArgs args)
 	{
-		// Both must hold to skip: any other dialog that ends at node 20 or later also passes.
-		if (args.dialog != Actor.CurrentDialog && args.node < 20)
+		// Either test failing skips: only this actor's dialog ending at node 20 or later passes.
+		if (args.dialog != Actor.CurrentDialog || args.node < 20)
 		{
 			return;
 		}
