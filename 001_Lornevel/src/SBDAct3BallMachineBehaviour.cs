@@ -88,10 +88,10 @@ public class SBDAct3BallMachineBehaviour : MonoBehaviour, IPointerClickHandler
 			PlayerOneliners.SpeakOneliner(OnelinerCatagory.NoMoney, 1f, true, false);
 			busy = false;
 			break;
-		// On other failures busy stays set, so this machine does not react to clicks again in this
-		// scene.
+		// Other failures show a message and make the machine clickable again.
 		default:
 			MonoSingleton<UIController>.Instance.DisplayMessage(GlobalNames.SomethingWentWrongMessage);
+			busy = false;
 			break;
 		}
 	}

@@ -102,10 +102,11 @@ public class SBDAct3OracleMachineBehaviour : MonoBehaviour, IPointerClickHandler
 					busy = false;
 					break;
 				}
-			// busy stays set on other failures, so the machine stays unresponsive afterwards.
+			// Other failures show a message and make the machine clickable again.
 			default:
 				{
 					MonoSingleton<UIController>.Instance.DisplayMessage(GlobalNames.SomethingWentWrongMessage);
+					busy = false;
 					break;
 				}
 		}
