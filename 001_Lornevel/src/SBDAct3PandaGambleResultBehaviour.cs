@@ -21,6 +21,8 @@ public class SBDAct3PandaGambleResultBehaviour : MonoBehaviour {
 	private GameObject clickHere;
 	private GameObject clickHereScreen;
 	private GameObject cage;
+	private bool sceneObjectsReady;
+	private bool resultPending;
 	
 	public GameObject resultTextParent;
 	public Text genderText;
@@ -49,9 +51,10 @@ public class SBDAct3PandaGambleResultBehaviour : MonoBehaviour {
 		clickHere = GameObject.Find(clickHereName);
 		clickHereScreen = GameObject.Find(clickHereScreenName);
 		cage = GameObject.Find(pandaCageName);
+		sceneObjectsReady = true;
 		
 		// show result at start if quest was completed before
-		if(GameController.Story.QuestMan.IsCompleted(QuestId.DA3_PandaGamble))
+		if(resultPending || GameController.Story.QuestMan.IsCompleted(QuestId.DA3_PandaGamble))
 		{
 			ShowResult ();
 		}
@@ -61,6 +64,11 @@ public class SBDAct3PandaGambleResultBehaviour : MonoBehaviour {
 	{
 		if(args.quest.Id == (int)QuestId.DA3_PandaGamble)
 		{
+			if(!sceneObjectsReady)
+			{
+				resultPending = true;
+				return;
+			}
 			ShowResult ();
 		}
 	}
