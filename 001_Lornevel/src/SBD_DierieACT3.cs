@@ -262,9 +262,9 @@ public class SBD_DierieACT3 : MonoBehaviour, ISceneLoadable
     bool isSavingState = false;
     private void Update()
 	{
-		// myState is assigned only in Start after loading, so this relies on Start having set it
-		// before Update runs.
-		if (!myState.IsDirty || isSavingState) {
+		// myState is assigned only in Start after loading, so Update does nothing until Start has
+		// set it.
+		if (myState == null || !myState.IsDirty || isSavingState) {
 			return;
 		}
 		isSavingState = true;
