@@ -166,6 +166,11 @@ public class SBD_DierieACT5ApenSalon : MonoBehaviour, ISceneLoadable
 			return;
 		}
 
+		if (apenSalonSceneState == null)
+		{
+			apenSalonSceneState = GameController.Story.SceneStateMan.GetSceneState(GlobalNames.DierieAct5ApenSalonSceneName);
+		}
+
 		// Guards against adding the highlight and the save entry twice if the dialog is replayed.
 		if (apenSalonSceneState.GetBool("minigameactive"))
 		{
@@ -177,6 +182,10 @@ public class SBD_DierieACT5ApenSalon : MonoBehaviour, ISceneLoadable
 		// separately.
 		args.ssr.Add(apenSalonSceneState, false);
 
-		ActivateSignboard();
+		// Start shows the signboard itself once it has found it.
+		if (signboard != null)
+		{
+			ActivateSignboard();
+		}
 	}
 }
