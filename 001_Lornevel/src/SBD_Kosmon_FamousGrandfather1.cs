@@ -42,7 +42,7 @@ public class SBD_Kosmon_FamousGrandfather1 : StoryBehaviour
     protected override void DoInit()
     {
         dialogName = Actor.CurrentDialog;
-        Actor.Highlighted = GameController.Story.DialogMan.IsDialogFinished(dialogName);
+        Actor.Highlighted = !GameController.Story.DialogMan.IsDialogFinished(dialogName);
 
         // A saved behaviour state picks the start state; an empty state leaves myState at its
         // default, WaitForPlayer, with no window target set.
