@@ -36,7 +36,7 @@ public class SBD_Kosmon_FamousGrandfather2 : StoryBehaviour
     protected override void DoInit()
     {
         dialogName = Actor.CurrentDialog;
-        Actor.Highlighted = GameController.Story.DialogMan.IsDialogFinished(dialogName);
+        Actor.Highlighted = !GameController.Story.DialogMan.IsDialogFinished(dialogName);
 
         // Any state other than the next-behaviour marker, including empty, starts with calling
         // out.
