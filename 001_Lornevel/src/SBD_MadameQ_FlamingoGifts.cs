@@ -326,6 +326,7 @@ public class SBD_MadameQ_FlamingoGifts : StoryBehaviour
             QuestId.DA3_FetchInstruments,
             QuestNavInfo.QuestIconType.QuestTarget,
             "navpoint69");
+        ssr.Add(sceneState);
 
         // Assign quest.
         GameController.Story.QuestMan.AssignQuest(QuestId.DA3_FetchInstruments, ssr);
