@@ -245,7 +245,7 @@ public class SBD_Meercat_Act2 : MonoBehaviour, IPointerClickHandler {
 		string talkAnim = MeercatTalkAnims[UnityEngine.Random.Range(0, MeercatTalkAnims.Length)];
 		animator.SetTrigger(talkAnim);
 
-		int onelinerId = noJokePlaylist[meercatTalkIndex];
+		int onelinerId = noJokePlaylist[meercatTalkIndex % noJokePlaylist.Count];
 		for (int i = 0; i < NoJokes[onelinerId]; ++i) {
 			BalloonParams parameters = new BalloonParams(gameObject, string.Format("oneliner_Meercat_{0}{1}_{2}", NoJokePrefix, onelinerId, i), OnelinerAnchor);
 			yield return StartCoroutine(UIController.Instance.YieldForOnelinerBalloon(parameters));
@@ -253,11 +253,12 @@ public class SBD_Meercat_Act2 : MonoBehaviour, IPointerClickHandler {
 
 		// After the last remark the list is reshuffled and the index wraps to 0, so the next
 		// remark can repeat the one just shown.
-		if (++meercatTalkIndex == NoJokes.Count()) {
+		if (++meercatTalkIndex >= NoJokes.Count()) {
 			noJokePlaylist = noJokePlaylist.OrderBy(i => Random.value).ToList();
 			meercatTalkIndex = 0;
 		}
 
+		StartCoroutine("LoopAnims");
 		meercatTalking = false;
 	}
 
