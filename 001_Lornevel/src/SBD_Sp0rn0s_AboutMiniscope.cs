@@ -115,9 +115,9 @@ public class SBD_Sp0rn0s_AboutMiniscope : StoryBehaviour
             givesFeedback = false;
         }
 
-        // Runs for every DialogEnded, including other characters' dialogs, so any dialog ending
-        // clears the InDiag state even if givesFeedback is still true.
-        SetState(MyStates.Oneliners);
+        // Runs for every DialogEnded, including other characters' dialogs, so the state is
+        // derived from givesFeedback and stays InDiag while feedback is still pending.
+        UpdateState();
     }
 
     private void OnThrowGameEnded(bool won)
