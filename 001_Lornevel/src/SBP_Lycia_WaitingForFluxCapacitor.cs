@@ -37,7 +37,7 @@ public class SBP_Lycia_WaitingForFluxCapacitor : StoryBehaviour {
             _target = null;
         }
 
-        if(!_busy) {
+        if(!_busy && _target == null) {
             CreateTarget();
         }
     }
