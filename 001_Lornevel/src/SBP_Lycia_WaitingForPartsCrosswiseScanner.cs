@@ -21,6 +21,10 @@ public class SBP_Lycia_WaitingForPartsCrosswiseScanner : StoryBehaviour
     private void OnDestroy()
     {
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
+        if (target != null)
+        {
+            Destroy(target);
+        }
     }
     #endregion
 
@@ -34,9 +38,9 @@ public class SBP_Lycia_WaitingForPartsCrosswiseScanner : StoryBehaviour
 
     private void OnItemPicked(ItemPickedParams ipp)
     {
-        // The target is destroyed on every pick, so no other item can be picked until it is
-        // created again.
+        // The target is re-created on every pick, so the remaining parts can still be given.
         Destroy(target);
+        CreateTarget();
         string condition = string.Empty;
         // Each part completes its own quest condition.
         switch (ipp.pickedItem.ActorId)
