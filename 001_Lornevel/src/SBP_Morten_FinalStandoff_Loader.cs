@@ -64,9 +64,9 @@ public class SBP_Morten_FinalStandoff_Loader : StoryBehaviourLoader
 
     private void OnQuestComplete(QuestMessageArgs args)
     {
-        // Only this one quest re-runs the actor's initialisation; other completed quests are
+        // Only these two quests re-run the actor's initialisation; other completed quests are
         // ignored.
-        if (args.quest.Id == (int)QuestId.PA3_IdentifyMysteriousObject)
+        if (args.quest.Id == (int)QuestId.PA5_StopArmyTimeThieves || args.quest.Id == (int)QuestId.PA2_ReturnOriginalFire)
         {
             Actor.ForceEvaluate(ActorEvaluationMethod.ForceInitialize);
         }
