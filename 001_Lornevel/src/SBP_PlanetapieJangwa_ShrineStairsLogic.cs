@@ -72,5 +72,6 @@ public class SBP_PlanetapieJangwa_ShrineStairsLogic : MonoBehaviour {
 		yield return new WaitForSeconds(timeToWait);
 		
 		stairsBlocker.SetActive(false);
+		GameObject.Find("Metsashrine").FindChild("Stairs").GetComponent<GraphUpdateScene>().Apply();
 	}
 }
