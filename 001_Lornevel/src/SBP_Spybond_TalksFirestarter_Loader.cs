@@ -2,11 +2,11 @@ using Lornevel.Story;
 using UnityEngine;
 
 /// <summary>
-/// Highlight stays on until the design dialog finishes; the handoff waits on a quest.
+/// Highlight stays on until the design dialog finishes; the handoff waits on that dialog too.
 /// </summary>
 public class SBP_Spybond_TalksFirestarter_Loader : StoryBehaviourLoader
 {
-    public override bool IsReadyForNextBehaviour { get { return QuestMan.IsCompleted(QuestId.PA3_IdentifyMysteriousObject); } }
+    public override bool IsReadyForNextBehaviour { get { return GameController.Story.DialogMan.IsDialogFinished(DialogNames.PA5_SpybondTalksDesignFirestarter); } }
     protected override string NextStoryStateLoader { get { return "SBP_Spybond_FirestarterConstructionBusy_Loader"; } }
 
     public override void SetActiveStoryState()
