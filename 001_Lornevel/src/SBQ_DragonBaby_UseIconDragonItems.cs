@@ -57,7 +57,7 @@ public class SBQ_DragonBaby_UseIconDragonItems : StoryBehaviour
 	private void OnItemPicked(ItemPickedParams ipp)
 	{
 		// The icon goes away on each pick and is rebuilt from the remaining conditions after the
-		// save.
+		// save, or right away when the item is turned down.
 		UnityEngine.Object.Destroy(this.target);
 		this.itemPickedParams = ipp;
 		// A music box below its maximum charge is turned down; the item stays and no condition is
@@ -65,6 +65,8 @@ public class SBQ_DragonBaby_UseIconDragonItems : StoryBehaviour
 		if (ipp.pickedItem.ActorId == ActorId.MusicBox && ipp.pickedItem.State.GetNumber("charge") < ipp.pickedItem.State.GetNumber("maxcharge"))
 		{
 			GameController.Story.DialogMan.StartDialog(DialogNames.QA3_MQMusicboxNotCharged);
+			this.target = null;
+			this.CreateIconIfNeeded();
 		}
 		else if (!GameController.Story.QuestMan.GetQuest(SBQ_DragonBaby_UseIconDragonItems.AssociatedQuest).Completed)
 		{
