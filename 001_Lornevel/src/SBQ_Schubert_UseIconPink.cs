@@ -46,7 +46,7 @@ public class SBQ_Schubert_UseIconPink : StoryBehaviour
 		// here.
 		if (colorController == null) { return; }
 		colorController.ChangeColorToPink();
-		Actor.State.SetString(AdditionalActorPortraits.PortraitProperty, "Orange");
+		Actor.State.SetString(AdditionalActorPortraits.PortraitProperty, "Pink");
 		StartCoroutine(StartHappyDialog());
 	}
 
