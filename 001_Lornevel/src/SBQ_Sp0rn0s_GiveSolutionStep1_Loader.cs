@@ -22,6 +22,7 @@ public class SBQ_Sp0rn0s_GiveSolutionStep1_Loader : StoryBehaviourLoader
         {
             psrActor.CurrentBehaviour = string.Empty;
             psrActor.CurrentDialog = string.Empty;
+            return;
         }
 
         var myBehaviourParameters = ApplyBehaviourParameters<DefaultStoryBehaviourParameters>();
