@@ -11,12 +11,24 @@ public class SBQ_Throne_UseIconFabric : StoryBehaviour
 
     private BackpackItemTarget target;
 
+    private bool listening;
+
     protected override void DoInit()
     {
-        Messenger.AddListener<QuestMessageArgs>(global::Messages.QuestCompleted, OnQuestCompleted);
-        Messenger.AddListener<DialogMessageArgs>(global::Messages.DialogEnded, OnDialogFinished);
+        if (!listening)
+        {
+            listening = true;
+            Messenger.AddListener<QuestMessageArgs>(global::Messages.QuestCompleted, OnQuestCompleted);
+            Messenger.AddListener<DialogMessageArgs>(global::Messages.DialogEnded, OnDialogFinished);
+        }
         // DoInit may run more than once, so the target is only created if none exists yet.
         CreateIconIfNeeded();
+    }
+
+    private void OnDestroy()
+    {
+        Messenger.RemoveListener<QuestMessageArgs>(global::Messages.QuestCompleted, OnQuestCompleted);
+        Messenger.RemoveListener<DialogMessageArgs>(global::Messages.DialogEnded, OnDialogFinished);
     }
 
     private void CreateIconIfNeeded()
