@@ -30,7 +30,7 @@ public class SmoothFollow : MonoBehaviour {
 		// and height are smoothed.
 		transform.position = target.position;
 		transform.position -= currentRotation * Vector3.forward * distance;
-		transform.position += new Vector3(0, currentHeight, 0);
+		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 		transform.LookAt(target);
 	}
 }
