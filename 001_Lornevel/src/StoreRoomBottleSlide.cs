@@ -33,6 +33,8 @@ public class StoreRoomBottleSlide : MonoBehaviour, IPointerClickHandler, IPointe
 
         transform.position = defaultPosition;
 
+        busy = false;
+
         GameObject copy = GameObject.Instantiate(gameObject);
         // The copy keeps everything but this behaviour, so it neither slides nor copies itself.
         GameObject.Destroy(copy.GetComponent<StoreRoomBottleSlide>());
