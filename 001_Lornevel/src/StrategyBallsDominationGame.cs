@@ -219,11 +219,11 @@ public class StrategyBallsDominationGame : MonoBehaviour {
 				{
 					Time.timeScale = noMoveTime;
 				}
-				// With no move for this player, play passes on while empty fields remain; once
-				// none are left the game ends with the winner chosen by field count.
+				// With no move for this player, play passes on while empty fields remain and some
+				// colour can still move; otherwise the game ends with the winner chosen by field count.
 				if (CountPlayers() > 1)
 				{
-					if (IsFreeBlocks())
+					if (IsFreeBlocks() && (CanMove(1) || CanMove(2) || CanMove(3) || CanMove(4)))
 					{
 						SwitchPlayer();
 					}
@@ -237,7 +237,7 @@ public class StrategyBallsDominationGame : MonoBehaviour {
 				}
 				else
 				{
-					if (IsFreeBlocks())
+					if (IsFreeBlocks() && (CanMove(1) || CanMove(2) || CanMove(3) || CanMove(4)))
 					{
 
 						SwitchPlayer();
