@@ -29,6 +29,8 @@ public sealed class TT_LevelOneTutorial : TT_Tutorial
   protected override void Awake()
   {
     base.Awake();
+    Messenger.AddListener(TT_Messages.TimeThiefBattleStartGame, OnGameStart);
+    Messenger.AddListener(TT_Messages.TimeThiefDied, OnTimethiefDied);
   }
 
   /// <summary>
