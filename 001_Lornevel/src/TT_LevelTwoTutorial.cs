@@ -20,6 +20,8 @@ public sealed class TT_LevelTwoTutorial : TT_Tutorial
   protected override void Awake()
   {
     base.Awake();
+    Messenger.AddListener(TT_Messages.TimeThiefBattleStartGame, OnGameStart);
+    Messenger.AddListener(TT_Messages.TimethiefHackedMessage, OnTimethiefHacked);
   }
 
   /// <summary>
