@@ -140,13 +140,14 @@ public abstract class TT_TerrainMovement : TT_BaseMovement {
     protected override void OnInRange() {
         if (CurrentPath != null) {
             CurrentIndexOnPath++;
-            // Past the last node, the callback runs before ClearPath, so the callback may start a
+            // Past the last node, ClearPath runs before the callback, so the callback may start a
             // new path without losing it.
             if (CurrentIndexOnPath >= CurrentPath.vectorPath.Count) {
-                if (_callback != null) {
-                    _callback();
-                }
+                OnPathCompleted callback = _callback;
                 ClearPath();
+                if (callback != null) {
+                    callback();
+                }
             } else {
                 GoToCurrentIndexOnPath();
             }
