@@ -99,6 +99,9 @@ public abstract class TT_Tutorial : MonoBehaviour
     // The active tutorial.
     private static TT_Tutorial ActiveTutorial;
 
+    // Tutorial instances that queued messages while another instance was showing.
+    private static readonly List<TT_Tutorial> WaitingTutorials = new List<TT_Tutorial>();
+
     // The time speed switch duration
     private readonly float _timeSpeedSwitchDuration = 0.50f;
 
@@ -183,6 +186,8 @@ public abstract class TT_Tutorial : MonoBehaviour
         // If the tutorial is not yet shown, start drawing the tutorial.
         if (!IsShowing)
             ShowNextMessage();
+        else if (ActiveTutorial != this && !WaitingTutorials.Contains(this))
+            WaitingTutorials.Add(this);
     }
 
     // Displays the next queued message.
@@ -249,7 +254,17 @@ public abstract class TT_Tutorial : MonoBehaviour
         if (_messageQueue.Count > 0)
             ShowNextMessage();
         else
+        {
             ActiveTutorial = null;
+
+            while (ActiveTutorial == null && WaitingTutorials.Count > 0)
+            {
+                var next = WaitingTutorials[0];
+                WaitingTutorials.RemoveAt(0);
+                if (next != null)
+                    next.ShowNextMessage();
+            }
+        }
     }
 
     // Positions the message field to a corrent position on the canvas.
