@@ -110,7 +110,12 @@ public class TravelWithZeppelinMonitor : QuestMonitor
 
 	private void OnTimelocksUpdated()
 	{
-		// One-shot: the first timelock update reloads the Heron and stops listening.
+		if (!IsTimelockPassed)
+		{
+			return;
+		}
+
+		// One-shot: the first timelock update after the Heron lock passes reloads the Heron and stops listening.
 		Messenger.RemoveListener(Messages.UnlockedTimelocksUpdated , OnTimelocksUpdated);
 		GameController.Story.ActorMan.FindActorByObjectId(ActorId.Heron).ForceLoaderCheck();
 	}
