@@ -12,7 +12,7 @@ public class TriggerAnimation : MonoBehaviour
 	
 	void Start ()
 	{
-		// With no door sound, doorAudio stays null, so ForceTrigger needs DoorOpenSound set.
+		// With no door sound, doorAudio stays null and ForceTrigger plays no sound.
 		if(DoorOpenSound == null)
 		{
 			return;
@@ -33,7 +33,9 @@ public class TriggerAnimation : MonoBehaviour
 	{
 		if (TheAnimation != null && ObjectToAnimate != null) {
 			ObjectToAnimate.GetComponent<Animation> ().Play (TheAnimation.name);
-			doorAudio.PlayOneShot (DoorOpenSound);
+			if (doorAudio != null) {
+				doorAudio.PlayOneShot (DoorOpenSound);
+			}
 			GetComponent<Collider> ().enabled = false;
 			if (TriggerToEnable != null) {
 				TriggerToEnable.GetComponent<Collider> ().enabled = true;
