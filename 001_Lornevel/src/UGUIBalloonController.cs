@@ -145,13 +145,15 @@ public class UGUIBalloonController : MonoBehaviour
                 // Try to load audio data in the oneliner audioclip
                 bool isLoaded = false;
 
-                // Stops on load success, failure, or a true return from LoadAudioData, yielding a
-                // frame each try.
+                // Stops on load success or failure; LoadAudioData is retried until it returns true,
+                // yielding a frame each try.
                 while ((loadedSound.loadState != AudioDataLoadState.Loaded) &&
-                       (loadedSound.loadState != AudioDataLoadState.Failed) &&
-                       !isLoaded)
+                       (loadedSound.loadState != AudioDataLoadState.Failed))
                 {
-                    isLoaded = loadedSound.LoadAudioData();
+                    if (!isLoaded)
+                    {
+                        isLoaded = loadedSound.LoadAudioData();
+                    }
                     yield return null;
                 }
 
