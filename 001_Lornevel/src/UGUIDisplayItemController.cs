@@ -123,6 +123,7 @@ public class UGUIDisplayItemController : UGUIBasePanelController, IDisplayItemCo
         if(display != null)
         {
             CenterAtAnchor(display.transform);
+            display.transform.localScale *= display.displayScale;
         }
     }
 
@@ -196,8 +197,13 @@ public class UGUIDisplayItemController : UGUIBasePanelController, IDisplayItemCo
                 
             }
             
-            // If the bundle or asset is missing, prefab is null and Instantiate fails here before
-            // the check below.
+            // If the bundle or asset is missing, prefab is null; the placeholder is dropped and the
+            // widget is skipped.
+            if (prefab == null)
+            {
+                widgets.Remove(widgetName);
+                yield break;
+            }
             GameObject widgetObject = (GameObject)Instantiate(prefab);
             
             if (!widgetObject)
