@@ -116,7 +116,7 @@ public class UGUIStoryController : UGUIBasePanelController
 
 		// Entries are detached before Destroy because Destroy takes effect at the end of the
 		// frame, and the grid would otherwise still lay them out.
-		foreach (Transform child in storyGrid.transform)
+		foreach (Transform child in storyGrid.transform.Cast<Transform>().ToList())
 		{
             child.parent = null;
 			GameObject.Destroy(child.gameObject);
