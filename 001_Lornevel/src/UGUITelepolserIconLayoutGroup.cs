@@ -53,7 +53,7 @@ public class UGUITelepolserIconLayoutGroup : LayoutGroup
                 break;
         }
 
-        var containerSize = rectTransform.sizeDelta;
+        var containerSize = rectTransform.rect.size;
         containerSize.x -= padding.left + padding.right;
         containerSize.y -= padding.top + padding.bottom;
         // Example: width 100, no padding, UpperLeft gives x start of -100 * -0.5 = 50.
