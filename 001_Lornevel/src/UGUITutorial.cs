@@ -85,13 +85,21 @@ public class UGUITutorial : UGUIBasePanelController
         // The story index minus one picks the story image, so the first story name maps to index
         // -1.
         int idx = GlobalNames.StoryNames.ToList().FindIndex(a => a == GameController.Instance.CurrentStoryName) - 1;
-        var sprite = container.StoryImages[idx];
-        // The last tutorial page always shows the image of the current story.
-        _images[_images.Length - 1] = sprite;
+        if (idx >= 0 && idx < container.StoryImages.Length)
+        {
+          var sprite = container.StoryImages[idx];
+          // The last tutorial page always shows the image of the current story.
+          _images[_images.Length - 1] = sprite;
+        }
       }
     }
 
-    // Runs even when loading failed, in which case _images is still null.
+    // When loading failed _images is still null; only the exit button is shown then.
+    if (_images == null)
+    {
+      exitButton.gameObject.SetActive(true);
+      yield break;
+    }
     SetupPage();
   }
 
