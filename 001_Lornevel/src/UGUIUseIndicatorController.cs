@@ -32,8 +32,11 @@ public class UGUIUseIndicatorController : MonoBehaviour {
       if (value == isVisible)
         return;
       isVisible = value;
-      IndicatorTexture.gameObject.SetActive(value);
-      Background.gameObject.SetActive(value);
+      if (value)
+      {
+        IndicatorTexture.gameObject.SetActive(useIcons);
+        Background.gameObject.SetActive(true);
+      }
       BlockingCollider.enabled = value;
       if (value)
       {
