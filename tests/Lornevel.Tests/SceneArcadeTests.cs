@@ -76,6 +76,18 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void ASceneWhoseActorSpawnerNamesAnActorOutsideTheStoryStillFinishesLoading()
+        {
+            // Hap the hamster is no actor of lotte's story: the spawner has nothing to spawn.
+            EngineStandIn.RegisterScene("Corridor", scene => new GameObject("HapSpawner").AddComponent<ActorSpawner>().actorName = "HapHamster");
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn("Corridor");
+                Assert.True(game.HasPlayer);
+            }
+        }
+
+        [Fact]
         public void ASecretiaMazeStartsTheMazeModeAndItsMap()
         {
             using (new StandInServer(StandInServer.DefaultSeed()))
