@@ -66,6 +66,22 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void AnAmbientSoundSpawnerSwitchedOffAndOnAgainGoesOnPlayingItsSounds()
+        {
+            TestGame.Boot();
+            var birds = new GameObject("Birds");
+            var spawner = birds.AddComponent<AmbientSoundSpawner>();
+            spawner.soundSelection = new[] { AudioClip.Create("tweet", 441000, 1, 44100, false) };
+            spawner.maxDelay = 1f;
+            EngineStandIn.RunFrames(2);
+
+            birds.SetActive(false);
+            birds.SetActive(true);
+
+            Assert.True(TestGame.RunUntil(() => birds.GetComponentsInChildren<AudioSource>().Any(source => source.isPlaying), 5));
+        }
+
+        [Fact]
         public void TheSoundsFallSilentWhileASceneLoadsAndComeBackAfterIt()
         {
             using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
