@@ -58,6 +58,22 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void ASceneWhoseBundleIsNotOnTheDataHostLeavesThePlayerFreeInTheSceneHeIsIn()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn("Corridor");
+                Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.PlayerController.Suspended, 10));
+
+                game.LoadScene("Nowhere", "Spawn");
+                Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene, 20));
+                Assert.True(TestGame.RunUntil(() => !UIController.Instance.IsLoadscreenActive, 10));
+                Assert.Equal("Corridor", game.CurrentScene);
+                Assert.False(game.PlayerController.Suspended);
+            }
+        }
+
+        [Fact]
         public void TheCorridorHangsTheChildsStoryDrawingOnACanvas()
         {
             StartScenes.RegisterWorldScenes();
