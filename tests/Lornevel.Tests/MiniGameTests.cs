@@ -129,10 +129,7 @@ namespace Lornevel.Tests
             EngineStandIn.RegisterScene(GlobalNames.GameDrawName, scene => BuildDrawGame());
             using (ServeGame(GlobalNames.GameDrawName))
             {
-                GameController game = TestGame.Boot();
-                StandInServer.Login(1, "appel");
-                game.LoadScene("Lobby", "Start");
-                Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == "Lobby", 10));
+                BootInTheLobby();
                 var failed = new List<string>();
                 Application.LogCallback log = (message, trace, type) => { if (type == LogType.Error) failed.Add(message); };
                 Application.logMessageReceived += log;
@@ -148,6 +145,34 @@ namespace Lornevel.Tests
                 finally
                 {
                     Application.logMessageReceived -= log;
+                    // The console stays open across tests otherwise: closed with its key.
+                    EngineStandIn.PressKey(KeyCode.Y);
+                    EngineStandIn.RunFrames(2);
+                }
+            }
+        }
+
+        [Fact]
+        public void ADrawingLeftWhileItsOutlineStillLoadsStaysClosed()
+        {
+            EngineStandIn.RegisterScene(GlobalNames.GameDrawName, scene => BuildDrawGame());
+            using (ServeGame(GlobalNames.GameDrawName))
+            {
+                BootInTheLobby();
+                try
+                {
+                    EngineStandIn.RunFrames(Lornevel.Start.Commands.Run("TestDrawing"));
+
+                    DrawGame drawing = null;
+                    Assert.True(TestGame.RunUntil(() => (drawing = Object.FindObjectOfType<DrawGame>()) != null && !drawing.categoryPanel.activeSelf, 10));
+                    Assert.False(drawing.drawTexture.IsLoaded);
+                    drawing.OnDrawingExitClicked();
+
+                    // 3 s: longer than the outline's load and the open's closing wait.
+                    Assert.False(TestGame.RunUntil(() => drawing.drawPanel.activeSelf || drawing.drawTexture.IsLoaded, 3));
+                }
+                finally
+                {
                     // The console stays open across tests otherwise: closed with its key.
                     EngineStandIn.PressKey(KeyCode.Y);
                     EngineStandIn.RunFrames(2);
@@ -207,12 +232,21 @@ namespace Lornevel.Tests
 
         static void StartFromLobby(string scene, GameParams parameters)
         {
+            GameController game = BootInTheLobby();
+            game.StartGame(scene, "Start", "Lobby", true, parameters);
+            Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == scene, 10));
+        }
+
+        /// <summary>
+        /// Boots, logs lotte in and goes to the Lobby.
+        /// </summary>
+        static GameController BootInTheLobby()
+        {
             GameController game = TestGame.Boot();
             StandInServer.Login(1, "appel");
             game.LoadScene("Lobby", "Start");
             Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == "Lobby", 10));
-            game.StartGame(scene, "Start", "Lobby", true, parameters);
-            Assert.True(TestGame.RunUntil(() => !game.IsLoadingAScene && game.CurrentScene == scene, 10));
+            return game;
         }
 
         /// <summary>
