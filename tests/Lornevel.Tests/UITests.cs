@@ -62,6 +62,25 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void ATVWithoutAnInAnimationOpensItsPanelAgainOnceItWasClosed()
+        {
+            TestGame.Boot();
+            UIController ui = UIController.Instance;
+            var tv = new GameObject("KeyRoomTV").AddComponent<KeyRoomTVController>();
+            tv.animationObject = new GameObject("Screen");
+            tv.animationObject.AddComponent<Animation>();
+            tv.panelName = "SettingsPanel";
+
+            tv.SendMessage("OnClick");
+            Assert.True(PanelOpen("SettingsPanel"));
+            ui.CloseAllPanels();
+            EngineStandIn.RunFrames(3);
+
+            tv.SendMessage("OnClick");
+            Assert.True(PanelOpen("SettingsPanel"));
+        }
+
+        [Fact]
         public void TheBackpackPanelListsTheBackpacksItemsInSlots()
         {
             // lotte carries the pin code tablet; its prefab (with the icon the backpack shows) comes from its bundle
