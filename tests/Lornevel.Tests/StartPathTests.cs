@@ -112,6 +112,18 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void ANewProfileWithAWrongPasswordShowsTheLoginError()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                FillInLoginForm(1, "peer", "MessagePopup");
+
+                Assert.Equal("Verkeerd wachtwoord", GameObject.Find("MessagePopup/Title").GetComponent<Text>().text);
+                Assert.False(ProfileMan.HasProfile);
+            }
+        }
+
+        [Fact]
         public void ALostConnectionShowsItsPanelAndQuestionAndTheServersReturnRestartsTheGameAtTheLogin()
         {
             using (var server = new StandInServer(StandInServer.DefaultSeed()))
