@@ -85,7 +85,7 @@ namespace Lornevel.Tests
         }
 
         [Fact]
-        public void ColourBlobsLevelWonWithFewClicksUnlocksTheNextLevelAndSavesThreeStars()
+        public void ColourBlobsLevelWonWithFewClicksUnlocksTheNextLevelAndSavesThreeStarsThenGoesBackToTheLevelSelection()
         {
             TestGame.Boot();
             var controllerObject = new GameObject("Controller");
@@ -98,15 +98,20 @@ namespace Lornevel.Tests
             var button = NewChild(controller.levelSelection, "Level1").AddComponent<KleurKlontjes_LevelButton>();
             button.index = 1;
             button.levelLabel = NewChild(button.gameObject, "Label").AddComponent<Text>();
+            button.Star1 = NewChild(button.gameObject, "Star1");
+            button.Star2 = NewChild(button.gameObject, "Star2");
+            button.Star3 = NewChild(button.gameObject, "Star3");
+            button.Lock = NewChild(button.gameObject, "Lock");
             controllerObject.SetActive(true);
 
             // Level 1's scene: the level, its star limits, one blue blob to click away, one red blob
             // that drops into the goal.
+            GameObject level = null;
             GameObject red = null;
             KleurKlontjes_Killer goal = null;
             EngineStandIn.RegisterScene("KleurKlontjes_1_2D", s =>
             {
-                new GameObject("Level");
+                level = new GameObject("Level");
                 var info = new GameObject("LevelInfo").AddComponent<KleurKlontjes_LevelInfo>();
                 info.bestScore = 1;
                 info.mediumScore = 2;
@@ -133,6 +138,13 @@ namespace Lornevel.Tests
             Assert.Equal(3, PlayerPrefsX.GetIntArray("KleurKlontjes_Scores")[0]);
             Assert.Equal(2, controller.credits);
             Assert.True(controller.success.activeSelf);
+
+            // The won level is already hidden when the player goes back to the menu.
+            controller.Restart();
+
+            Assert.False(level.activeSelf);
+            Assert.False(controller.success.activeSelf);
+            Assert.True(controller.levelSelection.activeSelf);
         }
 
         [Fact]
