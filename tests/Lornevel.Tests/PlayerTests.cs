@@ -9,6 +9,11 @@ namespace Lornevel.Tests
     {
         const string Bundles = TestGame.Bundles;
 
+        // lotte's avatar: its base model and the part catalogue.
+        const string LotteAvatar = "{\"assets\":{\"girl-avatar_base\":{\"components\":[{\"type\":\"UnityEngine.SkinnedMeshRenderer\"}],"
+            + "\"children\":[{\"name\":\"Model\",\"components\":[{\"type\":\"UnityEngine.Animator\"}]}]}}}";
+        const string PartCatalogue = "<ArrayOfCharacterPartDesc><CharacterPartDesc id=\"cap\" displayslot=\"Hair\" gender=\"f\" /></ArrayOfCharacterPartDesc>";
+
         public PlayerTests()
         {
             TestEnvironment.Prepare();
@@ -88,15 +93,12 @@ namespace Lornevel.Tests
         [Fact]
         public void TeleportRunsTheTeleportStateToTheLoadOfItsScene()
         {
-            // lotte's avatar: its base model and the part catalogue; and the two scenes.
-            string girl = "{\"assets\":{\"girl-avatar_base\":{\"components\":[{\"type\":\"UnityEngine.SkinnedMeshRenderer\"}],"
-                + "\"children\":[{\"name\":\"Model\",\"components\":[{\"type\":\"UnityEngine.Animator\"}]}]}}}";
-            string parts = "<ArrayOfCharacterPartDesc><CharacterPartDesc id=\"cap\" displayslot=\"Hair\" gender=\"f\" /></ArrayOfCharacterPartDesc>";
+            // lotte's avatar (LotteAvatar, PartCatalogue) and the two scenes.
             EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
             EngineStandIn.RegisterScene("Educa", scene => SceneWithCamera("TeleportSpawn").transform.position = new Vector3(4f, 0f, 2f));
             using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
-                (Bundles + "girl-avatar_base.assetbundle", girl),
-                (Bundles + "CharacterCustomizer.xml", parts),
+                (Bundles + "girl-avatar_base.assetbundle", LotteAvatar),
+                (Bundles + "CharacterCustomizer.xml", PartCatalogue),
                 (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}"),
                 (Bundles + "educa.unity3d", "{\"scenes\":[\"Educa\"]}")))
             {
@@ -117,6 +119,31 @@ namespace Lornevel.Tests
                 Assert.Equal("Educa", SceneManager.GetActiveScene().name);
                 Assert.Equal(new Vector3(4f, 0f, 2f), game.Player.transform.position);
                 Assert.Equal(PlayerStateType.Default, game.PlayerController.CurrentStateId);
+            }
+        }
+
+        [Fact]
+        public void ATeleportToAMissingSpawnInTheSameSceneLeavesThePlayerAsItWas()
+        {
+            EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
+            using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
+                (Bundles + "girl-avatar_base.assetbundle", LotteAvatar),
+                (Bundles + "CharacterCustomizer.xml", PartCatalogue),
+                (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}")))
+            {
+                GameController game = TestGame.Boot();
+                StandInServer.Login(1, "appel");
+                Assert.True(TestGame.RunUntil(() => GameController.Story.IsStoryStateLoaded, 10));
+                game.LoadScene("Initia", "Start");
+                Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.IsLoadingAScene, 10));
+
+                game.PlayerController.Teleport("Initia", "NoSuchSpawn");
+
+                Assert.Equal(PlayerStateType.Teleport, game.PlayerController.CurrentStateId);
+                Assert.True(TestGame.RunUntil(() => game.PlayerController.CurrentStateId == PlayerStateType.Default, 20));
+                Assert.Equal(Vector3.one, game.Player.transform.localScale);
+                Assert.True(game.PlayerController.CharacterController.enabled);
+                Assert.True(game.Player.GetComponentsInChildren<Renderer>().All(r => r.enabled));
             }
         }
 
