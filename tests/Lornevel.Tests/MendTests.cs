@@ -68,6 +68,36 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void TheOracleMachineSellsAgainAfterAPurchaseFailed()
+        {
+            EngineStandIn.RegisterScene(GlobalNames.DierieAct3SceneName, scene =>
+            {
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera));
+                Machine("OracleMachine", typeof(SBDAct3OracleMachineBehaviour), "RigAction").GetComponent<SBDAct3OracleMachineBehaviour>().ejectAnim = Eject("OracleMachine");
+            });
+            using (var game = new GameSession(StandInServer.DefaultSeed()))
+            {
+                game.Login(1, "appel");
+                GameController.Instance.LoadScene(GlobalNames.DierieAct3SceneName, "Spawn");
+                Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && GameController.Instance.HasPlayer && UIController.Instance.IsHUDShowing));
+                Func<UGUIQuestion> question = () => UIController.Instance.GetActivePanel(UGUIQuestion.PanelName)?.GetComponent<UGUIQuestion>();
+
+                // The connection is lost while the child buys a card: the purchase fails and the game says so.
+                Assert.True(EngineStandIn.Click(GameObject.Find("OracleMachine")));
+                Assert.True(GameSession.RunUntil(() => question() != null));
+                game.Server.Stop();
+                question().OnYesClicked();
+                Assert.True(GameSession.RunUntil(() => question()?.textLabel.text == "Oeps, er ging iets mis. Probeer het straks opnieuw."));
+                question().OnOKClicked();
+                Assert.True(GameSession.RunUntil(() => question() == null));
+
+                // The machine answers the next click with its price again.
+                Assert.True(GameSession.RunUntil(() => EngineStandIn.Click(GameObject.Find("OracleMachine")) && question() != null));
+                Assert.Equal("Dit kost 5 kwetons. Weet je zeker dat je dit wil betalen?", question().textLabel.text);
+            }
+        }
+
+        [Fact]
         public void ThePinPartsPutInThePinMachineMakeTheGrade4ChildsCode()
         {
             using (var game = new GameSession(StandInServer.DefaultSeed()))
