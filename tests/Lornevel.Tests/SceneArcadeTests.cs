@@ -11,8 +11,8 @@ namespace Lornevel.Tests
 {
     /// <summary>
     /// Scenes that load empty from their bundles on the shipped data/, the arcade starter, the throw zone and
-    /// the panda gamble panels, a Secretia maze, and the music of a world scene, with lotte (grade 1, Dierie)
-    /// logged in on the stand-in server.
+    /// the panda gamble panels, the meercats of act 2, a Secretia maze, and the music of a world scene, with
+    /// lotte (grade 1, Dierie) logged in on the stand-in server.
     /// </summary>
     public class SceneArcadeTests : System.IDisposable
     {
@@ -265,6 +265,46 @@ namespace Lornevel.Tests
                 JSONObject vote = SavedData(GameController.Story.PlayerState.StateId).GetObject("babyvote");
                 Assert.Equal("blue", vote.GetString("color"));
                 Assert.False(vote.GetBoolean("ismale"));
+            }
+        }
+
+        [Fact]
+        public void AMeercatThatDoesNotJokeStillTalksAfterEighteenJokesOfAnother()
+        {
+            // Act 2's meercats: one tells jokes, its neighbour makes remarks; they share one parent.
+            EngineStandIn.RegisterScene("DierieACT2", scene =>
+            {
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera)).tag = "MainCamera";
+                var meercats = new GameObject("Meercats");
+                foreach (bool jokes in new[] { true, false })
+                {
+                    var meercat = new GameObject(jokes ? "JokingMeercat" : "TalkingMeercat", typeof(Animator));
+                    meercat.transform.SetParent(meercats.transform, false);
+                    new GameObject("OnelinerAnchor").transform.SetParent(meercat.transform, false);
+                    meercat.AddComponent<SBD_Meercat_Act2>().jokeMode = jokes;
+                }
+            });
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                LogIn("DierieACT2");
+                GameObject joker = GameObject.Find("JokingMeercat"), talker = GameObject.Find("TalkingMeercat");
+                var talking = typeof(SBD_Meercat_Act2).GetField("meercatTalking", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                System.Func<bool> isTalking = () => (bool)talking.GetValue(null);
+                // The jokes ask nothing of the server: their balloons' game time runs unpaced.
+                EngineStandIn.PaceToRealTime = false;
+
+                for (int joke = 0; joke < 18; joke++)
+                {
+                    Assert.True(TestGame.RunUntil(() => !isTalking() && !UIController.HasBalloon(joker), 20));
+                    Assert.True(EngineStandIn.Click(joker));
+                    Assert.True(TestGame.RunUntil(isTalking, 5));
+                }
+                Assert.True(TestGame.RunUntil(() => !isTalking() && !UIController.HasBalloon(joker), 20));
+
+                // The other meercat makes its remark, and after it the meercats can be clicked again.
+                Assert.True(EngineStandIn.Click(talker));
+                Assert.True(TestGame.RunUntil(() => UIController.HasBalloon(talker), 10));
+                Assert.True(TestGame.RunUntil(() => !isTalking(), 30));
             }
         }
 
