@@ -236,6 +236,24 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void AStoreRoomBottleClickedWhileItSlidesOutSlidesOutAgainWhenThePointerComesBack()
+        {
+            var bottle = new GameObject("Bottle").AddComponent<StoreRoomBottleSlide>();
+            Vector3 rest = bottle.transform.position;
+            EngineStandIn.RunFrame();
+
+            // The pointer enters the bottle and clicks it while it starts to slide out: it is copied at rest.
+            Click(bottle.gameObject);
+            EngineStandIn.RunFrames(2);
+            Assert.Equal(rest, bottle.transform.position);
+
+            // The pointer leaves and comes back: the bottle slides out and stays out while the pointer is on it.
+            bottle.OnPointerExit(new PointerEventData(EventSystem.current));
+            bottle.OnPointerEnter(new PointerEventData(EventSystem.current));
+            Assert.True(RunUntil(() => Vector3.Distance(bottle.transform.position, rest) > bottle.slideDistance * 0.99f));
+        }
+
+        [Fact]
         public void TheMagnifyingGlassIsEquippedFromItsPanelAndUnequippedWithTheHudButton()
         {
             // noah (grade 3) plays Questie, whose giving dialog also gives Luna's magnifying glass.
