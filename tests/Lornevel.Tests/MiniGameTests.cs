@@ -180,6 +180,28 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void TheTimeThiefBattlesFirstLevelTutorialShowsItsGoalAndThenItsStoneHintWhenTheBattleStarts()
+        {
+            // The level's tutorial with its message field, as the battle scene holds it.
+            var gameObject = new GameObject("Tutorial");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<AudioSource>();
+            var tutorial = gameObject.AddComponent<TT_LevelOneTutorial>();
+            Text field = Part(gameObject, "TextField").AddComponent<Text>();
+            typeof(TT_Tutorial).GetField("_textField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(tutorial, field);
+            gameObject.SetActive(true);
+            EngineStandIn.RunFrame();
+
+            // TT_Controller's start of the battle.
+            Messenger.Broadcast(TT_Messages.TimeThiefBattleStartGame);
+
+            Assert.True(TT_Tutorial.IsShowing);
+            Assert.Equal(Lornevel.Loca.TextLocalization.Get("timethiefbattle_goal_1"), field.text);
+            Assert.True(TestGame.RunUntil(() => field.text == Lornevel.Loca.TextLocalization.Get("timethiebattle_stone_pickup_instruction"), 10));
+            Assert.True(TestGame.RunUntil(() => !TT_Tutorial.IsShowing, 10));
+        }
+
         /// <summary>
         /// The drawing game's scene: the category, work and drawing panels, a colour and a fill button, one line
         /// size, and the drawing's surface.
