@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Lornevel;
 using UnityEngine;
@@ -263,23 +264,46 @@ namespace Lornevel.Tests
         [Fact]
         public void SpaceRiddleLevelWonByHoldingTheMostFieldsUnlocksTheNextLevelForThatChild()
         {
+            // Level 3's board: red, an empty field next to it, then blue. Red copies into the empty field and takes
+            // the blue field next to it: the board is full.
+            StrategyBallsDominationGame game = PlaySpaceRiddleLevelThree();
+
+            Assert.True(game.winner);
+            Assert.Equal(4, PlayerPrefs.GetInt("RuimteRaadsel_Progresslotte"));
+            Assert.True(game.commonPanel.GetComponent<CommonPanelController>().congratzScreen.activeSelf);
+        }
+
+        [Fact]
+        public void SpaceRiddleLevelEndsWhenTheEmptyFieldsLeftAreOutOfEveryBallsReach()
+        {
+            // The same board with one more empty field, far from them all: it stays empty and no ball can reach it.
+            StrategyBallsDominationGame game = PlaySpaceRiddleLevelThree(new Vector3(10f, 0f, 0f));
+
+            Assert.True(game.winner);
+            Assert.Equal(4, PlayerPrefs.GetInt("RuimteRaadsel_Progresslotte"));
+        }
+
+        /// <summary>
+        /// lotte, who has won two levels, plays level 3 on a board of red at 0, an empty field at 1, blue at 2 and more
+        /// empty fields at the given places: red copies into the field at 1, which takes blue; returns the game once it is over.
+        /// </summary>
+        static StrategyBallsDominationGame PlaySpaceRiddleLevelThree(params Vector3[] furtherEmptyFields)
+        {
             PlayerPrefs.SetInt("RuimteRaadsel_Progresslotte", 3);
             using (new StandInServer(StandInServer.DefaultSeed()))
             {
                 TestGame.Boot();
                 StandInServer.Login(1, "appel");
 
-                // Level 3's board: red, an empty field next to it, then blue.
                 StrategyBallsDominationGame game = null;
-                var fields = new StrategyballsDominationField[3];
+                var fields = new List<StrategyballsDominationField>();
                 EngineStandIn.RegisterScene("SB_Level3", s =>
                 {
                     game = NewSpaceRiddleGame();
-                    var kinds = new[] { StrategyballsDominationField.PlayerType.Red, StrategyballsDominationField.PlayerType.empty, StrategyballsDominationField.PlayerType.Blue };
-                    for (int i = 0; i < kinds.Length; i++)
-                    {
-                        fields[i] = NewSpaceRiddleField(game, kinds[i], new Vector3(i, 0f, 0f));
-                    }
+                    fields.Add(NewSpaceRiddleField(game, StrategyballsDominationField.PlayerType.Red, Vector3.zero));
+                    fields.Add(NewSpaceRiddleField(game, StrategyballsDominationField.PlayerType.empty, new Vector3(1f, 0f, 0f)));
+                    fields.Add(NewSpaceRiddleField(game, StrategyballsDominationField.PlayerType.Blue, new Vector3(2f, 0f, 0f)));
+                    fields.AddRange(furtherEmptyFields.Select(place => NewSpaceRiddleField(game, StrategyballsDominationField.PlayerType.empty, place)));
                 });
 
                 // The level selection unlocks the levels won so far; the third one is played.
@@ -291,15 +315,11 @@ namespace Lornevel.Tests
                 Assert.True(EngineStandIn.RunUntil(() => game != null, 10));
                 EngineStandIn.RunFrames(2);
 
-                // Red copies into the empty field and takes the blue field next to it: the board is full.
                 Assert.True(EngineStandIn.Click(fields[0].gameObject));
                 Assert.True(EngineStandIn.Click(fields[1].gameObject));
                 Assert.True(EngineStandIn.RunUntil(() => game.IsGameOver, 100));
                 EngineStandIn.RunFrames(2);
-
-                Assert.True(game.winner);
-                Assert.Equal(4, PlayerPrefs.GetInt("RuimteRaadsel_Progresslotte"));
-                Assert.True(game.commonPanel.GetComponent<CommonPanelController>().congratzScreen.activeSelf);
+                return game;
             }
         }
 
