@@ -98,8 +98,9 @@ public static class DialogConditionParser
         }
 
         //Start parse by evaluating every condition between the command brackets
-        string[] parsed = input.Replace(Environment.NewLine, string.Empty)
-                        .Substring(input.Replace(Environment.NewLine, string.Empty).IndexOf(StartOfCommand) + 1)
+        string oneLine = input.Replace(Environment.NewLine, string.Empty);
+        string[] parsed = oneLine
+                        .Substring(oneLine.IndexOf(StartOfCommand) + 1)
             .Split(StartOfCommand)
             .Select(s => s.Split(EndOfCommand).FirstOrDefault())
             .Select(condition => EvaluateCondition(dialogState, condition))
@@ -426,8 +427,9 @@ public static class DialogConditionParser
     /// </summary>
     public static void SetStates(string input)
     {
-        string[] setstates = input.Replace(Environment.NewLine, string.Empty)
-            .Substring(input.Replace(Environment.NewLine, string.Empty).IndexOf(StartOfCommand) + 1)
+        string oneLine = input.Replace(Environment.NewLine, string.Empty);
+        string[] setstates = oneLine
+            .Substring(oneLine.IndexOf(StartOfCommand) + 1)
             .Split(StartOfCommand)
             .Select(s => s.Split(EndOfCommand).FirstOrDefault())
             .ToArray();
