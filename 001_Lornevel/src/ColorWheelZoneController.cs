@@ -46,8 +46,6 @@ public class ColorWheelZoneController : MonoBehaviour, IPointerClickHandler
     private bool yellowActive = false;
     private bool redActive = false;
     private bool blueActive = false;
-    private bool foundColor = false;
-    private bool createActor = false;
     private bool gameActive = false;
     private bool introActive = false;
     private GameObject bucket;
@@ -123,7 +121,6 @@ public class ColorWheelZoneController : MonoBehaviour, IPointerClickHandler
         yellowActive = false;
         redActive = false;
         blueActive = false;
-        foundColor = false;
         gameActive = false;
         introActive = false;
         SetColorWheelBuckets(false);
