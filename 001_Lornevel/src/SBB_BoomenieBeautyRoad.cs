@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class SBB_BoomenieBeautyRoad : MonoBehaviour
 {
-	private bool listening;
-
 	void Start()
 	{
 		// From act 4 on the gate is open; until then it opens only after the act 3 cutscene ends.
@@ -16,14 +14,11 @@ public class SBB_BoomenieBeautyRoad : MonoBehaviour
 		if (GameController.Story.CurrentAct <= 3)
 		{
 			Messenger.AddListener<string>(Messages.CutsceneEnded, OnCutsceneEnded);
-			listening = true;
 		}
 	}
 
 	void OnDestroy()
 	{
-		if (!listening) return;
-		listening = false;
 		Messenger.RemoveListener<string>(Messages.CutsceneEnded, OnCutsceneEnded);
 	}
 
@@ -39,7 +34,6 @@ public class SBB_BoomenieBeautyRoad : MonoBehaviour
 		if (cutscene != GlobalNames.BoomenieAct3CutsceneName) return;
 		// The listener removes itself after the first matching cutscene, so the gate is opened
 		// only once.
-		listening = false;
 		Messenger.RemoveListener<string>(Messages.CutsceneEnded, OnCutsceneEnded);
 		SetBockade(false);
 	}

@@ -40,10 +40,6 @@ public class SBB_Monocle_StolenMushrooms : StoryBehaviour
 
     private void OnDestroy()
     {
-        if (listening)
-        {
-            Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
-            listening = false;
-        }
+        Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
     }
 }
