@@ -221,9 +221,10 @@ public class StrategyBallsDominationGame : MonoBehaviour {
 				}
 				// With no move for this player, play passes on while empty fields remain and some
 				// colour can still move; otherwise the game ends with the winner chosen by field count.
+				bool playGoesOn = IsFreeBlocks() && (CanMove(1) || CanMove(2) || CanMove(3) || CanMove(4));
 				if (CountPlayers() > 1)
 				{
-					if (IsFreeBlocks() && (CanMove(1) || CanMove(2) || CanMove(3) || CanMove(4)))
+					if (playGoesOn)
 					{
 						SwitchPlayer();
 					}
@@ -237,7 +238,7 @@ public class StrategyBallsDominationGame : MonoBehaviour {
 				}
 				else
 				{
-					if (IsFreeBlocks() && (CanMove(1) || CanMove(2) || CanMove(3) || CanMove(4)))
+					if (playGoesOn)
 					{
 
 						SwitchPlayer();
