@@ -242,8 +242,8 @@ public class UGUIQuestlogController : UGUIBasePanelController
 		// the previous button should be active, except if this is the first page (big artifact) of the first act
 		this.previousButton.SetActive(active && !(this.currentPage == -1 && this.selectedAct == 0));
 
-		// the next button should only be shown if we are in acts 1 to 4, or if there are more quests left to be shown in the current act
-		this.nextButton.SetActive(active && (this.selectedAct < TotalAmountOfActs - 1 || this.questsByAct[this.selectedAct].Count > (this.currentPage + 1) * NbPageItems));
+		// the next button should only be shown if a later act has quests, or if there are more quests left to be shown in the current act
+		this.nextButton.SetActive(active && (this.selectedAct < questsByAct.Count - 1 || this.questsByAct[this.selectedAct].Count > (this.currentPage + 1) * NbPageItems));
 
 		// Disabling all three together is what keeps navigation from working while the quest
 		// detail pane is open.
@@ -322,9 +322,9 @@ public class UGUIQuestlogController : UGUIBasePanelController
 		{
 			QuestFlagMode mode = QuestFlagMode.Default;
 			
-			// With 3 groups, index 3 is still Default and not Disabled; only indices above the
-			// group count are disabled.
-			if (i > questsByAct.Count)
+			// With 3 groups, indices 3 and above are Disabled; only indices below the group count
+			// can be selected.
+			if (i >= questsByAct.Count)
 			{
 				mode = QuestFlagMode.Disabled;
 			}
@@ -373,8 +373,8 @@ public class UGUIQuestlogController : UGUIBasePanelController
 			return;
 		}
 		
-		// On the last act's final page nothing happens.
-		if (this.selectedAct == TotalAmountOfActs - 1)
+		// On the final page of the last act with quests nothing happens.
+		if (this.selectedAct == questsByAct.Count - 1)
 		{
 			return;
 		}
@@ -388,7 +388,11 @@ public class UGUIQuestlogController : UGUIBasePanelController
 	/// <param name="act">The act this page is for.</param>
 	private void OnChapterFlagClicked(int act)
 	{
-		DisplayPage(act, -1);
+		// A disabled flag, of an act without quests, opens nothing.
+		if (act < questsByAct.Count)
+		{
+			DisplayPage(act, -1);
+		}
 	}	
 	
 	/// <summary>

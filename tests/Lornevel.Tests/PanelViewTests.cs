@@ -168,6 +168,17 @@ namespace Lornevel.Tests
                 Assert.Equal("Maak kennis met de bewoners van Lornevel.", TextOf(panel, "QuestDetail/Description"));
                 Assert.False(Active(panel, "ExitButton"));
                 Click("QuestDetail/BackButton");
+
+                // The story's quests fill fewer than five acts: the flag after the last of them is disabled and
+                // next stops on that act's last page.
+                int acts = GameController.Story.QuestMan.Quests.Select(q => q.Act).Distinct().Count();
+                Assert.True(panel.transform.Find("Flags").GetChild(acts).Find("Disabled").gameObject.activeSelf);
+                for (int clicks = 0; Active(panel, "NextButton") && clicks < 20; clicks++)
+                {
+                    Click("QuestlogPanel/NextButton");
+                }
+                Assert.False(Active(panel, "NextButton"));
+                Assert.StartsWith(acts + ". ", TextOf(panel, "ActTitleSmall"));
                 Click("QuestlogPanel/ExitButton");
                 Assert.Null(UIController.Instance.GetPanel("QuestlogPanel"));
                 Assert.True(UIController.Instance.IsHUDShowing);
