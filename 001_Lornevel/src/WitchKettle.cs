@@ -59,6 +59,7 @@ public class WitchKettle : MonoBehaviour
         else
         {
             StopCoroutine("SpawnSplashes");
+            splash.SetActive(false);
         }     
     }
 
