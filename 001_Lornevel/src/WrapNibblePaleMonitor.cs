@@ -80,14 +80,14 @@ public class WrapNibblePaleMonitor : QuestMonitor
 
     private void OnDialogEnded(DialogMessageArgs args)
     {
-        if (args.dialog != DialogNames.BA4_TEnCUseIconKnaagpaal)
+        if (args.dialog != DialogNames.BA4_TEnCUseIconKnaagpaal
+            || !GameController.Story.BackPack.ContainsActorByObjectId(ActorId.WrappedGnawpale))
             return;
         RemoveWrappedGnawpale(args.ssr);
     }
 
     /// <summary>
-    /// Assumes the item is present; GetFirstActorByObjectId returning null would throw here when
-    /// the dialog ends without one.
+    /// Callers first check that the backpack holds a wrapped gnawpale.
     /// </summary>
     private static void RemoveWrappedGnawpale(StateSaveRequest ssr)
     {
