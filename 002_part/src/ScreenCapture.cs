@@ -33,10 +33,13 @@ public class ScreenCapture : MonoBehaviour
 			    Texture2D tex = StripAlpha(raw);
                 byte[] bytes = tex.EncodeToPNG( );
                 imageData = Convert.ToBase64String(bytes);
+                Destroy(tex);
+                Destroy(raw);
 			}
 			else {
 			    byte[] bytes = raw.EncodeToPNG( );
                 imageData = Convert.ToBase64String(bytes);
+                Destroy(raw);
 			}
 		} catch(OutOfMemoryException) {
 		} catch(Exception ex) {
@@ -90,10 +93,10 @@ public class ScreenCapture : MonoBehaviour
                 }
             }
         }
-        // Columns are scanned only over rows x2 up to x1 - 1.
+        // Columns are scanned only over rows x2 up to x1.
         for (int x = 0; (x < width) && ((y1 < 0) || (y2 < 0)); x++)
         {
-            for (int y = x2; (y < x1) && (y1 < 0); y++)
+            for (int y = x2; (y <= x1) && (y1 < 0); y++)
             {
                 int i = y * width + x;
                 if (pixels[i].a > 0)
@@ -104,7 +107,7 @@ public class ScreenCapture : MonoBehaviour
                     break;
                 }
             }
-            for (int y = x2; (y < x1) && (y2 < 0); y++)
+            for (int y = x2; (y <= x1) && (y2 < 0); y++)
             {
                 int opposite_x = width - 1 - x;
                 int i = y * width + opposite_x;
