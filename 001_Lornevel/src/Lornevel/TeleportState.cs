@@ -85,14 +85,13 @@ namespace Lornevel
             {
                 // With a missing spawn the player recovers in place before popping.
                 Debug.Log("Aborting teleport to non-existing spawn:" + _teleportStateParameters.spawn);
-                yield return Controller.StartCoroutine(DoRecoverFromTeleportAnim());
             }
             else
             {
                 Controller.transform.position = spawnPort.transform.position;
                 Controller.transform.rotation = spawnPort.transform.rotation;
-                yield return Controller.StartCoroutine(DoRecoverFromTeleportAnim());
             }
+            yield return Controller.StartCoroutine(DoRecoverFromTeleportAnim());
 
             Controller.SetPreviousState();
         }
