@@ -334,14 +334,12 @@ namespace Lornevel.Story
 
 				// Pads whenever a game object has no state, so every game object gets
 				// at least one state.
-				if(gameobjectsDict.Keys.Any(k => !statesDict.ContainsKey(k))) {
-					JSONObject defaultState = new JSONObject {{"data", new JSONObject()}};
-					foreach(int i in gameobjectsDict.Keys) {
-						if(!statesDict.ContainsKey(i)) {
-							statesDict.Add(i, new List<JSONObject>());
-							// Each default is a copy, so objects never share one mutable state.
-							statesDict[i].Add(new JSONObject(defaultState));
-						}
+				JSONObject defaultState = new JSONObject {{"data", new JSONObject()}};
+				foreach(int i in gameobjectsDict.Keys) {
+					if(!statesDict.ContainsKey(i)) {
+						statesDict.Add(i, new List<JSONObject>());
+						// Each default is a copy, so objects never share one mutable state.
+						statesDict[i].Add(new JSONObject(defaultState));
 					}
 				}
 
