@@ -122,8 +122,7 @@ public class OxiBellsGrid : MonoBehaviour
         {
             if (level[i] == 0)
             {
-                // Empty cells leave their slot null.
-                _grid[i * 2] = null;
+                // Empty cells keep the null that the clearing loop above set.
             }
             else
             {
