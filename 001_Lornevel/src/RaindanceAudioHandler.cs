@@ -5,7 +5,6 @@ public class RaindanceAudioHandler : MonoBehaviour {
 
     public AudioClip clip;
     public int nrOfMeasuresInClip;
-    public int nrOfBeatsInMeasure;
     public int bpm;
     
     private int _currentBeat;
