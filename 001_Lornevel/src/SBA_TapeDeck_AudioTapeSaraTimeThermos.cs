@@ -5,7 +5,6 @@ using UnityEngine;
 public class SBA_TapeDeck_AudioTapeSaraTimeThermos : StoryBehaviour
 {
 	BackpackItemTarget _target;
-	bool _listeningForTape;
 
 	protected override void DoInit()
 	{
@@ -17,12 +16,10 @@ public class SBA_TapeDeck_AudioTapeSaraTimeThermos : StoryBehaviour
 
 	void OnItemPicked(ItemPickedParams pickedParams)
 	{
-		// Listener is added on the first pick only and removed when the behaviour is destroyed.
-		if (!_listeningForTape)
-		{
-			Messenger.AddListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
-			_listeningForTape = true;
-		}
+		// Removed before adding so a second pick does not register the handler twice; removed
+		// again when the behaviour is destroyed.
+		Messenger.RemoveListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
+		Messenger.AddListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
 		// Stores which tape to play so the walkman widget can read it from the actor state.
 		Actor.State.SetString("tapetoplay", pickedParams.pickedItem.State.AltLocaKey);
 		DisplayConfig displayConfig = new DisplayConfig
@@ -38,11 +35,7 @@ public class SBA_TapeDeck_AudioTapeSaraTimeThermos : StoryBehaviour
 
 	void OnDestroy()
 	{
-		if (_listeningForTape)
-		{
-			Messenger.RemoveListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
-			_listeningForTape = false;
-		}
+		Messenger.RemoveListener<string>(Messages.AudioPlaylistPlayed, OnTapePlayed);
 	}
 
 	void OnTapePlayed(string tape)

@@ -7,7 +7,6 @@ using Lornevel.Story;
 /// </summary>
 public class SBB_Monocle_StolenMushrooms : StoryBehaviour
 {
-    private bool listening;
     protected override void DoInit()
     {
         Actor.Highlighted = !GameController.Story.DialogMan.IsDialogFinished(Actor.CurrentDialog);
@@ -18,10 +17,11 @@ public class SBB_Monocle_StolenMushrooms : StoryBehaviour
         DialogManager dm = GameController.Story.DialogMan;
         // After the first completion the dialogue replays without a listener, because the
         // highlight is already off.
-        if (!dm.IsDialogFinished(Actor.CurrentDialog) && !listening)
+        // A second click before it ends removes the listener first, so it is not added twice.
+        if (!dm.IsDialogFinished(Actor.CurrentDialog))
         {
+            Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
             Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
-            listening = true;
         }
 
         dm.StartDialog(Actor.CurrentDialog);
@@ -34,7 +34,6 @@ public class SBB_Monocle_StolenMushrooms : StoryBehaviour
             return;
 
         Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(OnDialogFinished));
-        listening = false;
         Actor.Highlighted = false;
     }
 
