@@ -22,7 +22,6 @@ public class SBDAct3PandaGambleResultBehaviour : MonoBehaviour {
 	private GameObject clickHereScreen;
 	private GameObject cage;
 	private bool sceneObjectsReady;
-	private bool resultPending;
 	
 	public GameObject resultTextParent;
 	public Text genderText;
@@ -54,7 +53,7 @@ public class SBDAct3PandaGambleResultBehaviour : MonoBehaviour {
 		sceneObjectsReady = true;
 		
 		// show result at start if quest was completed before
-		if(resultPending || GameController.Story.QuestMan.IsCompleted(QuestId.DA3_PandaGamble))
+		if(GameController.Story.QuestMan.IsCompleted(QuestId.DA3_PandaGamble))
 		{
 			ShowResult ();
 		}
@@ -64,9 +63,10 @@ public class SBDAct3PandaGambleResultBehaviour : MonoBehaviour {
 	{
 		if(args.quest.Id == (int)QuestId.DA3_PandaGamble)
 		{
+			// Before the scene objects are found, Start shows the result: the quest is already
+			// completed when this message goes out.
 			if(!sceneObjectsReady)
 			{
-				resultPending = true;
 				return;
 			}
 			ShowResult ();
