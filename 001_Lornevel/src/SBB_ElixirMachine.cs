@@ -230,7 +230,7 @@ public class SBB_ElixirMachine : StoryBehaviour
         });
         var actorMan = GameController.Story.ActorMan;
         var brewInfo = actorMan.FindActorByObjectId(ActorId.LifeElixirRecipe);
-        ActorState.EnsureItemOnChecklist(brewInfo, recipeItems[ActorId.Bribrabread].checklistName, ssr);
+        // CheckRecipe ticks the bread on the checklist, as its one needed bread is now in.
         CheckRecipe(ssr);
 
         var breadRecipe = actorMan.FindActorByObjectId(ActorId.RecipeSquirrelBread);
