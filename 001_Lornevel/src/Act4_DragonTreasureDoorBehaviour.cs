@@ -111,10 +111,7 @@ public class Act4_DragonTreasureDoorBehaviour : MonoBehaviour, IPointerClickHand
     // called by BackpackItemTarget
     private void OnItemPicked(ItemPickedParams ipp)
     {
-        // Lock and collider are cleared right away, before the saved flag is set.
-        doorLock.SetActive(false);
-        GetComponent<BoxCollider>().enabled = false;
-
+        // Lock and collider are cleared right away by the open state, before the saved flag is set.
         SetState(MyStates.DoorsOpen);
         StartCoroutine(OpenTreasureDoor());
 
@@ -133,7 +130,6 @@ public class Act4_DragonTreasureDoorBehaviour : MonoBehaviour, IPointerClickHand
 
     private IEnumerator OpenTreasureDoor()
     {
-        gameObject.GetComponent<Animation>().Play("DragonCave_Door_Open");
         yield return new WaitForSeconds(1f);
         PlayerOneliners.SpeakOneliner(OnelinerCatagory.Awesome, 1, true, false);
     }
