@@ -10,7 +10,6 @@ public class PipePiece : BasePipePiece
 	{
 		MirrorUVs();
 		Slot.HasFluid = true;
-		entry = entryPoint;
 
 		if (entry == currentTraversal.b)
 		{

@@ -7,7 +7,6 @@ public class TunnelPipePiece : BasePipePiece {
   public override void StartPipe( ConnectionLeiding entryPoint )
   {
     Slot.HasFluid = true;
-    entry = entryPoint;
 
     StartDigging();
   }
