@@ -52,8 +52,6 @@ namespace Lornevel
 			startDanceTime = Time.time;
 			timeTillTalk = Random.Range(MinTalkTime, MaxTalkTime); // This is done so it's not the same amount of time for each state
 			previousController = Controller.Animator.runtimeAnimatorController;
-			// The routine object is kept so StopDancing can stop this exact coroutine instance.
-			loadAndSetDanceACRoutine = LoadAndSetDanceAC();
 
 			base.OnStateStart();
 		}
@@ -114,6 +112,7 @@ namespace Lornevel
 
 			if (danceController == null)
 			{
+				// The routine object is kept so StopDancing can stop this exact coroutine instance.
 				loadAndSetDanceACRoutine = LoadAndSetDanceAC();
 				Controller.StartCoroutine(loadAndSetDanceACRoutine);
 			}
