@@ -92,8 +92,6 @@ public class AnimalCatcherPlayer : MonoBehaviour
     void Start()
     {
         PlacePlayerOnSpawn();
-
-        _previousPointsForFollowing.Add(new FollowingPoint(CurrentCrossRoad));
     }
 
     private void PlacePlayerOnSpawn()
@@ -107,6 +105,10 @@ public class AnimalCatcherPlayer : MonoBehaviour
         transform.position = _currentCrossRoad.transform.position;
         _crossRoadToGoTo = _currentCrossRoad;
         _standingStillAtCrossRoad = true;
+
+        // The trail the followers walk starts again at the spawn.
+        _previousPointsForFollowing.Clear();
+        _previousPointsForFollowing.Add(new FollowingPoint(CurrentCrossRoad));
     }
 
     void Update()
@@ -519,8 +521,6 @@ public class AnimalCatcherPlayer : MonoBehaviour
             {
                 // Only the number game puts the player back on the spawn after a hit.
                 PlacePlayerOnSpawn();
-                _previousPointsForFollowing.Clear();
-                _previousPointsForFollowing.Add(new FollowingPoint(CurrentCrossRoad));
             }
 
             StartCoroutine(UpdateStunnedTimer());
