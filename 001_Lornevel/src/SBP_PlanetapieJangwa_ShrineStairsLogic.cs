@@ -61,17 +61,17 @@ public class SBP_PlanetapieJangwa_ShrineStairsLogic : MonoBehaviour {
 			// The blocker stays until the rise animation has had ten seconds, so the player cannot
 			// walk onto stairs still moving.
 			float timeBeforeColliderCanBeDisabled = 10f;
-			StartCoroutine(DoWaitAndDisableCollider(timeBeforeColliderCanBeDisabled, stairsBlocker));
+			StartCoroutine(DoWaitAndDisableCollider(timeBeforeColliderCanBeDisabled, stairs, stairsBlocker));
 		} else {
 			stairsBlocker.SetActive(true);
 			stairs.GetComponent<GraphUpdateScene>().Apply();
 		}
 	}
 
-	private IEnumerator DoWaitAndDisableCollider(float timeToWait, GameObject stairsBlocker) {
+	private IEnumerator DoWaitAndDisableCollider(float timeToWait, GameObject stairs, GameObject stairsBlocker) {
 		yield return new WaitForSeconds(timeToWait);
 		
 		stairsBlocker.SetActive(false);
-		GameObject.Find("Metsashrine").FindChild("Stairs").GetComponent<GraphUpdateScene>().Apply();
+		stairs.GetComponent<GraphUpdateScene>().Apply();
 	}
 }
