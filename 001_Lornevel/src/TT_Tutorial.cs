@@ -179,8 +179,9 @@ public abstract class TT_Tutorial : MonoBehaviour
     // Queues a message to be shown.
     protected void QueueTutorialMessage(TT_Tutorial_Message message)
     {
-        // ActiveTutorial is static, so while any tutorial instance is showing, this message only
-        // waits in this instance's queue.
+        // ActiveTutorial is static, so while another tutorial instance is showing, this message
+        // waits in this instance's queue, and the instance waits in WaitingTutorials until the
+        // active one has shown all its messages.
         _messageQueue.Add(message);
 
         // If the tutorial is not yet shown, start drawing the tutorial.
