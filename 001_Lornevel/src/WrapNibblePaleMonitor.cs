@@ -34,8 +34,7 @@ public class WrapNibblePaleMonitor : QuestMonitor
         // before markers are set.
         InitQuestNavs();
         //Remove the wrapped nibble pale after knaagpaal dialog
-        if (GameController.Story.DialogMan.IsDialogFinished(DialogNames.BA4_TEnCUseIconKnaagpaal)
-            && GameController.Story.BackPack.ContainsActorByObjectId(ActorId.WrappedGnawpale))
+        if (GameController.Story.DialogMan.IsDialogFinished(DialogNames.BA4_TEnCUseIconKnaagpaal))
         {
             RemoveWrappedGnawpale(ssr);
         }
@@ -80,19 +79,21 @@ public class WrapNibblePaleMonitor : QuestMonitor
 
     private void OnDialogEnded(DialogMessageArgs args)
     {
-        if (args.dialog != DialogNames.BA4_TEnCUseIconKnaagpaal
-            || !GameController.Story.BackPack.ContainsActorByObjectId(ActorId.WrappedGnawpale))
+        if (args.dialog != DialogNames.BA4_TEnCUseIconKnaagpaal)
             return;
         RemoveWrappedGnawpale(args.ssr);
     }
 
     /// <summary>
-    /// Callers first check that the backpack holds a wrapped gnawpale.
+    /// Does nothing when the backpack holds no wrapped gnawpale.
     /// </summary>
     private static void RemoveWrappedGnawpale(StateSaveRequest ssr)
     {
         var gnawpale = GameController.Story.BackPack.GetFirstActorByObjectId(ActorId.WrappedGnawpale);
-        GameController.Story.BackPack.Remove(gnawpale.Id, ssr);
+        if (gnawpale != null)
+        {
+            GameController.Story.BackPack.Remove(gnawpale.Id, ssr);
+        }
     }
 
     private void OnQuestCompleted(QuestMessageArgs args)
