@@ -93,20 +93,10 @@ namespace Lornevel.Tests
         [Fact]
         public void TeleportRunsTheTeleportStateToTheLoadOfItsScene()
         {
-            // lotte's avatar (LotteAvatar, PartCatalogue) and the two scenes.
-            EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
             EngineStandIn.RegisterScene("Educa", scene => SceneWithCamera("TeleportSpawn").transform.position = new Vector3(4f, 0f, 2f));
-            using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
-                (Bundles + "girl-avatar_base.assetbundle", LotteAvatar),
-                (Bundles + "CharacterCustomizer.xml", PartCatalogue),
-                (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}"),
-                (Bundles + "educa.unity3d", "{\"scenes\":[\"Educa\"]}")))
+            using (ServeLotteAndInitia((Bundles + "educa.unity3d", "{\"scenes\":[\"Educa\"]}")))
             {
-                GameController game = TestGame.Boot();
-                StandInServer.Login(1, "appel");
-                Assert.True(TestGame.RunUntil(() => GameController.Story.IsStoryStateLoaded, 10));
-                game.LoadScene("Initia", "Start");
-                Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.IsLoadingAScene, 10));
+                GameController game = LotteAtInitiasStart();
                 string loading = null;
                 Messenger.AddListener<string>(Messages.PreSceneLoad, scene => loading = scene);
 
@@ -125,17 +115,9 @@ namespace Lornevel.Tests
         [Fact]
         public void ATeleportToAMissingSpawnInTheSameSceneLeavesThePlayerAsItWas()
         {
-            EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
-            using (new StandInServer(StandInServer.DefaultSeed(), TestGame.StoryBundle,
-                (Bundles + "girl-avatar_base.assetbundle", LotteAvatar),
-                (Bundles + "CharacterCustomizer.xml", PartCatalogue),
-                (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}")))
+            using (ServeLotteAndInitia())
             {
-                GameController game = TestGame.Boot();
-                StandInServer.Login(1, "appel");
-                Assert.True(TestGame.RunUntil(() => GameController.Story.IsStoryStateLoaded, 10));
-                game.LoadScene("Initia", "Start");
-                Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.IsLoadingAScene, 10));
+                GameController game = LotteAtInitiasStart();
 
                 game.PlayerController.Teleport("Initia", "NoSuchSpawn");
 
@@ -172,6 +154,35 @@ namespace Lornevel.Tests
         internal static string[] PostedActions()
         {
             return SceneArcadeTests.Get("child/actions").GetArray("array").Select(action => action.Obj.GetString("type")).ToArray();
+        }
+
+        /// <summary>
+        /// The server, with lotte's avatar (LotteAvatar, PartCatalogue), Initia (its Start spawn registered here) and
+        /// the other scene bundles given.
+        /// </summary>
+        static StandInServer ServeLotteAndInitia(params (string Path, string Text)[] scenes)
+        {
+            EngineStandIn.RegisterScene("Initia", scene => SceneWithCamera("Start"));
+            return new StandInServer(StandInServer.DefaultSeed(), new[]
+            {
+                TestGame.StoryBundle,
+                (Bundles + "girl-avatar_base.assetbundle", LotteAvatar),
+                (Bundles + "CharacterCustomizer.xml", PartCatalogue),
+                (Bundles + "initia.unity3d", "{\"scenes\":[\"Initia\"]}")
+            }.Concat(scenes).ToArray());
+        }
+
+        /// <summary>
+        /// Boots the game and logs lotte in; once her story is loaded, she stands at Initia's Start.
+        /// </summary>
+        static GameController LotteAtInitiasStart()
+        {
+            GameController game = TestGame.Boot();
+            StandInServer.Login(1, "appel");
+            Assert.True(TestGame.RunUntil(() => GameController.Story.IsStoryStateLoaded, 10));
+            game.LoadScene("Initia", "Start");
+            Assert.True(TestGame.RunUntil(() => game.HasPlayer && !game.IsLoadingAScene, 10));
+            return game;
         }
 
         static GameObject SceneWithCamera(string spawnPoint)
