@@ -266,10 +266,10 @@ public class Act4_MemoBehaviour : StoryBehaviour {
 	private void SetActorHighlight() {
 		ActorHighlight actorNPC = this.gameObject.GetComponent<ActorHighlight>();
 		ActorHighlight actorBody = this.body.GetComponent<ActorHighlight>();
-		bool flag = false;
+		bool highlighted = false;
 
-		actorNPC.enabled = flag;
-		actorBody.enabled = flag;
+		actorNPC.enabled = highlighted;
+		actorBody.enabled = highlighted;
 	}
 
 	/// <summary>
