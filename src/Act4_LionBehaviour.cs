@@ -119,9 +119,8 @@ public class Act4_LionBehaviour : MonoBehaviour, IPointerClickHandler
         var isSugarBeansQuestActive = qm.IsActive(QuestId.DA4_BirthGift);
         var isGivenSugarBeans = dm.IsDialogFinished(DialogNames.DA4_LeeuwSuikerUseIcon);
         var isGivenPaint = dm.IsDialogFinished(DialogNames.DA4_LeeuwUseIconVerf);
-        // Despite its name, this checks that the main lion dialog finished, which is when paint is
-        // accepted.
-        var hasCompletedFirstQuest = dm.IsDialogFinished(DialogNames.DA4_Leeuw);
+        // Paint is accepted once the main lion dialog has finished.
+        var hasFinishedLionDialog = dm.IsDialogFinished(DialogNames.DA4_Leeuw);
         // Unlike the leopard, the existing target is reused and only reinitialised with the new
         // item id.
         var comp = GetComponent<BackpackItemTarget>();
@@ -137,7 +136,7 @@ public class Act4_LionBehaviour : MonoBehaviour, IPointerClickHandler
             }
             comp.Init(gameObject.FindChild(LionUseTargetName).transform, SugarBeansObjectId);
         }
-        else if (hasCompletedFirstQuest && !isGivenPaint)
+        else if (hasFinishedLionDialog && !isGivenPaint)
         {
             if (comp == null)
             {
