@@ -62,8 +62,8 @@ public class ArcadiaGrijperBehaviour : MonoBehaviour, IPointerClickHandler
                 // The screen point is projected at the depth-object's distance from the camera,
                 // and only its y is used. The object follows the mouse vertically while x and z
                 // stay on the depth object.
-                var z = UseThisCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Vector3.Distance(UseThisAsDepth.transform.position, UseThisCamera.transform.position))).y;
-                transform.position = new Vector3(UseThisAsDepth.transform.position.x, z, UseThisAsDepth.transform.position.z);
+                var pointerY = UseThisCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Vector3.Distance(UseThisAsDepth.transform.position, UseThisCamera.transform.position))).y;
+                transform.position = new Vector3(UseThisAsDepth.transform.position.x, pointerY, UseThisAsDepth.transform.position.z);
             }
 
             if (Input.GetMouseButtonDown(0))
