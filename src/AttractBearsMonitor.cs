@@ -74,27 +74,27 @@ public class AttractBearsMonitor : QuestMonitor
     /// </summary>
     private void UpdateChecklist(StateSaveRequest ssr)
     {
-        Actor op = GameController.Story.ActorMan.FindActorByObjectId(ActorId.RecipeHoneyPie);
+        Actor recipe = GameController.Story.ActorMan.FindActorByObjectId(ActorId.RecipeHoneyPie);
         // Once the quest is done all three items stay ticked, even if they have left the backpack.
         if (IsCompleted)
         {
-            ActorState.EnsureItemOnChecklist(op, ActorId.Raisin, ssr);
-            ActorState.EnsureItemOnChecklist(op, "whippedcream", ssr);
-            ActorState.EnsureItemOnChecklist(op, ActorId.HoneyPot, ssr);
+            ActorState.EnsureItemOnChecklist(recipe, ActorId.Raisin, ssr);
+            ActorState.EnsureItemOnChecklist(recipe, "whippedcream", ssr);
+            ActorState.EnsureItemOnChecklist(recipe, ActorId.HoneyPot, ssr);
         }
         else
         {
             if (GameController.Story.BackPack.GetFirstActorByObjectId(ActorId.Raisin) != null)
-                ActorState.EnsureItemOnChecklist(op, ActorId.Raisin, ssr);
+                ActorState.EnsureItemOnChecklist(recipe, ActorId.Raisin, ssr);
             else
-                ActorState.RemoveItemFromChecklist(op, ActorId.Raisin, ssr);
+                ActorState.RemoveItemFromChecklist(recipe, ActorId.Raisin, ssr);
 
             if (GameController.Story.BackPack.GetFirstActorByObjectId(ActorId.HoneyPot) != null)
-                ActorState.EnsureItemOnChecklist(op, ActorId.HoneyPot, ssr);
+                ActorState.EnsureItemOnChecklist(recipe, ActorId.HoneyPot, ssr);
             else
-                ActorState.RemoveItemFromChecklist(op, ActorId.HoneyPot, ssr);
+                ActorState.RemoveItemFromChecklist(recipe, ActorId.HoneyPot, ssr);
 
-            ActorState.EnsureItemOnChecklist(op, "whippedcream", ssr);
+            ActorState.EnsureItemOnChecklist(recipe, "whippedcream", ssr);
         }
     }
 
