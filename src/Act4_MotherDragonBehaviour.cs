@@ -311,8 +311,8 @@ public class Act4_MotherDragonBehaviour : StoryBehaviour
     /// <summary>
     /// turns Highlights on or off, but only works with the local gameobject/state variables
     /// </summary>
-    /// <param name="p"></param>
-    private void SetMouseShoesHighlight(bool p)
+    /// <param name="enabled"></param>
+    private void SetMouseShoesHighlight(bool enabled)
     {
         if (mouseShoes != null)
         { 
@@ -321,22 +321,22 @@ public class Act4_MotherDragonBehaviour : StoryBehaviour
             // created without one.
             if (highlight == null)
                 highlight = mouseShoes.AddComponent<ActorHighlight>();
-            highlight.enabled = p;
+            highlight.enabled = enabled;
         }
     }
 
     /// <summary>
     /// turns Highlights on or off, but only works with the local gameobject/state variables
     /// </summary>
-    /// <param name="p"></param>
-    private void SetKeyHighlight(bool p)
+    /// <param name="enabled"></param>
+    private void SetKeyHighlight(bool enabled)
     {
         if (key != null)
         {
             ActorHighlight highlight = key.GetComponent<ActorHighlight>();
             if (highlight == null)
                 highlight = key.AddComponent<ActorHighlight>();
-            highlight.enabled = p;
+            highlight.enabled = enabled;
         }
     }
 
