@@ -89,20 +89,19 @@ public abstract class DeVliegendeVogelBaseObstacle : MonoBehaviour
     /// </summary>
     private void ShowPickup()
     {
-        Gap highest = _gapsForPickups[0];
+        Gap narrowest = _gapsForPickups[0];
 
         for (int i = 1; i < _gapsForPickups.Count; i++)
         {
-            // This keeps the gap with the smallest vertical distance, whatever the variable name
-            // says.
-            if (highest.VerticalDistance > _gapsForPickups[i].VerticalDistance)
+            // Keeps the gap with the smallest vertical distance.
+            if (narrowest.VerticalDistance > _gapsForPickups[i].VerticalDistance)
             {
-                highest = _gapsForPickups[i];
+                narrowest = _gapsForPickups[i];
             }
         }
 
         pickup.gameObject.SetActive(true);
-        pickup.transform.position = highest.Middle;
+        pickup.transform.position = narrowest.Middle;
     }
 
     private void OnTriggerExit2D(Collider2D other)
