@@ -16,9 +16,9 @@ public class FlyingSheep : MonoBehaviour
     const float maxLeft = -200;
     const float maxRight = 195;
     /// <summary>
-    /// Despite the name this converts degrees to radians, and nothing in this class reads it.
+    /// Nothing in this class reads it.
     /// </summary>
-    const float toDegrees = Mathf.PI / 180;
+    const float degreesToRadians = Mathf.PI / 180;
 
     float minSpeedY = 25;
     float maxSpeedY = 125;
