@@ -63,7 +63,7 @@ public class CollectLastEnginePartPiecesMonitor : QuestMonitor
             Lornevel.Story.ActorState state = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Dragon).State;
             state.SetBool("dragonoutoftreasureroom", true);
             // Saved at once, since no pickup save request is there to carry it.
-            Lornevel.Story.StateSaveRequest.SaveState((Lornevel.Story.StoryState)state);
+            Lornevel.Story.StateSaveRequest.SaveState(state);
         }
     }
 }
