@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Story;
  
@@ -62,7 +61,7 @@ public class DigTunnelMonitor : QuestMonitor
     {
         get
         {
-            bool vernieQuestCompleted = GameController.Story.QuestMan.IsCompleted((IEnumerable<QuestId>)VernieAct2Quests);
+            bool vernieQuestCompleted = GameController.Story.QuestMan.IsCompleted(VernieAct2Quests);
             bool speurneusCutsceneSeen = GameController.Story.DialogMan.IsDialogFinished(DialogNames.VA2_SpeurneusUseIconSchop);
             return vernieQuestCompleted && speurneusCutsceneSeen;
         }
