@@ -25,7 +25,6 @@ public class ActorOnelinersDeactivator : MonoBehaviour, IClonableBehaviour {
 	/// </summary>
 	public MonoBehaviour CopyTo (GameObject obj)
 	{	
-		ActorOnelinersDeactivator clone = obj.AddComponent<ActorOnelinersDeactivator>();
-		return clone;
+		return obj.AddComponent<ActorOnelinersDeactivator>();
 	}
 }

@@ -116,8 +116,7 @@ public class DialogConditionEvaluator
         // case too.
         string rpn = TranslateToRPN(input.ToLower());
 
-        bool result = SolveRPN(rpn);
-        return result;
+        return SolveRPN(rpn);
     }
 
     private static bool SolveRPN(string RPNStatement)

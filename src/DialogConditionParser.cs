@@ -122,8 +122,7 @@ public static class DialogConditionParser
         // At this point the string holds only the evaluated values, such as "True" or "3", and the
         // text written between blocks. For example, "{Q.completed} && {Player.age}>5" becomes
         // "True && 7>5" before it is solved.
-        bool check = DialogConditionEvaluator.Solve(res);
-        return check;
+        return DialogConditionEvaluator.Solve(res);
     }
 
     private static string EvaluateCondition(DialogState dialogState, string condition)
