@@ -224,7 +224,7 @@ public class Act3_DonkeyBehaviour : MonoBehaviour, IPointerClickHandler
     /// </summary>
     private void OnItemPicked(ItemPickedParams ipp)
     {
-        if (ipp.pickedItem.State.ObjectId == 202)
+        if (ipp.pickedItem.State.ObjectId == (int)ActorId.BucketPurple)
         {
             GameController.Story.BackPack.Remove(ipp.pickedItem.Id, ipp.ssr);
             GameController.Story.QuestMan.CompleteCondition(QuestId.DA3_PurplePaint,
