@@ -53,9 +53,9 @@ public class ChargeBatteriesMonitor : QuestMonitor
 
     private void OnItemCharged(Actor chargedItem)
     {
-        // Only object id 104 completes the quest; after the first match the listener removes
+        // Only the flashlight completes the quest; after the first match the listener removes
         // itself, so later charges are ignored.
-        if (chargedItem.State.ObjectId == 104)
+        if (chargedItem.State.ObjectId == (int)ActorId.Flashlight)
         {
             Messenger.RemoveListener<Actor>(Messages.ItemCharged, OnItemCharged);
             var ssr = new StateSaveRequest();
