@@ -47,9 +47,9 @@ public class CollectFourLeafCloverMonitor : QuestMonitor
 		get
 		{
 			Actor elixirMachineActor = GameController.Story.ActorMan.FindActorByObjectId(ActorId.ElixirMachine);
-			// The machine entry with id 467 holds the clover count; no entry counts as zero
-			// clovers.
-			var jval = elixirMachineActor.State.GetArrayEnumerable(SBB_ElixirMachine.MachineItemsProperty).FirstOrDefault(val => val.Obj.GetNumber("id") == 467);
+			// The machine entry with the four-leaf clover's id holds the clover count; no entry
+			// counts as zero clovers.
+			var jval = elixirMachineActor.State.GetArrayEnumerable(SBB_ElixirMachine.MachineItemsProperty).FirstOrDefault(val => val.Obj.GetNumber("id") == (int)ActorId.FourLeafClover);
 			var amountWanted = GameController.Story.QuestMan.GetQuest(AssociatedQuest).NbConditions;
 			return jval != null && jval.Obj.GetNumber("count") >= amountWanted;
 		}
