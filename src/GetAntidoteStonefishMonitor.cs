@@ -28,10 +28,10 @@ public class GetAntidoteStonefishMonitor : QuestMonitor
         {
             // Before the antidote is in the backpack the player is pointed at the bowl, afterwards
             // at the antidote.
-            bool flag = GameController.Story.BackPack.ContainsActorByObjectId(ActorId.AntidoteStonefish);
+            bool hasAntidote = GameController.Story.BackPack.ContainsActorByObjectId(ActorId.AntidoteStonefish);
             return new ActorId[]
             {
-                (ActorId)(!flag ? ActorId.Bowl : ActorId.AntidoteStonefish)
+                !hasAntidote ? ActorId.Bowl : ActorId.AntidoteStonefish
             };
         }
     }

@@ -34,10 +34,10 @@ public class GetHarpMonitor : QuestMonitor
         get
         {
             // Without the harp the player is pointed at the bowl; once carried, at the harp.
-            bool flag = GameController.Story.BackPack.ContainsActorByObjectId(ActorId.Harp);
+            bool hasHarp = GameController.Story.BackPack.ContainsActorByObjectId(ActorId.Harp);
             return new ActorId[]
             {
-                (ActorId)(!flag ? ActorId.Bowl : ActorId.Harp)
+                !hasHarp ? ActorId.Bowl : ActorId.Harp
             };
         }
     }
