@@ -118,35 +118,35 @@ public class GetSeedsMonitor : QuestMonitor
         {
             return;
         }
-        Actor firstActorByObjectId = backpack.GetFirstActorByObjectId(ActorId.RecipeSeeds);
-        bool flag = true;
+        Actor seedRecipe = backpack.GetFirstActorByObjectId(ActorId.RecipeSeeds);
+        bool hasEnoughOfEach = true;
         // Checks all 5 entries of seeds and needs at least 5 of each; for example 5 corn but 4
         // leek keeps the condition open and removes leek from the checklist.
-        int num = 5;
-        int num2 = 5;
+        int seedKindCount = 5;
+        int requiredPerSeed = 5;
         StateSaveRequest stateSaveRequest = new StateSaveRequest();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < seedKindCount; i++)
         {
             ActorManager actorMan = GameController.Story.ActorMan;
             ActorState state = actorMan.FindActorByObjectId(GetSeedsMonitor.seeds[i]).State;
             int objectId = state.ObjectId;
             // If the seed is not in the backpack, this index is passed to GetInstanceCount as is.
-            int num3 = backpack.IndexOfObjectId(objectId);
-            int instanceCount = backpack.GetInstanceCount(num3);
+            int backpackIndex = backpack.IndexOfObjectId(objectId);
+            int instanceCount = backpack.GetInstanceCount(backpackIndex);
             stateSaveRequest.Add(state, false);
-            if (instanceCount < num2)
+            if (instanceCount < requiredPerSeed)
             {
-                flag = false;
+                hasEnoughOfEach = false;
                 // Entries are removed as well as added, so the checklist follows the backpack when
                 // seeds leave it.
-                ActorState.RemoveItemFromChecklist(firstActorByObjectId, GetSeedsMonitor.seeds[i], stateSaveRequest);
+                ActorState.RemoveItemFromChecklist(seedRecipe, GetSeedsMonitor.seeds[i], stateSaveRequest);
             }
             else
             {
-                ActorState.EnsureItemOnChecklist(firstActorByObjectId, GetSeedsMonitor.seeds[i], stateSaveRequest);
+                ActorState.EnsureItemOnChecklist(seedRecipe, GetSeedsMonitor.seeds[i], stateSaveRequest);
             }
         }
-        if (flag)
+        if (hasEnoughOfEach)
         {
             GameController.Story.QuestMan.CompleteCondition(GetSeedsMonitor.AssociatedQuest, QuestConditions.QA2_GetSeeds.GotSeeds, stateSaveRequest);
         }
