@@ -122,12 +122,12 @@ public class JokeBoxBehaviour : MonoBehaviour, IPointerClickHandler, IEventSyste
 	private void RandomOpen()
 	{
 		// Range(0, 3) yields 0..2, one value for each opening animation.
-		int num = UnityEngine.Random.Range(0, 3);
-		if (num != 0)
+		int openingIndex = UnityEngine.Random.Range(0, 3);
+		if (openingIndex != 0)
 		{
-			if (num != 1)
+			if (openingIndex != 1)
 			{
-				if (num == 2)
+				if (openingIndex == 2)
 				{
 					base.GetComponent<Animation>()[this.jump.name].speed = 1f;
 					base.GetComponent<Animation>()[this.jump.name].time = 0f;
