@@ -112,7 +112,6 @@ public class PinCodePasswordPanelController : UGUIBasePanelController
         this._effectSource.loop = false;
         this.AccessGranted = false;
         this._buttonHoldTime = 0f;
-        PinCodePasswordPanelController pinCodePasswordPanelController = this;
         Dictionary<string, PinPassComponent> dictionary = new Dictionary<string, PinPassComponent>();
         // Number and Letter use fixed option counts of 10 and 26; Symbol and Color take their
         // counts from the atlas.
@@ -156,7 +155,7 @@ public class PinCodePasswordPanelController : UGUIBasePanelController
                 this.letterText.text = i.ToLowerCaseLetter();
             }
         });
-        pinCodePasswordPanelController._buttons = dictionary;
+        this._buttons = dictionary;
         this.sonarEffect.CreatePool();
     }
 
@@ -351,14 +350,14 @@ public class PinCodePasswordPanelController : UGUIBasePanelController
     /// </summary>
     private static void ToggleAllGraphics(GameObject c, bool show)
     {
-        Graphic[] componentsInChildren = c.GetComponentsInChildren<Graphic>();
+        Graphic[] graphics = c.GetComponentsInChildren<Graphic>();
         int i = 0;
-        int num = componentsInChildren.Length;
-        while (i < num)
+        int graphicCount = graphics.Length;
+        while (i < graphicCount)
         {
-            Color color = componentsInChildren[i].color;
+            Color color = graphics[i].color;
             color.a = ((!show) ? 0f : 1f);
-            componentsInChildren[i].color = color;
+            graphics[i].color = color;
             i++;
         }
     }
