@@ -29,7 +29,7 @@ public class MatchThreeClickDetecting : MonoBehaviour
     public GameObject TekstBallon;
     public GameObject kasteel;
     Color color;
-    Vector3 obj;
+    Vector3 hitPosition;
     GameObject container;
     Vector3[] BallonPositions = { new Vector3(-290, 80, 0), new Vector3(280, 40, 0), new Vector3(-280, -40, 0), new Vector3(300, 120, 0) };
     void Start()
@@ -49,7 +49,7 @@ public class MatchThreeClickDetecting : MonoBehaviour
             {
                 // The hit position and colour are stored in fields because ScoresCalculation reads
                 // them to place and tint the score effect.
-                obj = hit.collider.transform.position;
+                hitPosition = hit.collider.transform.position;
                 color = hit.collider.GetComponent<Renderer>().material.color;
                 List<GameObject> destroyedList = new List<GameObject>();
                 // ChackMe fills the list with the group connected to the clicked ball, so Count is
@@ -77,7 +77,7 @@ public class MatchThreeClickDetecting : MonoBehaviour
     public void ScoresCalculation(int destroyed)
     {
         // The effect is moved 0.3 toward the camera so it draws in front of the balls.
-        Vector3 tempPos = obj;
+        Vector3 tempPos = hitPosition;
         tempPos.z -= 0.3f;
         // A pair shows the zero-score effect in black and adds no points.
         if (destroyed == 2)
