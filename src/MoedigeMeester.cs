@@ -102,13 +102,12 @@ public class MoedigeMeester : MonoBehaviour {
 
 	public void checkTargets()
 	{
-		// This counts inactive targets, despite its name.
-		int active = 0;
+		int inactiveCount = 0;
 		foreach (Transform child in _targets)
 		{
 			if (!child.gameObject.activeSelf)
-				active++;
-			if (active == _targets.childCount)
+				inactiveCount++;
+			if (inactiveCount == _targets.childCount)
 			{
 				// The guard makes sure one cleared wheel raises the level only once.
 				if (!_resetLevel)
