@@ -885,12 +885,11 @@ public class OxiBellsGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// Check if a row on the grid is empty, helper function for stonefish class
+    /// Check if a row on the grid holds any bell, helper function for stonefish class
     /// </summary>
     /// <param name="row">Row on the grid we want to check</param>
-    public bool CheckIsRowEmpty(int row)
+    public bool RowHasBells(int row)
     {
-        // The name reads as a check for empty, but it returns true when the row holds any bell.
         int rowStart = (row * width);
         int rowEnd = rowStart + width;
 

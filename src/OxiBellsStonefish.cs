@@ -116,7 +116,7 @@ public class OxiBellsStonefish : MonoBehaviour
 
     void CrossField() //Ugly subscriber function to fish when the grid is isolated of all islands (action is delayed by start/swim)
     {
-        if (OxiBellsController.Instance.Grid.CheckIsRowEmpty(_currentRow))
+        if (OxiBellsController.Instance.Grid.RowHasBells(_currentRow))
         {
             StartCoroutine(DoWaitForSwim());
             _animator.SetTrigger("Swim");
