@@ -13,8 +13,7 @@ public class MakePowerFoodMonitor : QuestMonitor {
 
   public override bool IsAssignable {
     get {
-      var quest = GameController.Story.QuestMan.IsCompleted(QuestId.QA2_HelpCowKlara);
-      return quest;
+      return GameController.Story.QuestMan.IsCompleted(QuestId.QA2_HelpCowKlara);
     }
   }
 

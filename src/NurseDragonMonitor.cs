@@ -16,8 +16,7 @@ public class NurseDragonMonitor : QuestMonitor {
 
   public override bool IsAssignable {
     get {
-      var quest = GameController.Story.QuestMan.IsCompleted(QuestId.QA3_BuyDragon);
-      return quest;
+      return GameController.Story.QuestMan.IsCompleted(QuestId.QA3_BuyDragon);
     }
   }
 
