@@ -16,7 +16,6 @@ public class RandomizeSkinChangerSkin : MonoBehaviour, IClonableBehaviour {
     public MonoBehaviour CopyTo(GameObject obj)
     {
         // No fields to copy; the new component randomizes its own skin when it wakes.
-        RandomizeSkinChangerSkin b = obj.AddComponent<RandomizeSkinChangerSkin>();
-        return b;
+        return obj.AddComponent<RandomizeSkinChangerSkin>();
     }
 }
