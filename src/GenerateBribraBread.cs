@@ -29,7 +29,7 @@ public class GenerateBribraBread : StoryBehaviour {
     // still loading.
     yield return StartCoroutine(DoGenerateBribraBread(gameObject, bribraBreadData));
 
-    CollectibleItem collect  = gameObject.AddComponent<CollectibleItem>() as CollectibleItem;
+    CollectibleItem collect  = gameObject.AddComponent<CollectibleItem>();
     collect.Init(Actor);
     isGenerated = true;
   }

@@ -28,7 +28,7 @@ public class GenerateCocktail : StoryBehaviour {
     // The collectible is added only after generation has finished.
     yield return StartCoroutine(DoGenerateCocktail (gameObject, cocktailData));
 
-    CollectibleItem collect  = gameObject.AddComponent<CollectibleItem>() as CollectibleItem;
+    CollectibleItem collect  = gameObject.AddComponent<CollectibleItem>();
     collect.Init(Actor);
     isGenerated = true;
   }

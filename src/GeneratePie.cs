@@ -28,7 +28,7 @@ public class GeneratePie : StoryBehaviour {
     // The collectible is added only after the pie, its decorations and the plate all exist.
     yield return StartCoroutine(DoGeneratePie(gameObject, pieData));
 
-    CollectibleItem collect  = gameObject.AddComponent<CollectibleItem>() as CollectibleItem;
+    CollectibleItem collect  = gameObject.AddComponent<CollectibleItem>();
     collect.Init(Actor);
     isGenerated = true;
   }

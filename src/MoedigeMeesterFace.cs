@@ -8,7 +8,7 @@ public class MoedigeMeesterFace : MonoBehaviour {
 
 	void Start()
 	{
-		meshFilter = (MeshFilter) this.gameObject.GetComponent<MeshFilter>();
+		meshFilter = this.gameObject.GetComponent<MeshFilter>();
 	}
 
 	public void LookPainFull()
