@@ -31,7 +31,7 @@ public class LanternPoleController : MonoBehaviour, IPointerClickHandler
 		{
 			info.Actor.State.SetBool("on", Glow.activeSelf);
 
-			new StateSaveRequest((StoryState)info.Actor.State, false).Execute(request =>
+			new StateSaveRequest(info.Actor.State, false).Execute(request =>
 			{
 				if(request.SavedSuccesfull)
 				{
@@ -43,7 +43,7 @@ public class LanternPoleController : MonoBehaviour, IPointerClickHandler
 		{
 			info.Actor.State.SetBool("on", Glow.activeSelf);
 
-			new StateSaveRequest((StoryState)info.Actor.State, false).Execute();
+			new StateSaveRequest(info.Actor.State, false).Execute();
 		}
 	}
 

@@ -298,7 +298,7 @@ public class PieController : MonoBehaviour, ISceneLoadable {
             var pieItem = child.GetComponent<PieDecorationItem>();
             if (pieItem && pieItem.stage == PieMakingStage.PickBase) {
                 json.Add("id", child.name);
-                json.Add("r", ((Component)child).transform.rotation.ToJString());
+                json.Add("r", child.transform.rotation.ToJString());
                 continue;
             }
             // A container with no items adds nothing and is not reported as a used backpack item.
