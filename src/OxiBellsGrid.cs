@@ -343,7 +343,7 @@ public class OxiBellsGrid : MonoBehaviour
 
         if (OxiBellsController.Instance.isStoryMode)
         {
-            maxInt = (int)OxiBellsController.nrOfColors;
+            maxInt = OxiBellsController.nrOfColors;
         }
         else
         {
@@ -351,7 +351,7 @@ public class OxiBellsGrid : MonoBehaviour
             // minAmountOfColors and nrOfColors.
             maxInt = 3 + OxiBellsController.Instance.Score /
                 OxiBellsController.Instance.nrOfPointsBeforeNewColor;
-            maxInt = Mathf.Clamp(maxInt, OxiBellsController.Instance.minAmountOfColors, (int)OxiBellsController.nrOfColors);
+            maxInt = Mathf.Clamp(maxInt, OxiBellsController.Instance.minAmountOfColors, OxiBellsController.nrOfColors);
         }
 
         // Integer Range excludes the upper bound, so the result is 0 to maxInt-1.

@@ -73,7 +73,7 @@ public static class PathInfo
             if (!initialized)
                 Init();
             // Port 3001 is used for the local location and 443 for every other one.
-            return IsLocal ? (int)3001 : (int)443;
+            return IsLocal ? 3001 : 443;
         }
     }
     public static bool IsLive    { 

@@ -54,7 +54,7 @@ public class Playlist<T> {
 		for (int i = 0; i < n; ++i) {
 			// For slot 0, Random.Range(0, n - 1) excludes the last index, so the item that ended
 			// the last round cannot open the next one.
-			var randomIndex = (int)(playlist.Length > 1 && i == 0 ? UnityEngine.Random.Range(i, n - 1) : UnityEngine.Random.Range(i, n));
+			var randomIndex = (playlist.Length > 1 && i == 0 ? UnityEngine.Random.Range(i, n - 1) : UnityEngine.Random.Range(i, n));
 			int value = playlist[randomIndex];
 			playlist[randomIndex] = playlist[i];
 			playlist[i] = value;
