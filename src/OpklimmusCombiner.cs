@@ -9,10 +9,10 @@ public class OpklimmusCombiner : ActorCombiner
 
     protected override bool CheckCanCombineWith(Actor other)
     {
-        bool hasRope = GameController.Story.BackPack.ContainsActorByObjectId(464);
-        bool hasOpklimmus = GameController.Story.BackPack.ContainsActorByObjectId(352);
-        // Both backpack items have to be owned, and the target has to be object 352.
-        return hasRope && hasOpklimmus && other.State.ObjectId == 352;
+        bool hasOpklimmus = GameController.Story.BackPack.ContainsActorByObjectId(ActorId.Opklimmus);
+        bool hasTinkleLine = GameController.Story.BackPack.ContainsActorByObjectId(ActorId.TinkleLine);
+        // Both backpack items have to be owned, and the target has to be the tinkle line.
+        return hasOpklimmus && hasTinkleLine && other.State.ObjectId == (int)ActorId.TinkleLine;
     }
 
     public override Actor CombineWith(Actor other)
