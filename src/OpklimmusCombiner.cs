@@ -19,12 +19,12 @@ public class OpklimmusCombiner : ActorCombiner
     {
         // The result is a duplicate of the brackRopeActorId actor, holding the ids of both source
         // actors.
-        Actor actor = GameController.Story.ActorMan.FindActorByObjectId(brackRopeActorId);
-        Actor actor2 = GameController.Story.ActorMan.CreateDuplicate(actor.Id);
+        Actor brackRope = GameController.Story.ActorMan.FindActorByObjectId(brackRopeActorId);
+        Actor newRope = GameController.Story.ActorMan.CreateDuplicate(brackRope.Id);
 
-        actor2.State.SetString("tinklelineid", other.Id);
-        actor2.State.SetString("opklimmusid", gameObject.GetComponent<ActorInfo>().ActorId);
+        newRope.State.SetString("tinklelineid", other.Id);
+        newRope.State.SetString("opklimmusid", gameObject.GetComponent<ActorInfo>().ActorId);
 
-        return actor2;
+        return newRope;
     }
 }
