@@ -38,8 +38,8 @@ public class MakeFireMonitor : QuestMonitor {
     // backpack within the same save as that completion.
     if (args.quest.Id == (int)QuestId.DA2_FetchFireStones) {
       Lornevel.Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, OnQuestCompleted);
-      Actor a = GameController.Story.ActorMan.FindActorByObjectId(ActorId.FireStone);
-      GameController.Story.BackPack.Remove(a.Id, args.ssr);
+      Actor fireStone = GameController.Story.ActorMan.FindActorByObjectId(ActorId.FireStone);
+      GameController.Story.BackPack.Remove(fireStone.Id, args.ssr);
     }
   }
 

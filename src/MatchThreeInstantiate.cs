@@ -36,8 +36,8 @@ public class MatchThreeInstantiate : MonoBehaviour
             // from 0 to Length-1. For example, with 3 prefabs the range is -0.4 to 2.4.
             int ran = (int)Mathf.Round(Random.Range(-0.4f, ballsArray.Length - .6f));
             // The ball spawns at a random x between -0.4 and 0.9, on the spawner's own height.
-            Transform ChildGameObject1 = Instantiate(ballsArray[ran], new Vector3(Random.Range(-.4f, .9f), transform.position.y, 0), transform.rotation) as Transform;
-            ChildGameObject1.parent = transform;
+            Transform ball = Instantiate(ballsArray[ran], new Vector3(Random.Range(-.4f, .9f), transform.position.y, 0), transform.rotation) as Transform;
+            ball.parent = transform;
             time = 0.0f;
         }
     }

@@ -142,9 +142,9 @@ public class OstrichFoamEggMonitor : QuestMonitor
 		{
 			this.UpdateBriBraBreadRecipe();
 			// Ostrich
-			Actor b = GameController.Story.ActorMan.FindActorByObjectId(ActorId.Ostrich);
-			b.State.CurrentQuestStatus = QuestNavInfo.QuestIconType.Inactive;
-			args.ssr.Add(b.State);
+			Actor ostrich = GameController.Story.ActorMan.FindActorByObjectId(ActorId.Ostrich);
+			ostrich.State.CurrentQuestStatus = QuestNavInfo.QuestIconType.Inactive;
+			args.ssr.Add(ostrich.State);
 		}
 		// Any of the seven timelock quests finishing may be the last precondition, so each
 		// triggers a check.

@@ -39,9 +39,9 @@ public class RandomAnimationOffset : MonoBehaviour, IClonableBehaviour {
 	
 	public MonoBehaviour CopyTo(GameObject obj)
     {
-        RandomAnimationOffset b = obj.AddComponent<RandomAnimationOffset>();
-        b.maxrange = maxrange;
-        b.animName = animName;
-        return b;
+        RandomAnimationOffset copy = obj.AddComponent<RandomAnimationOffset>();
+        copy.maxrange = maxrange;
+        copy.animName = animName;
+        return copy;
     }
 }
