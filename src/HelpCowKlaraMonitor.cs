@@ -97,7 +97,7 @@ public class HelpCowKlaraMonitor : QuestMonitor
         {
             return;
         }
-        Actor firstActorByObjectId = backpack.GetFirstActorByObjectId(ActorId.RecipeTheetox);
+        Actor recipe = backpack.GetFirstActorByObjectId(ActorId.RecipeTheetox);
         for (int i = 0; i < this.checklistItems.Length; i++)
         {
             // A missing ingredient is taken off the recipe checklist; a present one is ensured on
@@ -106,12 +106,12 @@ public class HelpCowKlaraMonitor : QuestMonitor
             {
                 ActorManager actorMan = GameController.Story.ActorMan;
                 Actor actor = actorMan.FindActorByObjectId(this.checklistItems[i]);
-                ActorState.RemoveItemFromChecklist(firstActorByObjectId, actor.ActorId, ssr);
+                ActorState.RemoveItemFromChecklist(recipe, actor.ActorId, ssr);
             }
             else
             {
-                Actor firstActorByObjectId2 = backpack.GetFirstActorByObjectId(this.checklistItems[i]);
-                ActorState.EnsureItemOnChecklist(firstActorByObjectId, firstActorByObjectId2.ActorId, ssr);
+                Actor ingredient = backpack.GetFirstActorByObjectId(this.checklistItems[i]);
+                ActorState.EnsureItemOnChecklist(recipe, ingredient.ActorId, ssr);
             }
         }
     }
