@@ -157,10 +157,7 @@ public static class GlobalNames {
     public static readonly string VA4AballonBalloonTrip = "cutscene_vernie_aballonballoontrip";
 
     public static readonly string VA5DamFixed = "cutscene_vernie_damfixed";
-    /// <summary>
-    /// The field says switch, but the value says lever. The value is what is matched.
-    /// </summary>
-    public static readonly string VA5BrokeSwitch = "cutscene_vernie_breaklever";
+    public static readonly string VA5BrokeLever = "cutscene_vernie_breaklever";
     public static readonly string VA5FixLever = "cutscene_vernie_fixlever";
     public static readonly string VA5VolcanoWorks = "cutscene_vernie_volcanoworks";
 

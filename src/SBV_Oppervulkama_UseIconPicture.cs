@@ -9,6 +9,6 @@ public class SBV_Oppervulkama_UseIconPicture : DefaultStoryBehaviour
 	protected override void AfterItemPickedActions(StateSaveRequest ssr, ItemPickedParams ipp)
 	{
 		Actions.PressedButtonAction("UnmaskedAlfred");
-		UIController.StartCutscene(GlobalNames.VA5BrokeSwitch);
+		UIController.StartCutscene(GlobalNames.VA5BrokeLever);
 	}
 }
