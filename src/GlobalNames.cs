@@ -19,9 +19,6 @@ public static class GlobalNames {
     // SCENE NAMES
 
     public static readonly string IntroSceneName = "Intro";
-    /// <summary>
-    /// The field name lacks a letter, but the value "Initia" is what has to match the scene.
-    /// </summary>
     public static readonly string InitiaSceneName = "Initia";
     public static readonly string CorridorSceneName = "Corridor";
     /// <summary>
