@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x02000132 RID: 306
 public class GetSeedsMonitor : QuestMonitor
 {
     public override bool IsCompleted
@@ -63,7 +62,6 @@ public class GetSeedsMonitor : QuestMonitor
         this.CheckSeeds();
     }
 
-    // Token: 0x060007EF RID: 2031 RVA: 0x0002BA8C File Offset: 0x00029C8C
     private void OnDestroy()
     {
         Messenger.RemoveListener(Messages.BackPackChanged, new Callback(this.OnBackpackChanged));
@@ -71,7 +69,6 @@ public class GetSeedsMonitor : QuestMonitor
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
     }
 
-    // Token: 0x060007F1 RID: 2033 RVA: 0x0002BAF3 File Offset: 0x00029CF3
     private void OnQuestAssigned(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)GetSeedsMonitor.AssociatedQuest)
@@ -85,7 +82,6 @@ public class GetSeedsMonitor : QuestMonitor
         actorMan.FindActorByObjectId(ActorId.HapHamster).ForceLoaderCheck();
     }
 
-    // Token: 0x060007F2 RID: 2034 RVA: 0x0002BB34 File Offset: 0x00029D34
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)GetSeedsMonitor.AssociatedQuest)
@@ -97,7 +93,6 @@ public class GetSeedsMonitor : QuestMonitor
         args.ssr.Add(actor.State, false);
     }
 
-    // Token: 0x060007F3 RID: 2035 RVA: 0x0002BB8C File Offset: 0x00029D8C
     private void OnBackpackChanged()
     {
         // Backpack changes are ignored unless the quest is active.
@@ -108,7 +103,6 @@ public class GetSeedsMonitor : QuestMonitor
         this.CheckSeeds();
     }
 
-    // Token: 0x060007F4 RID: 2036 RVA: 0x0002BBAC File Offset: 0x00029DAC
     private void CheckSeeds()
     {
         BackPack backpack = GameController.Story.BackPack;
@@ -153,7 +147,6 @@ public class GetSeedsMonitor : QuestMonitor
         stateSaveRequest.Execute();
     }
 
-    // Token: 0x04000ABB RID: 2747
     public static readonly ActorId[] seeds = new ActorId[]
     {
         ActorId.SeedCorn,
@@ -163,6 +156,5 @@ public class GetSeedsMonitor : QuestMonitor
         ActorId.SeedPotato
     };
 
-    // Token: 0x04000ABC RID: 2748
     private static readonly QuestId AssociatedQuest = QuestId.QA2_GetSeeds;
 }

@@ -1,7 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x02000133 RID: 307
 public class GetSpeurneusSolutionMonitor : QuestMonitor
 {
     public override bool IsCompleted

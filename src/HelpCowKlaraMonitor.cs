@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x02000134 RID: 308
 public class HelpCowKlaraMonitor : QuestMonitor
 {
     public override bool IsCompleted
@@ -58,7 +57,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x060007FE RID: 2046 RVA: 0x0002BE40 File Offset: 0x0002A040
     public override void StartMonitor()
     {
         Messenger.AddListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
@@ -72,7 +70,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         ssr.Execute();
     }
 
-    // Token: 0x060007FF RID: 2047 RVA: 0x0002BEBC File Offset: 0x0002A0BC
     private void OnDestroy()
     {
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
@@ -81,7 +78,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         Messenger.RemoveListener(Messages.BackPackChanged, new Callback(this.OnBackpackChanged));
     }
 
-    // Token: 0x06000800 RID: 2048 RVA: 0x0002BF30 File Offset: 0x0002A130
     private void OnBackpackChanged()
     {
         StateSaveRequest ssr = new StateSaveRequest();
@@ -89,7 +85,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         ssr.Execute();
     }
 
-    // Token: 0x06000801 RID: 2049 RVA: 0x0002BF54 File Offset: 0x0002A154
     private void UpdateChecklist(StateSaveRequest ssr)
     {
         BackPack backpack = GameController.Story.BackPack;
@@ -116,7 +111,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x06000802 RID: 2050 RVA: 0x0002BFFC File Offset: 0x0002A1FC
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)HelpCowKlaraMonitor.AssociatedQuest)
@@ -126,7 +120,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         Actions.PressedButtonAction("Healthgoeroe");
     }
 
-    // Token: 0x06000803 RID: 2051 RVA: 0x0002C01D File Offset: 0x0002A21D
     private void OnDialogFinished(DialogMessageArgs args)
     {
         if (args.dialog != DialogNames.QA2_KoeKlaraGeeftMissieMelk)
@@ -137,7 +130,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         GameController.Story.ActorMan.FindActorByObjectId(ActorId.Clea).ForceLoaderCheck();
     }
 
-    // Token: 0x06000804 RID: 2052 RVA: 0x0002C04A File Offset: 0x0002A24A
     private void OnQuestAssigned(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)HelpCowKlaraMonitor.AssociatedQuest)
@@ -147,7 +139,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         this.ActivateLemonSpawning(args.ssr);
     }
 
-    // Token: 0x06000805 RID: 2053 RVA: 0x0002C06B File Offset: 0x0002A26B
     private void ActivateLemonSpawning(StateSaveRequest ssr)
     {
         // Only spawns lemons once the quest is assigned; called from start, so it must skip
@@ -158,7 +149,6 @@ public class HelpCowKlaraMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x04000ABF RID: 2751
     private ActorId[] checklistItems = new ActorId[]
     {
         ActorId.CinnamonStick,
@@ -167,6 +157,5 @@ public class HelpCowKlaraMonitor : QuestMonitor
         ActorId.Mint
     };
 
-    // Token: 0x04000AC0 RID: 2752
     private static readonly QuestId AssociatedQuest = QuestId.QA2_HelpCowKlara;
 }

@@ -1,7 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x02000135 RID: 309
 public class HelpGoatGiesMonitor : QuestMonitor
 {
     public override bool IsCompleted
@@ -45,19 +44,16 @@ public class HelpGoatGiesMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x06000807 RID: 2055 RVA: 0x0002C095 File Offset: 0x0002A295
     public override void StartMonitor()
     {
         Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
     }
 
-    // Token: 0x06000808 RID: 2056 RVA: 0x0002C0AD File Offset: 0x0002A2AD
     private void OnDestroy()
     {
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
     }
 
-    // Token: 0x06000809 RID: 2057 RVA: 0x0002C0C5 File Offset: 0x0002A2C5
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)HelpGoatGiesMonitor.AssociatedQuest)
@@ -68,6 +64,5 @@ public class HelpGoatGiesMonitor : QuestMonitor
         Actions.PressedButtonAction("Hairdresser");
     }
 
-    // Token: 0x04000AC1 RID: 2753
     public static readonly QuestId AssociatedQuest = QuestId.QA3_HelpGoatGies;
 }

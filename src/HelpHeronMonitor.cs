@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x02000136 RID: 310
 public class HelpHeronMonitor : QuestMonitor
 {
     public override bool IsCompleted
@@ -62,19 +61,16 @@ public class HelpHeronMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x0600080C RID: 2060 RVA: 0x0002C0F0 File Offset: 0x0002A2F0
     public override void StartMonitor()
     {
         Messenger.AddListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
     }
 
-    // Token: 0x0600080D RID: 2061 RVA: 0x0002C108 File Offset: 0x0002A308
     private void OnDestroy()
     {
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
     }
 
-    // Token: 0x0600080E RID: 2062 RVA: 0x0002C120 File Offset: 0x0002A320
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         // Heron is reloaded on completion of the quest ids 120, 121, 111 as well as its own quest.
@@ -86,6 +82,5 @@ public class HelpHeronMonitor : QuestMonitor
         actorMan.FindActorByObjectId(ActorId.Heron).ForceLoaderCheck();
     }
 
-    // Token: 0x04000AC2 RID: 2754
     private static readonly QuestId AssociatedQuest = QuestId.QA2_HelpHeron;
 }
