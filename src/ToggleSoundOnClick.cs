@@ -22,7 +22,7 @@ public class ToggleSoundOnClick : MonoBehaviour, IPointerClickHandler {
 		}
 		// The looping source starts playing at Start; clicks pause and resume it, and pausing
 		// keeps the play position.
-		src = soundObject.AddComponent<AudioSource>() as AudioSource; 
+		src = soundObject.AddComponent<AudioSource>(); 
 		src.clip = sound;
 		src.loop = true;
 		src.Play();

@@ -102,7 +102,7 @@ public class TrapdoorBehaviour : MonoBehaviour
 		Animation anim = GetComponent<Animation>();
 		anim.Play(spring.name);
 		_audioSource.PlayOneShot(springSound);
-		var pathComp = gameObject.GetComponent<iTweenPathX>() as iTweenPathX;
+		var pathComp = gameObject.GetComponent<iTweenPathX>();
 		// Without an iTweenPathX on this object the player is just pushed up; with one, the player
 		// follows its nodes over 0.75 seconds.
 		if (pathComp == null)

@@ -62,7 +62,7 @@ public class UVPhotographable : MonoBehaviour, IClonableBehaviour {
 	private void CreateTarget()
 	{
 		var targetTransform = transform;
-		var info = (ActorInfo)GetComponent<ActorInfo>();
+		var info = GetComponent<ActorInfo>();
 		if(info != null)
 		{
 			targetTransform = info.UseIconAnchor;

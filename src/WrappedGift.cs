@@ -26,7 +26,7 @@ public class WrappedGift : MonoBehaviour
 
 	private void Awake()
 	{
-		info = (ActorInfo)gameObject.GetComponent<ActorInfo>();
+		info = gameObject.GetComponent<ActorInfo>();
 	}
 	
 	private IEnumerator Start()

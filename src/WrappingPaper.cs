@@ -57,7 +57,7 @@ public class WrappingPaper : MonoBehaviour
 	
 	private void Awake()
 	{
-		info = (ActorInfo)gameObject.GetComponent<ActorInfo>();
+		info = gameObject.GetComponent<ActorInfo>();
 	}
 	
 	private IEnumerator Start ()

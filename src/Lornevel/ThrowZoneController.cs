@@ -307,7 +307,7 @@ namespace Lornevel
             gameActive = true;
             if (controller != null)
             {
-                controller.BroadcastMessage("OnConfirmationClicked", (object) true, SendMessageOptions.DontRequireReceiver);
+                controller.BroadcastMessage("OnConfirmationClicked", true, SendMessageOptions.DontRequireReceiver);
             }
             StartCoroutine(InstantiatePrefab());
         }

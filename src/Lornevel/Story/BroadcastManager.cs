@@ -139,7 +139,7 @@ namespace Lornevel.Story
                 clips = new List<AudioClip>();
                 foreach (var clip in audioObjs)
                 {
-                    clips.Add(clip as AudioClip);
+                    clips.Add(clip);
                 }
             }
         }
@@ -157,7 +157,7 @@ namespace Lornevel.Story
                 {
                     // Clips are keyed by name, so two clips with the same name would make Add
                     // throw.
-                    storyClips.Add(clip.name, (AudioClip)clip);
+                    storyClips.Add(clip.name, clip);
                 }
             }
         }

@@ -379,7 +379,7 @@ namespace Lornevel.UI {
 			
 			var request = new StateSaveRequest();
 			
-			if ((ActorId) item.ActorId == ActorId.PinSymbolPicture)
+			if (item.ActorId == ActorId.PinSymbolPicture)
 			{
 				var index = (int) item.State.GetNumber (SymbolIndexProperty);
 
@@ -395,7 +395,7 @@ namespace Lornevel.UI {
 
 				symbolIndicator.UpdateSprite (pincodeAtlas.GetSymbol (index));
 			}
-			else if ((ActorId) item.ActorId == ActorId.PincodeNumber)
+			else if (item.ActorId == ActorId.PincodeNumber)
 			{
 				var index = (int) item.State.GetNumber (NumberIndexProperty);
 
@@ -409,7 +409,7 @@ namespace Lornevel.UI {
 
 				numberIndicator.UpdateText(index.ToString());
 			}
-			else if ((ActorId) item.ActorId == ActorId.PincodeLetter)
+			else if (item.ActorId == ActorId.PincodeLetter)
 			{
 				var index = item.State.GetString (LetterIndexProperty);
 
@@ -428,7 +428,7 @@ namespace Lornevel.UI {
 				// Any item that is not symbol, number or letter is assumed to be a colour bucket;
 				// an actor missing from ColorIndexMapping makes the indexer throw
 				// KeyNotFoundException.
-				var index = ColorIndexMapping [(ActorId) item.ActorId];
+				var index = ColorIndexMapping [item.ActorId];
 
 				profile.UpdatePinColor(index);
 
