@@ -51,8 +51,7 @@ public class ScreenCapture : MonoBehaviour
     
     /// <summary>
     /// Crops to the box around every pixel with alpha above zero, plus a one-pixel margin where the
-    /// image allows. Despite the names, x2/x1 are the bottom/top rows and y1/y2 the left/right
-    /// columns. E.g. a 10x10 image visible only at (4,6) gives rows 5..7, columns 3..5: a 3x3
+    /// image allows. E.g. a 10x10 image visible only at (4,6) gives rows 5..7, columns 3..5: a 3x3
     /// result.
     /// </summary>
     private static Texture2D StripAlpha(Texture2D pic)
@@ -61,72 +60,71 @@ public class ScreenCapture : MonoBehaviour
         int width = pic.width;
         int height = pic.height;
         
-        int x1 = -1; // current y from bottom
-        int x2 = -1; // current y from top
-        int y1 = -1; // current x from left
-        int y2 = -1; // current x from right
+        int topRow = -1; // current y from top
+        int bottomRow = -1; // current y from bottom
+        int leftColumn = -1; // current x from left
+        int rightColumn = -1; // current x from right
         
         // Stops once both row bounds are found.
-        for(var y = 0; (y < height) && ((x1 < 0) || (x2 < 0)); y++ )
+        for(var y = 0; (y < height) && ((topRow < 0) || (bottomRow < 0)); y++ )
         {
-            for (int x = 0; (x < width) && (x2 < 0); x++)
+            for (int x = 0; (x < width) && (bottomRow < 0); x++)
             {
                 int i = y * width + x;
                 if (pixels[i].a > 0)
                 {
-                    x2 = y;
-                    if (x2 > 0)
-                        x2--;
+                    bottomRow = y;
+                    if (bottomRow > 0)
+                        bottomRow--;
                     break;
                 }
             }
-            for (int x = 0; (x < width) && (x1 < 0); x++)
+            for (int x = 0; (x < width) && (topRow < 0); x++)
             {
                 int opposite_y = height - 1 - y;
                 int i = opposite_y * width + x;
                 if (pixels[i].a > 0)
                 {
-                    x1 = opposite_y;
-                    if (x1 < height-1)
-                        x1++;
+                    topRow = opposite_y;
+                    if (topRow < height-1)
+                        topRow++;
                     break;
                 }
             }
         }
-        // Columns are scanned only over rows x2 up to x1.
-        for (int x = 0; (x < width) && ((y1 < 0) || (y2 < 0)); x++)
+        // Columns are scanned only over rows bottomRow up to topRow.
+        for (int x = 0; (x < width) && ((leftColumn < 0) || (rightColumn < 0)); x++)
         {
-            for (int y = x2; (y <= x1) && (y1 < 0); y++)
+            for (int y = bottomRow; (y <= topRow) && (leftColumn < 0); y++)
             {
                 int i = y * width + x;
                 if (pixels[i].a > 0)
                 {
-                    y1 = x;
-                    if (y1 > 0)
-                        y1--;
+                    leftColumn = x;
+                    if (leftColumn > 0)
+                        leftColumn--;
                     break;
                 }
             }
-            for (int y = x2; (y <= x1) && (y2 < 0); y++)
+            for (int y = bottomRow; (y <= topRow) && (rightColumn < 0); y++)
             {
                 int opposite_x = width - 1 - x;
                 int i = y * width + opposite_x;
                 if (pixels[i].a > 0)
                 {
-                    y2 = opposite_x;
-                    if (y2 < width-1)
-                        y2++;
+                    rightColumn = opposite_x;
+                    if (rightColumn < width-1)
+                        rightColumn++;
                     break;
                 }
             }
         }
 
-        // newWidth counts rows and newHeight columns, hence their swapped use below.
-        int newWidth = x1 - x2 + 1;
-        int newHeight = y2 - y1 + 1;
+        int newHeight = topRow - bottomRow + 1;
+        int newWidth = rightColumn - leftColumn + 1;
 
-        Texture2D newPic = new Texture2D(newHeight, newWidth, TextureFormat.ARGB32, false);
-        newPic.SetPixels(pic.GetPixels(y1, x2, newHeight, newWidth));
+        Texture2D newPic = new Texture2D(newWidth, newHeight, TextureFormat.ARGB32, false);
+        newPic.SetPixels(pic.GetPixels(leftColumn, bottomRow, newWidth, newHeight));
         newPic.Apply();
 
         return newPic;
