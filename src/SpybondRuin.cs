@@ -20,12 +20,12 @@ public class SpybondRuin : MonoBehaviour
 			SceneState sceneState = GameController.Story.SceneStateMan.GetCurrentSceneState();
 			if (sceneState.GetBool("statuerevealed"))
 			{
-				bool flag = sceneState.GetBool("statuerevealed");
+				bool statueRevealed = sceneState.GetBool("statuerevealed");
 				// Swaps the closed and open mobile ruin models under the scene object named
 				// MOBILESpybondruin.
-				GameObject gameObject = GameObject.Find("MOBILESpybondruin");
-				gameObject.FindChildRecursively("MobileClosed").gameObject.SetActive(!flag);
-				gameObject.FindChildRecursively("MobileOpen").gameObject.SetActive(flag);
+				GameObject mobileRuin = GameObject.Find("MOBILESpybondruin");
+				mobileRuin.FindChildRecursively("MobileClosed").gameObject.SetActive(!statueRevealed);
+				mobileRuin.FindChildRecursively("MobileOpen").gameObject.SetActive(statueRevealed);
 			}
 		}
 	}
