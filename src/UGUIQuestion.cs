@@ -99,17 +99,17 @@ public class UGUIQuestion : UGUIBasePanelController
 		// Only the item group that matches PanelType is shown. Any other type value hides all
 		// three groups.
 		int i = 0;
-		for (int num = yesNoItems.Length; i < num; i++)
+		for (int yesNoCount = yesNoItems.Length; i < yesNoCount; i++)
 		{
 			yesNoItems[i].SetActive(parameters.PanelType == QuestionPanelType.YesNo);
 		}
 		int j = 0;
-		for (int num2 = okItems.Length; j < num2; j++)
+		for (int okCount = okItems.Length; j < okCount; j++)
 		{
 			okItems[j].SetActive(parameters.PanelType == QuestionPanelType.Ok);
 		}
 		int k = 0;
-		for (int num3 = unclosableItems.Length; k < num3; k++)
+		for (int unclosableCount = unclosableItems.Length; k < unclosableCount; k++)
 		{
 			unclosableItems[k].SetActive(parameters.PanelType == QuestionPanelType.Unclosable);
 		}
