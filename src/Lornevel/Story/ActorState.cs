@@ -345,12 +345,12 @@ namespace Lornevel.Story {
 			get {
 				// The stored number is truncated to an int. Any value that is not an enum member,
 				// a missing key included, reads as Inactive.
-				int num = (int)GetNumber ("questindicator");
-				if(!Enum.IsDefined(typeof(QuestNavInfo.QuestIconType),num)) {
+				int iconType = (int)GetNumber ("questindicator");
+				if(!Enum.IsDefined(typeof(QuestNavInfo.QuestIconType),iconType)) {
 					return QuestNavInfo.QuestIconType.Inactive;
 				}
 
-				return (QuestNavInfo.QuestIconType)num;
+				return (QuestNavInfo.QuestIconType)iconType;
 			}
 			set { 
 				SetNumber("questindicator",(int)value); 
@@ -1082,19 +1082,19 @@ namespace Lornevel.Story {
 			if (!HasValue("questindicator"))
 				return;
 
-			int num = 0;
+			int iconType = 0;
 
 			// Enum.IsDefined matches member names exactly and case-sensitively. Any other text,
 			// digits included, becomes 0.
 			string val = GetString("questindicator");
 			if(!string.IsNullOrEmpty(val) && Enum.IsDefined(typeof(QuestNavInfo.QuestIconType),val) )
 			{
-				num = (int)Enum.Parse(typeof(QuestNavInfo.QuestIconType),val);
+				iconType = (int)Enum.Parse(typeof(QuestNavInfo.QuestIconType),val);
 			}
 
 			// The old entry is removed before the number is written under the same key.
 			RemoveValue("questindicator");
-			SetNumber("questindicator",num);
+			SetNumber("questindicator",iconType);
 			FlagAsDirty();
 			ssr.Add(this,false);
 		}
