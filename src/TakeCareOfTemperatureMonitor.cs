@@ -173,18 +173,18 @@ public class TakeCareOfTemperatureMonitor : QuestMonitor
 		{
 			return;
 		}
-		SBV_VernieSwamp_YukiAtmosphere component = currentSceneBehaviourObject.GetComponent<SBV_VernieSwamp_YukiAtmosphere>();
-		if (component == null)
+		SBV_VernieSwamp_YukiAtmosphere yukiAtmosphere = currentSceneBehaviourObject.GetComponent<SBV_VernieSwamp_YukiAtmosphere>();
+		if (yukiAtmosphere == null)
 		{
 			return;
 		}
 		if (activate)
 		{
-			component.ActivateAtmosphere(false);
+			yukiAtmosphere.ActivateAtmosphere(false);
 		}
 		else
 		{
-			component.DeactivateAtmosphere(false);
+			yukiAtmosphere.DeactivateAtmosphere(false);
 		}
 	}
 
