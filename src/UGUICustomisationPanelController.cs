@@ -84,7 +84,7 @@ public class UGUICustomisationPanelController : UGUIBasePanelController
 
 	private static readonly float catagoryButtonScaleTime = 0.2f;
 
-	private static readonly float cataogryButtonGridHideTime = 0.25f;
+	private static readonly float cataogryButtonGridHideSpeed = 0.25f;
 
 	private static readonly float defaultAutoRotateSpeed = 60f;
 
@@ -559,9 +559,8 @@ public class UGUICustomisationPanelController : UGUIBasePanelController
 	private void ShowCatagories(bool show)
 	{
 		catagoryButtonGridEnabled = show;
-		// Hiding moves the grid 1.5 units below its resting height. The value is passed as iTween
-		// speed, not time, despite the constant's name.
-		iTween.MoveTo(catagoryButtonGrid.gameObject, iTween.Hash(iTweenX.y, this.CatagoryGridY - (show ? 0f : 1.5f), iTweenX.speed, cataogryButtonGridHideTime));
+		// Hiding moves the grid 1.5 units below its resting height.
+		iTween.MoveTo(catagoryButtonGrid.gameObject, iTween.Hash(iTweenX.y, this.CatagoryGridY - (show ? 0f : 1.5f), iTweenX.speed, cataogryButtonGridHideSpeed));
 	}
 
 	private void ToggleCatagoryButtons(string buttonName)
