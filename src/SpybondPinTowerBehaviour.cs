@@ -57,8 +57,8 @@ public class SpybondPinTowerBehaviour : MonoBehaviour
 		PlayAudio();
 		// Finds the pin code object by its clone name; it must be present in the scene when
 		// clicked.
-		GameObject gameObject = GameObject.Find(sp0rn0s);
-		gameObject.GetComponent<SBB_Speurneus_PinCode>().EnterPinCode();
+		GameObject pinCodeObject = GameObject.Find(sp0rn0s);
+		pinCodeObject.GetComponent<SBB_Speurneus_PinCode>().EnterPinCode();
 	}
 
 	public void EnableCollision(bool enabled)
