@@ -8,7 +8,7 @@ namespace Lornevel
     /// </summary>
     public class SecretiaState : DefaultPlayerState
     {
-        public override short Id { get { return 2; } }
+        public override short Id { get { return PlayerStateType.Secretia; } }
 
         protected override void OnStateStart()
         {

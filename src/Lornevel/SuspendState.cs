@@ -30,14 +30,14 @@ namespace Lornevel
 
         private Transform previousParent;
 
-        public override short Id { get { return 1; } }
+        public override short Id { get { return PlayerStateType.Suspended; } }
 
         /// <summary>
         /// Only these state ids may push on top of a suspend; any other request is refused.
         /// </summary>
         public override bool CanBeStackedBy(short otherState)
         {
-            return otherState == 8 || otherState == 1 || otherState == 6 || otherState == 5;
+            return otherState == PlayerStateType.InSceneMiniscope || otherState == PlayerStateType.Suspended || otherState == PlayerStateType.Teleport || otherState == PlayerStateType.Naftoflex;
         }
 
         protected override void OnStateStart()

@@ -26,7 +26,7 @@ namespace Lornevel
         private TeleportStateParameters _teleportStateParameters;
         private List<Renderer> _disabledRenderers;
 
-        public override short Id { get { return 6; } }
+        public override short Id { get { return PlayerStateType.Teleport; } }
 
         protected override void OnStateStart()
         {

@@ -17,7 +17,7 @@ namespace Lornevel
 
         private TrapdoorMazeStateParameters trapdoorMazeStateParameters;
 
-        public override short Id { get { return 9; } }
+        public override short Id { get { return PlayerStateType.TrapdoorMaze; } }
 
         protected override void OnStateStart()
         {
