@@ -12,11 +12,10 @@ public class TinkleLineCombiner : ActorCombiner
   
     protected override bool CheckCanCombineWith(Actor other)
     {
-        // Both items 464 and 352 must be in the backpack, and the other actor must be the 464
-        // item.
-        return GameController.Story.BackPack.ContainsActorByObjectId(464) &&
-                GameController.Story.BackPack.ContainsActorByObjectId(352) &&
-                    other.State.ObjectId == 464;
+        // Both items must be in the backpack, and the other actor must be the Opklimmus.
+        return GameController.Story.BackPack.ContainsActorByObjectId(ActorId.Opklimmus) &&
+                GameController.Story.BackPack.ContainsActorByObjectId(ActorId.TinkleLine) &&
+                    other.State.ObjectId == (int)ActorId.Opklimmus;
     }
 
 
