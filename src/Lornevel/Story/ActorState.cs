@@ -1110,7 +1110,7 @@ namespace Lornevel.Story {
 				return;
 
 			// This conversion only matters for the cocktail actor, which actorId is 612.
-			if (ObjectId != 612)
+			if (ObjectId != (int)ActorId.Cocktail)
 				return;
 			
 			const string particles = "particles";
