@@ -8,7 +8,7 @@ public class WaterPump : MonoBehaviour
     public GameObject wateringCanPrefab;
     public Transform wateringCanLocation;
 
-    private static readonly int wateringCanId = 120;
+    private static readonly int wateringCanId = (int)ActorId.WateringCan;
     private static readonly double chargesOnRefill = 3;
     private static readonly float wateringCanScaleTime = 1.0f;
     private static readonly float hideWateringCanDelay = 3.4f;
