@@ -16,10 +16,10 @@ namespace LocalAtmospheres
         
         private void Start()
         {
-            var sPPlayerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
-            if (sPPlayerCamera != null)
+            var playerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
+            if (playerCamera != null)
             {
-                startHeight = sPPlayerCamera.height;
+                startHeight = playerCamera.height;
             }
         }
 
@@ -34,10 +34,10 @@ namespace LocalAtmospheres
             // offset 1 and t 0.5 give 2.5.
             zeHeight += startHeight;
             
-            var sPPlayerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
-            if (sPPlayerCamera != null)
+            var playerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
+            if (playerCamera != null)
             {
-                sPPlayerCamera.height = zeHeight;
+                playerCamera.height = zeHeight;
             }
             zeHeight = 0f;
         }
@@ -47,10 +47,10 @@ namespace LocalAtmospheres
             // teardown.
             if (MonoSingleton<GameController>.Instance != null)
             {
-                var sPPlayerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
-                if (sPPlayerCamera != null)
+                var playerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
+                if (playerCamera != null)
                 {
-                    sPPlayerCamera.height = startHeight;
+                    playerCamera.height = startHeight;
                 }
             }
         }

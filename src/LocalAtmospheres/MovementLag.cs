@@ -16,10 +16,10 @@ namespace LocalAtmospheres
         
         private void Start()
         {
-            var sPPlayerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
-            if (sPPlayerCamera != null)
+            var playerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
+            if (playerCamera != null)
             {
-                startLag = sPPlayerCamera.movementLag;
+                startLag = playerCamera.movementLag;
             }
         }
 
@@ -34,10 +34,10 @@ namespace LocalAtmospheres
             // heightLag 0.4 and t 0.5 give 0.4.
             zeLag += startLag;
             
-            var sPPlayerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
-            if (sPPlayerCamera != null)
+            var playerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
+            if (playerCamera != null)
             {
-                sPPlayerCamera.movementLag = zeLag;
+                playerCamera.movementLag = zeLag;
             }
             zeLag = 0f;
         }
@@ -47,10 +47,10 @@ namespace LocalAtmospheres
             // teardown.
             if (MonoSingleton<GameController>.Instance != null)
             {
-                var sPPlayerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
-                if (sPPlayerCamera != null)
+                var playerCamera = MonoSingleton<GameController>.Instance.PlayerCamera as SPPlayerCamera;
+                if (playerCamera != null)
                 {
-                    sPPlayerCamera.movementLag = startLag;
+                    playerCamera.movementLag = startLag;
                 }
             }
         }
