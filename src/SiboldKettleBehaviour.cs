@@ -34,7 +34,6 @@ public class SiboldKettleBehaviour : MonoBehaviour, IClonableBehaviour {
         gameObject.SetActive(e);
     }
     public MonoBehaviour CopyTo(GameObject obj) {
-        SiboldKettleBehaviour siboldKettle = obj.AddComponent<SiboldKettleBehaviour>();
-        return siboldKettle;
+        return obj.AddComponent<SiboldKettleBehaviour>();
     }
 }

@@ -41,7 +41,6 @@ public class ToolCaseBehaviour : MonoBehaviour, IClonableBehaviour
   /// </summary>
   public MonoBehaviour CopyTo(GameObject obj)
   {
-    ToolCaseBehaviour ret = obj.AddComponent<ToolCaseBehaviour>();
-    return ret;
+    return obj.AddComponent<ToolCaseBehaviour>();
   }
 }

@@ -573,8 +573,7 @@ namespace Lornevel.Story {
 			
 			if (actorObject.ContainsKey(item))
 			{
-				string value = actorObject[item].Obj.GetString(key);
-				return value;
+				return actorObject[item].Obj.GetString(key);
 			}
 			return string.Empty;
 		}
