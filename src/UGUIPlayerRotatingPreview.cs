@@ -45,7 +45,7 @@ public class UGUIPlayerRotatingPreview : MonoBehaviour, IBeginDragHandler, IDrag
   {
     // Previous minus current, so dragging right turns the model the opposite way to the x delta
     // sign.
-    dragVector = previousMousePos - (Vector2)eventData.position;
+    dragVector = previousMousePos - eventData.position;
 
     if (dragVector.sqrMagnitude > rotateTreshold)
       transform.Rotate(0, dragVector.x * camDragSensitivity, 0, Space.World);
