@@ -104,11 +104,11 @@ public class SBA_Selma_WaitingForRemoteAndCanoe : StoryBehaviour
                 backpack.Remove(actor.Id, args.ssr);
             }
 
-            var quest = GameController.Story.QuestMan;
+            var questMan = GameController.Story.QuestMan;
             // Completing this quest lets the loader move on to the next stage.
-            quest.CompleteCondition(QuestId.AA4_GetRemoteAndCanoe, QuestConditions.AA4_GetRemoteAndCanoe.RemoteAndCanoe, args.ssr);
-            quest.CompleteCondition(QuestId.AA4_GetMickyAndKwickyHome, QuestConditions.AA4_GetMickyAndKwickyHome.Helped, args.ssr);            
-            quest.AssignQuest(QuestId.AA4_FindLyricsForSelma, args.ssr);
+            questMan.CompleteCondition(QuestId.AA4_GetRemoteAndCanoe, QuestConditions.AA4_GetRemoteAndCanoe.RemoteAndCanoe, args.ssr);
+            questMan.CompleteCondition(QuestId.AA4_GetMickyAndKwickyHome, QuestConditions.AA4_GetMickyAndKwickyHome.Helped, args.ssr);            
+            questMan.AssignQuest(QuestId.AA4_FindLyricsForSelma, args.ssr);
 
             var cutscenePanelParams = new CutscenePanelParams
             {
