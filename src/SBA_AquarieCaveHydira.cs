@@ -48,9 +48,9 @@ public class SBA_AquarieCaveHydira : MonoBehaviour, ISceneLoadable
 	{
 		// Deactivating an object does not stop GameObject.Find on the returned reference; the
 		// graph update still runs so that paths open through the cleared area.
-		var gameObject = GameObject.Find(blockadeName);
-		gameObject.SetActive(false);
-		var graphSceneUpdate = gameObject.GetComponent<Pathfinding.GraphUpdateScene>();
+		var blockade = GameObject.Find(blockadeName);
+		blockade.SetActive(false);
+		var graphSceneUpdate = blockade.GetComponent<Pathfinding.GraphUpdateScene>();
 		graphSceneUpdate.Apply();
 	}
 
