@@ -10,8 +10,8 @@ public class SBA_MadameQOffice_Aquarie : MonoBehaviour
 		{
 			return;
 		}
-		var q = GameObject.Find("Q_telescope");
-		var qInfo = q.FindChild("b_base");
-		qInfo.GetComponent<QTelescoperoomBehaviour>().SetOnPlanetapieMode(true);
+		var telescope = GameObject.Find("Q_telescope");
+		var telescopeBase = telescope.FindChild("b_base");
+		telescopeBase.GetComponent<QTelescoperoomBehaviour>().SetOnPlanetapieMode(true);
 	}
 }
