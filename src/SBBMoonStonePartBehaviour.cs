@@ -47,8 +47,8 @@ public class SBBMoonStonePartBehaviour : MonoBehaviour
 
     private void OnItemEquiped(Lornevel.Story.Actor item)
     {
-        // Only the item with object id 470 reveals the parts; all other equip events are ignored.
-        if (item.State.ObjectId != 470)
+        // Only the Luna magnifying glass reveals the parts; all other equip events are ignored.
+        if (item.State.ObjectId != (int)Lornevel.Story.ActorId.LunaMagnifyingGlass)
             return;
 
 		ToggleRenderers(true);
@@ -59,7 +59,7 @@ public class SBBMoonStonePartBehaviour : MonoBehaviour
 
     private void OnItemUnequiped(Lornevel.Story.Actor item)
     {
-        if (item.State.ObjectId != 470)
+        if (item.State.ObjectId != (int)Lornevel.Story.ActorId.LunaMagnifyingGlass)
             return;
 
 		ToggleRenderers(false);
