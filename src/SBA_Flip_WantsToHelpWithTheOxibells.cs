@@ -86,7 +86,7 @@ public class SBA_Flip_WantsToHelpWithTheOxibells : DefaultStoryBehaviour
 		
 		ActorManager actorMan = GameController.Story.ActorMan;
 		// The world oxibell actor serves as the template for each clone.
-		Actor liquidOxibell = actorMan.FindActorByObjectId(2082);
+		Actor liquidOxibell = actorMan.FindActorByObjectId((int)ActorId.Oxibel);
 
 		// Makes five clones, one for each oxibell.
 		for (int i = 0; i < AmountOfOxibells; i++)
