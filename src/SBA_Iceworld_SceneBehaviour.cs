@@ -214,8 +214,8 @@ public class SBA_Iceworld_SceneBehaviour : MonoBehaviour
 	private void UpdateSquirrelsDoor(bool canBeOpened)
 	{
 		var squirrelsDoor = GameObject.Find("SquirrelsDoor");
-		var bav = squirrelsDoor.GetComponent<SquirrelsDoorBehaviour>();
-		bav.SetDoorToBeOpenable(canBeOpened);
+		var doorBehaviour = squirrelsDoor.GetComponent<SquirrelsDoorBehaviour>();
+		doorBehaviour.SetDoorToBeOpenable(canBeOpened);
 	}
 
 	/// <summary>
