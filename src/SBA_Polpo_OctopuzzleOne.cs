@@ -11,10 +11,10 @@ public class SBA_Polpo_OctopuzzleOne : DefaultStoryBehaviour
 {
     protected override void AfterDialogActions(DialogMessageArgs args)
     {
-        var q = GameController.Story.QuestMan;
+        var questMan = GameController.Story.QuestMan;
         // Assigned only once, so replaying the dialog does not assign the quest twice.
-        if (!q.IsAssigned(QuestId.AA1_SolveOctopuzzleOne))
-            q.AssignQuest(QuestId.AA1_SolveOctopuzzleOne, args.ssr, null);
+        if (!questMan.IsAssigned(QuestId.AA1_SolveOctopuzzleOne))
+            questMan.AssignQuest(QuestId.AA1_SolveOctopuzzleOne, args.ssr, null);
         StartMinigame();
     }
 
