@@ -163,8 +163,8 @@ public class SBA_Iceworld_SceneBehaviour : MonoBehaviour
 
 	private void ReverseRiverFlow()
 	{
-		var renderer = GameObject.Find("River");
-		var uvScroll = renderer.GetComponents<ScrollingUVs>();
+		var river = GameObject.Find("River");
+		var uvScroll = river.GetComponents<ScrollingUVs>();
 
 		for (int i = 0; i < uvScroll.Length; ++i)
 		{
