@@ -91,11 +91,11 @@ public class SBA_CalypsoJack_PortAquasBartender : DefaultStoryBehaviour
             return;
 
         animator.SetFloat("Speed", walkSpeed);
-        Vector3 currentWayPoint = _path.nodes[_waypointIndex] - transform.position;
+        Vector3 offsetToWaypoint = _path.nodes[_waypointIndex] - transform.position;
         // Setting forward from the raw offset also tilts Jack if the nodes differ in height.
-        transform.forward = currentWayPoint;
+        transform.forward = offsetToWaypoint;
 
-        if ((currentWayPoint).sqrMagnitude < waypointTresholdSquared)
+        if ((offsetToWaypoint).sqrMagnitude < waypointTresholdSquared)
         {
             // At the last node Jack snaps onto it, stops, and closes the door.
             if (_waypointIndex == _lastWaypointIndex)
