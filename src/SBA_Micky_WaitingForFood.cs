@@ -61,8 +61,8 @@ public class SBA_Micky_WaitingForFood : StoryBehaviour
     {
         // Check if player has 2 nuts and 2 fruit in backpack.
         BackPack backPack = GameController.Story.BackPack;
-        bool hasTwoNuts = backPack.GetActorsWithObjectId(ActorId.Nuts).Count() >= 2;
-        bool hasTwoFruit = backPack.GetActorsWithObjectId(ActorId.Fruit).Count() >= 2;
+        bool hasTwoNuts = backPack.GetActorsWithObjectId(ActorId.Nuts).Count() >= neededAmountOfEachItem;
+        bool hasTwoFruit = backPack.GetActorsWithObjectId(ActorId.Fruit).Count() >= neededAmountOfEachItem;
 
         // The target is removed before the dialog starts, so a second item cannot be handed in
         // while it runs.
