@@ -83,10 +83,10 @@ public class SBA_HapHamster_WaitingForHorribleIngredients : StoryBehaviour
         SetBusy(true);
         Messenger.AddListener<DialogMessageArgs>(Messages.DialogEnded, OnItemPickedDialogFinished);
 
-        BackPack BackPack = GameController.Story.BackPack;
+        BackPack backPack = GameController.Story.BackPack;
         // All four ingredients are required; one missing gives the feedback dialog and nothing is
         // taken.
-        if (!BackPack.ContainsActorsByObjectId(ingredients))
+        if (!backPack.ContainsActorsByObjectId(ingredients))
         {
             // We don't have all ingredients
             GameController.Story.DialogMan.StartDialog(DialogNames.AA3_HapFeedbackHorribleIngredients);
