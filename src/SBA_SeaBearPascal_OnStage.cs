@@ -14,10 +14,10 @@ public class SBA_SeaBearPascal_OnStage : StoryBehaviour
 
     private WaitForSeconds distanceCheckInterval = new WaitForSeconds(2f);
     /// <summary>
-    /// Compared with sqrMagnitude, so it is a squared distance: 190 is a radius of about 13.8
+    /// Squared distance, compared with sqrMagnitude: 190 is a radius of about 13.8
     /// units.
     /// </summary>
-    private static readonly float sqrtDist = 190f;
+    private static readonly float sqrSingingDistance = 190f;
 
     private static readonly string[] singingOneliners = new string[]
     {
@@ -37,7 +37,7 @@ public class SBA_SeaBearPascal_OnStage : StoryBehaviour
         {
             // Polls only every two seconds while the player is far away, which keeps the check
             // cheap.
-            while ((MonoSingleton<GameController>.Instance.Player.transform.position - transform.position).sqrMagnitude > sqrtDist)
+            while ((MonoSingleton<GameController>.Instance.Player.transform.position - transform.position).sqrMagnitude > sqrSingingDistance)
             {
                 yield return distanceCheckInterval;
             }
