@@ -104,8 +104,8 @@ public class SBA_AquamarinesMiningSpot_UseYourDragon : DefaultStoryBehaviour
     {
         BackPack bp = GameController.Story.BackPack;
         // Assumes the dragon is still in the backpack; a null here would throw on Id.
-        Actor droneActor = bp.GetFirstActorByObjectId(ActorId.BabyDragonProp);
-        bp.Remove(droneActor.Id, ssr);
+        Actor dragonActor = bp.GetFirstActorByObjectId(ActorId.BabyDragonProp);
+        bp.Remove(dragonActor.Id, ssr);
         GameController.Story.QuestMan.CompleteCondition(QuestId.AA4_ExtractAquamarinesFromIce, QuestConditions.AA4_ExtractAquamarinesFromIce.Extracted, ssr);
     }
 }
