@@ -50,8 +50,8 @@ public class SBA_SafeSpybond_OpeningSafe : DefaultStoryBehaviour
 		StateSaveRequest ssr = new StateSaveRequest();
 
 		ActorManager am = GameController.Story.ActorMan;
-		Actor newPlayerNote = am.FindActorByObjectId(ActorId.MusicBox);
-		newPlayerNote.AddToBackPack(ssr, AddToBackpackAcquireOption.WhenNew);
+		Actor musicBox = am.FindActorByObjectId(ActorId.MusicBox);
+		musicBox.AddToBackPack(ssr, AddToBackpackAcquireOption.WhenNew);
 		// Item and quest condition are saved in one request.
 		GameController.Story.QuestMan.CompleteCondition(QuestId.AA1_FindMusicBox, QuestConditions.AA1_FindMusicBox.FoundMusicbox, ssr);
 
