@@ -70,9 +70,9 @@ public class SBA_Polpo_WantsYouToSolveTheSecondOctoPuzzle : DefaultStoryBehaviou
                 GameController.Story.QuestMan.CompleteCondition(QuestId.AA2_FindKeySpybond, QuestConditions.AA2_FindKeySpybond.FoundKey, stateRequest);
                 GameController.Story.QuestMan.CompleteCondition(QuestId.AA2_SolveOctopuzzleTwo, QuestConditions.AA2_SolveOctoPuzzleTwo.SolvedPuzzle, stateRequest);
                 ActorManager aMan = GameController.Story.ActorMan;
-                Actor spybond = aMan.GetActorByStateId(InstanceIds.KeySpybond);
+                Actor spybondKey = aMan.GetActorByStateId(InstanceIds.KeySpybond);
                 // WhenNew makes a repeated win add the key only once.
-                spybond.AddToBackPack(stateRequest, AddToBackpackAcquireOption.WhenNew);
+                spybondKey.AddToBackPack(stateRequest, AddToBackpackAcquireOption.WhenNew);
                 // Runs the loader check before saving, so Polpo can move on to the trinket state.
                 Actor.ForceLoaderCheck();
                 stateRequest.Execute();
