@@ -29,6 +29,6 @@ public class SBB_Korbin_ForgetMeNotGrowing_Loader : StoryBehaviourLoader {
     /// </summary>
     public override void SetNextStoryState() {
         Actor.State.Loader = "SBB_Korbin_Dream_Loader";
-        Lornevel.Story.StateSaveRequest.SaveState((Lornevel.Story.StoryState)Actor.State);
+        Lornevel.Story.StateSaveRequest.SaveState(Actor.State);
     }
 }

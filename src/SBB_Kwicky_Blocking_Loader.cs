@@ -30,6 +30,6 @@ public class SBB_Kwicky_Blocking_Loader : StoryBehaviourLoader {
     /// </summary>
     public override void SetNextStoryState() {
         Actor.State.Loader = "SBB_Kwicky_HelpCleaning_Loader";
-        Lornevel.Story.StateSaveRequest.SaveState((Lornevel.Story.StoryState)Actor.State);
+        Lornevel.Story.StateSaveRequest.SaveState(Actor.State);
     }
 }

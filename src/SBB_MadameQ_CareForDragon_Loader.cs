@@ -30,6 +30,6 @@ public class SBB_MadameQ_CareForDragon_Loader : StoryBehaviourLoader {
 
     public override void SetNextStoryState() {
         Actor.State.Loader = "SBB_MadameQ_BookInterview_Loader";
-        Lornevel.Story.StateSaveRequest.SaveState((Lornevel.Story.StoryState)Actor.State);
+        Lornevel.Story.StateSaveRequest.SaveState(Actor.State);
     }
 }

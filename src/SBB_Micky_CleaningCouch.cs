@@ -28,7 +28,7 @@ public class SBB_Micky_CleaningCouch : StoryBehaviour {
             if (str != SpybondCouch.CleaningStage.Clean.ToString()) {
                 actor.State.SetString("cleaningstate", SpybondCouch.CleaningStage.Clean.ToString());
                 Lornevel.Story.StateSaveRequest ssr = new Lornevel.Story.StateSaveRequest();
-                ssr.Add((Lornevel.Story.StoryState)actor.State, false);
+                ssr.Add(actor.State, false);
                 ssr.Execute(new System.Action<Lornevel.Story.StateSaveRequest>(OnCouchUpdated));
             }
             Actor.Highlighted = true;

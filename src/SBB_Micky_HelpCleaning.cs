@@ -33,7 +33,7 @@ public class SBB_Micky_HelpCleaning : StoryBehaviour {
         // The start time is added to the dialog's save request, so it persists with the dialog
         // result.
         Actor.State.SetString("startedCleaning", System.DateTime.Now.ToBinary().ToString());
-        args.ssr.Add((Lornevel.Story.StoryState)Actor.State, false);
+        args.ssr.Add(Actor.State, false);
         GetComponent<Squirrel>().DismountSwing();
         Lornevel.Story.Actor actorByObjectId = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
         if (actorByObjectId != null)

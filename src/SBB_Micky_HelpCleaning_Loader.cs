@@ -30,6 +30,6 @@ public class SBB_Micky_HelpCleaning_Loader : StoryBehaviourLoader {
     /// </summary>
     public override void SetNextStoryState() {
         Actor.State.Loader = "SBB_Micky_CleaningCouch_Loader";
-        Lornevel.Story.StateSaveRequest.SaveState((Lornevel.Story.StoryState)Actor.State);
+        Lornevel.Story.StateSaveRequest.SaveState(Actor.State);
     }
 }

@@ -26,6 +26,6 @@ public class SBB_Micky_Lianas_Loader : StoryBehaviourLoader {
 
     public override void SetNextStoryState() {
         Actor.State.Loader = "SBB_Micky_TradeNuts_Loader";
-        Lornevel.Story.StateSaveRequest.SaveState((Lornevel.Story.StoryState)Actor.State);
+        Lornevel.Story.StateSaveRequest.SaveState(Actor.State);
     }
 }
