@@ -53,10 +53,10 @@ public class SBB_Kwicky_HelpCleaning : StoryBehaviour {
         GetComponent<Squirrel>().DismountSwing();
         UnityEngine.GameObject kwickyWalkTo = UnityEngine.GameObject.Find("KwickyCleanWaklto");
         // A missing walk target is only logged; the swing still drops to idle below.
-        if ((UnityEngine.Object)kwickyWalkTo != (UnityEngine.Object)null)
+        if (kwickyWalkTo != null)
             controller.WalkTo(kwickyWalkTo.transform.position);
         else
-            UnityEngine.Debug.LogErrorFormat("Gameobject {0} was not found in {1}", (object)"KwickyCleanWaklto", (object)UnityEngine.SceneManagement.SceneManager.GetActiveScene());
+            UnityEngine.Debug.LogErrorFormat("Gameobject {0} was not found in {1}", "KwickyCleanWaklto", UnityEngine.SceneManagement.SceneManager.GetActiveScene());
         Lornevel.Story.Actor actorByObjectId = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
         // No swingset actor means there is nothing left to switch to idle.
         if (actorByObjectId == null)

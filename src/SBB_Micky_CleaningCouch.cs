@@ -44,7 +44,7 @@ public class SBB_Micky_CleaningCouch : StoryBehaviour {
     /// </summary>
     private System.Collections.IEnumerator DoUpdateCouchInstance() {
         Lornevel.Story.Actor couch = GameController.Story.ActorMan.GetActorByStateId(Lornevel.Story.InstanceIds.SpybondCouch);
-        while ((UnityEngine.Object)couch.ActorInstance == (UnityEngine.Object)null)
+        while (couch.ActorInstance == null)
             yield return null;
         // Only a couch running this behaviour gets its visual state refreshed.
         if (couch.State.CurrentBehaviour == "SBBAct3SpybondCouch")
