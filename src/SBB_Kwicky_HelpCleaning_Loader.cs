@@ -25,8 +25,8 @@ public class SBB_Kwicky_HelpCleaning_Loader : StoryBehaviourLoader {
         Actor.State.CurrentScene = GlobalNames.BoomenieWisdomFieldSceneName;
         // Outside the active window he rests at the swing; inside it, the spawn follows whether
         // cleaning time has elapsed.
-        string str = ActiveInStory ? (SBB_Micky_CleaningCouch_Loader.DoneCleaning ? "KwickyDoneCleaningNav" : "KwickyCleanSeatNav") : "KwickyNotBlocking";
-        Actor.State.SpawnPoint = str;
+        string spawnPoint = ActiveInStory ? (SBB_Micky_CleaningCouch_Loader.DoneCleaning ? "KwickyDoneCleaningNav" : "KwickyCleanSeatNav") : "KwickyNotBlocking";
+        Actor.State.SpawnPoint = spawnPoint;
         Actor.State.CurrentDialog = string.Empty;
         Actor.State.CurrentBehaviour = "SBB_Kwicky_HelpCleaning";
     }
