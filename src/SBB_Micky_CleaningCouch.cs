@@ -23,9 +23,9 @@ public class SBB_Micky_CleaningCouch : StoryBehaviour {
         }
         else {
             Lornevel.Story.Actor actor = GameController.Story.ActorMan.GetActorByStateId(Lornevel.Story.InstanceIds.SpybondCouch);
-            string str = actor.State.GetString("cleaningstate");
+            string cleaningState = actor.State.GetString("cleaningstate");
             // Forces the couch into its clean stage once, saving only when it changed.
-            if (str != SpybondCouch.CleaningStage.Clean.ToString()) {
+            if (cleaningState != SpybondCouch.CleaningStage.Clean.ToString()) {
                 actor.State.SetString("cleaningstate", SpybondCouch.CleaningStage.Clean.ToString());
                 Lornevel.Story.StateSaveRequest ssr = new Lornevel.Story.StateSaveRequest();
                 ssr.Add(actor.State, false);
