@@ -63,13 +63,13 @@ public class SBDAct5ProvokeTargetBehaviour : MonoBehaviour
 	{
 		// Strips all digits from this object's name and adds "(Clone)"; for example "Bear2" looks
 		// for "Bear(Clone)". If several match, the last one found wins.
-		string text = System.Text.RegularExpressions.Regex.Replace(base.gameObject.name, "[0-9]", string.Empty);
-		string fullname = text + "(Clone)";
-		IEnumerable<GameObject> array = (UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[]).Where( delegate(GameObject gameObj)
+		string baseName = System.Text.RegularExpressions.Regex.Replace(base.gameObject.name, "[0-9]", string.Empty);
+		string fullname = baseName + "(Clone)";
+		IEnumerable<GameObject> matches = (UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[]).Where( delegate(GameObject gameObj)
         {
             return gameObj.name == fullname;
         });
-		foreach (GameObject g in array)
+		foreach (GameObject g in matches)
 		{
 			if (g.GetComponent<SBDAct5ProvokeTargetBehaviour>() != null)
 			{
