@@ -28,8 +28,8 @@ public class SBQ_Clea_PinkFog_Loader : StoryBehaviourLoader
 		parameters.OnClickDialog = DialogNames.QA2_CleaRozeMist;
 		// Both the highlight and its removal on dialog depend on whether the pink fog dialog has
 		// been finished.
-		bool flag = (parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(DialogNames.QA2_CleaRozeMist));
-		parameters.DisableHighlightOnDialog = flag;
+		bool highlight = (parameters.HighlightOnStart = !GameController.Story.DialogMan.IsDialogFinished(DialogNames.QA2_CleaRozeMist));
+		parameters.DisableHighlightOnDialog = highlight;
 	}
 
 	public override void SetNextStoryState()
