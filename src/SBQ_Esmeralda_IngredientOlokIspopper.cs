@@ -30,10 +30,10 @@ public class SBQ_Esmeralda_IngredientOlokIspopper : EsmeraldaStoryBehaviour
 		if (args.dialog == this.Actor.CurrentDialog)
 		{
 			Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, new Callback<DialogMessageArgs>(this.OnDialogFinished));
-			ActorHighlight component = Kameleon.GetComponent<ActorHighlight>();
-			if (component != null)
+			ActorHighlight kameleonHighlight = Kameleon.GetComponent<ActorHighlight>();
+			if (kameleonHighlight != null)
 			{
-				component.enabled = false;
+				kameleonHighlight.enabled = false;
 			}
 			Actor actor = GameController.Story.ActorMan.FindActorByObjectId(ActorId.Salvia);
 			// Gives a duplicate of Salvia, so the original actor stays where it is.
