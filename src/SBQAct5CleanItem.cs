@@ -46,20 +46,18 @@ public class SBQAct5CleanItem : MonoBehaviour, IClonableBehaviour
 		}
 		// Passing true also collects renderers and colliders on inactive children, so they come
 		// back when those children are activated.
-		Renderer[] componentsInChildren = base.gameObject.GetComponentsInChildren<Renderer>(true);
-		if (componentsInChildren.Length != 0)
+		Renderer[] renderers = base.gameObject.GetComponentsInChildren<Renderer>(true);
+		if (renderers.Length != 0)
 		{
-			Renderer[] array = componentsInChildren;
-			foreach (Renderer renderer in array)
+			foreach (Renderer renderer in renderers)
 			{
 				renderer.enabled = e;
 			}
 		}
-		Collider[] componentsInChildren2 = base.gameObject.GetComponentsInChildren<Collider>(true);
-		if (componentsInChildren2.Length != 0)
+		Collider[] colliders = base.gameObject.GetComponentsInChildren<Collider>(true);
+		if (colliders.Length != 0)
 		{
-			Collider[] array2 = componentsInChildren2;
-			foreach (Collider collider in array2)
+			foreach (Collider collider in colliders)
 			{
 				collider.enabled = e;
 			}
