@@ -57,11 +57,11 @@ public class SBB_Kwicky_HelpCleaning : StoryBehaviour {
             controller.WalkTo(kwickyWalkTo.transform.position);
         else
             UnityEngine.Debug.LogErrorFormat("Gameobject {0} was not found in {1}", "KwickyCleanWaklto", UnityEngine.SceneManagement.SceneManager.GetActiveScene());
-        Lornevel.Story.Actor actorByObjectId = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
+        Lornevel.Story.Actor swingset = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
         // No swingset actor means there is nothing left to switch to idle.
-        if (actorByObjectId == null)
+        if (swingset == null)
             yield break;
-        actorByObjectId.ActorInstance.gameObject.GetComponent<SquirrelSwingset>().PlayIdleAnim(true);
+        swingset.ActorInstance.gameObject.GetComponent<SquirrelSwingset>().PlayIdleAnim(true);
     }
 
     private void OnStoppedMoving() {

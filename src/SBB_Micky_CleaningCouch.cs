@@ -78,10 +78,10 @@ public class SBB_Micky_CleaningCouch : StoryBehaviour {
     private void OnStoppedMoving() {
         if (!walkingBack)
             return;
-        Lornevel.Story.Actor actorByObjectId = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
+        Lornevel.Story.Actor swingset = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
         // The swing animates only if Micky stopped within 5 units of it.
-        if (actorByObjectId != null && UnityEngine.Vector3.Distance(actorByObjectId.ActorInstance.gameObject.transform.position, gameObject.transform.position) < 5.0)
-            actorByObjectId.ActorInstance.gameObject.GetComponent<SquirrelSwingset>().PlaySwingsetAnimation(true);
+        if (swingset != null && UnityEngine.Vector3.Distance(swingset.ActorInstance.gameObject.transform.position, gameObject.transform.position) < 5.0)
+            swingset.ActorInstance.gameObject.GetComponent<SquirrelSwingset>().PlaySwingsetAnimation(true);
         Actor.ForceLoaderCheck();
     }
 }

@@ -35,9 +35,9 @@ public class SBB_Micky_HelpCleaning : StoryBehaviour {
         Actor.State.SetString("startedCleaning", System.DateTime.Now.ToBinary().ToString());
         args.ssr.Add(Actor.State, false);
         GetComponent<Squirrel>().DismountSwing();
-        Lornevel.Story.Actor actorByObjectId = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
-        if (actorByObjectId != null)
-            actorByObjectId.ActorInstance.gameObject.GetComponent<SquirrelSwingset>().PlayIdleAnim(true);
+        Lornevel.Story.Actor swingset = GameController.Story.ActorMan.FindActorByObjectId(Lornevel.Story.ActorId.Swingset);
+        if (swingset != null)
+            swingset.ActorInstance.gameObject.GetComponent<SquirrelSwingset>().PlayIdleAnim(true);
         GetComponent<NPCController>().WalkTo(UnityEngine.GameObject.Find("MickyCleanSeatNav").transform.position);
     }
 

@@ -13,10 +13,10 @@ public class SBB_Micky_Kahatsjoe_Loader : StoryBehaviourLoader {
 
     public override bool IsReadyForNextBehaviour {
         get {
-            Lornevel.Story.Actor actorByStateId = GameController.Story.ActorMan.GetActorByStateId(Lornevel.Story.InstanceIds.Swingset);
+            Lornevel.Story.Actor swingset = GameController.Story.ActorMan.GetActorByStateId(Lornevel.Story.InstanceIds.Swingset);
             // No swingset actor yet means not ready.
-            if (actorByStateId != null)
-                return actorByStateId.State.GetBool("appliedkahatsjoe");
+            if (swingset != null)
+                return swingset.State.GetBool("appliedkahatsjoe");
             return false;
         }
     }
