@@ -71,9 +71,9 @@ public class SBB_Kwicky_HelpCleaning : StoryBehaviour {
         // While the ten-minute cleaning timer runs he snaps onto the cleaning pose; after it he
         // returns to the swing.
         if (!SBB_Micky_CleaningCouch_Loader.DoneCleaning) {
-            UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("KwickyCleanWaklto");
-            transform.position = gameObject.transform.position;
-            transform.rotation = gameObject.transform.rotation;
+            UnityEngine.GameObject kwickyWalkTo = UnityEngine.GameObject.Find("KwickyCleanWaklto");
+            transform.position = kwickyWalkTo.transform.position;
+            transform.rotation = kwickyWalkTo.transform.rotation;
             GetComponent<UnityEngine.Animator>().SetTrigger("Cleaning");
         }
         else

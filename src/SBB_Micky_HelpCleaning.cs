@@ -43,9 +43,9 @@ public class SBB_Micky_HelpCleaning : StoryBehaviour {
 
     private void OnStoppedMoving() {
         // Snaps onto the nav object so the cleaning pose lines up exactly.
-        UnityEngine.Transform transform = UnityEngine.GameObject.Find("MickyCleanSeatNav").transform;
-        this.transform.position = transform.position;
-        this.transform.rotation = transform.rotation;
+        UnityEngine.Transform seatNav = UnityEngine.GameObject.Find("MickyCleanSeatNav").transform;
+        this.transform.position = seatNav.position;
+        this.transform.rotation = seatNav.rotation;
         // The start key now exists, so the loader check moves on to the couch step.
         Actor.ForceLoaderCheck();
     }

@@ -17,9 +17,9 @@ public class SBQ_Sibold_MeltingIron : StoryBehaviour
 	{
 		AddHighlight();
 		// The spawn point object must exist in the scene, or Find returns null and this throws.
-		Transform transform = GameObject.Find(Actor.State.SpawnPoint).transform;
-		base.gameObject.transform.position = transform.position;
-		base.gameObject.transform.rotation = transform.rotation;
+		Transform spawn = GameObject.Find(Actor.State.SpawnPoint).transform;
+		base.gameObject.transform.position = spawn.position;
+		base.gameObject.transform.rotation = spawn.rotation;
 		if (GetComponent<Animator>() != null)
 		{
 			GetComponent<Animator>().SetTrigger("Stirring");

@@ -15,8 +15,8 @@ public class SBQ_Zarek_GiveMissionSecretPapers : DefaultStoryBehaviour
 		Debug.Log(string.Format("Spawnpoint Zarek: {0}", this.Actor.State.SpawnPoint));
 		// GameObject.Find returns null when the scene lacks that spawn name, and reading transform
 		// then throws.
-		Transform transform = GameObject.Find(this.Actor.State.SpawnPoint).transform;
-		base.gameObject.transform.position = transform.position;
-		base.gameObject.transform.rotation = transform.rotation;
+		Transform spawn = GameObject.Find(this.Actor.State.SpawnPoint).transform;
+		base.gameObject.transform.position = spawn.position;
+		base.gameObject.transform.rotation = spawn.rotation;
 	}
 }
