@@ -6,11 +6,11 @@ public class SBQ_TollBarrier_Closed : StoryBehaviour
 {
 	protected override void DoInit()
 	{
-		TollBarrierBehaviour componentInChildren = base.GetComponentInChildren<TollBarrierBehaviour>();
+		TollBarrierBehaviour barrier = base.GetComponentInChildren<TollBarrierBehaviour>();
 		// The barrier component is optional on the object, so a missing one is skipped.
-		if (componentInChildren != null)
+		if (barrier != null)
 		{
-			componentInChildren.enabled = false;
+			barrier.enabled = false;
 		}
 	}
 }
