@@ -66,8 +66,8 @@ public class SBQAct5CleanItem : MonoBehaviour, IClonableBehaviour
 
 	public MonoBehaviour CopyTo(GameObject obj)
 	{
-		SBQAct5CleanItem sBQAct5CleanItem = obj.AddComponent<SBQAct5CleanItem>();
-		sBQAct5CleanItem.dialog = dialog;
-		return sBQAct5CleanItem;
+		SBQAct5CleanItem copy = obj.AddComponent<SBQAct5CleanItem>();
+		copy.dialog = dialog;
+		return copy;
 	}
 }
