@@ -35,7 +35,6 @@ public class SBQAct3MusicBox : MonoBehaviour, IClonableBehaviour
 
 	public MonoBehaviour CopyTo (GameObject obj)
 	{
-		SBQAct3MusicBox comp = obj.AddComponent<SBQAct3MusicBox> ();
-		return comp;
+		return obj.AddComponent<SBQAct3MusicBox> ();
 	}
 }
