@@ -49,20 +49,18 @@ public class SBVAct1CrocodileItem : MonoBehaviour, IClonableBehaviour
 		{
 			return;
 		}
-		Renderer[] componentsInChildren = base.gameObject.GetComponentsInChildren<Renderer>(true);
-		if (componentsInChildren.Length != 0)
+		Renderer[] renderers = base.gameObject.GetComponentsInChildren<Renderer>(true);
+		if (renderers.Length != 0)
 		{
-			Renderer[] array = componentsInChildren;
-			foreach (Renderer renderer in array)
+			foreach (Renderer renderer in renderers)
 			{
 				renderer.enabled = e;
 			}
 		}
-		Collider[] componentsInChildren2 = base.gameObject.GetComponentsInChildren<Collider>(true);
-		if (componentsInChildren2.Length != 0)
+		Collider[] colliders = base.gameObject.GetComponentsInChildren<Collider>(true);
+		if (colliders.Length != 0)
 		{
-			Collider[] array2 = componentsInChildren2;
-			foreach (Collider collider in array2)
+			foreach (Collider collider in colliders)
 			{
 				collider.enabled = e;
 			}
@@ -71,8 +69,8 @@ public class SBVAct1CrocodileItem : MonoBehaviour, IClonableBehaviour
 
 	public MonoBehaviour CopyTo(GameObject obj)
 	{
-		SBVAct1CrocodileItem sBVAct1CrocodileItem = obj.AddComponent<SBVAct1CrocodileItem>();
-		sBVAct1CrocodileItem.questcondition = questcondition;
-		return sBVAct1CrocodileItem;
+		SBVAct1CrocodileItem copy = obj.AddComponent<SBVAct1CrocodileItem>();
+		copy.questcondition = questcondition;
+		return copy;
 	}
 }
