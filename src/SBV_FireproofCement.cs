@@ -53,8 +53,8 @@ public class SBV_FireproofCement : StoryBehaviour
 	{
 		for (int i = 0; i < fireproofCementStates.Keys.Count; i++)
 		{
-			string text = fireproofCementStates.Keys.ElementAt(i);
-			QuestData questData = fireproofCementStates[text];
+			string stateName = fireproofCementStates.Keys.ElementAt(i);
+			QuestData questData = fireproofCementStates[stateName];
 			bool active = false;
 			// Every state is shown only while the fix leak quest is active, even the sand states
 			// that belong to the collect sand quest.
@@ -62,7 +62,7 @@ public class SBV_FireproofCement : StoryBehaviour
 			{
 				active = GameController.Story.QuestMan.GetQuest(questData.quest).HasCompletedCondition(questData.questcondition);
 			}
-			fireproofCement.ActivateState(text, active);
+			fireproofCement.ActivateState(stateName, active);
 		}
 	}
 

@@ -53,8 +53,8 @@ public class SBV_PhotographableSuit : CollectibleItem
 	{
 		// Once the photo is in the backpack the suit counts as activated and can no longer be
 		// photographed; without the photo it stays photographable.
-		bool flag = GameController.Story.BackPack.ContainsActorByObjectId(photographable.resultingPhoto);
-		SetActivated(flag && IsActive);
-		photographable.enabled = !flag && IsActive;
+		bool hasPhoto = GameController.Story.BackPack.ContainsActorByObjectId(photographable.resultingPhoto);
+		SetActivated(hasPhoto && IsActive);
+		photographable.enabled = !hasPhoto && IsActive;
 	}
 }
