@@ -25,8 +25,8 @@ public class SBV_Alfons_UseIconWater : StoryBehaviour
         
         void OnItemPicked(ItemPickedParams ipp)
         {
-            Actor a = GameController.Story.ActorMan.FindActorByObjectId(ActorId.WateringCan);
-            int charges = (int)a.State.GetNumber("charges");
+            Actor wateringCan = GameController.Story.ActorMan.FindActorByObjectId(ActorId.WateringCan);
+            int charges = (int)wateringCan.State.GetNumber("charges");
             // With an empty can the player hears a oneliner and the target stays, so the player
             // can retry after refilling.
             if (charges == 0)
@@ -37,8 +37,8 @@ public class SBV_Alfons_UseIconWater : StoryBehaviour
             
             // The charge is decremented before saving; ipp.ssr carries it with the item action's
             // save.
-            a.State.SetNumber("charges", --charges);
-            ipp.ssr.Add(a.State);
+            wateringCan.State.SetNumber("charges", --charges);
+            ipp.ssr.Add(wateringCan.State);
 
             // The target is removed so the can cannot be used again while the dialog plays.
             Destroy(target);

@@ -41,8 +41,8 @@ public class SBV_Jacuzzi_Empty : JacuzziStoryBehaviour
 
     private void OnItemPicked(ItemPickedParams ipp)
     {
-        Actor a = ipp.pickedItem;
-        int charges = (int)a.State.GetNumber("charges");
+        Actor wateringCan = ipp.pickedItem;
+        int charges = (int)wateringCan.State.GetNumber("charges");
 
         // An empty can only produces a one-liner. Nothing is saved, and the target stays in place.
         if (charges == 0)
@@ -54,8 +54,8 @@ public class SBV_Jacuzzi_Empty : JacuzziStoryBehaviour
         // A playlist one-liner is spoken even when water is poured. The charge is taken and the
         // can state is added to the save.
         PlayerOneliners.SpeakOneliner(noCanDo.Next());
-        a.State.SetNumber("charges", charges - 1);
-        ipp.ssr.Add(a.State, false);
+        wateringCan.State.SetNumber("charges", charges - 1);
+        ipp.ssr.Add(wateringCan.State, false);
 
         PlayerOneliners.SpeakOneliner(OnelinerCatagory.EmptyWateringcan);
 
