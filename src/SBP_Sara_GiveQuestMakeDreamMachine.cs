@@ -14,10 +14,10 @@ public class SBP_Sara_GiveQuestMakeDreamMachine : DefaultStoryBehaviour
 		base.AfterDialogActions(args);
 
 		foreach (var objectInstanceId in _dreamMachineParts) {
-			Lornevel.Story.Actor c = GameController.Story.ActorMan.GetActorByStateId(objectInstanceId);
-			c.State.CurrentBehaviour = "CollectibleItem";
+			Lornevel.Story.Actor part = GameController.Story.ActorMan.GetActorByStateId(objectInstanceId);
+			part.State.CurrentBehaviour = "CollectibleItem";
 			// Saved with the dialog's request so quest and collectibles are stored together.
-			args.ssr.Add(c.State, false);
+			args.ssr.Add(part.State, false);
 		}
 	}
 }

@@ -60,9 +60,9 @@ public class SBV_PinCodeGenerator : StoryBehaviour
 	/// <summary>
 	/// The machine stays usable until the panel reports a completed pin.
 	/// </summary>
-	void OnPanelClosed(IPanelController obj)
+	void OnPanelClosed(IPanelController panel)
 	{
-		var controller = obj as PinCodeGeneratorController;
+		var controller = panel as PinCodeGeneratorController;
 		if (!controller.GaveCompletedPin)
 		{
 			this.Actor.Highlighted = true;
