@@ -8,7 +8,7 @@ using Xunit;
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// Mends found by running the jobs that group with no other test file: the machines' sales and the pin machine.
+    /// The machines' sales (act 3's oracle card and ball machines) and the pin machine.
     /// </summary>
     public class MendTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// The win and score rules of mini-games (jobs.md §J), each played on the objects its scene holds
+    /// The win and score rules of mini-games, each played on the objects its scene holds
     /// (built here) and ending in the game's own result: Messages.GameEnded with its GameParams, or
     /// what it saves in PlayerPrefs.
     /// </summary>

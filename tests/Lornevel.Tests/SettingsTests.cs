@@ -7,7 +7,7 @@ using Xunit;
 namespace Lornevel.Tests
 {
     /// <summary>
-    /// The settings jobs: volumes (I4), keyboard layout (I6), and pausing and resuming the game (I10).
+    /// The settings: volumes, keyboard layout, and pausing and resuming the game.
     /// </summary>
     public class SettingsTests
     {
