@@ -44,8 +44,8 @@ namespace Lornevel.Tests
             seed["children"][0]["grade"] = 6;
             seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.PA3_ConvinceKosmon, "ConvinceKosmon", 6, "talkedtokosmon"));
             JsonObject story = seed["storytemplate"].AsObject();
-            // Kosmon (game object 1 of the seed) speaks; the dialog waits for his prefab, which the shipped story data names.
-            story["states"].AsArray().Add(new JsonObject { ["object"] = 1, ["id"] = "kosmon", ["data"] = new JsonObject { ["prefab"] = "kosmon" } });
+            // Kosmon (a game object of the seed) speaks; the dialog waits for his prefab, which the shipped story data names.
+            story["states"].AsArray().Add(new JsonObject { ["object"] = (int)ActorId.Kosmon, ["id"] = "kosmon", ["data"] = new JsonObject { ["prefab"] = "kosmon" } });
             story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = DialogObjectId, ["type"] = "dialog", ["name"] = Title });
             story["states"].AsArray().Add(new JsonObject { ["object"] = DialogObjectId, ["id"] = "dialog_" + Title, ["data"] = new JsonObject() });
             story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = WavesObjectId, ["type"] = "dialog", ["name"] = WavesTitle });

@@ -432,11 +432,11 @@ namespace Lornevel.Tests
         [Fact]
         public void CollectingAContainersItemsPutsThemInTheBackpackAndLeavesItEmpty()
         {
-            // The story's chest (game object 3128) with its own state.
+            // The story's chest (the game object LockableBox) with its own state.
             using (var session = Lotte(seed =>
             {
-                seed["storytemplate"]["gameObjects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["id"] = 3128, ["type"] = "actor", ["name"] = "LockableBox" });
-                seed["storytemplate"]["states"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["object"] = 3128, ["id"] = "chest", ["data"] = new System.Text.Json.Nodes.JsonObject() });
+                seed["storytemplate"]["gameObjects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["id"] = (int)ActorId.LockableBox, ["type"] = "actor", ["name"] = "LockableBox" });
+                seed["storytemplate"]["states"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["object"] = (int)ActorId.LockableBox, ["id"] = "chest", ["data"] = new System.Text.Json.Nodes.JsonObject() });
             }))
             {
                 PlacePlayer();
