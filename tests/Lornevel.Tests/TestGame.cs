@@ -32,7 +32,7 @@ namespace Lornevel.Tests
                     AppDomain.CurrentDomain.ProcessExit += (sender, e) => server.Dispose();
                 }
                 Environment.SetEnvironmentVariable("LORNEVEL_HOSTS", sharedHosts);
-                PlayerPrefs.SetInt("apilocation", 0);
+                PlayerPrefs.SetInt("apilocation", (int)ApiLocation.Local);
             }
             MonoSingleton<GameController>.Instance.Touch();
             if (!RunUntil(() => UIController.Instance.IsLoadableLoaded && TextLocalization.CurrentLanguage != null, 10))
