@@ -1,7 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x0200012E RID: 302
 public class FixMonocleMonitor : QuestMonitor
 {
     public override bool IsCompleted
@@ -47,7 +46,6 @@ public class FixMonocleMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x060007D4 RID: 2004 RVA: 0x0002B400 File Offset: 0x00029600
     public override void StartMonitor()
     {
         Messenger.AddListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
@@ -76,14 +74,12 @@ public class FixMonocleMonitor : QuestMonitor
         stateSaveRequest.Execute();
     }
 
-    // Token: 0x060007D5 RID: 2005 RVA: 0x0002B4C8 File Offset: 0x000296C8
     private void OnDestroy()
     {
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestAssigned, new Callback<QuestMessageArgs>(this.OnQuestAssigned));
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
     }
 
-    // Token: 0x060007D6 RID: 2006 RVA: 0x0002B510 File Offset: 0x00029710
     private void OnQuestAssigned(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)FixMonocleMonitor.AssociatedQuest)
@@ -95,7 +91,6 @@ public class FixMonocleMonitor : QuestMonitor
         GameController.Story.Storage.ActivateItemSpawning(FixMonocleMonitor.StorageIngredient, args.ssr);
     }
 
-    // Token: 0x060007D7 RID: 2007 RVA: 0x0002B560 File Offset: 0x00029760
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)FixMonocleMonitor.AssociatedQuest)
@@ -111,7 +106,6 @@ public class FixMonocleMonitor : QuestMonitor
         args.ssr.Add(actorState, false);
     }
 
-    // Token: 0x060007D8 RID: 2008 RVA: 0x0002B5B8 File Offset: 0x000297B8
     public static void CheckCompleted(ActorState monocleState, StateSaveRequest req)
     {
         if (monocleState.Prefab == SBQ_Monocle_WaitingForFix.DefaultMonoclePrefab && monocleState.GetString(SkinChanger.SkinProperty) == SBQ_Monocle_WaitingForFix.DefaultSkinName)
@@ -120,9 +114,7 @@ public class FixMonocleMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x04000AA7 RID: 2727
     private static readonly QuestId AssociatedQuest = QuestId.QA1_FixMonocle;
 
-    // Token: 0x04000AA8 RID: 2728
     private static readonly ActorId StorageIngredient = ActorId.WhiteDust;
 }

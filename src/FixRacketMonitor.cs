@@ -1,7 +1,6 @@
 using Lornevel;
 using Lornevel.Story;
 
-// Token: 0x0200012F RID: 303
 public class FixRacketMonitor : QuestMonitor
 {
     public override bool IsCompleted
@@ -36,7 +35,6 @@ public class FixRacketMonitor : QuestMonitor
         }
     }
 
-    // Token: 0x060007DA RID: 2010 RVA: 0x0002B658 File Offset: 0x00029858
     public override void StartMonitor()
     {
         // The scene listener is added before the completion check, so the engine room entry flag
@@ -51,14 +49,12 @@ public class FixRacketMonitor : QuestMonitor
         SBQ_EnignePartVerifier.EnsureEnginePartStoryIntegrity();
     }
 
-    // Token: 0x060007DB RID: 2011 RVA: 0x0002B69C File Offset: 0x0002989C
     private void OnDestroy()
     {
         Messenger.RemoveListener<string>(Messages.SceneLoaded, new Callback<string>(this.OnSceneLoaded));
         Messenger.RemoveListener<QuestMessageArgs>(Messages.QuestCompleted, new Callback<QuestMessageArgs>(this.OnQuestCompleted));
     }
 
-    // Token: 0x060007DC RID: 2012 RVA: 0x0002B6E4 File Offset: 0x000298E4
     private void OnQuestCompleted(QuestMessageArgs args)
     {
         if (args.quest.Id != (int)FixRacketMonitor.AssociatedQuest)
@@ -76,7 +72,6 @@ public class FixRacketMonitor : QuestMonitor
         UIController.StartCutscene(GlobalNames.QuestieAct5CutsceneName, GlobalNames.QuestieDiningRoom, "AfterCutsceneSpawn", false);
     }
 
-    // Token: 0x060007DD RID: 2013 RVA: 0x0002B768 File Offset: 0x00029968
     private void OnSceneLoaded(string scene)
     {
         if (scene != GlobalNames.EngineRoomSceneName)
@@ -93,6 +88,5 @@ public class FixRacketMonitor : QuestMonitor
         StateSaveRequest.SaveState(sceneState);
     }
 
-    // Token: 0x04000AA9 RID: 2729
     private static readonly QuestId AssociatedQuest = QuestId.QA1_FixRacket;
 }
