@@ -10,9 +10,9 @@ namespace Lornevel.Tests
     /// <summary>
     /// The machines' sales (act 3's oracle card and ball machines) and the pin machine.
     /// </summary>
-    public class MendTests
+    public class MachineTests
     {
-        public MendTests()
+        public MachineTests()
         {
             TestEnvironment.Prepare();
         }
