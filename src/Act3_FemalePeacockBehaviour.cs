@@ -141,7 +141,7 @@ public class Act3_FemalePeacockBehaviour : MonoBehaviour, IPointerClickHandler, 
         {
             // join shop
             var p = actorMan.FindActorByObjectId(ActorId.RainbowGlasses);
-            Shop glassesShop = GameController.Story.ShopMan.GetShop(118);
+            Shop glassesShop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
             glassesShop.SetForSale(p, args.ssr);
 
             // update nav icons

@@ -208,7 +208,7 @@ public class Act3_FlamingoLeaderBehaviour : MonoBehaviour, IPointerClickHandler
 
 		//Make armor avaialble
 		var slime = actorManager.FindActorByObjectId(ActorId.DragonSlime);
-		GameController.Story.ShopMan.GetShop(118).SetForSale(slime, ssr);
+		GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).SetForSale(slime, ssr);
 
 		//Assign quests
 		GameController.Story.QuestMan.AssignQuest(QuestId.DA3_BakePartyPies, ssr);

@@ -112,7 +112,7 @@ public class Act4_EsmeraldaBehaviour : MonoBehaviour, IPointerClickHandler
 
         // If not bought, add it back to the shop
         if (!esmeraldaMouseShoes.State.GetBool("ispurchased"))
-            GameController.Story.ShopMan.GetShop(118/*esmeralda*/).SetForSale(esmeraldaMouseShoes);
+            GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).SetForSale(esmeraldaMouseShoes);
     }
 
     private void SetEsmeraldaReclame(bool p)

@@ -78,7 +78,7 @@ public class CleanPathwayMonitor : QuestMonitor
     {
         // While the quest is assigned, shop 118 is restocked with a new garbage bag whenever it
         // has none.
-        Shop shop = GameController.Story.ShopMan.GetShop(118);
+        Shop shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
         if (GameController.Story.QuestMan.IsAssigned(AssociatedQuest) && !shop.ContainsActorByObjectId(ActorId.GarbageBag))
         {
             StateSaveRequest ssr = new StateSaveRequest();

@@ -1250,7 +1250,7 @@ public static class DialogConditionParser
         }
         
         // Every AddToShop command stocks the same shop, id 118, whatever scene is active.
-        GameController.Story.ShopMan.GetShop(118).SetForSale(actor);
+        GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).SetForSale(actor);
     }
 
     private static void AddSceneQuestNav(string[] parameters)

@@ -114,7 +114,7 @@ public class EsmeraldaActorController : MonoBehaviour
         if (GameController.Instance.CurrentStoryName != "Dierie") yield break;
         foreach (ActorId id in initialSaleItems)
         {
-            Shop shop = GameController.Story.ShopMan.GetShop(118);
+            Shop shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
 
             // Skips items already owned or listed so they are never sold twice.
             if (GameController.Story.BackPack.ContainsActorByObjectId(id) || shop.ContainsActorByObjectId(id)) continue;
@@ -143,7 +143,7 @@ public class EsmeraldaActorController : MonoBehaviour
 	
 	private void SetForSale(ActorId id)
     {
-        Shop shop = GameController.Story.ShopMan.GetShop(118);
+        Shop shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
         // Skips already listed items and those whose state says purchased.
         if (shop.ContainsActorByObjectId(id)) return;
 
@@ -221,7 +221,7 @@ public class EsmeraldaActorController : MonoBehaviour
 
     private IEnumerator SetSaleItems()
     {
-        List<Lornevel.Story.Actor> itemsForSale = GameController.Story.ShopMan.GetShop(118).GetActors();
+        List<Lornevel.Story.Actor> itemsForSale = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).GetActors();
         int smallIndex = 0;
         int largeIndex = 0;
 

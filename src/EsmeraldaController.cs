@@ -61,8 +61,8 @@ public class EsmeraldaController : MonoBehaviour
 			yield break;
 		}
 		foreach(var itemId in initialSaleItems){
-			if(!GameController.Story.BackPack.ContainsActorByObjectId(itemId) && !GameController.Story.ShopMan.GetShop(118).ContainsActorByObjectId(itemId)){
-				GameController.Story.ShopMan.GetShop(118).SetForSale(GameController.Story.ActorMan.FindActorByObjectId(itemId));
+			if(!GameController.Story.BackPack.ContainsActorByObjectId(itemId) && !GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).ContainsActorByObjectId(itemId)){
+				GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).SetForSale(GameController.Story.ActorMan.FindActorByObjectId(itemId));
 			}
 		}
 	}
@@ -100,7 +100,7 @@ public class EsmeraldaController : MonoBehaviour
 	}
 
 	IEnumerator SetSaleItems(){
-		var itemsForSale = GameController.Story.ShopMan.GetShop(118).GetActors();
+		var itemsForSale = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).GetActors();
 		
 		int smallIndex = 0;
 		int largeIndex = 0;

@@ -8,7 +8,7 @@ public class MouseSlipperDisplay : ActorDisplay
         {
             // Shop 118 is checked first; only when it lacks this actor does the actor's current
             // behaviour act as the seller.
-            Shop exception = GameController.Story.ShopMan.GetShop(118);
+            Shop exception = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
             if (exception.ContainsActor(Actor.Id))
             {
                 return exception;

@@ -10,7 +10,7 @@ public class SBB_BoomenieEntranceBehaviour : MonoBehaviour {
     protected void InitializeBoomenieEntrance()
     {
         // Must run before any stock method, since they read shop and actorMan.
-        shop = GameController.Story.ShopMan.GetShop(118);
+        shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
         actorMan = GameController.Story.ActorMan;
         CreateMiniscoopTarget(KoboldColonyAnchor);
         CreateMiniscoopTarget(ElfHeightAnchor);

@@ -488,7 +488,7 @@ public class SBD_DierieACT2 : MonoBehaviour, ISceneLoadable {
         OnTimelockPurchased);
     Actor ovenMitsActor = GameController.Story.ActorMan
         .FindActorByObjectId(ActorId.OvenMitts);
-    var shop = GameController.Story.ShopMan.GetShop(118);
+    var shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
     // If the mitts are already for sale the listener is still dropped but no state is changed, so
     // they are not listed twice.
     if (shop.ContainsActorByObjectId(ActorId.OvenMitts)) {

@@ -172,7 +172,7 @@ public class SBD_DierieACT3 : MonoBehaviour, ISceneLoadable
     private System.Collections.IEnumerator CheckWrappingPaperStock()
     {
         // Get shop instance:
-        Shop wP_Shop = GameController.Story.ShopMan.GetShop(118);
+        Shop wP_Shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
         // If any wrapping paper is still in stock, nothing is added, so papers are never
         // duplicated.
         if (WrappingPaper.WrappingPaperIds.Any(wP_Shop.ContainsActorByObjectId))

@@ -126,7 +126,7 @@ public class SBD_DierieACT5 : MonoBehaviour, ISceneLoadable
         StateSaveRequest request = new StateSaveRequest();
 
         // Get shop instance:
-        Shop m_Shop = GameController.Story.ShopMan.GetShop(118);
+        Shop m_Shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
 
         ActorManager instance = GameController.Story.ActorMan;
 

@@ -46,7 +46,7 @@ public class UGUIOmnimaatController : Lornevel.UI.UGUIBasePanelController
     private IEnumerator CreateActors()
     {
         //get actor list
-        List<Actor> itemsShop = GameController.Story.ShopMan.GetShop(1192).GetActors();
+        List<Actor> itemsShop = GameController.Story.ShopMan.GetShop(ShopId.Omnimaat).GetActors();
 
         for (int i = 0; i < containerSlots.Count; i++)
         {
