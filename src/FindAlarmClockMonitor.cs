@@ -20,7 +20,7 @@ public class FindAlarmClockMonitor : QuestMonitor
 	public override bool IsCompleted
 	{
 		// Completion also needs the clock gone and the pills either in shop 118 or already bought.
-		get { return GameController.Story.QuestMan.IsCompleted(AssociatedQuest) && !GameController.Story.BackPack.ContainsActor(InstanceIds.AlarmClock1) && (GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).ContainsActor(InstanceIds.ThroatPills) || GameController.Story.ActorMan.GetActorByStateId(InstanceIds.ThroatPills).State.GetBool("ispurchased"));
+		get { return GameController.Story.QuestMan.IsCompleted(AssociatedQuest) && !GameController.Story.BackPack.ContainsActor(InstanceIds.AlarmClock1) && (GameController.Story.ShopMan.GetShop(118).ContainsActor(InstanceIds.ThroatPills) || GameController.Story.ActorMan.GetActorByStateId(InstanceIds.ThroatPills).State.GetBool("ispurchased"));
 	}
 	}
 

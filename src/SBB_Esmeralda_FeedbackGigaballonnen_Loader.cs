@@ -7,7 +7,7 @@ public class SBB_Esmeralda_FeedbackGigaballonnen_Loader : StoryBehaviourLoader {
             Actor giga = GameController.Story.ActorMan.GetActorByStateId(InstanceIds.GigaBalloon);
             // Active while the giga balloon is neither bought nor stocked in shop 118 and the
             // timelock has not passed.
-            return !giga.State.GetBool("ispurchased") && !GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).ContainsActor(InstanceIds.GigaBalloon) && !TimelockManager.Instance.IsTimelockPassed (TimeLockId.BA1_GigaBalloons);
+            return !giga.State.GetBool("ispurchased") && !GameController.Story.ShopMan.GetShop(118).ContainsActor(InstanceIds.GigaBalloon) && !TimelockManager.Instance.IsTimelockPassed (TimeLockId.BA1_GigaBalloons);
         }
     }
 

@@ -39,7 +39,7 @@ public class SBB_Esmeralda_Idle : StoryBehaviour
             var GigaActor = GameController.Story.ActorMan.GetActorByStateId(InstanceIds.GigaBalloon);
             // Lines 8 to 11 once the giga balloon is bought or stocked in shop 118, else lines 4
             // to 7.
-            var oneLinerOffset = GigaActor.State.GetBool("ispurchased") || GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).ContainsActor(InstanceIds.GigaBalloon) ? 8 : 4;
+            var oneLinerOffset = GigaActor.State.GetBool("ispurchased") || GameController.Story.ShopMan.GetShop(118).ContainsActor(InstanceIds.GigaBalloon) ? 8 : 4;
             actorOneliners.oneliners = Enumerable.Range(oneLinerOffset, 4).Select(i => "oneliner_Esmeralda_BA1_" + i).ToArray();
         }
         else
