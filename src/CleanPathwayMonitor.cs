@@ -76,7 +76,7 @@ public class CleanPathwayMonitor : QuestMonitor
 
     private void OnSceneLoaded(string scene)
     {
-        // While the quest is assigned, shop 118 is restocked with a new garbage bag whenever it
+        // While the quest is assigned, Esmeralda's shop is restocked with a new garbage bag whenever it
         // has none.
         Shop shop = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
         if (GameController.Story.QuestMan.IsAssigned(AssociatedQuest) && !shop.ContainsActorByObjectId(ActorId.GarbageBag))

@@ -1249,7 +1249,7 @@ public static class DialogConditionParser
             return;
         }
         
-        // Every AddToShop command stocks the same shop, id 118, whatever scene is active.
+        // Every AddToShop command stocks the same shop, Esmeralda's, whatever scene is active.
         GameController.Story.ShopMan.GetShop(ShopId.Esmeralda).SetForSale(actor);
     }
 

@@ -6,7 +6,7 @@ public class MouseSlipperDisplay : ActorDisplay
     {
         get
         {
-            // Shop 118 is checked first; only when it lacks this actor does the actor's current
+            // Esmeralda's shop is checked first; only when it lacks this actor does the actor's current
             // behaviour act as the seller.
             Shop exception = GameController.Story.ShopMan.GetShop(ShopId.Esmeralda);
             if (exception.ContainsActor(Actor.Id))
