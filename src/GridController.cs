@@ -69,10 +69,10 @@ public class GridController : MonoBehaviour
 
     public void OnGameStarted()
     {
-        SetupGame();
-        // Reset after SetupGame, which already did _currentTry++, so the first round runs with 0
-        // and failures retry while the count stays below MAXTRIES.
+        // Reset before SetupGame, whose _currentTry++ counts the first round as 1, so failures
+        // retry while the count stays below MAXTRIES.
         _currentTry = 0;
+        SetupGame();
         if (Application.isMobilePlatform && gridCamera != null)
         {
             gridCamera.orthographicSize = mobileCameraSize;

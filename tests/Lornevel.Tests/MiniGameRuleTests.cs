@@ -447,6 +447,70 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void LeakingPipeFailedEveryRoundOffersTwoRetriesThenFloods()
+        {
+            TestGame.Boot();
+            var scene = new GameObject("LekkendeLeiding");
+            scene.SetActive(false);
+            var game = scene.AddComponent<LekkendeLeidingController>();
+            game.defaultParams = ScriptableObject.CreateInstance<LekkendeLeidingParams>();
+            game.defaultParams.GameMode = LekkendeLeidingMode.LekkendeLeiding;
+            game.commonUI = NewCommonPanel(scene, "LekkendeLeiding");
+            // A board of one row: the start, two free slots, the end.
+            var grid = new GameObject("Grid").AddComponent<GridController>();
+            grid.gridWidth = 4;
+            grid.gridHeight = 1;
+            grid.queueLength = 2;
+            grid.gridBottomLeft = new GameObject("GridBottomLeft").transform;
+            grid.queuebottomLeft = new GameObject("QueueBottomLeft").transform;
+            using (EngineStandIn.BeginAssetCreation())
+            {
+                grid.PieceSlot = new GameObject("PieceSlot").AddComponent<PieceSlot>();
+                grid.startPiece = NewPipe("Start");
+                grid.startPiece.isStartNode = true;
+                grid.endPiece = NewPipe("End");
+                grid.endPiece.isEndNode = true;
+                grid.pieceLibrary = new[] { NewPipe("Straight") };
+            }
+            scene.SetActive(true);
+
+            int failed = 0;
+            int flooded = 0;
+            Callback onFailed = () => failed++;
+            Callback onFlooded = () => flooded++;
+            Messenger.AddListener(LekkendeLeidingMessages.LevelFailed, onFailed);
+            Messenger.AddListener(LekkendeLeidingMessages.GameOver, onFlooded);
+            try
+            {
+                EngineStandIn.RunFrames(2);
+                game.commonUI.OnPlayClicked();
+                EngineStandIn.RunFrames(2);
+
+                // Each round the pipe is placed beside the end, so the water leaves the start into the empty slot.
+                for (int round = 1; flooded == 0 && round <= 5; round++)
+                {
+                    PieceSlot nearEnd = null;
+                    Assert.True(EngineStandIn.RunUntil(() => (nearEnd = Array.Find(UnityEngine.Object.FindObjectsOfType<PieceSlot>(), s => s.X == 2 && s.IsEmpty && !grid.destroyingPiece)) != null, 300));
+                    Assert.True(EngineStandIn.Click(nearEnd.gameObject));
+                    Assert.True(EngineStandIn.RunUntil(() => failed + flooded == round, 600));
+                    if (flooded == 0)
+                    {
+                        Assert.True(game.commonUI.againButton.activeSelf);
+                        game.commonUI.OnAgainClicked();
+                    }
+                }
+
+                Assert.Equal(2, failed);
+                Assert.Equal(1, flooded);
+            }
+            finally
+            {
+                Messenger.RemoveListener(LekkendeLeidingMessages.LevelFailed, onFailed);
+                Messenger.RemoveListener(LekkendeLeidingMessages.GameOver, onFlooded);
+            }
+        }
+
         /// <summary>
         /// A straight pipe prefab, left to right, with its water mesh.
         /// </summary>
