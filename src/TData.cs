@@ -21,8 +21,8 @@ public class TData
         for (int i = 0; i < treeInstances.Count; i++)
         {
             Vector3 tPos = treeInstances[i].position;
-            // Strictly inside: a tree exactly radius away is kept.
-            if ((tPos - position).magnitude < radius)
+            // Strictly inside: a tree exactly radius away is kept, as is one of another type.
+            if ((tPos - position).magnitude < radius && treeInstances[i].treeType == treeType)
             {
                 tempInst.Add(treeInstances[i]);
             }
