@@ -214,9 +214,6 @@ public class Act4_BeeBehaviour : MonoBehaviour, IPointerClickHandler
         {
             GameController.Story.QuestMan.CompleteCondition(QuestId.DA4_FlowersForBees, "flowerType3", ssr);
             beeDialogState.SetBool("flowerTypeThree", true);
-            // Together with the start in OnItemPicked, the third flower starts DA4_BijenUseIcon
-            // twice.
-            GameController.Story.DialogMan.StartDialog(DialogNames.DA4_BijenUseIcon, dialogParams);
         }
         ssr.Add(beeDialogState);
         ssr.Execute();
