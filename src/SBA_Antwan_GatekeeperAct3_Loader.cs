@@ -11,9 +11,11 @@ public class SBA_Antwan_GatekeeperAct3_Loader : StoryBehaviourLoader
 	public override bool IsReadyForNextBehaviour => GameController.Story.CurrentAct >= 4;
 
 	/// <summary>
-	/// Active until the time lock has been activated, then the actor stays with no behaviour.
+	/// Active until the time lock has been activated, then the actor stays with no behaviour
+	/// until the time lock has passed, when the dialog leads on to the end of the act.
 	/// </summary>
-	protected override bool ActiveInStory => !MonoSingleton<TimelockManager>.Instance.HasTimelockBeenActivated(TimeLockId.AA3_WaitForRiverFlow);
+	protected override bool ActiveInStory => !MonoSingleton<TimelockManager>.Instance.HasTimelockBeenActivated(TimeLockId.AA3_WaitForRiverFlow)
+		|| MonoSingleton<TimelockManager>.Instance.IsTimelockPassed(TimeLockId.AA3_WaitForRiverFlow);
 
 	public override void SetActiveStoryState()
 	{
@@ -26,7 +28,7 @@ public class SBA_Antwan_GatekeeperAct3_Loader : StoryBehaviourLoader
 			defaultStoryBehaviourParameters.HighlightOnStart = true;
 			Actor.State.CurrentBehaviour = typeof(SBA_Antwan_GatekeeperAct3).Name;
 			// Clicking the dialog forces a loader check, so activating the time lock ends this
-			// active state.
+			// active state until the lock has passed.
 			defaultStoryBehaviourParameters.EvaluationMethodOnDialog = ActorEvaluationMethod.ForceLoader;
 		}
 		else

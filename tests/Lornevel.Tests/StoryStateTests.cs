@@ -25,6 +25,58 @@ namespace Lornevel.Tests
             return new GameSession(seed, "Dierie");
         }
 
+        // Child 101 in grade 5 (Aquarie) in this school week, with Antwan at the Port Aquas gate of act 3.
+        static GameSession AquarieWithAntwanAtTheAct3Gate(int schoolWeek)
+        {
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["children"][0]["grade"] = 5;
+            seed["children"][0]["schoolweek"] = schoolWeek;
+            seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.AA3_GetArcticSuit, "GetArcticSuit", 5, "gotsuit"));
+            JsonObject story = seed["storytemplate"].AsObject();
+            story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = (int)ActorId.Antwan, ["type"] = "actor", ["name"] = "Antwan" });
+            story["states"].AsArray().Add(new JsonObject
+            {
+                ["object"] = (int)ActorId.Antwan, ["id"] = "antwan",
+                ["data"] = new JsonObject { ["scene"] = "", ["spawn"] = "", ["behaviour"] = "", ["loader"] = nameof(SBA_Antwan_GatekeeperAct3_Loader) }
+            });
+            return new GameSession(seed, "Aquarie");
+        }
+
+        // The behaviour Antwan's loader gives him when it is checked again (a frame after it is asked for).
+        static string AntwanBehaviourAfterALoaderCheck(Lornevel.Story.Story story)
+        {
+            Actor antwan = story.ActorMan.FindActorByObjectId(ActorId.Antwan);
+            antwan.ForceLoaderCheck();
+            EngineStandIn.RunFrames(3);
+            return antwan.State.CurrentBehaviour;
+        }
+
+        [Fact]
+        public void AntwansGateDialogWaitsOutTheRiverTimeLockAndComesBackOnceItHasPassed()
+        {
+            TimelockManager locks = TimelockManager.Instance;
+            using (GameSession game = AquarieWithAntwanAtTheAct3Gate(18))
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                Assert.True(GameSession.RunUntil(() => locks.GetWeeksLeft(TimeLockId.AA3_WaitForRiverFlow, out int weeksLeft) && weeksLeft == 1));
+                Assert.Equal(nameof(SBA_Antwan_GatekeeperAct3), AntwanBehaviourAfterALoaderCheck(story));
+
+                // His dialog's node 9 starts the lock: while it holds he has nothing to say.
+                locks.ActivateTimelock(TimeLockId.AA3_WaitForRiverFlow);
+                Assert.Equal(string.Empty, AntwanBehaviourAfterALoaderCheck(story));
+            }
+
+            // A week later the lock has passed: his dialog is back, to lead on to the end of act 3.
+            GameController.Instance.ResetStory();
+            using (GameSession game = AquarieWithAntwanAtTheAct3Gate(19))
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                Assert.True(GameSession.RunUntil(() => locks.IsTimelockPassed(TimeLockId.AA3_WaitForRiverFlow)));
+                Assert.True(locks.HasTimelockBeenActivated(TimeLockId.AA3_WaitForRiverFlow));
+                Assert.Equal(nameof(SBA_Antwan_GatekeeperAct3), AntwanBehaviourAfterALoaderCheck(story));
+            }
+        }
+
         [Fact]
         public void AStateChangeIsSavedAndComesBackWhenTheStoryIsLoadedAgain()
         {
