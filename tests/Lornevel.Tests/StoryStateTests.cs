@@ -78,6 +78,44 @@ namespace Lornevel.Tests
         }
 
         [Fact]
+        public void SikkiInTheIceWorldGetsHisTimeLockDialogsBehaviourBeforeAndAfterTheShippingLock()
+        {
+            // Sikki's spawn point in the ice world's sculpture cave.
+            EngineStandIn.RegisterScene(GlobalNames.AquarieIceWorld, scene =>
+            {
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera)).tag = "MainCamera";
+                new GameObject("SikkiIceSculptureCaveSingingSpawn", typeof(ActorSpawnPoint));
+            });
+            // The shipping lock opens in week 27: before it he waits out the lock, from it he has his closing dialog.
+            foreach (var (week, behaviour) in new[] { (26, typeof(SBA_Sikki_Timelock)), (27, typeof(SBA_Sikki_TimelockDone)) })
+            {
+                JsonObject seed = StandInServer.DefaultSeed();
+                seed["children"][0]["grade"] = 5;
+                seed["children"][0]["schoolweek"] = week;
+                seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.AA3_GetArcticSuit, "GetArcticSuit", 5, "gotsuit"));
+                JsonObject story = seed["storytemplate"].AsObject();
+                story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = (int)ActorId.Sikki, ["type"] = "actor", ["name"] = "Sikki" });
+                // Any prefab of the shipped ones stands in for his.
+                story["states"].AsArray().Add(new JsonObject
+                {
+                    ["object"] = (int)ActorId.Sikki, ["id"] = "sikki",
+                    ["data"] = new JsonObject { ["prefab"] = "kosmon", ["scene"] = "", ["spawn"] = "", ["behaviour"] = "", ["loader"] = nameof(SBA_Sikki_Timelock_Loader) }
+                });
+                using (var game = new GameSession(seed))
+                {
+                    Actor sikki = game.Login(1, "appel").ActorMan.FindActorByObjectId(ActorId.Sikki);
+                    Assert.True(GameSession.RunUntil(() => TimelockManager.Instance.GetWeeksLeft(TimeLockId.AA4_ShippingAquamarines, out int weeksLeft) && weeksLeft == 27 - week));
+                    GameController.Instance.LoadScene(GlobalNames.AquarieIceWorld, "Spawn", true, null, true);
+                    Assert.True(GameSession.RunUntil(() => !GameController.Instance.IsLoadingAScene && sikki.HasActorInstance));
+                    EngineStandIn.RunFrames(3);
+                    Assert.NotNull(sikki.ActorInstance.GetComponent(behaviour));
+                    Assert.IsAssignableFrom(behaviour, sikki.CurrentBehaviour);
+                }
+                GameController.Instance.ResetStory();
+            }
+        }
+
+        [Fact]
         public void AStateChangeIsSavedAndComesBackWhenTheStoryIsLoadedAgain()
         {
             using (GameSession game = Dierie())

@@ -37,7 +37,7 @@ namespace Lornevel.Story
 		        data.HighlightOnStart = true;
 		        data.DisableHighlightOnDialog = true;
 
-		        Actor.State.CurrentBehaviour = nameof(SBA_Sikki_TimelockDone);
+		        Actor.State.CurrentBehaviour = typeof(SBA_Sikki_TimelockDone).FullName;
 		    }
 		    else
 		    {

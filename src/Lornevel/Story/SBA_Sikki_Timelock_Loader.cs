@@ -37,7 +37,7 @@ namespace Lornevel.Story
 			data.DisableHighlightOnDialog = true;
 
 			// The behaviour is set after the parameters so the timelock behaviour uses them.
-			Actor.State.CurrentBehaviour = nameof(SBA_Sikki_Timelock);
+			Actor.State.CurrentBehaviour = typeof(SBA_Sikki_Timelock).FullName;
 		}
 
 		private void Awake()
