@@ -26,9 +26,9 @@ public class SBB_Tomte_GarbageCleaning : StoryBehaviour
         Messenger.RemoveListener<DialogMessageArgs>(Messages.DialogEnded, OnDialogFinished);
         Actor.Highlighted = false;
 
-        // Only endings past node 30 assign the cleaning quest. Other endings just clear the
-        // highlight.
-        if (args.node > 30)
+        // Only endings past node 30 assign the cleaning quest, and only while it is not assigned
+        // yet, so talking again keeps the cleaning progress. Other endings just clear the highlight.
+        if (args.node > 30 && !GameController.Story.QuestMan.IsAssigned(QuestId.BA4_CleanWaterfall))
         {
             GameController.Story.QuestMan.AssignQuest(QuestId.BA4_CleanWaterfall, args.ssr, null);
             var sceneState = GameController.Story.SceneStateMan.GetSceneState(GlobalNames.BoomenieCuronSceneName);

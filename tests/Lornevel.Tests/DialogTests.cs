@@ -143,6 +143,57 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void TalkingToTomteAgainAfterHisCleaningMissionKeepsTheGarbageCountedSoFar()
+        {
+            // Child 101 in grade 2 (Boomenie), in act 4: the waterfall repair is under way and Tomte gives the cleaning mission.
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["children"][0]["grade"] = 2;
+            seed["quests"] = new JsonArray(
+                GameSession.QuestRecord(QuestId.BA4_RepairWaterfall, "RepairWaterfall", 2, "reapairedwaterfall"),
+                GameSession.QuestRecord(QuestId.BA4_CleanWaterfall, "CleanWaterfall", 2, "cleanedwaterfall"));
+            using (var game = new GameSession(seed, "Boomenie"))
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                story.QuestMan.AssignQuest(QuestId.BA4_RepairWaterfall, new StateSaveRequest());
+                // Tomte, the five trash heaps and the Curon scene as the story holds them.
+                story.ActorMan.AddActor(JSONObject.Parse("{\"id\":\"tomte\",\"data\":{}}"), JSONObject.Parse("{\"id\":" + (int)ActorId.Tomte + ",\"name\":\"Tomte\"}"));
+                foreach (string heap in InstanceIds.TrashHeaps)
+                {
+                    story.ActorMan.AddActor(JSONObject.Parse("{\"id\":\"" + heap + "\",\"data\":{}}"), JSONObject.Parse("{\"id\":9301,\"name\":\"TrashHeap\"}"));
+                }
+                story.SceneStateMan.AddSceneState(JSONObject.Parse("{\"id\":\"curon\",\"data\":{\"disposedGarbage\":20}}"), JSONObject.Parse("{\"id\":9300,\"name\":\"" + GlobalNames.BoomenieCuronSceneName + "\"}"));
+                SceneState curon = story.SceneStateMan.GetSceneState(GlobalNames.BoomenieCuronSceneName);
+                PlacePlayer();
+
+                Actor tomte = story.ActorMan.GetActorByStateId("tomte");
+                var loader = ScriptableObject.CreateInstance<SBB_Tomte_GarbageCleaning_Loader>();
+                loader.SetActor(tomte);
+                loader.SetActiveStoryState();
+                GameObject instance = ItemTests.SceneActor(tomte.Id);
+                instance.SetActive(true);
+                instance.AddComponent<SBB_Tomte_GarbageCleaning>().Init(tomte);
+
+                // His mission dialog ends on a late node: the quest is given, the counter starts at 21 and the heaps can be cleaned.
+                EndTomtesDialog(instance, 31);
+                Assert.True(story.QuestMan.IsAssigned(QuestId.BA4_CleanWaterfall));
+                Assert.Equal(21, (int)curon.GetNumber("disposedGarbage"));
+                Assert.True(story.ActorMan.GetActorByStateId(InstanceIds.TrashHeaps[0]).State.GetBool("canBeCleaned"));
+
+                // Ten more are thrown away; talked to again, his dialog ends on a late node once more.
+                curon.SetNumber("disposedGarbage", 31);
+                EndTomtesDialog(instance, 33);
+                Assert.Equal(31, (int)curon.GetNumber("disposedGarbage"));
+            }
+        }
+
+        // Tomte clicked; his mission dialog (not in the test's story data) ends on the node, as DialogManager announces it.
+        static void EndTomtesDialog(GameObject tomte, int node)
+        {
+            Assert.True(EngineStandIn.Click(tomte));
+            Messenger.Broadcast(Messages.DialogEnded, new DialogMessageArgs { dialog = DialogNames.BA4_TomteGeeftMissieOpruimen, node = node, ssr = new StateSaveRequest() });
+        }
+
         // Starts the dialog as the story does; the panel once it shows the dialog's first entry.
         static UGUIDialogPanelController Show(Lornevel.Story.Story story, string title)
         {
