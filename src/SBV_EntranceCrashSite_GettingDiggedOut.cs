@@ -10,9 +10,9 @@ public class SBV_EntranceCrashSite_GettingDiggedOut : StoryBehaviour
     
     protected override void DoInit()
     {
-        // Any act after the one where the digging happens means the site is already dug out;
-        // during or before it, the site stays buried until the bury quest completes.
-        var dugOut = GameController.Story.CurrentAct > ActWhereGettingDiggedOut; 
+        // Any act after the one where the digging happens, or a bury quest completed already, means
+        // the site is dug out; otherwise the site stays buried until the bury quest completes.
+        var dugOut = GameController.Story.CurrentAct > ActWhereGettingDiggedOut || GameController.Story.QuestMan.IsCompleted(QuestId.MD_BuryHap); 
         Actor.ActorInstance.GetComponent<EntranceCrashSite>().SetDugOut(dugOut);
 
         if (!dugOut)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using Lornevel.Networking;
 using Lornevel.Story;
@@ -144,6 +145,49 @@ namespace Lornevel.Tests
                 Assert.Equal(1, saved.NbConditions);
                 Assert.True(saved.Completed);
             }
+        }
+
+        [Fact]
+        public void TheCrashSiteEntranceIsDugOutWhenItsBuryQuestCompletesAndStaysSoWhenTheSceneLoadsAgain()
+        {
+            // Child 101 in grade 4 (Vernie), in act 2, with the bury quest open.
+            JsonObject seed = StandInServer.DefaultSeed();
+            seed["children"][0]["grade"] = 4;
+            seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.MD_BuryHap, "BuryHap", 4, "buried"));
+            using (var game = new GameSession(seed, "Vernie"))
+            {
+                Lornevel.Story.Story story = game.Login(1, "appel");
+                story.SetActFinished(1, new StateSaveRequest());
+                Assert.Equal(2, story.CurrentAct);
+                story.ActorMan.AddActor(JSONObject.Parse("{\"id\":\"entrancecrashsite\",\"data\":{}}"), JSONObject.Parse("{\"id\":" + (int)ActorId.EntranceCrashSite + ",\"name\":\"EntranceCrashSite\"}"));
+                Actor site = story.ActorMan.GetActorByStateId("entrancecrashsite");
+
+                GameObject tunnel = PlaceCrashSite(site);
+                Assert.True(tunnel.activeSelf);
+                story.QuestMan.CompleteCondition(QuestId.MD_BuryHap, "buried", new StateSaveRequest());
+                Assert.False(tunnel.activeSelf);
+
+                // The scene is left and loaded again, still in act 2: the site is placed anew.
+                Object.Destroy(site.ActorInstance);
+                EngineStandIn.RunFrames(1);
+                tunnel = PlaceCrashSite(site);
+                Assert.False(tunnel.activeSelf);
+            }
+        }
+
+        // The crash site entrance with its digging tunnel and its behaviour, as Actor.CreateActorInstance places it (the
+        // test has no actor prefabs); its tunnel.
+        static GameObject PlaceCrashSite(Actor site)
+        {
+            GameObject instance = ItemTests.SceneActor(site.Id);
+            var tunnel = new GameObject("TunnelWhileDigging");
+            tunnel.transform.SetParent(instance.transform, false);
+            var entrance = instance.AddComponent<EntranceCrashSite>();
+            typeof(EntranceCrashSite).GetField("tunnelWhileDigging", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entrance, tunnel);
+            typeof(Actor).GetField("_actorInstance", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(site, instance);
+            instance.SetActive(true);
+            instance.AddComponent<SBV_EntranceCrashSite_GettingDiggedOut>().Init(site);
+            return tunnel;
         }
 
         [Fact]
