@@ -256,6 +256,9 @@ public class UGUIGameStartController : UGUIBasePanelController{
 		title.text = games[_index].name;
 		gameTexture.texture = games[_index].texture;
 		cost.text = string.Format(TextLocalization.Get("ThisGameCostXCoins"), games[_index].Cost);
+		// A reply still due is for the game shown before; OnScoresReceived would store it under this one.
+		if(_requestId > 0)
+			ProfileMan.Instance.CancelRequest(_requestId);
 		if(!games[_index].HighscoresChecked && games[_index].Scorable){
 			_requestId = ProfileMan.Instance.GetData(string.Format("child/highscores/{0}", games[_index].id), OnScoresReceived);
 		} else {

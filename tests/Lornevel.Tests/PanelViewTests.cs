@@ -13,7 +13,7 @@ namespace Lornevel.Tests
     /// <summary>
     /// The views of data/ that the HUD, the settings and the scene's objects open, on the stand-in
     /// server and the shipped data/: the map and its teleports, the taxi, the questlog, the time-lock
-    /// dialog, the achievements, the tutorial, a cutscene and a oneliner balloon.
+    /// dialog, the achievements, the tutorial, a cutscene, a oneliner balloon and the arcade starter.
     /// </summary>
     public class PanelViewTests
     {
@@ -355,6 +355,42 @@ namespace Lornevel.Tests
                     EngineStandIn.RunFrames(2);
                 }
                 Assert.False(DebugConsole.IsOpen);
+            }
+        }
+
+        [Fact]
+        public void TheArcadeStarterShowsEachGamesOwnScoresWhenNextIsClickedBeforeTheyArrive()
+        {
+            // In grade 3 lotte's starter lists the dream catcher and the flying bird; she has played the first.
+            using (new StandInServer(Seed(grade: 3)))
+            {
+                LoggedInAt("Arcadia", "Spawn");
+                Actions.PlayedGameAction(GlobalNames.GameCatchDreamsArcadia, 42);
+                // The calls go one at a time: this reply comes after the score's.
+                ProfileRequestData scores = null;
+                ProfileMan.Instance.GetData("child/highscores/" + GlobalNames.GameCatchDreamsArcadia, data => scores = data);
+                Assert.True(TestGame.RunUntil(() => scores != null, 10));
+                Assert.Equal(1, scores.JSON.GetArray("myscores").Length);
+
+                Assert.True(UIController.Instance.OpenPanel("GameStarterPanel", (string)null));
+                UGUIGameStartController starter = null;
+                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("GameStarterPanel")
+                    && (starter = UIController.Instance.GetPanel("GameStarterPanel").GetComponent<UGUIGameStartController>()).cost.text.Length > 0, 10));
+                GameInfo dreams = starter.games.Single(g => g.id == GlobalNames.GameCatchDreamsArcadia);
+                GameInfo bird = starter.games.Single(g => g.id == "VliegendeVogelArcadia");
+                Assert.Equal(0, starter.games.IndexOf(dreams));
+
+                // Next before the dream catcher's scores are in: the bird's tables get no score of another game.
+                Click("GameStarterPanel/NextButton");
+                Assert.True(TestGame.RunUntil(() => bird.HighscoresChecked, 10));
+                Assert.Equal(0, bird.myhighscores.Length);
+                Assert.False(starter.myScoreLine.activeSelf);
+
+                Click("GameStarterPanel/PrevButton");
+                Assert.True(TestGame.RunUntil(() => starter.myScoreLine.activeSelf, 10));
+                Assert.Equal("42", starter.myScoreLine.GetComponent<UGUIGameStarterScoreLine>().score.text);
+                // The games' list is kept for the starters opened later, by the next tests too: they fetch their own.
+                UGUIGameStartController.jsonGameInfo = null;
             }
         }
 
