@@ -190,6 +190,26 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void ACallWhoseCallbackFailsDoesNotStopTheCallsAfterIt()
+        {
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                Connect();
+                bool failed = false;
+                ProfileMan.Instance.GetClasses(1234, data =>
+                {
+                    failed = true;
+                    throw new InvalidOperationException("the caller's handling of the reply fails");
+                });
+
+                ProfileRequestData next = Call(done => ProfileMan.Instance.GetUsername(101, done));
+
+                Assert.True(failed);
+                Assert.Equal("lotte", next.JSON.GetString("avatarname"));
+            }
+        }
+
         // The game's calls, as the login screen, the name popup and GameController make them.
 
         static void Connect()

@@ -187,7 +187,8 @@ namespace Lornevel.Networking
 
         /// <summary>
         /// Takes the oldest entry and sends it. _currentRequest stays set until the reply is
-        /// handled, which keeps UpdateCalls from starting a second request.
+        /// handled, which keeps UpdateCalls from starting a second request; it is cleared even
+        /// when a callback throws.
         /// </summary>
         IEnumerator Call()
         {
@@ -196,12 +197,17 @@ namespace Lornevel.Networking
 
             yield return _currentRequest.request.Send();
 
-            if (!_currentRequest.isCanceled)
+            try
             {
-                ProcessResult(_currentRequest);
+                if (!_currentRequest.isCanceled)
+                {
+                    ProcessResult(_currentRequest);
+                }
             }
-
-            _currentRequest = null;
+            finally
+            {
+                _currentRequest = null;
+            }
         }
 
         /// <summary>
