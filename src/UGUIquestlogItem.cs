@@ -223,13 +223,11 @@ public class UGUIQuestlogItem : MonoBehaviour
 		/// <param name="i">The raw image.</param>
 		public void Apply(RawImage i)
 		{
-			// The floats are written before the material is copied, so they go into the material
-			// the image had before the copy.
-			i.material.SetFloat("_blurSizeXY", BlurSize);
-			i.material.SetFloat("_greyscale", GrayScale);
-			
 			// instantiate to prevent effects affecting every other instance of this shader
 			i.material = UnityEngine.Object.Instantiate(i.material) as Material;
+			
+			i.material.SetFloat("_blurSizeXY", BlurSize);
+			i.material.SetFloat("_greyscale", GrayScale);
 			
 			// A Darkness of 0 leaves the colour white; Transparancy goes straight into alpha.
 			i.color = new Color(Mathf.Clamp01(1 - Darkness), Mathf.Clamp01(1 - Darkness), Mathf.Clamp01(1 - Darkness), Transparancy);

@@ -70,6 +70,17 @@ namespace Lornevel.Tests
             return panel.transform.Find(path).gameObject.activeSelf;
         }
 
+        /// <summary>
+        /// The float the material holds under this name, or null if none was set (the stand-in keeps no getter).
+        /// </summary>
+        static object FloatOf(Material material, string name)
+        {
+            var values = (System.Collections.Generic.IDictionary<int, object>)typeof(Material)
+                .GetField("m_Values", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(material);
+            object value;
+            return values.TryGetValue(Shader.PropertyToID(name), out value) ? value : null;
+        }
+
         [Fact]
         public void TheMapButtonShowsTheStorysLornevelMapAndATeleportButtonLoadsItsScene()
         {
@@ -162,6 +173,11 @@ namespace Lornevel.Tests
                 UGUIQuestlogItem item = Assert.Single(items);
                 Assert.Equal("Ontdek Lornevel", item.title.text);
                 Assert.Equal("0/7", item.progress.text);
+                // The assigned quest's picture is half grey in a material of its own; the images that share the
+                // default UI material keep it unchanged.
+                Assert.Equal(0.5f, FloatOf(item.questImage.material, "_greyscale"));
+                Assert.Null(FloatOf(Graphic.defaultGraphicMaterial, "_greyscale"));
+                Assert.Null(FloatOf(Graphic.defaultGraphicMaterial, "_blurSizeXY"));
 
                 Assert.True(EngineStandIn.Click(item.gameObject));
                 Assert.True(Active(panel, "QuestDetail"));
