@@ -26,6 +26,8 @@ public class DoorTrigger: MonoBehaviour
 
         // Switch to the right scene
         playerController = Lornevel.MonoSingleton<GameController>.Instance.PlayerController;
+        // Blocks repeat calls from OnTriggerStay until the move is done; set before the move, which may end at once.
+        triggered = true;
         // The same scene only moves the player.
         if (scene == Lornevel.MonoSingleton<GameController>.Instance.CurrentScene) {
             // Immediately move if we are already there
@@ -38,9 +40,6 @@ public class DoorTrigger: MonoBehaviour
             // The door is removed because the scene is being replaced.
             Destroy(gameObject);
         }
-
-        // Blocks repeat calls from OnTriggerStay until the move is done.
-        triggered = true;
 
         DoorGotTriggered();
 

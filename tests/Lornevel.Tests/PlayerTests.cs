@@ -148,6 +148,29 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void ADoorToTheSpawnInTheSameSceneWhereThePlayerStandsWorksAgainOnceSheIsBack()
+        {
+            using (ServeLotteAndInitia())
+            {
+                GameController game = LotteAtInitiasStart();
+                // A door of Initia to its Start spawn, where lotte stands.
+                var door = new GameObject("Door");
+                door.AddComponent<BoxCollider>();
+                DoorTrigger trigger = door.AddComponent<DoorTrigger>();
+                trigger.scene = "Initia";
+                trigger.targetSpawnPoint = "Start";
+                Collider lotte = game.Player.GetComponent<Collider>();
+
+                door.SendMessage("OnTriggerEnter", lotte);
+                Assert.Equal(PlayerStateType.Teleport, game.PlayerController.CurrentStateId);
+                Assert.True(TestGame.RunUntil(() => game.PlayerController.CurrentStateId == PlayerStateType.Default, 20));
+
+                door.SendMessage("OnTriggerEnter", lotte);
+                Assert.Equal(PlayerStateType.Teleport, game.PlayerController.CurrentStateId);
+            }
+        }
+
         /// <summary>
         /// The types of the actions the game posted to the server.
         /// </summary>
