@@ -78,6 +78,10 @@ public class ElevatorLeverBehaviour : MonoBehaviour, IPointerClickHandler
         if(elevatorBehaviour.isElevatorActive)
             return;
 
+        // A lever still moving (e.g. right after the scene starts) ignores the click before anything is locked.
+        if (leverActivateAnim == null || leverAnimComponent.isPlaying)
+            return;
+
         //Activate elevatorBehaviour
         elevatorBehaviour.SetElevatorActive(true);
 
@@ -85,10 +89,6 @@ public class ElevatorLeverBehaviour : MonoBehaviour, IPointerClickHandler
         highlight.enabled = false;
         // Locks the other lever until StartElevator turns it back on.
         otherLever.GetComponent<BoxCollider>().enabled = false;
-
-        //Play leverActivateAnim to turn the lever ON
-        if (leverActivateAnim == null || leverAnimComponent.isPlaying)
-            return;
 
         // An up lever rides from the down position and a down lever from the up position;
         // otherwise the elevator is brought over first.

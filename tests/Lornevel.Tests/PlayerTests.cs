@@ -171,6 +171,77 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void AnElevatorLeverClickedWhileItStillMovesIsIgnoredAndWorksOnceItStops()
+        {
+            using (ServeLotteAndInitia())
+            {
+                GameController game = LotteAtInitiasStart();
+                // A lever that starts down, so it plays its activate clip as the scene starts.
+                ElevatorLeverBehaviour lever = NewElevator(game, false, true);
+                ElevatorBehaviour elevator = lever.elevatorScale.GetComponent<ElevatorBehaviour>();
+                EngineStandIn.RunFrames(2);
+                Assert.True(lever.GetComponent<Animation>().isPlaying);
+
+                Assert.True(EngineStandIn.Click(lever.gameObject));
+                Assert.False(elevator.isElevatorActive);
+                Assert.True(lever.otherLever.GetComponent<BoxCollider>().enabled);
+                Assert.True(lever.GetComponent<ActorHighlight>().enabled);
+
+                Assert.True(TestGame.RunUntil(() => !lever.GetComponent<Animation>().isPlaying, 5));
+                Assert.True(EngineStandIn.Click(lever.gameObject));
+                Assert.True(elevator.isElevatorActive);
+                Assert.True(game.PlayerController.Suspended);
+            }
+        }
+
+        /// <summary>
+        /// An elevator by lotte: the lever (up or down, the elevator down or up), the other lever, the elevator
+        /// with its walk area, the player's attach point and the spots she walks to, all where she stands.
+        /// </summary>
+        static ElevatorLeverBehaviour NewElevator(GameController game, bool leverUp, bool elevatorDown)
+        {
+            new GameObject("Pathfinding").AddComponent<AstarPath>();
+            Vector3 lotte = game.Player.transform.position;
+            System.Func<string, GameObject> spot = name =>
+            {
+                var go = new GameObject(name);
+                go.transform.position = lotte;
+                return go;
+            };
+            System.Func<string, AnimationClip> clip = name => new AnimationClip { name = name };
+            GameObject otherLever = spot("OtherLever");
+            otherLever.AddComponent<BoxCollider>();
+            otherLever.AddComponent<Animation>().clip = clip("OtherLeverIdle");
+            GameObject scale = spot("ElevatorScale");
+            scale.AddComponent<Animation>().clip = clip("ElevatorIdle");
+            scale.AddComponent<ElevatorBehaviour>().isElevatorDown = elevatorDown;
+            GameObject attach = spot("PlayerAttachPoint");
+            attach.AddComponent<Animation>();
+            GameObject walkArea = spot("ElevatorWalkArea");
+            walkArea.AddComponent<Pathfinding.GraphUpdateScene>();
+
+            GameObject go = spot("Lever");
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<ActorHighlight>();
+            go.AddComponent<Animation>().clip = clip("LeverIdle");
+            ElevatorLeverBehaviour lever = go.AddComponent<ElevatorLeverBehaviour>();
+            lever.LeverUp = leverUp;
+            lever.leverActivateAnim = clip("LeverActivate");
+            lever.leverDeactivateAnim = clip("LeverDeactivate");
+            lever.elevatorAnimWithPlayer = clip("ElevatorWithPlayer");
+            lever.elevatorReturnAnim = clip("ElevatorReturn");
+            lever.otherLever = otherLever;
+            lever.elevatorScale = scale;
+            lever.PlayerAttachPoint = attach;
+            lever.elevatorWalkArea = walkArea;
+            lever.interactionDistanceObj = go;
+            lever.playerPosition = spot("PlayerPosition").transform;
+            lever.playerDestination = spot("PlayerDestination").transform;
+            lever.positionAtLever = spot("PositionAtLever").transform;
+            return lever;
+        }
+
         /// <summary>
         /// The types of the actions the game posted to the server.
         /// </summary>
