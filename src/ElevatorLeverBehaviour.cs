@@ -137,10 +137,8 @@ public class ElevatorLeverBehaviour : MonoBehaviour, IPointerClickHandler
         yield return new WaitForSeconds(elevatorAnimLength);
 
         //switch the position
-        //disable Elevator behaviour
+        // The elevator stays active, and the highlight off, until StartElevator ends the ride that follows.
         elevatorBehaviour.SwitchElevatorLocation();
-        elevatorBehaviour.SetElevatorActive(false);
-        highlight.enabled = true;
 
         walkArea.Apply();
         // The walk area moved with the elevator, so the graph is rescanned before the player is

@@ -195,6 +195,37 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void AnElevatorLeverClickedAgainWhileThePlayerWalksOntoTheReturnedElevatorStartsNoSecondRide()
+        {
+            using (ServeLotteAndInitia())
+            {
+                GameController game = LotteAtInitiasStart();
+                // The up lever, with the elevator up: it is brought down, then lotte walks onto it and rides up.
+                ElevatorLeverBehaviour lever = NewElevator(game, true, false);
+                ElevatorBehaviour elevator = lever.elevatorScale.GetComponent<ElevatorBehaviour>();
+                lever.playerPosition.position += new Vector3(2f, 0f, 0f);
+                EngineStandIn.RunFrames(2);
+
+                Assert.True(EngineStandIn.Click(lever.gameObject));
+                Assert.True(TestGame.RunUntil(() => elevator.isElevatorDown, 5));
+                EngineStandIn.Click(lever.gameObject);
+
+                // She sets off onto the elevator; the stand-in's animator moves no one, so she is put where the walk ends.
+                Assert.True(TestGame.RunUntil(() => !game.PlayerController.IsIdle, 5));
+                game.Player.transform.position = lever.playerPosition.position;
+
+                Assert.True(TestGame.RunUntil(() => !elevator.isElevatorActive, 20));
+                Assert.False(elevator.isElevatorDown);
+                Assert.True(lever.GetComponent<ActorHighlight>().enabled);
+                Assert.True(lever.otherLever.GetComponent<BoxCollider>().enabled);
+                EngineStandIn.RunFrames(60);
+                Assert.False(elevator.isElevatorActive);
+                Assert.False(elevator.isElevatorDown);
+                Assert.False(game.PlayerController.Suspended);
+            }
+        }
+
         /// <summary>
         /// An elevator by lotte: the lever (up or down, the elevator down or up), the other lever, the elevator
         /// with its walk area, the player's attach point and the spots she walks to, all where she stands.
