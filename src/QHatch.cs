@@ -22,14 +22,14 @@ public class QHatch : MonoBehaviour, IPointerClickHandler
 	{
 		// Consumes the click so other handlers do not act on it.
 		eventData.Use();
-		OpenHatch();
 		GameController game = GameController.Instance;
-		// The walk only happens within 20 units and when the player is not suspended.
+		// Only within 20 units: the player, when not suspended, is sent walking to the hatch, and it opens.
 		if (game.HasPlayer && Vector3.Distance(game.Player.transform.position, transform.position) < InteractionDistance)
 		{
 			PlayerController player = game.PlayerController;
 			if (!player.Suspended)
 				player.WalkTo(transform.position);
+			OpenHatch();
 		}
 	}
 

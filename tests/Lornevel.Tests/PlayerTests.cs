@@ -226,6 +226,36 @@ namespace Lornevel.Tests
             }
         }
 
+        [Fact]
+        public void TheEngineRoomHatchOpensOnlyForAClickWithinItsReach()
+        {
+            using (ServeLotteAndInitia())
+            {
+                GameController game = LotteAtInitiasStart();
+                string loading = null;
+                Messenger.AddListener<string>(Messages.PreSceneLoad, scene => loading = scene);
+                // The hatch, 30 units from lotte.
+                var hatch = new GameObject("Hatch");
+                hatch.transform.position = new Vector3(30f, 0f, 0f);
+                hatch.AddComponent<BoxCollider>();
+                hatch.AddComponent<Animation>().clip = new AnimationClip { name = "OpenHatch" };
+                hatch.AddComponent<QHatch>();
+                EngineStandIn.RunFrames(2);
+
+                Assert.True(EngineStandIn.Click(hatch));
+                EngineStandIn.RunFrames(60);
+                Assert.Null(loading);
+                Assert.False(game.PlayerController.Suspended);
+                Assert.False(hatch.GetComponent<Animation>().isPlaying);
+
+                hatch.transform.position = new Vector3(5f, 0f, 0f);
+                Assert.True(EngineStandIn.Click(hatch));
+                Assert.True(hatch.GetComponent<Animation>().isPlaying);
+                Assert.True(TestGame.RunUntil(() => loading != null, 5));
+                Assert.Equal("EngineRoom", loading);
+            }
+        }
+
         /// <summary>
         /// An elevator by lotte: the lever (up or down, the elevator down or up), the other lever, the elevator
         /// with its walk area, the player's attach point and the spots she walks to, all where she stands.
