@@ -4,7 +4,7 @@ using Lornevel.UI;
 using UnityEngine;
 
 /// <summary>
-/// Walks Jack along the bar path, opening the door, when the player enters or leaves a trigger.
+/// Walks Jack along the bar path, opening the door, when the player enters or leaves the bar trigger.
 /// </summary>
 public class SBA_CalypsoJack_PortAquasBartender : DefaultStoryBehaviour
 {
@@ -56,15 +56,19 @@ public class SBA_CalypsoJack_PortAquasBartender : DefaultStoryBehaviour
     }
 
     /// <summary>
-    /// Any TriggerEntered message starts the walk, not only messages from the bar trigger.
+    /// Only the bar trigger's messages start the walk; other triggers in the scene are ignored.
     /// </summary>
     private void PlayerApproachBar(TriggerMessageArgs args)
     {
+        if (args.triggerGameObject.GetComponent<CalypsosBarTrigger>() == null)
+            return;
         StartWalking(true);
     }
 
     private void PlayerAwayFromBar(TriggerMessageArgs args)
     {
+        if (args.triggerGameObject.GetComponent<CalypsosBarTrigger>() == null)
+            return;
         StartWalking(false);
     }
 

@@ -11,7 +11,7 @@ namespace Lornevel.Tests
 {
     /// <summary>
     /// Scenes that load empty from their bundles on the shipped data/, the arcade starter, the throw zone and
-    /// the panda gamble panels, the meercats of act 2, a Secretia maze, and the music of a world scene, with
+    /// the panda gamble panels, the meercats of act 2, Calypso Jack's bar door, a Secretia maze, and the music of a world scene, with
     /// lotte (grade 1, Dierie) logged in on the stand-in server.
     /// </summary>
     public class SceneArcadeTests : System.IDisposable
@@ -322,6 +322,40 @@ namespace Lornevel.Tests
                 // Faded in, it plays at the player's music volume (MusicManager's maximum is 0.22).
                 Assert.True(TestGame.RunUntil(() => System.Math.Abs(music.volume - game.MusicVolume * 0.22f) < 1e-4, 10));
                 Assert.True(music.volume > 0);
+            }
+        }
+
+        [Fact]
+        public void CalypsoJackOpensTheBarDoorForTheBarTriggerAloneAndNotForAnotherTriggerOfPortAquas()
+        {
+            GameObject barTrigger = null, otherTrigger = null;
+            Animator barDoor = null;
+            EngineStandIn.RegisterScene(GlobalNames.AquariePortAquas, scene =>
+            {
+                new GameObject("Main Camera", typeof(Camera), typeof(SPPlayerCamera)).tag = "MainCamera";
+                var door = new GameObject("BarDoor").AddComponent<CalypsoBarDoorTrigger>();
+                barDoor = door.anim = door.gameObject.AddComponent<Animator>();
+                door.blockingCollider = door.gameObject.AddComponent<BoxCollider>();
+                barTrigger = new GameObject("BarTrigger", typeof(BoxCollider));
+                var bar = barTrigger.AddComponent<CalypsosBarTrigger>();
+                bar.path = barTrigger.AddComponent<iTweenPathX>();
+                bar.path.nodes.AddRange(new[] { new Vector3(0f, 0f, 10f), new Vector3(0f, 0f, 12f), new Vector3(0f, 0f, 14f) });
+                otherTrigger = new GameObject("FountainTrigger", typeof(BoxCollider), typeof(BroadcastingTrigger));
+                var jack = new GameObject("CalypsoJack", typeof(Animator), typeof(CapsuleCollider));
+                jack.transform.position = new Vector3(0f, 0f, 10f);
+                jack.AddComponent<SBA_CalypsoJack_PortAquasBartender>();
+            });
+            using (new StandInServer(StandInServer.DefaultSeed()))
+            {
+                GameController game = LogIn(GlobalNames.AquariePortAquas);
+                Collider lotte = game.Player.GetComponent<Collider>();
+
+                otherTrigger.SendMessage("OnTriggerEnter", lotte);
+                otherTrigger.SendMessage("OnTriggerExit", lotte);
+                Assert.False(barDoor.GetBool("Open"));
+
+                barTrigger.SendMessage("OnTriggerEnter", lotte);
+                Assert.True(barDoor.GetBool("Open"));
             }
         }
 
