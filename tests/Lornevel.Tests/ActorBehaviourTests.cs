@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Lornevel.Story;
 using UnityEngine;
@@ -42,7 +41,7 @@ namespace Lornevel.Tests
             using (var game = new GameSession(seed, "Dierie", BeeDialogs))
             {
                 Lornevel.Story.Story loaded = game.Login(1, "appel");
-                PlacePlayer();
+                DialogTests.PlacePlayer();
                 // Two flowers were given before.
                 DialogState beeState = loaded.DialogMan.GetDialogState(BeeUseIcon);
                 beeState.AddArrayValue("flowersGiven", "Sunflower");
@@ -81,16 +80,6 @@ namespace Lornevel.Tests
                 Assert.Equal(BeeUseIcon, loaded.DialogMan.CurrentDialog.Title);
                 Assert.DoesNotContain(warnings, w => w.Contains("already open or opening"));
             }
-        }
-
-        // The world's player, as PlayerGenerator.CreatePlayer leaves it once the avatar is built.
-        static void PlacePlayer()
-        {
-            var character = new GameObject("Player");
-            character.AddComponent<Animator>();
-            character.AddComponent<CharacterController>();
-            character.AddComponent<PlayerController>();
-            typeof(PlayerGenerator).GetField("character", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(PlayerGenerator.Instance, character);
         }
 
         [Fact]

@@ -206,7 +206,7 @@ namespace Lornevel.Tests
         // The world's player, as PlayerGenerator.CreatePlayer leaves it once the avatar is built (the
         // test has no avatar bundles): a character with its controller, which the dialog panel stops and
         // the UI suspends while the panel is open.
-        static void PlacePlayer()
+        internal static void PlacePlayer()
         {
             var character = new GameObject("Player");
             character.AddComponent<Animator>();

@@ -398,30 +398,8 @@ namespace Lornevel.Tests
         [Fact]
         public void LeakingPipeIsWonWhenThePlacedPipeCarriesTheWaterFromTheStartToTheEnd()
         {
-            TestGame.Boot();
-            var scene = new GameObject("LekkendeLeiding");
-            scene.SetActive(false);
-            var game = scene.AddComponent<LekkendeLeidingController>();
-            game.defaultParams = ScriptableObject.CreateInstance<LekkendeLeidingParams>();
-            game.defaultParams.GameMode = LekkendeLeidingMode.LekkendeLeiding;
-            game.commonUI = NewCommonPanel(scene, "LekkendeLeiding");
             // A board of one row: the start, one free slot, the end; the queue holds straight pipes.
-            var grid = new GameObject("Grid").AddComponent<GridController>();
-            grid.gridWidth = 3;
-            grid.gridHeight = 1;
-            grid.queueLength = 2;
-            grid.gridBottomLeft = new GameObject("GridBottomLeft").transform;
-            grid.queuebottomLeft = new GameObject("QueueBottomLeft").transform;
-            using (EngineStandIn.BeginAssetCreation())
-            {
-                grid.PieceSlot = new GameObject("PieceSlot").AddComponent<PieceSlot>();
-                grid.startPiece = NewPipe("Start");
-                grid.startPiece.isStartNode = true;
-                grid.endPiece = NewPipe("End");
-                grid.endPiece.isEndNode = true;
-                grid.pieceLibrary = new[] { NewPipe("Straight") };
-            }
-            scene.SetActive(true);
+            var (game, _) = NewLeakingPipeGame(3);
 
             GameParams result = null;
             Callback<GameParams> ended = p => result = p;
@@ -450,30 +428,8 @@ namespace Lornevel.Tests
         [Fact]
         public void LeakingPipeFailedEveryRoundOffersTwoRetriesThenFloods()
         {
-            TestGame.Boot();
-            var scene = new GameObject("LekkendeLeiding");
-            scene.SetActive(false);
-            var game = scene.AddComponent<LekkendeLeidingController>();
-            game.defaultParams = ScriptableObject.CreateInstance<LekkendeLeidingParams>();
-            game.defaultParams.GameMode = LekkendeLeidingMode.LekkendeLeiding;
-            game.commonUI = NewCommonPanel(scene, "LekkendeLeiding");
             // A board of one row: the start, two free slots, the end.
-            var grid = new GameObject("Grid").AddComponent<GridController>();
-            grid.gridWidth = 4;
-            grid.gridHeight = 1;
-            grid.queueLength = 2;
-            grid.gridBottomLeft = new GameObject("GridBottomLeft").transform;
-            grid.queuebottomLeft = new GameObject("QueueBottomLeft").transform;
-            using (EngineStandIn.BeginAssetCreation())
-            {
-                grid.PieceSlot = new GameObject("PieceSlot").AddComponent<PieceSlot>();
-                grid.startPiece = NewPipe("Start");
-                grid.startPiece.isStartNode = true;
-                grid.endPiece = NewPipe("End");
-                grid.endPiece.isEndNode = true;
-                grid.pieceLibrary = new[] { NewPipe("Straight") };
-            }
-            scene.SetActive(true);
+            var (game, grid) = NewLeakingPipeGame(4);
 
             int failed = 0;
             int flooded = 0;
@@ -509,6 +465,38 @@ namespace Lornevel.Tests
                 Messenger.RemoveListener(LekkendeLeidingMessages.LevelFailed, onFailed);
                 Messenger.RemoveListener(LekkendeLeidingMessages.GameOver, onFlooded);
             }
+        }
+
+        /// <summary>
+        /// The leaking-pipe game as its scene holds it, on a board of one row of the given width whose
+        /// queue holds straight pipes.
+        /// </summary>
+        static (LekkendeLeidingController, GridController) NewLeakingPipeGame(int width)
+        {
+            TestGame.Boot();
+            var scene = new GameObject("LekkendeLeiding");
+            scene.SetActive(false);
+            var game = scene.AddComponent<LekkendeLeidingController>();
+            game.defaultParams = ScriptableObject.CreateInstance<LekkendeLeidingParams>();
+            game.defaultParams.GameMode = LekkendeLeidingMode.LekkendeLeiding;
+            game.commonUI = NewCommonPanel(scene, "LekkendeLeiding");
+            var grid = new GameObject("Grid").AddComponent<GridController>();
+            grid.gridWidth = width;
+            grid.gridHeight = 1;
+            grid.queueLength = 2;
+            grid.gridBottomLeft = new GameObject("GridBottomLeft").transform;
+            grid.queuebottomLeft = new GameObject("QueueBottomLeft").transform;
+            using (EngineStandIn.BeginAssetCreation())
+            {
+                grid.PieceSlot = new GameObject("PieceSlot").AddComponent<PieceSlot>();
+                grid.startPiece = NewPipe("Start");
+                grid.startPiece.isStartNode = true;
+                grid.endPiece = NewPipe("End");
+                grid.endPiece.isEndNode = true;
+                grid.pieceLibrary = new[] { NewPipe("Straight") };
+            }
+            scene.SetActive(true);
+            return (game, grid);
         }
 
         /// <summary>
