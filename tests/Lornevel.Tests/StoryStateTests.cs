@@ -25,21 +25,29 @@ namespace Lornevel.Tests
             return new GameSession(seed, "Dierie");
         }
 
-        // Child 101 in grade 5 (Aquarie) in this school week, with Antwan at the Port Aquas gate of act 3.
-        static GameSession AquarieWithAntwanAtTheAct3Gate(int schoolWeek)
+        // Child 101 in grade 5 (Aquarie) in this school week, with the actor placed nowhere yet and handed to
+        // its loader (and this prefab, if given).
+        static JsonObject AquarieSeed(int schoolWeek, ActorId actor, string loader, string prefab = null)
         {
             JsonObject seed = StandInServer.DefaultSeed();
             seed["children"][0]["grade"] = 5;
             seed["children"][0]["schoolweek"] = schoolWeek;
             seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.AA3_GetArcticSuit, "GetArcticSuit", 5, "gotsuit"));
             JsonObject story = seed["storytemplate"].AsObject();
-            story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = (int)ActorId.Antwan, ["type"] = "actor", ["name"] = "Antwan" });
-            story["states"].AsArray().Add(new JsonObject
+            story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = (int)actor, ["type"] = "actor", ["name"] = actor.ToString() });
+            var data = new JsonObject { ["scene"] = "", ["spawn"] = "", ["behaviour"] = "", ["loader"] = loader };
+            if (prefab != null)
             {
-                ["object"] = (int)ActorId.Antwan, ["id"] = "antwan",
-                ["data"] = new JsonObject { ["scene"] = "", ["spawn"] = "", ["behaviour"] = "", ["loader"] = nameof(SBA_Antwan_GatekeeperAct3_Loader) }
-            });
-            return new GameSession(seed, "Aquarie");
+                data["prefab"] = prefab;
+            }
+            story["states"].AsArray().Add(new JsonObject { ["object"] = (int)actor, ["id"] = actor.ToString().ToLowerInvariant(), ["data"] = data });
+            return seed;
+        }
+
+        // Child 101 in grade 5 (Aquarie) in this school week, with Antwan at the Port Aquas gate of act 3.
+        static GameSession AquarieWithAntwanAtTheAct3Gate(int schoolWeek)
+        {
+            return new GameSession(AquarieSeed(schoolWeek, ActorId.Antwan, nameof(SBA_Antwan_GatekeeperAct3_Loader)), "Aquarie");
         }
 
         // The behaviour Antwan's loader gives him when it is checked again (a frame after it is asked for).
@@ -89,19 +97,8 @@ namespace Lornevel.Tests
             // The shipping lock opens in week 27: before it he waits out the lock, from it he has his closing dialog.
             foreach (var (week, behaviour) in new[] { (26, typeof(SBA_Sikki_Timelock)), (27, typeof(SBA_Sikki_TimelockDone)) })
             {
-                JsonObject seed = StandInServer.DefaultSeed();
-                seed["children"][0]["grade"] = 5;
-                seed["children"][0]["schoolweek"] = week;
-                seed["quests"] = new JsonArray(GameSession.QuestRecord(QuestId.AA3_GetArcticSuit, "GetArcticSuit", 5, "gotsuit"));
-                JsonObject story = seed["storytemplate"].AsObject();
-                story["gameObjects"].AsArray().Add(new JsonObject { ["id"] = (int)ActorId.Sikki, ["type"] = "actor", ["name"] = "Sikki" });
                 // Any prefab of the shipped ones stands in for his.
-                story["states"].AsArray().Add(new JsonObject
-                {
-                    ["object"] = (int)ActorId.Sikki, ["id"] = "sikki",
-                    ["data"] = new JsonObject { ["prefab"] = "kosmon", ["scene"] = "", ["spawn"] = "", ["behaviour"] = "", ["loader"] = nameof(SBA_Sikki_Timelock_Loader) }
-                });
-                using (var game = new GameSession(seed))
+                using (var game = new GameSession(AquarieSeed(week, ActorId.Sikki, nameof(SBA_Sikki_Timelock_Loader), "kosmon")))
                 {
                     Actor sikki = game.Login(1, "appel").ActorMan.FindActorByObjectId(ActorId.Sikki);
                     Assert.True(GameSession.RunUntil(() => TimelockManager.Instance.GetWeeksLeft(TimeLockId.AA4_ShippingAquamarines, out int weeksLeft) && weeksLeft == 27 - week));
