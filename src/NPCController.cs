@@ -327,13 +327,13 @@ public class NPCController : MonoBehaviour
         moveDirection.y -= gravity * Time.deltaTime;
 		
 		// erase x & z movement if blocked (e.g. in the air or by a wall)
-		isMoving = isMoving && !isObstructed;
+		bool isBlocked = isObstructed;
 		isObstructed = false;
 		if (isMoving)
 		{
 			if (!movesByAnimation || anim == null)
 			{
-				Vector3 moveDir = directionVector.normalized;
+				Vector3 moveDir = isBlocked ? Vector3.zero : directionVector.normalized;
 				// Speed is multiplied by deltaTime here because the vector is passed straight to
 				// CharacterController.Move as a displacement, e.g. walkSpeed 2 at 0.02 s gives
 				// 0.04 units.
