@@ -360,13 +360,13 @@ public class UGUIGameStartController : UGUIBasePanelController{
 			case PurchaseResult.Success:
 				ProfileMan.Instance.Profile.UpdateCoins();
 				PlayAudio(purchaseSound, false);
-				// Instantiate copies the params passed to the game, but PreviousHighscore is
-				// written into the shared asset before copying.
-				GameParams gameParams = info.overwriteParams != null ? info.overwriteParams : defaultParams;
+				// PreviousHighscore is not serialized, so Instantiate would not copy it: it is set on
+				// the game's copy, and the shared asset keeps none.
+				GameParams gameParams = Instantiate(info.overwriteParams != null ? info.overwriteParams : defaultParams);
 				if(info.Scorable && info.HighscoresAvailable && info.myhighscores.Length > 0){
 					gameParams.PreviousHighscore = (int)info.myhighscores[0].Obj.GetNumber("score");
 				}
-				GameController.Instance.StartGame(info.id, info.spawn, "Arcadia", true, Instantiate(gameParams));
+				GameController.Instance.StartGame(info.id, info.spawn, "Arcadia", true, gameParams);
 				// The panel destroys itself once the load screen is fully visible; OnDestroy also
 				// removes this listener.
 				Messenger.AddListener(Messages.LoadScreenFullyVisible, OnLoadScreenVisible);

@@ -190,6 +190,13 @@ namespace Lornevel.Tests
                 Assert.True(TestGame.RunUntil(() => starter.myScoreLine.activeSelf, 10));
                 Assert.True(starter.highscoreAssets.activeSelf);
                 Assert.Equal("17", starter.myScoreLine.GetComponent<UGUIGameStarterScoreLine>().score.text);
+
+                // Played again, the game gets the score as its previous high score; the panel's shared params keep none.
+                GameParams shared = starter.defaultParams;
+                EngineStandIn.Click(GameObject.Find("GameStarterPanel/PlayButton"));
+                Assert.True(TestGame.RunUntil(() => Loaded(game, GlobalNames.GameCatchDreamsArcadia), 20));
+                Assert.Equal(17, ((GameParams)game.GetSceneParam()).PreviousHighscore);
+                Assert.Equal(0, shared.PreviousHighscore);
             }
         }
 
