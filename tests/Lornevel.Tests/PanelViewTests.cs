@@ -388,10 +388,7 @@ namespace Lornevel.Tests
                 Assert.True(TestGame.RunUntil(() => scores != null, 10));
                 Assert.Equal(1, scores.JSON.GetArray("myscores").Length);
 
-                Assert.True(UIController.Instance.OpenPanel("GameStarterPanel", (string)null));
-                UGUIGameStartController starter = null;
-                Assert.True(TestGame.RunUntil(() => UIController.Instance.IsPanelActive("GameStarterPanel")
-                    && (starter = UIController.Instance.GetPanel("GameStarterPanel").GetComponent<UGUIGameStartController>()).cost.text.Length > 0, 10));
+                UGUIGameStartController starter = SceneArcadeTests.OpenStarter(null);
                 GameInfo dreams = starter.games.Single(g => g.id == GlobalNames.GameCatchDreamsArcadia);
                 GameInfo bird = starter.games.Single(g => g.id == "VliegendeVogelArcadia");
                 Assert.Equal(0, starter.games.IndexOf(dreams));

@@ -386,7 +386,7 @@ namespace Lornevel.Tests
             return game.CurrentScene == scene && !game.IsLoadingAScene && !UIController.Instance.IsLoadscreenActive;
         }
 
-        static UGUIGameStartController OpenStarter(string playedGame)
+        internal static UGUIGameStartController OpenStarter(string playedGame)
         {
             Assert.True(UIController.Instance.OpenPanel("GameStarterPanel", playedGame));
             UGUIGameStartController starter = null;
